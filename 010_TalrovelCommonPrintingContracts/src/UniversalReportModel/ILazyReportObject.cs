@@ -1,0 +1,7 @@
+namespace Talrovel.Common.Printing.Contracts.UniversalReportModel
+{
+    public interface ILazyReportObject
+    {
+        object Object { get; }
+    }
+}

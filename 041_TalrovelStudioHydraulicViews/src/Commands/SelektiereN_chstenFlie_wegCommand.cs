@@ -1,0 +1,42 @@
+using Talrovel.Studio.Engine.CommandModel;
+using Talrovel.Studio.Hydraulic.ViewModels.Selection;
+using Talrovel.Studio.Hydraulic.Views.Commands.Adapter;
+
+namespace Talrovel.Studio.Hydraulic.Views.Commands
+{
+    /// <summary>
+    /// Enabled only in one of the three calculation perspectives checked by IsErgebnisModusAdapter.
+    /// </summary>
+    [CommandRegistration("SelektiereNächstenFließweg", CommandAdapterType = typeof(IsErgebnisModusAdapter), Category = "CadEditor")]
+    public class SelektiereNächstenFließwegCommand : StudioCommand
+    {
+        private readonly IAktivesSelectionViewModel _aktivesSelectionViewModel;
+
+        public SelektiereNächstenFließwegCommand(IAktivesSelectionViewModel aktivesSelectionViewModel)
+        {
+            _aktivesSelectionViewModel = aktivesSelectionViewModel;
+        }
+
+        public override bool GetUserInput()
+        {
+            var ergebnisSelectionViewModel = _aktivesSelectionViewModel.ErgebnisSelectionViewModel;
+            var nächsterFließweg = ergebnisSelectionViewModel.ErmittleNächstenFließweg();
+
+            // The selection is replaced only when the path changes. The new selection holds
+            // exactly one path.
+            if (nächsterFließweg != ergebnisSelectionViewModel.SelectedFließwegViewModel)
+            {
+                ergebnisSelectionViewModel.SelectedFließwegeViewModels = new[] { nächsterFließweg };
+            }
+
+            // Always true. All the work happens here, and ExecuteNonInteractive is empty.
+            return true;
+        }
+
+        public override void ExecuteNonInteractive()
+        {
+        }
+
+
+    }
+}

@@ -1,0 +1,67 @@
+using Talrovel.Common.Services.Contracts.Configuration;
+using Talrovel.Common.Printing.Contracts.Variables;
+using Talrovel.Core.Material.Contracts;
+using Talrovel.Core.Partslist.Report.Ui;
+using Talrovel.Core.ProjectAndApplicationData.ApplicationData;
+using Talrovel.Material.Articles.Contract.Repositories;
+using Talrovel.Common.UiServices.Progress;
+using Talrovel.Common.Services.Contracts.Persistence;
+
+namespace Talrovel.Studio.Partslist.Commands
+{
+    /// <summary>
+    /// Builds a MaterialPrintService from the application folders, the repositories and the
+    /// progress indicator.
+    /// </summary>
+    internal class StudioPartsListPrintService
+    {
+        private readonly IApplicationFolders _applicationFolders;
+        private readonly IVariableEnvironmentProvider _variableEnvironmentProvider;
+        private readonly IMaterialRepository _materialRepository;
+        private readonly IManufacturerRepository _manufacturerRepository;
+        private readonly IConfigurationDataRepository _configurationDataRepository;
+        private readonly IProgressIndicator _progressIndicator;
+        private readonly IUserDataRepository _userDataRepository;
+
+        public StudioPartsListPrintService(
+            IApplicationFolders applicationFolders,
+            IVariableEnvironmentProvider variableEnvironmentProvider,
+            IMaterialRepository materialRepository,
+            IManufacturerRepository manufacturerRepository,
+            IConfigurationDataRepository configurationDataRepository,
+            IProgressIndicator progressIndicator,
+            IUserDataRepository userDataRepository)
+        {
+            _applicationFolders = applicationFolders;
+            _variableEnvironmentProvider = variableEnvironmentProvider;
+            _materialRepository = materialRepository;
+            _manufacturerRepository = manufacturerRepository;
+            _configurationDataRepository = configurationDataRepository;
+            _progressIndicator = progressIndicator;
+            _userDataRepository = userDataRepository;
+        }
+
+        /// <summary>
+        /// Returns a new service on every call, so no state carries over between print runs.
+        /// </summary>
+        public MaterialPrintService CreatePrintService()
+        {
+            // Assumes ApplicationDirectory has no trailing backslash; the template path itself
+            // ends with one.
+            var configurationTemplateDirectory = _applicationFolders.ApplicationDirectory + @"\Templates\Configuration\";
+            return new MaterialPrintService(
+                MaterialPrintService.CreatePrintService(
+                    _applicationFolders.ConfigDirectory,
+                    _applicationFolders.UserConfigDirectory,
+                    configurationTemplateDirectory,
+                    _applicationFolders.TempDirectory,
+                    _applicationFolders.PrivateDocuments,
+                    () => _configurationDataRepository.GetObject<SeitenLayoutOptionen>(),
+                    _variableEnvironmentProvider,
+                    _progressIndicator,
+                    _userDataRepository),
+                _materialRepository,
+                _manufacturerRepository);
+        }
+    }
+}
