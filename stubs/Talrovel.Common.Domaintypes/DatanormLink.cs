@@ -29,6 +29,6 @@ namespace Talrovel.Common.Domaintypes
 
 		public static bool operator !=(DatanormLink a, DatanormLink b) => !(a == b);
 
-		public override string ToString() => $"{HerstellerId}:{ArtikelId}";
+		public override string ToString() => $"{HerstellerId}-{ArtikelId}";
 	}
 }

@@ -2,6 +2,7 @@ using Talrovel.Common.Domaintypes.Geometrie;
 using Talrovel.Common.Domaintypes.Thermodynamik;
 using Talrovel.Core.Produktdaten.Armaturen;
 using Talrovel.Core.Produktdaten.HeizungsArmaturen;
+using Talrovel.Core.Produktdaten.RohreFormstücke;
 
 namespace Talrovel.Core.Produktdaten.DruckhalteEinrichtungen
 {

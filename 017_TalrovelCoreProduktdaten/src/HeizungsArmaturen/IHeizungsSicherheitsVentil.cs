@@ -1,6 +1,7 @@
 using Talrovel.Common.Domaintypes;
 using Talrovel.Common.Domaintypes.Thermodynamik;
 using Talrovel.Core.Produktdaten.Armaturen;
+using Talrovel.Core.Produktdaten.RohreFormstücke;
 
 namespace Talrovel.Core.Produktdaten.HeizungsArmaturen
 {

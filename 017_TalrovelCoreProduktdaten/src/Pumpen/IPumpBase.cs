@@ -1,6 +1,7 @@
 using Talrovel.Common.Domaintypes;
 using Talrovel.Common.Domaintypes.Geometrie;
 using Talrovel.Common.Domaintypes.Thermodynamik;
+using Talrovel.Core.Produktdaten.RohreFormstücke;
 using System.Collections.Generic;
 
 namespace Talrovel.Core.Produktdaten.Pumpen

@@ -9,6 +9,9 @@ namespace Talrovel.Core.Produktdaten.RohreFormstücke
         /// DN nominal size or DA outside diameter.
         /// </summary>
         DN,
-        DA
+        DA,
+        Nennweite = DN,
+        Außendurchmesser = DA,
+        DurchmesserInMillimeter = DA
     }
 }

@@ -14,6 +14,16 @@ namespace Talrovel.Core.Produktdaten.RohreFormstücke
         /// <summary>
         /// Marker for branch types that the lookup cannot handle.
         /// </summary>
-        NotSupported
+        NotSupported,
+        Kreuzstück,
+        NurAbzweig,
+        // Types derived from the connection codes of a VDI 3805 sheet 29 fitting.
+        Teilstrom = Tstück,
+        Zusammenfluss = VereinigungsTstück,
+        Kreuz = Kreuzstück,
+        Unknown = NotSupported,
+        Teilstrom2Räume,
+        Trennstelle,
+        Vereinigungsstelle
     }
 }

@@ -1,0 +1,14 @@
+// Stand-in for the maker's Talrovel.Common.Domaintypes (outside code): the media a product is rated for.
+namespace Talrovel.Common.Domaintypes.Hydraulik
+{
+	public enum Medium
+	{
+		Trinkwasser,
+		Kaltwasser,
+		Warmwasser8060,
+		Heißwasser,
+		HeizungswasserVorlauf,
+		HeizungswasserRücklauf,
+		nurfürVorhandenseinUnterscheidung
+	}
+}
