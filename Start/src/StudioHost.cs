@@ -1,0 +1,129 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Microsoft.Practices.Unity;
+using Talrovel.Common.Services.Contracts.Configuration;
+using Talrovel.Common.UiServices.MessageBox;
+using Talrovel.Common.UiServices.Progress;
+using Talrovel.Studio.CadApi.DocumentHandling;
+using Talrovel.Studio.Engine.CommandModel;
+using Talrovel.Studio.Engine.DocumentModel;
+using Talrovel.Studio.Engine.Events;
+using Talrovel.Studio.Engine.Infos;
+using Talrovel.Studio.Engine.Perspectives;
+using Talrovel.Studio.Engine.PluginModel;
+using Talrovel.Studio.Engine.Resolver;
+using Talrovel.Studio.Engine.Services.Application;
+using Talrovel.Studio.Engine.Services.Licensing;
+using Talrovel.Studio.Services;
+
+namespace Talrovel.Studio
+{
+	/// <summary>
+	/// The application host: the Unity container with the host services, the plug-ins loaded from a folder, the
+	/// open drawing and the command interpreter. Everything it reports goes to the given writer.
+	/// </summary>
+	public class StudioHost
+	{
+		private readonly TextWriter _output;
+
+		public StudioHost(TextWriter output)
+		{
+			_output = output;
+			UnityContainer = new UnityContainer();
+			ServiceLocator.GlobalUnityContainer = UnityContainer;
+			ServiceLocator.SetUnityContainer(null);
+			ActiveDocumentEventAggregator.ActiveDocument = null;
+
+			UnityContainer.RegisterInstance<IUnityContainer>(UnityContainer);
+			UnityContainer.RegisterType<IGlobalEventAggregator, GlobalEventAggregator>(new ContainerControlledLifetimeManager());
+			UnityContainer.RegisterType<IActiveDocumentEventAggregator, ActiveDocumentEventAggregator>(new ContainerControlledLifetimeManager());
+			UnityContainer.RegisterType<IPluginService, PluginService>(new ContainerControlledLifetimeManager());
+			UnityContainer.RegisterType<ICommandInterpreter, CommandInterpreter>(new ContainerControlledLifetimeManager());
+			UnityContainer.RegisterType<IProjectServices, ProjectServices>(new ContainerControlledLifetimeManager());
+			UnityContainer.RegisterType<IPerspectiveController, PerspectiveController>(new ContainerControlledLifetimeManager());
+			UnityContainer.RegisterType<IApplicationController, ApplicationController>(new ContainerControlledLifetimeManager());
+			UnityContainer.RegisterType<IApplicationInfo, ApplicationInfo>(new ContainerControlledLifetimeManager());
+			UnityContainer.RegisterType<ILicenseService, LicenseService>(new ContainerControlledLifetimeManager());
+			UnityContainer.RegisterInstance<IApplicationFolders>(new ApplicationFolders());
+			UnityContainer.RegisterInstance<IMessageBox>(new ConsoleMessageBox());
+			UnityContainer.RegisterInstance<IProgressIndicator>(new ConsoleProgressIndicator());
+
+			CommandInterpreter = UnityContainer.Resolve<ICommandInterpreter>();
+			CommandInterpreter.Report += (s, e) => _output.WriteLine(e.Message);
+			CadCommandLine.Executor = line => CommandInterpreter.ExecuteCommand(line);
+			PluginService = UnityContainer.Resolve<IPluginService>();
+			PluginService.PluginLoaded += OnPluginLoaded;
+			ProjectServices = UnityContainer.Resolve<IProjectServices>();
+		}
+
+		public IUnityContainer UnityContainer { get; }
+		public ICommandInterpreter CommandInterpreter { get; }
+		public IPluginService PluginService { get; }
+		public IProjectServices ProjectServices { get; }
+
+		/// <summary>Loads every plug-in assembly of the folder (default: the folder of the start).</summary>
+		public void LoadPlugins(string directory = null)
+		{
+			PluginService.LoadPlugins(directory ?? Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
+		}
+
+		private void OnPluginLoaded(object sender, PluginLoadedEventArgs e)
+		{
+			if (e.Error == null)
+			{
+				_output.WriteLine($"Plug-in geladen: {e.Plugin.Id} ({e.AssemblyName})");
+			}
+			else
+			{
+				_output.WriteLine($"Plug-in nicht geladen: {e.AssemblyName}: {Describe(e.Error)}");
+			}
+		}
+
+		/// <summary>Opens the drawing file; reports and returns null when it cannot be opened.</summary>
+		public IDocument OpenDrawing(string fileName)
+		{
+			try
+			{
+				var document = ProjectServices.OpenDocument(fileName);
+				_output.WriteLine($"Zeichnung geöffnet: {document.FileNameWithoutPath}");
+				return document;
+			}
+			catch (Exception e)
+			{
+				_output.WriteLine($"Zeichnung nicht geöffnet: {fileName}: {Describe(e)}");
+				return null;
+			}
+		}
+
+		/// <summary>Runs one typed command line through the interpreter (which reports).</summary>
+		public bool RunCommand(string commandLine) => CommandInterpreter.ExecuteCommand(commandLine);
+
+		/// <summary>Reads command lines until "quit" or the end of the input.</summary>
+		public void Run(TextReader input)
+		{
+			string line;
+			while ((line = input.ReadLine()) != null)
+			{
+				line = line.Trim();
+				if (line.Length == 0) continue;
+				if (line.Equals("quit", StringComparison.OrdinalIgnoreCase)) break;
+				RunCommand(line);
+			}
+		}
+
+		private static string Describe(Exception e)
+		{
+			while ((e is TargetInvocationException || e is ResolutionFailedException || e is TypeInitializationException) && e.InnerException != null)
+			{
+				e = e.InnerException;
+			}
+			if (e is ReflectionTypeLoadException typeLoad && typeLoad.LoaderExceptions.Any(x => x != null))
+			{
+				e = typeLoad.LoaderExceptions.First(x => x != null);
+			}
+			return $"{e.GetType().Name}: {e.Message.Split('\n')[0].Trim()}";
+		}
+	}
+}

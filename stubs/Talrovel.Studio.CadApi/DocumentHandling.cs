@@ -1,0 +1,192 @@
+// Stand-in for the CAD side of the application Talrovel.Studio.CadApi (document handling): a drawing document
+// (DwgDocument) is an engine document whose CAD document holds the drawing read from the CAD stand-in's XML file
+// (Talrovel.Core.CadApi.CadDrawing); saving writes it back. The CAD document passes the drawing's object events
+// on with the layer of the object.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.Practices.Unity;
+using Talrovel.Core.CadApi;
+using Talrovel.Core.CadApi.DrawingInfos;
+using Talrovel.Core.CadApi.GraphicPrimitives;
+using Talrovel.Core.EntityModel;
+using Talrovel.Studio.Engine.DocumentModel;
+
+namespace Talrovel.Studio.CadApi.DocumentHandling
+{
+	public partial class DrawingObjectEventArgs : EventArgs
+	{
+		public DrawingObjectEventArgs(CadGraphicObject graphicObject)
+		{
+			GraphicObject = graphicObject;
+		}
+
+		public CadGraphicObject GraphicObject { get; }
+
+		public long Handle => GraphicObject.Handle;
+
+		/// <summary>The CAD layer of the object.</summary>
+		public string LayerId => GraphicObject.Layer;
+	}
+
+	public partial class DrawingSavedEventArgs : EventArgs
+	{
+		public DrawingSavedEventArgs(string fileName)
+		{
+			FileName = fileName;
+		}
+
+		public string FileName { get; }
+	}
+
+	/// <summary>Runs typed command lines on a document (the interpreter behind it is set by the host).</summary>
+	public partial class CadCommandLine
+	{
+		public static Action<string> Executor { get; set; }
+
+		public void ExecuteCommand(string commandLine) => Executor?.Invoke(commandLine);
+	}
+
+	public partial interface ICadDocument : IHasEngineDocument
+	{
+		CadDrawing Drawing { get; }
+		CadObjectCollection CadObjects { get; }
+		CadLayers Layers { get; }
+		IDrawingInfo DrawingInfo { get; }
+		string FileName { get; }
+		CadCommandLine CommandLine { get; }
+
+		EntityRepository GetEntityRepository();
+
+		IEnumerable<long> GetSelectedHandles();
+		void SetSelectedHandles(IEnumerable<long> handles);
+		void ClearSelectedHandles();
+		void RequestRedraw();
+
+		event EventHandler<DrawingObjectEventArgs> ObjectAdded;
+		event EventHandler<DrawingObjectEventArgs> ObjectModified;
+		event EventHandler<DrawingObjectEventArgs> ObjectErased;
+		event EventHandler DocumentInitialized;
+		event EventHandler DrawingClosed;
+		event EventHandler<DrawingSavedEventArgs> DrawingSaved;
+		event EventHandler<DrawingSavedEventArgs> DrawingSaveAsRecoveryFile;
+		event EventHandler SelectionChanged;
+	}
+
+	public partial class CadDocument : ICadDocument
+	{
+		private readonly EntityRepository _entityRepository;
+		private List<long> _selectedHandles = new List<long>();
+
+		public CadDocument(CadDrawing drawing, IDocument engineDocument, string fileName)
+		{
+			Drawing = drawing;
+			EngineDocument = engineDocument;
+			FileName = fileName;
+			DrawingInfo = new DrawingInfo { DrawingType = drawing.DrawingType };
+			DrawingInfo.DrawingTypeChanged += (s, e) => drawing.DrawingType = DrawingInfo.DrawingType;
+			_entityRepository = new EntityRepository(drawing);
+			drawing.ObjectAdded += (s, e) => ObjectAdded?.Invoke(this, new DrawingObjectEventArgs(e.GraphicObject));
+			drawing.ObjectModified += (s, e) => ObjectModified?.Invoke(this, new DrawingObjectEventArgs(e.GraphicObject));
+			drawing.ObjectErased += (s, e) => ObjectErased?.Invoke(this, new DrawingObjectEventArgs(e.GraphicObject));
+		}
+
+		public CadDrawing Drawing { get; }
+		public IDocument EngineDocument { get; }
+		public CadObjectCollection CadObjects => Drawing.CadObjects;
+		public CadLayers Layers => Drawing.Layers;
+		public IDrawingInfo DrawingInfo { get; }
+		public string FileName { get; }
+		public CadCommandLine CommandLine { get; } = new CadCommandLine();
+
+		public EntityRepository GetEntityRepository() => _entityRepository;
+
+		public IEnumerable<long> GetSelectedHandles() => _selectedHandles.ToArray();
+
+		public void SetSelectedHandles(IEnumerable<long> handles)
+		{
+			_selectedHandles = handles.ToList();
+			SelectionChanged?.Invoke(this, EventArgs.Empty);
+		}
+
+		public void ClearSelectedHandles() => SetSelectedHandles(new long[0]);
+
+		public void RequestRedraw()
+		{
+		}
+
+		public event EventHandler<DrawingObjectEventArgs> ObjectAdded;
+		public event EventHandler<DrawingObjectEventArgs> ObjectModified;
+		public event EventHandler<DrawingObjectEventArgs> ObjectErased;
+		public event EventHandler DocumentInitialized;
+		public event EventHandler DrawingClosed;
+		public event EventHandler<DrawingSavedEventArgs> DrawingSaved;
+		public event EventHandler<DrawingSavedEventArgs> DrawingSaveAsRecoveryFile;
+		public event EventHandler SelectionChanged;
+
+		public void OnDocumentInitialized() => DocumentInitialized?.Invoke(this, EventArgs.Empty);
+		public void OnDrawingClosed() => DrawingClosed?.Invoke(this, EventArgs.Empty);
+		public void OnDrawingSaved(string fileName) => DrawingSaved?.Invoke(this, new DrawingSavedEventArgs(fileName));
+		public void OnDrawingSaveAsRecoveryFile(string fileName) => DrawingSaveAsRecoveryFile?.Invoke(this, new DrawingSavedEventArgs(fileName));
+	}
+
+	public partial interface IDwgDocument : IDocument
+	{
+		ICadDocument CadDocument { get; }
+	}
+
+	/// <summary>A drawing document: the CAD stand-in's XML drawing file opened in the engine.</summary>
+	public partial class DwgDocument : Document, IDwgDocument
+	{
+		public DwgDocument(string fileName, IUnityContainer parentContainer) : base(fileName, parentContainer)
+		{
+			var drawing = CadDrawing.Load(fileName);
+			CadDocument = new CadDocument(drawing, this, fileName);
+			UnityContainer.RegisterInstance<IDwgDocument>(this);
+			UnityContainer.RegisterInstance(this);
+			UnityContainer.RegisterInstance<ICadDocument>(CadDocument);
+			UnityContainer.RegisterInstance(CadDocument.DrawingInfo);
+		}
+
+		public ICadDocument CadDocument { get; }
+
+		protected override void WriteFile()
+		{
+			CadDocument.Drawing.Save(FileName);
+			((CadDocument)CadDocument).OnDrawingSaved(FileName);
+		}
+
+		public override void Close()
+		{
+			((CadDocument)CadDocument).OnDrawingClosed();
+			base.Close();
+		}
+	}
+
+	/// <summary>Gives the bounding box of the entities that are active (registered per document).</summary>
+	public partial interface IActiveEntitiesBoundingBoxProvider
+	{
+		BoundingBox GetBoundingBox();
+	}
+}
+
+namespace Talrovel.Studio.CadApi.Commands
+{
+	using Talrovel.Studio.CadApi.DocumentHandling;
+	using Talrovel.Studio.Engine.CommandModel;
+
+	/// <summary>A command that works on the active drawing's CAD document.</summary>
+	public abstract partial class CadApiCommand : StudioCommand
+	{
+		public ICadDocument CadDocument => (Document as IDwgDocument)?.CadDocument;
+	}
+}
+
+namespace Talrovel.Studio.CadApi.TalrovelCad.Views
+{
+	/// <summary>The view that shows a drawing (no window here).</summary>
+	public partial class TalrovelCadView
+	{
+		public bool ReadOnly { get; set; }
+	}
+}

@@ -1,0 +1,25 @@
+// Stand-in for the application's entity layer Talrovel.Studio.EntityModel (commands): the base of commands that
+// work on the entities of the active drawing.
+using System.Linq;
+using Talrovel.Core.EntityModel;
+using Talrovel.Core.EntityModel.Enities;
+using Talrovel.Studio.CadApi.Commands;
+
+namespace Talrovel.Studio.EntityModel.Commands
+{
+	public abstract partial class CadEntityCommand : CadApiCommand
+	{
+		/// <summary>The entities of the active drawing.</summary>
+		public EntityRepository EntityRepository => CadDocument?.GetEntityRepository();
+
+		/// <summary>The first selected entity, if any.</summary>
+		public CadEntity SelectedEntity
+		{
+			get
+			{
+				var handle = CadDocument?.GetSelectedHandles().FirstOrDefault() ?? 0;
+				return handle == 0 ? null : EntityRepository.TryGetEntity(handle);
+			}
+		}
+	}
+}
