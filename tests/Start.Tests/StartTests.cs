@@ -1,0 +1,74 @@
+using System;
+using System.IO;
+using System.Linq;
+using Microsoft.Practices.Unity;
+using Talrovel.Studio.CadApi.DocumentHandling;
+using Talrovel.Studio.Engine.Events;
+using Xunit;
+
+namespace Talrovel.Studio.Tests
+{
+	/// <summary>The start's own loading, drawing open and command interpreter.</summary>
+	public class StartTests : IDisposable
+	{
+		private readonly string _folder = Path.Combine(Path.GetTempPath(), "StartTests_" + Guid.NewGuid().ToString("N"));
+		private readonly StringWriter _output = new StringWriter();
+		private readonly StudioHost _host;
+
+		public StartTests()
+		{
+			Directory.CreateDirectory(_folder);
+			_host = new StudioHost(_output);
+			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
+		}
+
+		public void Dispose() => Directory.Delete(_folder, true);
+
+		private string WriteDrawing(string xml)
+		{
+			var fileName = Path.Combine(_folder, "zeichnung.xml");
+			File.WriteAllText(fileName, xml);
+			return fileName;
+		}
+
+		[Fact]
+		public void PluginsBuiltBesideTheStartAreLoaded()
+		{
+			Assert.Contains(_host.PluginService.Plugins, p => p.GetType().FullName == "Talrovel.Studio.PCVisit.Plugin");
+			Assert.Contains("Plug-in geladen: Talrovel.Studio.PCVisit.Plugin", _output.ToString());
+		}
+
+		[Fact]
+		public void DrawingOpensFromXmlAndRaisesDocumentOpened()
+		{
+			object opened = null;
+			_host.UnityContainer.Resolve<IGlobalEventAggregator>().Subscribe<DocumentOpenedEvent>(e => opened = e.Sender);
+			var fileName = WriteDrawing(
+				"<Drawing Type=\"Strangschema\"><Line Handle=\"1\" Layer=\"TW_Rohr\" Start=\"0,0,0\" End=\"5,0,0\" />" +
+				"<BlockReference Handle=\"2\" Layer=\"TW_Bauteil\" Block=\"TW_ZAPF\" Position=\"5,0,0\"><Attribute Tag=\"DN\" Value=\"15\" /></BlockReference></Drawing>");
+
+			var document = (IDwgDocument)_host.OpenDrawing(fileName);
+
+			Assert.Same(document, opened);
+			Assert.Equal(Talrovel.Core.CadApi.DrawingInfos.DrawingType.Strangschema, document.CadDocument.DrawingInfo.DrawingType);
+			Assert.Equal(new long[] { 1, 2 }, document.CadDocument.GetEntityRepository().GetEntities().Select(e => e.Handle));
+			Assert.True(document.CadDocument.Layers.Contains("TW_Bauteil"));
+		}
+
+		[Fact]
+		public void MissingDrawingIsReportedNotThrown()
+		{
+			Assert.Null(_host.OpenDrawing(Path.Combine(_folder, "fehlt.xml")));
+			Assert.Contains("Zeichnung nicht geöffnet", _output.ToString());
+		}
+
+		[Fact]
+		public void UnknownCommandGivesTheInterpretersMessage()
+		{
+			_host.Run(new StringReader("GibtEsNicht\nquit\nGibtEsAuchNicht\n"));
+
+			Assert.Contains("Unbekannter Befehl: \"GibtEsNicht\"", _output.ToString());
+			Assert.DoesNotContain("GibtEsAuchNicht", _output.ToString());
+		}
+	}
+}
