@@ -15,6 +15,39 @@ using Talrovel.Core.CadApi.GraphicPrimitives;
 
 namespace Talrovel.Core.CadApi
 {
+	/// <summary>The handle of a drawing object (its id in the drawing).</summary>
+	public partial struct CadHandle : IEquatable<CadHandle>
+	{
+		public CadHandle(string value)
+		{
+			Value = value;
+		}
+
+		public string Value { get; }
+
+		public bool IsEmpty => string.IsNullOrEmpty(Value);
+
+		public static implicit operator string(CadHandle handle) => handle.Value;
+		public static explicit operator CadHandle(string value) => new CadHandle(value);
+		public static bool operator ==(CadHandle a, CadHandle b) => a.Equals(b);
+		public static bool operator !=(CadHandle a, CadHandle b) => !a.Equals(b);
+
+		public bool Equals(CadHandle other) => string.Equals(Value, other.Value, StringComparison.OrdinalIgnoreCase);
+		public override bool Equals(object obj) => obj is CadHandle h && Equals(h);
+		public override int GetHashCode() => (Value ?? string.Empty).ToUpperInvariant().GetHashCode();
+		public override string ToString() => Value;
+	}
+
+	/// <summary>A drawing: its objects and layers.</summary>
+	public partial interface IDrawing
+	{
+		/// <summary>The drawing data itself.</summary>
+		CadDrawing Drawing { get; }
+		CadObjectCollection CadObjects { get; }
+		CadLayers Layers { get; }
+		BoundingBox GetBoundingBox();
+	}
+
 	public partial class CadLayer
 	{
 		public CadLayer(string name)
@@ -30,6 +63,9 @@ namespace Talrovel.Core.CadApi
 		public bool Locked { get; set; }
 
 		public bool Visible { get; set; } = true;
+
+		/// <summary>Further attributes the drawing file gives the layer (e.g. its program layer).</summary>
+		public Dictionary<string, string> Attributes { get; } = new Dictionary<string, string>();
 	}
 
 	public partial class CadLayers : IEnumerable<CadLayer>
@@ -86,9 +122,9 @@ namespace Talrovel.Core.CadApi
 
 		public int Count => this.Count();
 
-		public CadGraphicObject TryGetCadObject(long handle) => this.FirstOrDefault(o => o.Handle == handle);
+		public CadGraphicObject TryGetCadObject(CadHandle handle) => this.FirstOrDefault(o => o.Handle == handle);
 
-		public CadGraphicObject GetCadObject(long handle) => TryGetCadObject(handle) ?? throw new KeyNotFoundException($"Kein Zeichnungsobjekt mit Handle {handle}.");
+		public CadGraphicObject GetCadObject(CadHandle handle) => TryGetCadObject(handle) ?? throw new KeyNotFoundException($"Kein Zeichnungsobjekt mit Handle {handle}.");
 
 		/// <summary>Adds the object; a missing handle gets the next free one, a missing layer is created.</summary>
 		public T Add<T>(T graphicObject) where T : CadGraphicObject
@@ -100,11 +136,11 @@ namespace Talrovel.Core.CadApi
 
 		internal void Insert(CadGraphicObject graphicObject)
 		{
-			if (graphicObject.Handle == 0)
+			if (graphicObject.Handle.IsEmpty)
 			{
-				graphicObject.Handle = _objects.Count == 0 ? 1 : _objects.Max(o => o.Handle) + 1;
+				graphicObject.Handle = new CadHandle((_objects.Select(o => long.TryParse(o.Handle.Value, out var n) ? n : 0).DefaultIfEmpty(0).Max() + 1).ToString());
 			}
-			_drawing.Layers.GetOrCreateLayer(graphicObject.Layer);
+			_drawing.Layers.GetOrCreateLayer(graphicObject.LayerID);
 			_objects.Add(graphicObject);
 		}
 
@@ -123,7 +159,7 @@ namespace Talrovel.Core.CadApi
 	}
 
 	/// <summary>The objects and layers of one drawing.</summary>
-	public partial class CadDrawing
+	public partial class CadDrawing : IDrawing
 	{
 		public CadDrawing()
 		{
@@ -145,6 +181,8 @@ namespace Talrovel.Core.CadApi
 		internal void OnObjectModified(CadGraphicObject o) => ObjectModified?.Invoke(this, new CadObjectEventArgs(o));
 		internal void OnObjectErased(CadGraphicObject o) => ObjectErased?.Invoke(this, new CadObjectEventArgs(o));
 
+		CadDrawing IDrawing.Drawing => this;
+
 		public BoundingBox GetBoundingBox() => BoundingBox.Of(CadObjects.SelectMany(o => new[] { o.GetBoundingBox().Min, o.GetBoundingBox().Max }).ToArray());
 
 		public static CadDrawing Load(string fileName)
@@ -164,6 +202,10 @@ namespace Talrovel.Core.CadApi
 					var layer = drawing.Layers.GetOrCreateLayer((string)element.Attribute("Name"));
 					layer.Locked = (bool?)element.Attribute("Locked") ?? false;
 					layer.Visible = (bool?)element.Attribute("Visible") ?? true;
+					foreach (var attribute in element.Attributes().Where(a => a.Name.LocalName != "Name" && a.Name.LocalName != "Locked" && a.Name.LocalName != "Visible"))
+					{
+						layer.Attributes[attribute.Name.LocalName] = attribute.Value;
+					}
 				}
 				else
 				{
@@ -184,10 +226,24 @@ namespace Talrovel.Core.CadApi
 				var element = new XElement("Layer", new XAttribute("Name", layer.Name));
 				if (layer.Locked) element.Add(new XAttribute("Locked", true));
 				if (!layer.Visible) element.Add(new XAttribute("Visible", false));
+				foreach (var attribute in layer.Attributes) element.Add(new XAttribute(attribute.Key, attribute.Value));
 				root.Add(element);
 			}
 			foreach (var graphicObject in CadObjects) root.Add(graphicObject.ToXml());
 			new XDocument(root).Save(fileName);
 		}
+	}
+}
+
+namespace Talrovel.Core.CadApi.Exceptions
+{
+	public partial class InvalidCadHandleException : Exception
+	{
+		public InvalidCadHandleException(string handle) : base($"Ungültiges Handle: {handle}")
+		{
+			Handle = handle;
+		}
+
+		public string Handle { get; }
 	}
 }

@@ -13,9 +13,10 @@ namespace Talrovel.Core.CadApi.GraphicPrimitives
 {
 	public abstract partial class CadGraphicObject
 	{
-		public long Handle { get; set; }
+		public CadHandle Handle { get; set; }
 
-		public string Layer { get; set; } = "0";
+		/// <summary>The CAD layer of the object.</summary>
+		public string LayerID { get; set; } = "0";
 
 		public CadColor Color { get; set; } = CadColors.ByLayer;
 
@@ -31,7 +32,7 @@ namespace Talrovel.Core.CadApi.GraphicPrimitives
 
 		public virtual XElement ToXml()
 		{
-			var element = new XElement(Kind, new XAttribute("Handle", Handle), new XAttribute("Layer", Layer ?? "0"));
+			var element = new XElement(Kind, new XAttribute("Handle", (string)Handle), new XAttribute("Layer", LayerID ?? "0"));
 			if (!Color.Equals(CadColors.ByLayer)) element.Add(new XAttribute("Color", Color.ToString()));
 			WriteXml(element);
 			foreach (var data in Data) element.Add(new XElement("Data", new XAttribute("Name", data.Key), new XAttribute("Value", data.Value ?? string.Empty)));
@@ -57,8 +58,8 @@ namespace Talrovel.Core.CadApi.GraphicPrimitives
 				throw new FormatException($"Unbekanntes Zeichnungsobjekt <{element.Name.LocalName}>.");
 			}
 			var graphicObject = create();
-			graphicObject.Handle = (long?)element.Attribute("Handle") ?? 0;
-			graphicObject.Layer = (string)element.Attribute("Layer") ?? "0";
+			graphicObject.Handle = new CadHandle((string)element.Attribute("Handle"));
+			graphicObject.LayerID = (string)element.Attribute("Layer") ?? "0";
 			var color = (string)element.Attribute("Color");
 			if (color != null) graphicObject.Color = CadColor.Parse(color);
 			graphicObject.ReadXml(element);
@@ -83,6 +84,8 @@ namespace Talrovel.Core.CadApi.GraphicPrimitives
 		public Point3d EndPoint { get; set; }
 
 		public override string Kind => "Line";
+
+		public double Length => StartPoint.DistanceTo(EndPoint);
 
 		public override BoundingBox GetBoundingBox() => BoundingBox.Of(StartPoint, EndPoint);
 

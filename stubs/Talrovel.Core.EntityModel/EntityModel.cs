@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Talrovel.Core.CadApi;
 using Talrovel.Core.CadApi.GraphicPrimitives;
+using Teigha.Geometry;
 using Talrovel.Core.EntityModel.Enities;
 using Talrovel.Core.EntityModel.Pipework.GewerkModel;
 
@@ -14,8 +15,12 @@ namespace Talrovel.Core.EntityModel
 	/// <summary>The entities of one drawing.</summary>
 	public partial class EntityRepository
 	{
-		/// <summary>Factories asked in order for an entity of a graphic object; the first non-null answer is used.</summary>
-		public static List<Func<CadGraphicObject, CadEntity>> EntityFactories { get; } = new List<Func<CadGraphicObject, CadEntity>>();
+		/// <summary>Factories asked in order for an entity of a graphic object; the first non-null answer is used (else a plain CadEntity).</summary>
+		public static List<Func<CadGraphicObject, CadEntity>> EntityFactories { get; } = new List<Func<CadGraphicObject, CadEntity>>
+		{
+			o => o is CadBlockReference block && block.Data.ContainsKey(Pipework.Entities.RohrnetzBaseEntity.SymbolIdData) ? new Pipework.Entities.RohrnetzEntity(block) : null,
+			o => o is CadLine line && Pipework.Layermodel.LogicalLayers.Instance.GetRohrnetzLayers().Any(l => string.Equals(l.CadLayerID, line.LayerID, StringComparison.OrdinalIgnoreCase)) ? new Pipework.Entities.RohrsegmentEntity(line) : null,
+		};
 
 		private readonly Dictionary<CadGraphicObject, CadEntity> _entities = new Dictionary<CadGraphicObject, CadEntity>();
 
@@ -29,7 +34,17 @@ namespace Talrovel.Core.EntityModel
 		/// <summary>Raised when data that the calculation depends on has changed.</summary>
 		public event EventHandler BerechnungsrelevanteDatenChanged;
 
-		public IEnumerable<CadEntity> GetEntities() => Drawing.CadObjects.Select(GetEntity).ToArray();
+		/// <summary>The entities, optionally only those inside the box and on the given CAD layers.</summary>
+		public IEnumerable<CadEntity> GetEntities(BoundingBox boundingBox = null, string[] layers = null)
+		{
+			return Drawing.CadObjects
+				.Where(o => layers == null || layers.Contains(o.LayerID, StringComparer.OrdinalIgnoreCase))
+				.Where(o => boundingBox == null || Inside(o.GetBoundingBox(), boundingBox))
+				.Select(GetEntity).ToArray();
+		}
+
+		public IEnumerable<T> GetEntities<T>(BoundingBox boundingBox = null, string[] layers = null) where T : CadEntity
+			=> GetEntities(boundingBox, layers).OfType<T>().ToArray();
 
 		public CadEntity GetEntity(CadGraphicObject graphicObject)
 		{
@@ -42,18 +57,35 @@ namespace Talrovel.Core.EntityModel
 			return entity;
 		}
 
-		public CadEntity TryGetEntity(long handle)
+		public CadEntity TryGetEntity(CadHandle handle)
 		{
 			var graphicObject = Drawing.CadObjects.TryGetCadObject(handle);
 			return graphicObject == null ? null : GetEntity(graphicObject);
 		}
 
+		public T GetEntity<T>(CadHandle handle) where T : CadEntity => TryGetEntity(handle) as T;
+
 		public void OnBerechnungsrelevanteDatenChanged() => BerechnungsrelevanteDatenChanged?.Invoke(this, EventArgs.Empty);
+
+		private static bool Inside(BoundingBox box, BoundingBox area)
+			=> box.Min.X >= area.Min.X && box.Min.Y >= area.Min.Y && box.Max.X <= area.Max.X && box.Max.Y <= area.Max.Y;
+	}
+
+	public static partial class EntityRepositoryExtensions
+	{
+		private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<CadDrawing, EntityRepository> Repositories =
+			new System.Runtime.CompilerServices.ConditionalWeakTable<CadDrawing, EntityRepository>();
+
+		/// <summary>The entity repository of the drawing (one per drawing).</summary>
+		public static EntityRepository GetEntityRepository(this IDrawing drawing)
+			=> Repositories.GetValue(drawing.Drawing, d => new EntityRepository(d));
 	}
 }
 
 namespace Talrovel.Core.EntityModel.Enities
 {
+	using Talrovel.Core.EntityModel.Enities.MarkerEntities;
+
 	/// <summary>An entity: the program's view of one graphic object.</summary>
 	public partial class CadEntity
 	{
@@ -66,11 +98,180 @@ namespace Talrovel.Core.EntityModel.Enities
 
 		public EntityRepository Repository { get; internal set; }
 
-		public long Handle => _cadObject.Handle;
+		public string Handle => _cadObject.Handle;
 
-		public string Layer => _cadObject.Layer;
+		public string Layer => _cadObject.LayerID;
+
+		public CadGraphicObject CadGraphicObject => _cadObject;
 
 		public CadGraphicObject GetCadObject() => _cadObject;
+
+		public BoundingBox BoundingBox => GetBoundingBox();
+
+		public virtual BoundingBox GetBoundingBox() => _cadObject.GetBoundingBox();
+
+		/// <summary>The markers shown on the entity.</summary>
+		public List<MarkerEntity> Markers { get; } = new List<MarkerEntity>();
+
+		public void AddMarkerEntity(MarkerEntity marker) => Markers.Add(marker);
+
+		/// <summary>Writes changed entity data back into the graphic object.</summary>
+		public virtual void Save()
+		{
+		}
+
+		/// <summary>Tells the drawing that the object has changed.</summary>
+		public virtual void UpdateDrawing()
+		{
+			Save();
+			Repository?.Drawing.CadObjects.Update(_cadObject);
+		}
+	}
+}
+
+namespace Talrovel.Core.EntityModel.Enities.MarkerEntities
+{
+	using Talrovel.Core.CadApi.CadFormat;
+
+	/// <summary>A marker drawn over an entity.</summary>
+	public abstract partial class MarkerEntity
+	{
+		protected MarkerEntity(CadColor color)
+		{
+			Color = color;
+		}
+
+		public CadColor Color { get; }
+	}
+
+	/// <summary>A frame around the entity in the plan.</summary>
+	public partial class BoundingLine2dMarkerEntity : MarkerEntity
+	{
+		public BoundingLine2dMarkerEntity(CadColor color) : base(color)
+		{
+		}
+	}
+}
+
+namespace Talrovel.Core.EntityModel.Pipework.Entities
+{
+	using System.Globalization;
+	using Talrovel.Core.EntityModel.Enities;
+	using Teigha.Geometry;
+
+	public enum Direction
+	{
+		Undefined,
+		Input,
+		Output
+	}
+
+	/// <summary>
+	/// A connection point of a pipe-network symbol. In the drawing file a block carries it as entity data
+	/// "Connection.&lt;name&gt;" = "x,y,z;layer;direction;attachable layers separated by |".
+	/// </summary>
+	public partial class CadEntityConnection
+	{
+		public string ConnectionName { get; set; }
+		public Point3d VerbindungsPunkt { get; set; }
+		public string LayerID { get; set; } = "";
+		public Direction Direction { get; set; }
+		public IEnumerable<string> AnschliessbareLayer { get; set; } = new string[0];
+	}
+
+	/// <summary>The id of a symbol of the symbol library.</summary>
+	public partial struct CadSymbolId
+	{
+		public CadSymbolId(string id)
+		{
+			Id = id;
+		}
+
+		public string Id { get; }
+
+		public override string ToString() => Id;
+	}
+
+	/// <summary>Whether the entity hands its section data over to the section it lies on.</summary>
+	public partial class Teilstreckendaten
+	{
+		public bool UebernehmeTeilstreckenDaten { get; set; }
+	}
+
+	/// <summary>A drawing object that takes part in a pipe network (symbol or pipe).</summary>
+	public abstract partial class RohrnetzBaseEntity : CadEntity
+	{
+		public const string SymbolIdData = "SymbolId";
+		public const string ConnectionData = "Connection.";
+		public const string TeilstreckendatenData = "UebernehmeTeilstreckenDaten";
+
+		protected RohrnetzBaseEntity(CadGraphicObject cadObject) : base(cadObject)
+		{
+			cadObject.Data.TryGetValue(TeilstreckendatenData, out var uebernehme);
+			Teilstreckendaten = new Teilstreckendaten { UebernehmeTeilstreckenDaten = uebernehme == "true" };
+		}
+
+		public virtual string SymbolId => GetCadObject().Data.TryGetValue(SymbolIdData, out var id) ? id : null;
+
+		public virtual string OriginalSymbolId => GetCadObject().Data.TryGetValue("OriginalSymbolId", out var id) ? id : null;
+
+		public string Bauteilklasse => GetCadObject().Data.TryGetValue("Bauteilklasse", out var klasse) ? klasse : null;
+
+		public Teilstreckendaten Teilstreckendaten { get; }
+
+		public virtual IEnumerable<CadEntityConnection> Connections => GetCadObject().Data
+			.Where(d => d.Key.StartsWith(ConnectionData, StringComparison.Ordinal))
+			.Select(d => ParseConnection(d.Key.Substring(ConnectionData.Length), d.Value)).ToArray();
+
+		public override void Save()
+		{
+			GetCadObject().Data[TeilstreckendatenData] = Teilstreckendaten.UebernehmeTeilstreckenDaten ? "true" : "false";
+		}
+
+		private static CadEntityConnection ParseConnection(string name, string value)
+		{
+			var parts = (value ?? string.Empty).Split(';');
+			var xyz = parts[0].Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+			return new CadEntityConnection
+			{
+				ConnectionName = name,
+				VerbindungsPunkt = new Point3d(xyz[0], xyz.Length > 1 ? xyz[1] : 0, xyz.Length > 2 ? xyz[2] : 0),
+				LayerID = parts.Length > 1 ? parts[1] : "",
+				Direction = parts.Length > 2 && parts[2].Length > 0 ? (Direction)Enum.Parse(typeof(Direction), parts[2], true) : Direction.Undefined,
+				AnschliessbareLayer = parts.Length > 3 ? parts[3].Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries) : new string[0],
+			};
+		}
+	}
+
+	/// <summary>An inserted pipe-network symbol (block with a symbol id).</summary>
+	public partial class RohrnetzEntity : RohrnetzBaseEntity
+	{
+		public RohrnetzEntity(CadBlockReference blockReference) : base(blockReference)
+		{
+		}
+	}
+
+	/// <summary>A pipe (line on a pipe layer); its two ends are its connections.</summary>
+	public partial class RohrsegmentEntity : RohrnetzBaseEntity
+	{
+		public RohrsegmentEntity(CadLine line) : base(line)
+		{
+		}
+
+		public override string SymbolId => "PipeSegment";
+
+		public override IEnumerable<CadEntityConnection> Connections
+		{
+			get
+			{
+				var line = (CadLine)GetCadObject();
+				return new[]
+				{
+					new CadEntityConnection { ConnectionName = "1", VerbindungsPunkt = line.StartPoint, LayerID = line.LayerID },
+					new CadEntityConnection { ConnectionName = "2", VerbindungsPunkt = line.EndPoint, LayerID = line.LayerID },
+				};
+			}
+		}
 	}
 }
 

@@ -1,7 +1,8 @@
 // Stand-in for the CAD side of the application Talrovel.Studio.CadApi (document handling): a drawing document
 // (DwgDocument) is an engine document whose CAD document holds the drawing read from the CAD stand-in's XML file
 // (Talrovel.Core.CadApi.CadDrawing); saving writes it back. The CAD document passes the drawing's object events
-// on with the layer of the object.
+// on with the layer of the object. Layers the file gives a trade (<Layer Name=".." Gewerk="FrischWasser" Rohr="true"
+// Berechnungsrelevant="true" TalrovelID=".." />) are registered as program layers (LogicalLayers).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,6 +11,8 @@ using Talrovel.Core.CadApi;
 using Talrovel.Core.CadApi.DrawingInfos;
 using Talrovel.Core.CadApi.GraphicPrimitives;
 using Talrovel.Core.EntityModel;
+using Talrovel.Core.EntityModel.Pipework.GewerkModel;
+using Talrovel.Core.EntityModel.Pipework.Layermodel;
 using Talrovel.Studio.Engine.DocumentModel;
 
 namespace Talrovel.Studio.CadApi.DocumentHandling
@@ -23,10 +26,10 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 
 		public CadGraphicObject GraphicObject { get; }
 
-		public long Handle => GraphicObject.Handle;
+		public CadHandle Handle => GraphicObject.Handle;
 
 		/// <summary>The CAD layer of the object.</summary>
-		public string LayerId => GraphicObject.Layer;
+		public string LayerId => GraphicObject.LayerID;
 	}
 
 	public partial class DrawingSavedEventArgs : EventArgs
@@ -47,19 +50,15 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 		public void ExecuteCommand(string commandLine) => Executor?.Invoke(commandLine);
 	}
 
-	public partial interface ICadDocument : IHasEngineDocument
+	/// <summary>The CAD side of a drawing document (its entities: the GetEntityRepository extension of Talrovel.Core.EntityModel).</summary>
+	public partial interface ICadDocument : IHasEngineDocument, IDrawing
 	{
-		CadDrawing Drawing { get; }
-		CadObjectCollection CadObjects { get; }
-		CadLayers Layers { get; }
 		IDrawingInfo DrawingInfo { get; }
 		string FileName { get; }
 		CadCommandLine CommandLine { get; }
 
-		EntityRepository GetEntityRepository();
-
-		IEnumerable<long> GetSelectedHandles();
-		void SetSelectedHandles(IEnumerable<long> handles);
+		IEnumerable<CadHandle> GetSelectedHandles();
+		void SetSelectedHandles(IEnumerable<CadHandle> handles);
 		void ClearSelectedHandles();
 		void RequestRedraw();
 
@@ -75,8 +74,7 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 
 	public partial class CadDocument : ICadDocument
 	{
-		private readonly EntityRepository _entityRepository;
-		private List<long> _selectedHandles = new List<long>();
+		private List<CadHandle> _selectedHandles = new List<CadHandle>();
 
 		public CadDocument(CadDrawing drawing, IDocument engineDocument, string fileName)
 		{
@@ -85,7 +83,6 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 			FileName = fileName;
 			DrawingInfo = new DrawingInfo { DrawingType = drawing.DrawingType };
 			DrawingInfo.DrawingTypeChanged += (s, e) => drawing.DrawingType = DrawingInfo.DrawingType;
-			_entityRepository = new EntityRepository(drawing);
 			drawing.ObjectAdded += (s, e) => ObjectAdded?.Invoke(this, new DrawingObjectEventArgs(e.GraphicObject));
 			drawing.ObjectModified += (s, e) => ObjectModified?.Invoke(this, new DrawingObjectEventArgs(e.GraphicObject));
 			drawing.ObjectErased += (s, e) => ObjectErased?.Invoke(this, new DrawingObjectEventArgs(e.GraphicObject));
@@ -99,17 +96,17 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 		public string FileName { get; }
 		public CadCommandLine CommandLine { get; } = new CadCommandLine();
 
-		public EntityRepository GetEntityRepository() => _entityRepository;
+		public BoundingBox GetBoundingBox() => Drawing.GetBoundingBox();
 
-		public IEnumerable<long> GetSelectedHandles() => _selectedHandles.ToArray();
+		public IEnumerable<CadHandle> GetSelectedHandles() => _selectedHandles.ToArray();
 
-		public void SetSelectedHandles(IEnumerable<long> handles)
+		public void SetSelectedHandles(IEnumerable<CadHandle> handles)
 		{
 			_selectedHandles = handles.ToList();
 			SelectionChanged?.Invoke(this, EventArgs.Empty);
 		}
 
-		public void ClearSelectedHandles() => SetSelectedHandles(new long[0]);
+		public void ClearSelectedHandles() => SetSelectedHandles(new CadHandle[0]);
 
 		public void RequestRedraw()
 		{
@@ -146,6 +143,27 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 			UnityContainer.RegisterInstance(this);
 			UnityContainer.RegisterInstance<ICadDocument>(CadDocument);
 			UnityContainer.RegisterInstance(CadDocument.DrawingInfo);
+			RegisterLogicalLayers(drawing);
+		}
+
+		/// <summary>Layers the file gives a trade (attribute Gewerk) become program layers, unless one is registered for them already.</summary>
+		private static void RegisterLogicalLayers(CadDrawing drawing)
+		{
+			foreach (var layer in drawing.Layers.Where(l => l.Attributes.ContainsKey("Gewerk")))
+			{
+				if (LogicalLayers.Instance.RegisteredLayers.Any(l => string.Equals(l.CadLayerID, layer.Name, StringComparison.OrdinalIgnoreCase))) continue;
+				layer.Attributes.TryGetValue("TalrovelID", out var talrovelId);
+				layer.Attributes.TryGetValue("Rohr", out var rohr);
+				layer.Attributes.TryGetValue("Berechnungsrelevant", out var relevant);
+				LogicalLayers.Instance.RegisteredLayers.Add(new LogicalLayer
+				{
+					CadLayerID = layer.Name,
+					TalrovelID = talrovelId ?? layer.Name,
+					GewerkId = (GewerkId)Enum.Parse(typeof(GewerkId), layer.Attributes["Gewerk"], true),
+					IsPipeLayer = rohr == "true",
+					Berechnungsrelevant = relevant != "false",
+				});
+			}
 		}
 
 		public ICadDocument CadDocument { get; }

@@ -17,8 +17,8 @@ namespace Talrovel.Studio.EntityModel.Commands
 		{
 			get
 			{
-				var handle = CadDocument?.GetSelectedHandles().FirstOrDefault() ?? 0;
-				return handle == 0 ? null : EntityRepository.TryGetEntity(handle);
+				var handles = CadDocument?.GetSelectedHandles().ToArray();
+				return handles == null || handles.Length == 0 ? null : EntityRepository.TryGetEntity(handles[0]);
 			}
 		}
 	}
