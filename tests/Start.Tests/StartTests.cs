@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Microsoft.Practices.Unity;
+using Talrovel.Core.EntityModel;
 using Talrovel.Studio.CadApi.DocumentHandling;
 using Talrovel.Studio.Engine.Events;
 using Xunit;
