@@ -1,6 +1,5 @@
 using Talrovel.Common.Domaintypes.Hydraulik;
 using Talrovel.Common.Domaintypes.Thermodynamik;
-using Talrovel.Core.Produktdaten.HerstellerProviders;
 using Talrovel.Core.Produktdaten.Pumpen;
 using Talrovel.Core.Produktdaten.RohreFormstücke;
 using System;

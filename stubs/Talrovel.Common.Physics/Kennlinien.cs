@@ -65,3 +65,5 @@ namespace Talrovel.Common.Physics.Kennlinien
 		}
 	}
 }
+
+namespace Talrovel.Common.Physics.Generic { internal static class NamespaceAnker { } }

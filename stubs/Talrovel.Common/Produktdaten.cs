@@ -19,6 +19,10 @@ namespace Talrovel.Common.Exceptions
 		public static DitaText NegativerDruckverlustFuerRueckflussverhinderer() => new DitaText(nameof(NegativerDruckverlustFuerRueckflussverhinderer));
 		public static DitaText NegativerDruckverlustInRingleitungsArmatur() => new DitaText(nameof(NegativerDruckverlustInRingleitungsArmatur));
 		public static DitaText KeinProduktFuerHerstellerIdUndArtikelnummerGefunden(string herstellerId, string artikelnummer) => new DitaText(nameof(KeinProduktFuerHerstellerIdUndArtikelnummerGefunden), herstellerId, artikelnummer);
+		public static DitaText KeinePassendeAdapterKombinationGefunden(string anschluss1, string anschluss2) => new DitaText(nameof(KeinePassendeAdapterKombinationGefunden), anschluss1, anschluss2);
+		public static DitaText KeinePassendeKupplungGefunden(string anschluss) => new DitaText(nameof(KeinePassendeKupplungGefunden), anschluss);
+		public static DitaText SucheAdapterkombinationTimeout() => new DitaText(nameof(SucheAdapterkombinationTimeout));
+		public static DitaText KeinPassendesFormstueckGefunden() => new DitaText(nameof(KeinPassendesFormstueckGefunden));
 		public static DitaText FalscherProduktTypFuerHerstellerIdArtikelnummer(string link, string gefunden, string erwartet) => new DitaText(nameof(FalscherProduktTypFuerHerstellerIdArtikelnummer), link, gefunden, erwartet);
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Talrovel.Core.Produktdaten.RohreFormstücke
 {
@@ -12,6 +13,23 @@ namespace Talrovel.Core.Produktdaten.RohreFormstücke
         public double Kosten { get; set; }
         public bool HatNennweitenVerjüngung { get; set; }
         public Exception Exception { get; set; }
+        public bool OptimaleKombinationGefunden { get; set; }
+
+        /// <summary>
+        /// Reverses the chain, so it runs from the other end; each adapter turns round with it.
+        /// </summary>
+        public void Drehe()
+        {
+            Adapters = Adapters.Reverse().Select(a => new GerichteterAdapter(a.Adapter, !a.IsGedreht)).ToArray();
+        }
+
+        /// <summary>
+        /// Puts reduction chains in front of and behind the chain (either may be null).
+        /// </summary>
+        public void ErgänzeReduzierungen(GerichteterAdapter[] reduzierungenVorne, GerichteterAdapter[] reduzierungenHinten)
+        {
+            Adapters = (reduzierungenVorne ?? new GerichteterAdapter[0]).Concat(Adapters).Concat(reduzierungenHinten ?? new GerichteterAdapter[0]).ToArray();
+        }
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Talrovel.Common.Domaintypes.Geometrie;
+using Talrovel.Core.Produktdaten.Anschlüsse;
 
 namespace Talrovel.Core.Produktdaten.RohreFormstücke
 {
@@ -25,5 +26,7 @@ namespace Talrovel.Core.Produktdaten.RohreFormstücke
     public interface IAnschlussKompatibilitätsService
     {
         bool IsCompatibleTo(IGeometrieAnschlussDaten anschluss1, IGeometrieAnschlussDaten anschluss2, bool erlaubeGleicheFormBeiMuffeNippel = false, bool prüfeAnschlussForm = true);
+
+        bool SindAnschlussFormenKompatibel(AnschlussFormKennung anschlussForm1, AnschlussFormKennung anschlussForm2, bool erlaubeGleicheFormBeiMuffeNippel = false);
     }
 }

@@ -20,3 +20,5 @@ namespace Talrovel.Common.Domaintypes.Geometrie
 		public double Z { get; }
 	}
 }
+
+namespace Talrovel.Common.Domaintypes.Geometrie.Kennlinien { internal static class NamespaceAnker { } }

@@ -1,6 +1,5 @@
 using Talrovel.Common.Domaintypes;
 using Talrovel.Core.HerstellerLibrary.Contracts;
-using Talrovel.Core.Produktdaten.Vdi14Library.Contracts;
 using Talrovel.Core.Produktdaten.Vdi3805Provider;
 using Talrovel.VDI3805.Blatt01;
 using Talrovel.VDIErweiterungen.Repositories;

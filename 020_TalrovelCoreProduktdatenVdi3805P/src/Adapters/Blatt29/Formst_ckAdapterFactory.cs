@@ -117,7 +117,7 @@ namespace Talrovel.Core.Produktdaten.Vdi3805Provider.Adapters.Blatt29
                     .OfType<AbmessungsbezogeneFormstückAnschlussdaten>());
             switch (verzweigungsBauteilTyp)
             {
-                case VerzweigungsBauteilTyp.Kreuzformstück:
+                case VerzweigungsBauteilTyp.Kreuz:
                     return new KreuzFormStückAdapter(datanormLink, bauteildaten, hersteller);
                 // Every branch type other than cross, including any unknown one, is treated as a
                 // tee.

@@ -41,7 +41,7 @@ public class TformStückAdapter : FormstückAdapter, ITformStück
             // Geometry and codes are resolved together on first access to any of these properties,
             // so each getter must call this first.
             InitializeAsNeeded();
-            // This stays null when the branch type is Ohne, because initialisation stops before
+            // This stays null when the branch type is Unknown, because initialisation stops before
             // the connections are set.
             return _verzweigungAnschlussAbzweig!;
         }
@@ -66,7 +66,7 @@ public class TformStückAdapter : FormstückAdapter, ITformStück
     }
 
     /// <summary>
-    /// Run-from, run-to, then branch. With type Ohne this yields three null entries.
+    /// Run-from, run-to, then branch. With type Unknown this yields three null entries.
     /// </summary>
     protected override IEnumerable<IGeometrieAnschlussDaten> GetGeometrieAnschlussDaten()
         => new[] { VerzweigungAnschlussTdVon, VerzweigungAnschlussTdNach, VerzweigungAnschlussAbzweig };
@@ -122,12 +122,12 @@ public class TformStückAdapter : FormstückAdapter, ITformStück
         _einzelwiderstandsKurzzeichen = AbmessungsbezogeneFormstückAnschlussdaten
             .Select(a => a.GetEinzelwiderstandsKurzzeichen()).ToArray();
 
-        // Ohne means no known branch type could be derived. In that case the connection fields
+        // Unknown means no known branch type could be derived. In that case the connection fields
         // stay null, but the object is still marked initialised.
         _verzweigungsBauteilTyp = VerzweigungsBauteilEinzelwiderstandsKurzzeichenMapping
             .GetVerzweigungsBauteilTyp(AbmessungsbezogeneFormstückAnschlussdaten);
 
-        if (_verzweigungsBauteilTyp == VerzweigungsBauteilTyp.Ohne)
+        if (_verzweigungsBauteilTyp == VerzweigungsBauteilTyp.Unknown)
         {
             _initialized = true;
             return;
@@ -219,7 +219,7 @@ public class TformStückAdapter : FormstückAdapter, ITformStück
     public Länge? TryGetAbstand(IGeometrieAnschlussDaten anschluss1, IGeometrieAnschlussDaten anschluss2)
     {
         // The centre is computed from all three T-piece connections. This forces initialisation,
-        // so with type Ohne the service receives null connections.
+        // so with type Unknown the service receives null connections.
         var zentrum = AbstandsBerechnungsService.TryGetZentrum(VerzweigungAnschlussTdVon, VerzweigungAnschlussTdNach, VerzweigungAnschlussAbzweig);
         return AbstandsBerechnungsService.TryGetAbstand(anschluss1, anschluss2, zentrum);
     }
