@@ -52,7 +52,7 @@ namespace Talrovel.Studio.Tests
 
 			Assert.Same(document, opened);
 			Assert.Equal(Talrovel.Core.CadApi.DrawingInfos.DrawingType.Strangschema, document.CadDocument.DrawingInfo.DrawingType);
-			Assert.Equal(new long[] { 1, 2 }, document.CadDocument.GetEntityRepository().GetEntities().Select(e => e.Handle));
+			Assert.Equal(new[] { "1", "2" }, document.CadDocument.GetEntityRepository().GetEntities().Select(e => e.Handle));
 			Assert.True(document.CadDocument.Layers.Contains("TW_Bauteil"));
 		}
 
