@@ -16,3 +16,44 @@ namespace Talrovel.Common
 		public uint Value => ~_crc;
 	}
 }
+
+// Stand-in for the maker's Talrovel.Common.UiServices message list and progress indicator (outside code): the
+// members the Datanorm price import calls.
+namespace Talrovel.Common.UiServices.Messages
+{
+	public partial interface IMessageCollection
+	{
+		void Add(Message message);
+	}
+
+	public partial class Message
+	{
+		public Message(string text, string key, MessageLevel level)
+		{
+			Text = text;
+			Key = key;
+			Level = level;
+		}
+
+		public string Text { get; }
+
+		public string Key { get; }
+
+		public MessageLevel Level { get; }
+	}
+
+	public enum MessageLevel
+	{
+		Error,
+	}
+}
+
+namespace Talrovel.Common.UiServices.Progress
+{
+	public partial interface IProgressIndicator
+	{
+		void StartWork(string text, int maximum);
+
+		int ProgressValue { get; set; }
+	}
+}

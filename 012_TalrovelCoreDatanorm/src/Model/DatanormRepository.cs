@@ -1,4 +1,3 @@
-using Talrovel.Common.CrossWPF.Extensions;
 using Talrovel.Common.Domaintypes;
 using Talrovel.Core.Datanorm.Contracts;
 using System.Drawing;

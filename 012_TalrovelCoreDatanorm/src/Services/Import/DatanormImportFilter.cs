@@ -6,14 +6,12 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using Talrovel.Common.BrowserControl;
 using Talrovel.Common.Domaintypes;
 using Talrovel.Core.Datanorm.Contracts;
 using Talrovel.Core.Datanorm.Extensions;
 using Talrovel.Core.Datanorm.Model;
 using Talrovel.Core.Datanorm.Services.Import.Datanorm4;
 using Talrovel.Core.Datanorm.Services.Import.Datanorm5;
-using Talrovel.Core.Datanorm.Services.Import.Datanorm5.Wig;
 using Devart.Data.SQLite;
 
 namespace Talrovel.Core.Datanorm.Services.Import
@@ -123,7 +121,7 @@ namespace Talrovel.Core.Datanorm.Services.Import
 
                 // New group ids continue after the highest id in the table. With a maximum of 40,
                 // the first imported group gets 41.
-                var warengruppenStartId = dnContext.Warengruppen.Max(w => w.WarengruppeId);
+                var warengruppenStartId = dnContext.Warengruppen.Max(w => (long?)w.WarengruppeId) ?? 0;
                 // The counter is set before any S record is read.
                 var S = _satzarten["S"] as SatzartSProzessorVersion5;
                 (S).SetWarengruppenStartId(warengruppenStartId);
