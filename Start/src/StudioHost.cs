@@ -4,7 +4,9 @@ using System.Linq;
 using System.Reflection;
 using Microsoft.Practices.Unity;
 using Talrovel.Common.Services.Contracts.Configuration;
+using Talrovel.Common.Services.Persistence;
 using Talrovel.Common.UiServices.MessageBox;
+using Talrovel.Common.UiServices.Messages;
 using Talrovel.Common.UiServices.Progress;
 using Talrovel.Studio.CadApi.DocumentHandling;
 using Talrovel.Studio.Engine.CommandModel;
@@ -17,6 +19,7 @@ using Talrovel.Studio.Engine.Resolver;
 using Talrovel.Studio.Engine.Services.Application;
 using Talrovel.Studio.Engine.Services.Licensing;
 using Talrovel.Studio.Services;
+using Talrovel.Studio.UI.WPF.Services.Docking;
 
 namespace Talrovel.Studio
 {
@@ -49,6 +52,11 @@ namespace Talrovel.Studio
 			UnityContainer.RegisterInstance<IApplicationFolders>(new ApplicationFolders());
 			UnityContainer.RegisterInstance<IMessageBox>(new ConsoleMessageBox());
 			UnityContainer.RegisterInstance<IProgressIndicator>(new ConsoleProgressIndicator());
+			UnityContainer.RegisterInstance<IConfigurationDataRepository>(new ConfigurationDataRepository(UnityContainer.Resolve<IApplicationFolders>().UserConfigDirectory));
+			UnityContainer.RegisterType<IDockingManager, DockingManager>(new ContainerControlledLifetimeManager());
+			UnityContainer.RegisterType(typeof(IFactory<>), typeof(Factory<>));
+			// Each document container gets its own message list.
+			UnityContainer.RegisterType<IMessageCollection, DocumentMessageCollection>(new HierarchicalLifetimeManager());
 
 			CommandInterpreter = UnityContainer.Resolve<ICommandInterpreter>();
 			CommandInterpreter.Report += (s, e) => _output.WriteLine(e.Message);

@@ -45,6 +45,8 @@ namespace Talrovel.Common.UiServices.Messages
 	public enum MessageLevel
 	{
 		Error,
+		Warning,
+		Info,
 	}
 }
 

@@ -87,3 +87,24 @@ namespace Talrovel.Studio.Engine.Resolver
 		}
 	}
 }
+
+namespace Talrovel.Studio.Engine.Resolver
+{
+	/// <summary>Makes a new T each time (through the container in use).</summary>
+	public partial interface IFactory<out T>
+	{
+		T Create();
+	}
+
+	public partial class Factory<T> : IFactory<T>
+	{
+		private readonly IUnityContainer _unityContainer;
+
+		public Factory(IUnityContainer unityContainer)
+		{
+			_unityContainer = unityContainer;
+		}
+
+		public T Create() => _unityContainer.Resolve<T>();
+	}
+}
