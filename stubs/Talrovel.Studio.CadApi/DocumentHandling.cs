@@ -208,3 +208,19 @@ namespace Talrovel.Studio.CadApi.TalrovelCad.Views
 		public bool ReadOnly { get; set; }
 	}
 }
+
+namespace Talrovel.Studio.CadApi.VectorDrawProvider.ExtensionMethods
+{
+	/// <summary>Extensions on the VectorDraw document (none called here).</summary>
+	public static partial class VectorDrawExtensions
+	{
+	}
+}
+
+namespace Talrovel.Studio.CadApi.DwgDocumentProvider
+{
+	/// <summary>Opens drawing documents (the project services do it here).</summary>
+	public static partial class DwgDocumentProviderNamespace
+	{
+	}
+}

@@ -31,6 +31,8 @@ namespace Teigha.Geometry
 		public static Vector3d operator -(Point3d a, Point3d b) => new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
 		public static Point3d operator -(Point3d a, Vector3d b) => new Point3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
 		public static Point3d operator +(Point3d a, Vector3d b) => new Point3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
+		public static Point3d operator *(double f, Point3d p) => new Point3d(p.X * f, p.Y * f, p.Z * f);
+		public static Point3d operator *(Point3d p, double f) => f * p;
 		public static bool operator ==(Point3d a, Point3d b) => a.Equals(b);
 		public static bool operator !=(Point3d a, Point3d b) => !a.Equals(b);
 
