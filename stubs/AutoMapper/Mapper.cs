@@ -11,7 +11,11 @@ namespace AutoMapper
 	{
 		private static readonly ConcurrentDictionary<Type, Type> Maps = new ConcurrentDictionary<Type, Type>();
 
-		public static void CreateMap<TSource, TDestination>() => Maps[typeof(TDestination)] = typeof(TSource);
+		public static IMappingExpression<TSource, TDestination> CreateMap<TSource, TDestination>()
+		{
+			Maps[typeof(TDestination)] = typeof(TSource);
+			return new MappingExpression<TSource, TDestination>();
+		}
 
 		public static TDestination Map<TDestination>(object source)
 		{

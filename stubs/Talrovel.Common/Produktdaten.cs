@@ -78,9 +78,9 @@ namespace Talrovel.Common.UiServices.Progress
 
 	public partial class ProgressManager
 	{
-		public event Action<ProgressEvent> Progress;
+		public event EventHandler<ProgressEvent> Progress;
 
-		public void PublishProgress(ProgressEvent progressEvent) => Progress?.Invoke(progressEvent);
+		public void PublishProgress(ProgressEvent progressEvent) => Progress?.Invoke(this, progressEvent);
 	}
 
 	public partial interface IProgressIndicator

@@ -18,12 +18,12 @@ namespace Talrovel.Core.Produktdaten.RohreFormstücke
         Kreuzstück,
         NurAbzweig,
         // Types derived from the connection codes of a VDI 3805 sheet 29 fitting.
+        Teilstrom2Räume,
+        Trennstelle,
+        Vereinigungsstelle,
         Teilstrom = Tstück,
         Zusammenfluss = VereinigungsTstück,
         Kreuz = Kreuzstück,
-        Unknown = NotSupported,
-        Teilstrom2Räume,
-        Trennstelle,
-        Vereinigungsstelle
+        Unknown = NotSupported
     }
 }
