@@ -464,7 +464,7 @@ namespace Talrovel.VDI_Blatt6 {
             this.relationSA700SA760 = this.Relations["SA700SA760"];
             this.relationSA760SA760_01 = this.Relations["SA760SA760_01"];
             this.relationSA010SA900 = this.Relations["SA010SA900"];
-            this.relationSA110_SA600 = this.Relations["SA110_SA600"];
+            this.relationSA110_SA600 = this.Relations["SA110SA600"];
             this.relationSA600SA610 = this.Relations["SA600SA610"];
             this.relationSA700SA710_05 = this.Relations["SA700SA710_05"];
             this.relationSA300SA350 = this.Relations["SA300SA350"];

@@ -490,9 +490,7 @@ namespace Talrovel.VDI_Blatt6 {
                         this.tableSA010.IndColumn}, new global::System.Data.DataColumn[] {
                         this.tableSA900.Ind010Column}, false);
             this.Relations.Add(this.relationSA010SA900);
-            // The relation keeps the underscore spelling of its constraint. Lookups by relation
-            // name need this exact name.
-            this.relationSA110_SA600 = new global::System.Data.DataRelation("SA110_SA600", new global::System.Data.DataColumn[] {
+            this.relationSA110_SA600 = new global::System.Data.DataRelation("SA110SA600", new global::System.Data.DataColumn[] {
                         this.tableSA110.IndColumn}, new global::System.Data.DataColumn[] {
                         this.tableSA600.Ind110Column}, false);
             this.Relations.Add(this.relationSA110_SA600);

@@ -28,7 +28,7 @@ namespace Talrovel.VDI_Blatt6
 		/// </summary>
 		public Hzk_700Descriptor(string prop, string name, string cat, string desc,
                   Type t, bool isEx, bool isRo, 
-                  System.ComponentModel.TypeConverter typeConverter)
+                  System.ComponentModel.TypeConverter typeConverter = null)
 			: base(name, new Attribute[0])
 		{
 			pdProperty = prop;

@@ -1,4 +1,3 @@
-using HzkBase;
 using System;
 using System.Data;
 using System.Linq;

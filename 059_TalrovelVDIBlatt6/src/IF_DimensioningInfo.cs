@@ -1,4 +1,3 @@
-using HzkBase;
 using System;
 using System.Collections;
 using System.Runtime.InteropServices;
