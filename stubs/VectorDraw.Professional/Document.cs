@@ -15,24 +15,8 @@ namespace VectorDraw.Professional.Constants
 
 namespace VectorDraw.Professional.vdPrimaries
 {
-	public partial class vdColor
-	{
-		public System.Drawing.Color SystemColor { get; set; } = System.Drawing.Color.White;
-
-		public void FromRGB(byte r, byte g, byte b) => SystemColor = System.Drawing.Color.FromArgb(r, g, b);
-	}
-}
-
-namespace VectorDraw.Professional.vdObjects
-{
 	using VectorDraw.Professional.Constants;
-	using VectorDraw.Professional.vdPrimaries;
-	using VectorDraw.Professional.vdCollections;
-
-	public partial class vdLineType
-	{
-		public string Name { get; set; }
-	}
+	using VectorDraw.Professional.vdObjects;
 
 	public partial class vdLayer
 	{
@@ -41,6 +25,26 @@ namespace VectorDraw.Professional.vdObjects
 		public VdConstLineWeight LineWeight { get; set; } = VdConstLineWeight.LW_BYLAYER;
 		public vdColor PenColor { get; set; } = new vdColor();
 	}
+
+	public partial class vdColor
+	{
+		public System.Drawing.Color SystemColor { get; set; } = System.Drawing.Color.White;
+
+		public void FromRGB(byte r, byte g, byte b) => SystemColor = System.Drawing.Color.FromArgb(r, g, b);
+	}
+
+	public partial class vdLineType
+	{
+		public string Name { get; set; }
+	}
+
+}
+
+namespace VectorDraw.Professional.vdObjects
+{
+	using VectorDraw.Professional.Constants;
+	using VectorDraw.Professional.vdPrimaries;
+	using VectorDraw.Professional.vdCollections;
 
 	public partial class vdDocument
 	{
@@ -51,7 +55,8 @@ namespace VectorDraw.Professional.vdObjects
 
 namespace VectorDraw.Professional.vdCollections
 {
-	using VectorDraw.Professional.vdObjects;
+	using VectorDraw.Professional.vdPrimaries;
+	using VectorDraw.Professional.vdPrimaries;
 
 	public partial class vdLayers : List<vdLayer>
 	{
