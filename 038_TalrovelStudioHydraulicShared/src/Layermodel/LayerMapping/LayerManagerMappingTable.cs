@@ -85,7 +85,7 @@ namespace Talrovel.Studio.Hydraulic.Shared.Layermodel.LayerMapping
                 // The line weight is converted by enum name, so Parse throws if the VectorDraw
                 // name is not a LineWeight member. The colour is stored as "#AARRGGBB", for
                 // example red becomes "#FFFF0000".
-                var layerMapping = new LayerMapping
+                var layerMapping = new Data.LayerMapping
                 {
                     DenCadLayerId = layer.CadLayerID, 
                     UserDefinedLayerId = layer.CadLayerID, 
@@ -194,7 +194,7 @@ namespace Talrovel.Studio.Hydraulic.Shared.Layermodel.LayerMapping
             LayerManagerMappingTable copy = new LayerManagerMappingTable() {MappingName = mappingName};
             foreach (var originalMapping in this.Mappings.LayerMapping)
             {
-                var copyMapping = new LayerMapping()
+                var copyMapping = new Data.LayerMapping()
                 {
                     DenCadLayerId = originalMapping.DenCadLayerId,
                     UserDefinedLayerId = originalMapping.UserDefinedLayerId,

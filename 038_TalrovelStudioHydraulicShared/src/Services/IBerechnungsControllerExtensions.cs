@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using Talrovel.Core.Hydraulic.Model;
+using Talrovel.Core.Hydraulic.Teilstrecken;
+using Talrovel.Studio.Hydraulic.Shared.Contracts;
+
+namespace Talrovel.Studio.Hydraulic.Shared.Services
+{
+	/// <summary>
+	/// The calculation controller as the trade's bootstrapper, persistence and hidden commands
+	/// use it: loading and storing its inputs and results.
+	/// </summary>
+	public interface IBerechnungsControllerExtensions : IBerechnungsController
+	{
+		void InitEventListening();
+
+		void SetMaxFlowpathCount(int maxFlowpathCount);
+
+		void SetErgebnisModell(TeilstreckenModell teilstreckenModell, IAuslegungsErgebnis auslegungsErgebnis);
+
+		void SetEingabenModell(IDictionary<string, Teilstrecke> teilstrecken);
+
+		TeilstreckenModell TryGetZuletztBerechnetesTeilstreckenModell(bool nurWennGültig);
+
+		IDictionary<string, TeilstreckenMerkmale> GetZuletztGeltendeTeilstreckenMerkmale();
+	}
+}
