@@ -58,6 +58,8 @@ namespace Talrovel.Studio
 			// Each document container gets its own message list.
 			UnityContainer.RegisterType<IMessageCollection, DocumentMessageCollection>(new HierarchicalLifetimeManager());
 
+			Talrovel.Studio.Hydraulic.Cad.Entities.HydraulicCadEntities.Register();
+
 			CommandInterpreter = UnityContainer.Resolve<ICommandInterpreter>();
 			CommandInterpreter.Report += (s, e) => _output.WriteLine(e.Message);
 			CadCommandLine.Executor = line => CommandInterpreter.ExecuteCommand(line);

@@ -160,7 +160,7 @@ namespace Talrovel.Studio.Engine.CommandModel
 		/// <summary>Registers every command class of the assembly under its registration name.</summary>
 		public void RegisterCommands(Assembly assembly)
 		{
-			foreach (var type in UnityResolverExtensions.LoadableTypes(assembly).Where(t => typeof(StudioCommand).IsAssignableFrom(t) && !t.IsAbstract))
+			foreach (var type in UnityResolverExtensions.LoadableTypes(assembly).Where(t => UnityResolverExtensions.IsConcreteAssignable(typeof(StudioCommand), t)))
 			{
 				var registration = type.GetCustomAttribute<CommandRegistrationAttribute>();
 				if (registration != null)

@@ -150,7 +150,7 @@ namespace Talrovel.Studio.Engine.PluginModel
 			Type[] types;
 			try
 			{
-				types = assembly.GetTypes().Where(IsPluginType).ToArray();
+				types = UnityResolverExtensions.LoadableTypes(assembly).Where(IsPluginType).ToArray();
 			}
 			catch (Exception e)
 			{
@@ -204,7 +204,7 @@ namespace Talrovel.Studio.Engine.PluginModel
 			PluginLoaded?.Invoke(this, new PluginLoadedEventArgs { AssemblyName = assembly.GetName().Name, Plugin = plugin, Error = error });
 		}
 
-		private static bool IsPluginType(Type type) => typeof(PluginBase).IsAssignableFrom(type) && !type.IsAbstract && type.IsPublic;
+		private static bool IsPluginType(Type type) => type.IsPublic && UnityResolverExtensions.IsConcreteAssignable(typeof(PluginBase), type);
 
 		/// <summary>Puts each assembly after the plug-in assemblies it references, so their registrations come first.</summary>
 		private static IEnumerable<Assembly> OrderByReferences(List<Assembly> assemblies)

@@ -63,7 +63,7 @@ namespace Talrovel.Studio.Engine.Resolver
 		{
 			foreach (var assembly in assemblies ?? new[] { typeof(T).Assembly })
 			{
-				foreach (var type in LoadableTypes(assembly).Where(t => t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters && typeof(T).IsAssignableFrom(t)))
+				foreach (var type in LoadableTypes(assembly).Where(t => IsConcreteAssignable(typeof(T), t)))
 				{
 					container.RegisterType(typeof(T), type, type.FullName);
 				}
@@ -73,6 +73,19 @@ namespace Talrovel.Studio.Engine.Resolver
 
 		public static IUnityContainer RegisterTypesAssignableFrom<T>(this IUnityContainer container, Assembly assembly)
 			=> RegisterTypesAssignableFrom<T>(container, new[] { assembly });
+
+		/// <summary>Whether t is a concrete class assignable to target; false for a type that cannot load here (e.g. one naming WPF types under Mono).</summary>
+		internal static bool IsConcreteAssignable(Type target, Type t)
+		{
+			try
+			{
+				return t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters && target.IsAssignableFrom(t);
+			}
+			catch (Exception e) when (e is TypeLoadException || e is System.IO.FileNotFoundException || e is System.IO.FileLoadException)
+			{
+				return false;
+			}
+		}
 
 		internal static IEnumerable<Type> LoadableTypes(Assembly assembly)
 		{
