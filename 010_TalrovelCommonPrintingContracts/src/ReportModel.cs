@@ -111,6 +111,11 @@ namespace Talrovel.Common.Printing.Contracts
         public virtual bool Print => true;
 
         /// <summary>
+        /// Ist das Berechnungsergebnis, auf dem der Report beruht, gültig? Wird dem Layout als Variable übergeben.
+        /// </summary>
+        public virtual bool IsCalculationResultValid => true;
+
+        /// <summary>
         /// Die ReportId bestimmt welches Layout auf das Model angewende wird. <br />
         /// Wird an das Layout in der Konfiguration gematcht. <br />
         /// Standardmässig wird der Typname verwendet.<br />

@@ -42,8 +42,7 @@ namespace Talrovel.Common.Printing.ListAndLabel.Services
             // Uses the schema row when present, else the first data row; a table with neither
             // passes null and fails in the record conversion.
             var record = Convert(dataProvider, table.SchemaRow ?? table.Rows.FirstOrDefault(), lst);
-            // This cast succeeds only if the provider's child tables are Table instances.
-            var childTables = table.Rows.SelectMany(r => dataProvider.Relations.Select(r.GetChildTable)).Cast<Table>();
+            var childTables = table.Rows.SelectMany(r => dataProvider.Relations.Select(r.GetChildTable)).Where(t => t != null).Select(t => Convert(dataProvider, t, lst));
             return new Table(table.TableName, new Record(childTables, record.Fields.ToArray()), new[] {record});
         }
 
