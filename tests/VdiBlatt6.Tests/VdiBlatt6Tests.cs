@@ -153,5 +153,13 @@ namespace VdiBlatt6.Tests
             Assert.Equal("100=1;110=2", prod.GetChoise());
             Assert.Equal(new[] { "600", "1000" }, typ.Hzk_Typen_Masse.Baulängen.Cast<object>().Select(e => e.ToString()).ToArray());
         }
+
+        [Fact]
+        public void Attributauswahl_waehlt_Typ_Laenge_und_Druckstufe_der_Serie()
+        {
+            IF_AttributeChoise a = new IF_AttributeChoise { IF_Base = d.Basis };
+            a.ShowChoise(Datensatz.Hersteller, Datensatz.Datum, "100=1;110=1");
+            Assert.Equal("100=1;110=1;200=1;200_01=0;300=1;300_01=0;400=1;400_01=0;700=1;710_01=1", a.GetChoise());
+        }
     }
 }
