@@ -11,7 +11,7 @@ namespace VdiBlatt6.Tests
 {
     /// <summary>
     /// A VDI 3805 Blatt 6 file made for the tests, imported into the data set folder of a temporary
-    /// record path (registry HKCU\VDIManager\Recordpath, restored afterwards).
+    /// record path.
     /// Series 1 (Planheizkörper, type 22, 600x100, 1500 W/m) has the formula function TGA_810,
     /// series 2 (Röhrenradiator) article numbers in DA-800/810.
     /// </summary>
@@ -66,20 +66,30 @@ namespace VdiBlatt6.Tests
         public readonly string Mdb;
         public readonly ImportResult Ergebnis;
         public readonly IF_Base Basis = new IF_Base();
-        private readonly object alterPfad;
 
         public Datensatz()
         {
-            using (RegistryKey k = Registry.CurrentUser.CreateSubKey("VDIManager"))
-            {
-                alterPfad = k.GetValue("Recordpath");
-                k.SetValue("Recordpath", Ordner);
-            }
             Directory.CreateDirectory(Path.Combine(Ordner, "radiators"));
             VdiDatei = Path.Combine(Ordner, "test.vdi");
             File.WriteAllLines(VdiDatei, Zeilen, Encoding.GetEncoding(28591));
             Mdb = Path.Combine(Ordner, "radiators", "Testwerk_20200101.mdb");
             Ergebnis = Importiere(VdiDatei, Mdb);
+
+            // The record path goes through the registry (HKCU\VDIManager\Recordpath), which is
+            // put back at once.
+            object alterPfad;
+            using (RegistryKey k = Registry.CurrentUser.CreateSubKey("VDIManager"))
+                alterPfad = k.GetValue("Recordpath");
+            Basis.hzk_base = new Hzk_Base();
+            Basis.hzk_base.VDIPath = Ordner;
+            using (RegistryKey k = Registry.CurrentUser.CreateSubKey("VDIManager"))
+            {
+                if (alterPfad == null)
+                    k.DeleteValue("Recordpath", false);
+                else
+                    k.SetValue("Recordpath", alterPfad);
+            }
+            Basis.hzk_base.Init();
             Basis.LoadDatensatz(Hersteller, Datum);
         }
 
@@ -126,13 +136,6 @@ namespace VdiBlatt6.Tests
 
         public void Dispose()
         {
-            using (RegistryKey k = Registry.CurrentUser.CreateSubKey("VDIManager"))
-            {
-                if (alterPfad == null)
-                    k.DeleteValue("Recordpath", false);
-                else
-                    k.SetValue("Recordpath", alterPfad);
-            }
             try { Directory.Delete(Ordner, true); } catch (IOException) { }
         }
     }
