@@ -4,6 +4,7 @@ using System;
 
 namespace Talrovel.Common.Domaintypes
 {
+	[System.Runtime.Serialization.DataContract]
 	public partial class DatanormLink : IEquatable<DatanormLink>
 	{
 		public static readonly DatanormLink Empty = new DatanormLink(string.Empty, string.Empty);
@@ -14,9 +15,11 @@ namespace Talrovel.Common.Domaintypes
 			ArtikelId = artikelId;
 		}
 
-		public string HerstellerId { get; }
+		[System.Runtime.Serialization.DataMember(Order = 0)]
+		public string HerstellerId { get; private set; }
 
-		public string ArtikelId { get; }
+		[System.Runtime.Serialization.DataMember(Order = 1)]
+		public string ArtikelId { get; private set; }
 
 		public bool Equals(DatanormLink other) =>
 			!(other is null) && HerstellerId == other.HerstellerId && ArtikelId == other.ArtikelId;

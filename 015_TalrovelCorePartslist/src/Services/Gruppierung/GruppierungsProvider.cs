@@ -7,6 +7,7 @@ using Talrovel.Core.HerstellerLibrary.Contracts;
 
 namespace Talrovel.Core.Partslist.Services.Gruppierung
 {
+#if STALE_COPY // older, shorter copy of IGruppierungsProvider (IGruppierungsProvider.cs holds the full one)
     /// <summary>
     /// Assigns grouping levels to parts-list items and sorts them by those levels.
     /// </summary>
@@ -26,6 +27,8 @@ namespace Talrovel.Core.Partslist.Services.Gruppierung
             IDatanormRepository datanormRepository, IHerstellerRepository herstellerRepository)
             where TGroupAble : IGroupAble;
     }
+
+#endif
 
     /// <summary>
     ///     Base of all GliederungProvider. Contains Description, DisplayName, Priority, GroupingMethods
