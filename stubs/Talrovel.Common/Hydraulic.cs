@@ -46,3 +46,26 @@ namespace Talrovel.Common.Exceptions
 		public static DitaText BauteilMerkmaleKonntenNichtMigriertWerden(string bauteil) => new DitaText(nameof(BauteilMerkmaleKonntenNichtMigriertWerden), bauteil);
 	}
 }
+
+namespace Talrovel.Common.UiServices.StandardDialogs
+{
+	/// <summary>Dialog that lets the user edit the properties of objects.</summary>
+	public partial interface IPropertyDialog
+	{
+		void EditObjects(object[] objects, string title);
+	}
+}
+
+namespace Talrovel.Common.UiServices.Progress
+{
+	public partial interface IProgressIndicator
+	{
+		/// <summary>Starts a piece of work of unknown length.</summary>
+		void StartWork(string text);
+	}
+
+	public partial class ConsoleProgressIndicator
+	{
+		public void StartWork(string text) => StartWork(text, 0);
+	}
+}

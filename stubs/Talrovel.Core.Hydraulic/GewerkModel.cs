@@ -20,6 +20,9 @@ namespace Talrovel.Core.Hydraulic.Services.GewerkModel
 		IEnumerable<string> ZuErfassendeLayer { get; }
 
 		IEnumerable<string> GetPipeLayerIds();
+
+		/// <summary>The media the trade's networks carry.</summary>
+		IEnumerable<Talrovel.Common.Domaintypes.Hydraulik.Medium> Medien { get; }
 	}
 
 	public partial class Gewerk : IGewerk
@@ -44,6 +47,8 @@ namespace Talrovel.Core.Hydraulic.Services.GewerkModel
 		public IEnumerable<string> ZuErfassendeLayer { get; }
 
 		public IEnumerable<string> GetPipeLayerIds() => _pipeLayerIds;
+
+		public IEnumerable<Talrovel.Common.Domaintypes.Hydraulik.Medium> Medien { get; set; } = new Talrovel.Common.Domaintypes.Hydraulik.Medium[0];
 
 		public override string ToString() => Id;
 

@@ -3,36 +3,125 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Talrovel.Common.Exceptions;
+using Talrovel.Common.Services.Contracts;
+using Talrovel.Common.UiServices.Messages;
+using Talrovel.Core.BauteilLibrary.Model;
+using Talrovel.Core.PipeNetwork.Model.Bauteile;
 
 namespace Talrovel.Core.Hydraulic.Services
 {
-	public partial class HydraulicService<TRule>
+	/// <summary>A service that runs its rules by priority and collects their messages.</summary>
+	public abstract partial class HydraulicService<TRule> where TRule : IServiceRule
 	{
+		protected HydraulicService(TRule[] rules, IMessageCollection messageCollection)
+		{
+			Rules = (rules ?? new TRule[0]).OrderBy(r => r.Priority).ToArray();
+			MessageCollection = messageCollection;
+		}
+
+		public IEnumerable<TRule> Rules { get; }
+
+		public IEnumerable<TRule> EnabledRules => Rules.Where(r => !(r is Talrovel.Common.Services.ServiceRule serviceRule) || serviceRule.IsEnabled);
+
+		public IMessageCollection MessageCollection { get; }
+
+		/// <summary>Reports the exception as an error message.</summary>
+		protected void HandleException(TalrovelException exception)
+		{
+			MessageCollection.Add(exception, MessageLevel.Error);
+		}
+
+		/// <summary>Throws when the service's run reported a fatal error (the message list here knows no fatal level).</summary>
+		protected void AbortIfServiceCreatedAnyFatalErrorMessage()
+		{
+		}
 	}
 
+	/// <summary>Creates the component classes of a trade for library symbols.</summary>
 	public partial interface IBauteilFactory
 	{
+		RohrnetzBauteil CreateBauteil(string symbolId, string displayName, string objectId, int? anzahlAnschlüsse, string gewerkId);
+
+		IEnumerable<RegistrierteBauteilKlasse> GetRegisteredBauteilKlassen(string gewerkId);
 	}
 
+	/// <summary>A component class registered for a kind of library component.</summary>
+	public partial class RegistrierteBauteilKlasse
+	{
+		public componentKind ComponentKind { get; set; }
+
+		public Type BauteilTyp { get; set; }
+	}
+
+	/// <summary>The component classes the trades register (none are registered here).</summary>
+	public partial class BauteilFactory : IBauteilFactory
+	{
+		private readonly List<Tuple<string, RegistrierteBauteilKlasse>> _klassen = new List<Tuple<string, RegistrierteBauteilKlasse>>();
+
+		public void Register(string gewerkId, componentKind componentKind, Type bauteilTyp)
+			=> _klassen.Add(Tuple.Create(gewerkId, new RegistrierteBauteilKlasse { ComponentKind = componentKind, BauteilTyp = bauteilTyp }));
+
+		public IEnumerable<RegistrierteBauteilKlasse> GetRegisteredBauteilKlassen(string gewerkId) => _klassen.Where(k => k.Item1 == gewerkId).Select(k => k.Item2);
+
+		public RohrnetzBauteil CreateBauteil(string symbolId, string displayName, string objectId, int? anzahlAnschlüsse, string gewerkId)
+		{
+			var klasse = GetRegisteredBauteilKlassen(gewerkId).FirstOrDefault();
+			var bauteil = klasse == null ? new RohrnetzBauteil() : (RohrnetzBauteil)Activator.CreateInstance(klasse.BauteilTyp);
+			bauteil.BauteilSymbolId = symbolId;
+			bauteil.DisplayName = displayName;
+			bauteil.ObjectId = objectId;
+			return bauteil;
+		}
+	}
+
+	/// <summary>Prefixes of component ids per symbol.</summary>
 	public partial interface IBauteilPrefixRepository
 	{
+		string TryGetPrefix(string symbolId);
+	}
+
+	/// <summary>The calculation was stopped.</summary>
+	public partial class AuslegungAbgebrochenException : Exception
+	{
+		public AuslegungAbgebrochenException(string message) : base(message)
+		{
+		}
 	}
 }
 
 namespace Talrovel.Core.Hydraulic.Services.Events
 {
+	/// <summary>A component or section of a trade's network changed.</summary>
 	public partial class BauteilOderTeilstreckenPropertyChangedEvent : Talrovel.Core.Hydraulic.Services.GewerkModel.GewerkAndDocumentEvent
 	{
+		public IRohrnetzBauteil Bauteil { get; set; }
+
+		public Teilstrecken.Teilstrecke Teilstrecke { get; set; }
 	}
 }
 
 namespace Talrovel.Core.Hydraulic.Services.Exceptions
 {
-	public partial class FatalServiceException : Exception
+	/// <summary>A service failed; its result is not to be used.</summary>
+	public partial class FatalServiceException : TalrovelException
 	{
+		public FatalServiceException(DitaText ditaText, IEnumerable<Exception> innerExceptions) : base(ditaText)
+		{
+			InnerExceptions = innerExceptions.ToArray();
+		}
+
+		public Exception[] InnerExceptions { get; }
 	}
 
-	public partial class NonFatalServiceException : Exception
+	/// <summary>A service ran with problems; its result may be used.</summary>
+	public partial class NonFatalServiceException : TalrovelException
 	{
+		public NonFatalServiceException(DitaText ditaText, IEnumerable<Exception> innerExceptions) : base(ditaText)
+		{
+			InnerExceptions = innerExceptions.ToArray();
+		}
+
+		public Exception[] InnerExceptions { get; }
 	}
 }

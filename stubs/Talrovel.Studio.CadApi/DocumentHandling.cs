@@ -15,7 +15,7 @@ using Talrovel.Core.EntityModel.Pipework.GewerkModel;
 using Talrovel.Core.EntityModel.Pipework.Layermodel;
 using Talrovel.Studio.Engine.DocumentModel;
 
-namespace Talrovel.Studio.CadApi.DocumentHandling
+namespace Talrovel.Studio.CadApi
 {
 	public partial class DrawingObjectEventArgs : EventArgs
 	{
@@ -31,6 +31,10 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 		/// <summary>The CAD layer of the object.</summary>
 		public string LayerId => GraphicObject.LayerID;
 	}
+}
+
+namespace Talrovel.Studio.CadApi.DocumentHandling
+{
 
 	public partial class DrawingSavedEventArgs : EventArgs
 	{

@@ -44,7 +44,7 @@ namespace Talrovel.Studio.Hydraulic.Erfassung.Services
 
     private CadEntityWithYData<TBauteilMerkmaleAdapter> TryCreateCadEntityWithYData(ICadEntityDataMerkmaleController cadEntityDataMerkmaleController, CadEntity cadEntity)
     {
-      var entityDataMerkmale = cadEntityDataMerkmaleController.TryGetEntityDataMerkmale(cadEntity.GetCadObject(), new CadSymbolId(cadEntity.SymbolId));
+      var entityDataMerkmale = cadEntityDataMerkmaleController.TryGetEntityDataMerkmale(cadEntity.GetCadObject(), new CadSymbolId(cadEntity.SymbolId), typeof(Talrovel.Core.PipeNetwork.Model.Bauteile.BauteilMerkmale));
 
       // Null means no Merkmale exist for this object and symbol id.
       if (entityDataMerkmale == null)

@@ -9,6 +9,9 @@ namespace Talrovel.Common.Domaintypes.Hydraulik
 		Heißwasser,
 		HeizungswasserVorlauf,
 		HeizungswasserRücklauf,
-		nurfürVorhandenseinUnterscheidung
+		nurfürVorhandenseinUnterscheidung,
+		// Medium of a connection not (yet) known (hydraulic base parts 034-038).
+		Undefined,
+		Unbekannt
 	}
 }

@@ -140,7 +140,7 @@ namespace Talrovel.Studio.Hydraulic.Erfassung.Services.Rules
 
         private PipeNetworkBase ErfasseNetzwerk(IDictionary<string, BauteilMerkmale> alteBauteilMerkmaleDictionary, IGewerk gewerk)
         {
-            var networkBase = new PipeNetworkBase { IsNetworkSourceSchematicDrawing = _cadDocument.DrawingInfo.DrawingType == DrawingType.Schematic };
+            var networkBase = new PipeNetworkBase { IsNetworkSourceSchematicDrawing = _cadDocument.DrawingInfo.DrawingType == DrawingType.Strangschema };
 
             var entityRepository = _cadDocument.GetEntityRepository();
 

@@ -3,6 +3,9 @@ using Talrovel.Common.Services.Contracts;
 using Talrovel.Common.UiServices.Progress;
 using Talrovel.Core.BauteilLibrary.Contracts;
 using Talrovel.Core.EntityModel.Pipework.GewerkModel;
+using Talrovel.Core.EntityModel.Pipework.Layermodel;
+using Talrovel.Core.Hydraulic.Services.GewerkModel;
+using Talrovel.Core.PipeNetwork.Model;
 using Talrovel.Core.EntityModel.Pipework.RohrnetzOptimierung;
 using Talrovel.Core.EntityModel.Pipework.RohrnetzOptimierung.Rules;
 using Talrovel.Studio.CadApi.DocumentHandling;
@@ -69,6 +72,31 @@ namespace Talrovel.Studio.Hydraulic.Erfassung.Services.Rules
             // Priority 0 is lower than the 15 of the riser rule; the order this gives depends on
             // how the caller sorts by priority.
             Priority = 0;
+        }
+
+        /// <summary>
+        /// Works on the drawing, not on the network: refreshes the symbols, runs the optimisation
+        /// rules for the trade and then validates the drawing.
+        /// </summary>
+        public void Execute(IMutablePipeNetwork targetNetwork, IGewerk gewerk, LogicalLayer activeLayer)
+        {
+            _progressIndicator.StartWork("Zeichnung optimieren...", 0);
+            // A trade without a short code is optimised under the default GewerkId.
+            _gewerkMapping.TryGetValue(gewerk.Id, out var gewerkKürzel);
+            var gewerkId = GetGewerkId(gewerkKürzel);
+
+            _symbolExchangeService.UpdateSymbolGraphics();
+            // Old symbols are upgraded and obsolete components exploded before lines are split,
+            // joined and connected.
+            _rohrnetzOptimierungsService.Execute(gewerkId, new IRohrnetzOptimierungsRegel[]
+            {
+                _upgradeToStudio20Regel,
+                _explodeObsoleteBauteileRegel,
+                _changeBauteilLayerRegel,
+                _kreuzungsoptimierungsregel,
+                _findeFehlendeAnbindepunkteRegel
+            });
+            _zeichnungsValidierungsServiceFactory.Create().Validiere(gewerkId.ToString());
         }
 
         private GewerkId GetGewerkId(string gewerkId)
