@@ -654,7 +654,7 @@ namespace Talrovel.VDIManager
 					openFileDialog.InitialDirectory = vdiconfig.VDIRecordPath;
 					if (openFileDialog.ShowDialog() == DialogResult.OK)
 					{
-						vdiconfig.VDIRecordPath = Path.GetFullPath(openFileDialog.FileName);
+						vdiconfig.VDIRecordPath = Path.GetDirectoryName(Path.GetFullPath(openFileDialog.FileName));
 
 						// Declining to create the data folder stops the import before any file is
 						// read.
@@ -769,8 +769,8 @@ namespace Talrovel.VDIManager
 				return;
 			}
 
-			string[] artnrs = techdataview.VDI_Ds.GetArtikelNummern(techdataview.GetTGA(), NumberKind.Default);
-			MessageBox.Show(string.Format("Artikelnummer = {0}", string.Join(";", artnrs), "Artikelnummer"));
+			string[] artnrs = techdataview.VDI_Ds.GetArtikelNummern(techdataview.GetTGA(), NumberKind.Manufacturer);
+			MessageBox.Show(string.Format("Artikelnummer = {0}", string.Join(";", artnrs)), "Artikelnummer");
 		}
 
 		private void Application_Idle(Object sender, EventArgs e)

@@ -110,7 +110,7 @@ namespace Talrovel.VDIManager {
 				}
 			}
 			catch (Exception  ) {
-				MessageBox.Show(Localization.Config_LoadCFG_Err, Localization.Config_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(Localization.Config_SaveCFG_Err, Localization.Config_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
@@ -123,7 +123,7 @@ namespace Talrovel.VDIManager {
 				if (File.Exists(GetConfigFilename()))  {
 					instance = VDIConfig.Load();
 					if (instance == null) {
-						MessageBox.Show(Localization.Config_SaveCFG_Err, Localization.Config_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+						MessageBox.Show(Localization.Config_LoadCFG_Err, Localization.Config_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
 						instance = new VDIConfig();
 					}
 				}	else {

@@ -199,6 +199,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					item = menu ? (ToolStripItem)new ToolStripMenuItem() : new ToolStripButton();
 					item.Click += (s, e) => OnToolClick(tool);
 				}
+				item.Name = tool.Key;
 				SharedProps sp = tool.SharedProps;
 				EventHandler update = (s, e) =>
 				{

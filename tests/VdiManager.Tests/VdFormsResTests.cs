@@ -4,6 +4,7 @@ using Xunit;
 
 namespace VdiManager.Tests
 {
+	[Collection("WinForms")]
 	public class VdFormsResTests
 	{
 		[Fact]
