@@ -1,5 +1,7 @@
 // Stand-in for the maker's Talrovel.Common (exceptions and message texts): what the hydraulic base parts (034-038)
 // call: the user-operation exception and the message keys they raise (a text is its key and its arguments).
+using System;
+
 namespace Talrovel.Common.Exceptions
 {
 	/// <summary>An operation the user asked for cannot be done; it is reported to the user, not as a fault.</summary>
@@ -67,5 +69,19 @@ namespace Talrovel.Common.UiServices.Progress
 	public partial class ConsoleProgressIndicator
 	{
 		public void StartWork(string text) => StartWork(text, 0);
+	}
+}
+
+namespace Talrovel.Common.UiServices.Progress
+{
+	public partial interface IProgressIndicator
+	{
+		/// <summary>Shows the progress events of a long-running load.</summary>
+		EventHandler<ProgressEvent> DefaultProgressEventHandler { get; }
+	}
+
+	public partial class ConsoleProgressIndicator
+	{
+		public EventHandler<ProgressEvent> DefaultProgressEventHandler => (sender, e) => Console.WriteLine(e.Text);
 	}
 }

@@ -286,10 +286,10 @@ namespace Talrovel.Core.EntityModel.Pipework.GewerkModel
 		Luft,
 		Lueftungstechnik,
 		EWasser,
-		// Short ids of the hydraulic trades (IGewerk.OldId).
-		TW,
-		HZ,
-		AW
+		// Short ids of the hydraulic trades (IGewerk.OldId) name the same trades.
+		TW = FrischWasser,
+		HZ = Heizung,
+		AW = EntWaesserung
 	}
 }
 

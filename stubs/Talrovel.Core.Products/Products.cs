@@ -29,3 +29,49 @@ namespace Talrovel.Core.BauteilLibrary.Model.Produktfolgen
 		public string Id { get; set; }
 	}
 }
+
+namespace Talrovel.Core.Products
+{
+	using System;
+	using Talrovel.Common.Installation;
+	using Talrovel.Common.UiServices.Progress;
+
+	/// <summary>The product data of all manufacturers in the program data folder for a product variant (none is read here).</summary>
+	public partial class UnfilteredProductData : IUnfilteredProductData
+	{
+		public UnfilteredProductData(string programDataFolder, Derivat derivat)
+		{
+			ProgramDataFolder = programDataFolder;
+			Derivat = derivat;
+		}
+
+		public string ProgramDataFolder { get; }
+
+		public Derivat Derivat { get; }
+
+		public IGewerksProduktfolgenGruppenRepository GewerksProduktfolgenGruppenRepository { get; set; }
+
+		public Talrovel.Core.Produktdaten.Repositories.ITechnischeDatenRepository TechnischeDatenRepository { get; set; }
+
+		public Talrovel.Core.HerstellerLibrary.Contracts.IHerstellerRepository HerstellerRepository { get; set; }
+
+		public event EventHandler<ProgressEvent> Progress;
+	}
+
+	public partial interface IProductServices
+	{
+	}
+
+	/// <summary>Services on the product data (product lookup, pictures).</summary>
+	public partial class ProductServices : IProductServices
+	{
+		public ProductServices(IUnfilteredProductData productData, string programDataFolder)
+		{
+			ProductData = productData;
+		}
+
+		public IUnfilteredProductData ProductData { get; }
+
+		public event EventHandler<ProgressEvent> Progress;
+	}
+}

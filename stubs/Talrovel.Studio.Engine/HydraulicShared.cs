@@ -20,3 +20,19 @@ namespace Talrovel.Studio.Engine.Settings
 		public ProductInformationSource ProductInformationSource { get; set; }
 	}
 }
+
+namespace Talrovel.Studio.Engine.Infos
+{
+	using Talrovel.Common.Installation;
+
+	public partial interface IApplicationInfo
+	{
+		/// <summary>The installation (product variant) of the program.</summary>
+		InstallationInfo InstallationInfo { get; }
+	}
+
+	public partial class ApplicationInfo
+	{
+		public InstallationInfo InstallationInfo { get; } = new InstallationInfo();
+	}
+}
