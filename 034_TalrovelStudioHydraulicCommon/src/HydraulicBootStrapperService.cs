@@ -289,7 +289,7 @@ namespace Talrovel.Studio.Hydraulic.Common
       private void LöscheErgebnisRecoveryDateien(DwgDocument dwgDocument)
       {
          var ergebnisSpeichernService = dwgDocument.UnityContainer.Resolve<ErgebnisSpeichernService>();
-         ergebnisSpeichernService.LöscheErgebnisDateien(dwgDocument.AutoSaveArchive);
+         ergebnisSpeichernService.LöscheErgebnisDateien(dwgDocument.AutoSaveArchive, Gewerk);
       }
 
 

@@ -8,7 +8,7 @@ namespace Talrovel.Studio.Hydraulic.Converter.Model
     /// missing model loads as an empty network.
     /// </summary>
     [System.Serializable]
-    public class NetworkPersistenceModel
+    public class NetworkPersistenceModel : INetworkPersistenceModel
     {
         public NetworkPersistenceModel()
         {

@@ -90,7 +90,7 @@ namespace Talrovel.Studio.Hydraulic.Converter.Services
             }
             catch (Exception exception)
             {
-                var message = Path.GetFileName(fileName).FehlerBeimLadenDerDatenAusDatei(exception.Message);
+                var message = DitaText.FehlerBeimLadenDerDatenAusDatei(Path.GetFileName(fileName), exception.Message);
                 _messageBox.Show(message.Text, "Hinweis", StudioMessageBoxButton.OK, StudioMessageBoxImage.Information);
                 showHint = true;
             }
@@ -121,7 +121,7 @@ namespace Talrovel.Studio.Hydraulic.Converter.Services
             }
             catch (Exception exception)
             {
-                var talrovelException = new TalrovelException(exception.Message.FehlerBeimLadenDerNetzwerkdaten(), exception);
+                var talrovelException = new TalrovelException(DitaText.FehlerBeimLadenDerNetzwerkdaten(exception.Message), exception);
                 _exceptionHandler.HandleException(talrovelException);
             }
         }
@@ -150,7 +150,7 @@ namespace Talrovel.Studio.Hydraulic.Converter.Services
                     }
                     else if (!TryMigrate(bauteil, persistiertesBauteil.RealMerkmale))
                     {
-                        var message = persistiertesBauteil.DisplayName.BauteilMerkmaleKonntenNichtMigriertWerden();
+                        var message = DitaText.BauteilMerkmaleKonntenNichtMigriertWerden(persistiertesBauteil.DisplayName);
                         // The error is only collected; the component is still added with its
                         // default properties.
                         var exception = new InvalidDrawingObjectException(message, persistiertesBauteil.Id) { CanDeleteDrawingObject = false };

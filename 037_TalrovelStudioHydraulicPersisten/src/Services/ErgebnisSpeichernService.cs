@@ -30,12 +30,11 @@ namespace Talrovel.Studio.Hydraulic.Persistence.Services
         }
 
         /// <summary>
-        /// Only the drinking-water result file is removed, whatever the trade; a missing file is
-        /// ignored.
+        /// Removes the result file of the given trade; a missing file is ignored.
         /// </summary>
-        public void LöscheErgebnisDateien(PinkArchiv archive)
+        public void LöscheErgebnisDateien(PinkArchiv archive, IGewerk gewerk)
         {
-            var path = archive.ProvidePath(TrinkwasserGewerk.Gewerk + ErgebnisDateiNameOhneExtension
+            var path = archive.ProvidePath(gewerk + ErgebnisDateiNameOhneExtension
                                                                     + ".xml");
             if (File.Exists(path))
             {
