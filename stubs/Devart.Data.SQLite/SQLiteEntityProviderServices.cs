@@ -5,11 +5,13 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Data.Entity.Core.Common;
-using System.Data.Entity.Infrastructure;
 using System.Data.Entity.Core.Common.CommandTrees;
 using System.Data.Entity.Core.Metadata.Edm;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Xml;
 
 namespace Devart.Data.SQLite.Entity
 {
@@ -19,24 +21,36 @@ namespace Devart.Data.SQLite.Entity
 
 		private static readonly DbProviderServices Services = (DbProviderServices)((IServiceProvider)System.Data.SQLite.EF6.SQLiteProviderFactory.Instance).GetService(typeof(DbProviderServices));
 
-		protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest providerManifest, DbCommandTree commandTree) =>
-			Services.CreateCommandDefinition(providerManifest, commandTree);
+		/// <summary>
+		/// The update SQL of System.Data.SQLite.EF6 calls last_rows_affected(), a function of the native interop
+		/// of System.Data.SQLite 1.0; SQLite's own changes() gives the same count.
+		/// </summary>
+		protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest providerManifest, DbCommandTree commandTree)
+		{
+			var command = Services.CreateCommandDefinition(providerManifest, commandTree).CreateCommand();
+			command.CommandText = command.CommandText.Replace("last_rows_affected()", "changes()");
+			return CreateCommandDefinition(command);
+		}
 
 		protected override string GetDbProviderManifestToken(DbConnection connection) => Services.GetProviderManifestToken(connection);
 
-		protected override DbProviderManifest GetDbProviderManifest(string manifestToken) => Services.GetProviderManifest(manifestToken);
-
 		/// <summary>
-		/// System.Data.SQLite's connection (its .NET Standard build) does not name its factory, which Entity
-		/// Framework asks for; Devart's does.
+		/// System.Data.SQLite.EF6's manifest constructor parses its token (the connection string) with a method
+		/// that System.Data.SQLite 2.0.4 has with one more argument: the manifest is built here as that
+		/// constructor builds it, the token parsed by 2.0.4's parser.
 		/// </summary>
-		public override object GetService(Type type, object key) =>
-			type == typeof(IDbProviderFactoryResolver) ? new ProviderFactoryResolver() : base.GetService(type, key);
-
-		private sealed class ProviderFactoryResolver : IDbProviderFactoryResolver
+		protected override DbProviderManifest GetDbProviderManifest(string manifestToken)
 		{
-			public DbProviderFactory ResolveProviderFactory(DbConnection connection) =>
-				connection is System.Data.SQLite.SQLiteConnection ? SQLiteProviderFactory.Instance : DbProviderFactories.GetFactory(connection);
+			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+			var type = typeof(System.Data.SQLite.EF6.SQLiteProviderFactory).Assembly.GetType("System.Data.SQLite.EF6.SQLiteProviderManifest", true);
+			var manifest = FormatterServices.GetUninitializedObject(type);
+			typeof(DbXmlEnabledProviderManifest).GetConstructor(flags, null, new[] { typeof(XmlReader) }, null)
+				.Invoke(manifest, new[] { type.GetMethod("GetProviderManifest", flags).Invoke(null, null) });
+			var options = typeof(System.Data.SQLite.SQLiteConnection)
+				.GetMethod("ParseConnectionString", flags, null, new[] { typeof(string), typeof(bool), typeof(bool), typeof(bool) }, null)
+				.Invoke(null, new object[] { manifestToken, false, true, false });
+			type.GetMethod("SetFromOptions", flags).Invoke(manifest, new[] { options });
+			return (DbProviderManifest)manifest;
 		}
 
 		/// <summary>A database exists when its file exists and holds a table.</summary>
