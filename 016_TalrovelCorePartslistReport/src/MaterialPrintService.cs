@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using Talrovel.Common.Domaintypes;
 using Talrovel.Common.Partslist.Persistence;
 using Talrovel.Common.Printing.Contracts;
+using Talrovel.Common.Printing.Contracts.Variables;
 using Talrovel.Common.Printing.ListAndLabel.Services;
 using Talrovel.Common.Printing.ListAndLabel.ViewModels;
 using Talrovel.Common.Services.Contracts.Persistence;

@@ -27,21 +27,23 @@ namespace Talrovel.Common.Partslist.Persistence
 		{
 			var c = CultureInfo.InvariantCulture;
 			new XElement("Stückliste", stückliste.Select(s => new XElement("Stück",
-				new XAttribute("Hersteller", s.DatanormLink?.HerstellerId ?? ""),
-				new XAttribute("Artikel", s.DatanormLink?.ArtikelId ?? ""),
+				Attribut("Hersteller", s.DatanormLink?.HerstellerId),
+				Attribut("Artikel", s.DatanormLink?.ArtikelId),
 				new XAttribute("Menge", s.Menge.ToString("R", c)),
-				new XAttribute("MengenEinheit", s.MengenEinheit ?? ""),
-				new XAttribute("ArtikelBezeichnung", s.ArtikelBezeichnung ?? ""),
+				Attribut("MengenEinheit", s.MengenEinheit),
+				Attribut("ArtikelBezeichnung", s.ArtikelBezeichnung),
 				new XAttribute("Einzelpreis", s.Einzelpreis.ToString(c)),
 				new XAttribute("MontageZeit", s.MontageZeit.ToString("c")),
-				new XAttribute("DocumentName", s.DocumentName ?? ""),
-				new XAttribute("DocumentDisplayName", s.DocumentDisplayName ?? ""),
-				new XAttribute("Gewerk", s.Gewerk ?? ""),
-				new XAttribute("Medium", s.Medium ?? ""),
-				new XAttribute("BauabschnittId", s.BauabschnittId ?? ""),
+				Attribut("DocumentName", s.DocumentName),
+				Attribut("DocumentDisplayName", s.DocumentDisplayName),
+				Attribut("Gewerk", s.Gewerk),
+				Attribut("Medium", s.Medium),
+				Attribut("BauabschnittId", s.BauabschnittId),
 				s.CadHandles.Select(h => new XElement("CadHandle", h)),
-				s.DynamicProperties.Select(p => new XElement("Property", new XAttribute("Name", p.Key), new XAttribute("Value", p.Value ?? "")))))).Save(filename);
+				s.DynamicProperties.Select(p => new XElement("Property", new XAttribute("Name", p.Key), Attribut("Value", p.Value)))))).Save(filename);
 		}
+
+		private static XAttribute Attribut(string name, string value) => value == null ? null : new XAttribute(name, value);
 
 		public static Stückliste Load(string filename)
 		{
@@ -56,7 +58,7 @@ namespace Talrovel.Common.Partslist.Persistence
 				MontageZeit = TimeSpan.Parse((string)e.Attribute("MontageZeit") ?? "0", c),
 				DocumentName = (string)e.Attribute("DocumentName"),
 				DocumentDisplayName = (string)e.Attribute("DocumentDisplayName"),
-				Gewerk = (string)e.Attribute("Gewerk") ?? "",
+				Gewerk = (string)e.Attribute("Gewerk"),
 				Medium = (string)e.Attribute("Medium"),
 				BauabschnittId = (string)e.Attribute("BauabschnittId"),
 				CadHandles = e.Elements("CadHandle").Select(h => h.Value).ToList(),

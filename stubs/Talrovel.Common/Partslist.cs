@@ -15,3 +15,20 @@ namespace Talrovel.Common.UiServices.Progress
 		public int ProgressValue { get; set; }
 	}
 }
+
+namespace Talrovel.Common.UiServices.Progress
+{
+	/// <summary>Shows the progress of long work; the print service is handed one.</summary>
+	public partial interface IProgressVisualizer
+	{
+	}
+
+	public partial interface IProgressIndicator : IProgressVisualizer
+	{
+	}
+}
+
+// Namespace anchors: the parts-list report (016) imports these namespaces.
+namespace Talrovel.Common.Text { internal static class PartslistNamespaceAnchor { } }
+
+namespace Talrovel.Common.DomainTypes { internal static class PartslistNamespaceAnchor { } }

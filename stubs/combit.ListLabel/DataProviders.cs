@@ -1,6 +1,7 @@
 // Stand-in for combit List & Label's data provider interfaces (combit.Reporting.DataProviders) and its
 // ObjectDataProvider, which exposes an object's public properties as tables: simple values become columns,
-// enumerable properties child tables (linked by relations), other objects are flattened into "A.B" columns.
+// enumerable properties child tables (linked by relations), other objects are flattened into "A.B" columns
+// (an object already on the current path is not entered again).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -66,6 +67,7 @@ namespace combit.Reporting.DataProviders
 		private readonly object _source;
 		private List<ITable> _tables;
 		private List<ITableRelation> _relations;
+		private readonly HashSet<object> _path = new HashSet<object>();
 
 		public ObjectDataProvider(object source)
 		{
@@ -161,9 +163,10 @@ namespace combit.Reporting.DataProviders
 
 					row.ChildTables.Add(child);
 				}
-				else if (FlattenStructure)
+				else if (FlattenStructure && value != null && !ReferenceEquals(value, item) && _path.Add(value))
 				{
 					AddProperties(row, value, prefix + property.Name + ".", depth + 1);
+					_path.Remove(value);
 				}
 			}
 		}

@@ -88,18 +88,44 @@ namespace Printing.Tests
 			$"<articles><article manufacturer='geb' datanorm='{zubehör}' quantity='{menge}' /></articles></rule></rules>";
 
 		/// <summary>Product data of the manufacturers in program data, with no VDI catalogue loaded.</summary>
-		public IUnfilteredProductData ProductData() => new ProduktDaten(new HerstellerRepository(ProgramData));
-
-		private class ProduktDaten : IUnfilteredProductData
+		public IUnfilteredProductData ProductData() => new UnfilteredProductData(ProgramData, default)
 		{
-			public ProduktDaten(IHerstellerRepository herstellerRepository)
+			HerstellerRepository = new HerstellerRepository(ProgramData),
+			TechnischeDatenRepository = new TechnischeDatenRepository(new ITechnischeDatenProvider[0], new ProgressManager()),
+		};
+	}
+}
+
+namespace Printing.Tests
+{
+	using System.Data.SQLite;
+
+	internal static class Gliederungen
+	{
+		/// <summary>Writes Database\Gliederungen\&lt;name&gt;.db with one group and the given articles (any trade) in it.</summary>
+		public static void Schreibe(string programData, string name, string gruppe, params string[] artikel)
+		{
+			var datei = Path.Combine(programData, "Database", "Gliederungen", name + ".db");
+			using (var connection = new SQLiteConnection($"Data Source={datei}"))
 			{
-				HerstellerRepository = herstellerRepository;
+				connection.Open();
+				var command = connection.CreateCommand();
+				command.CommandText =
+					"CREATE TABLE ProductGroup (Id TEXT PRIMARY KEY, Kurztext TEXT, SortId INTEGER NOT NULL, ParentGroup_Id TEXT REFERENCES ProductGroup(Id));" +
+					"CREATE TABLE ProductGroupItem (Id INTEGER PRIMARY KEY, HerstellerId TEXT, ArtikelId TEXT, Gewerk TEXT, IstMengeKumuliert INTEGER NOT NULL, SortId INTEGER NOT NULL, ProductGroup_Id TEXT REFERENCES ProductGroup(Id));" +
+					"INSERT INTO ProductGroup VALUES ('G1', @gruppe, 1, NULL);";
+				command.Parameters.AddWithValue("@gruppe", gruppe);
+				command.ExecuteNonQuery();
+				var sortId = 1;
+				foreach (var a in artikel)
+				{
+					var insert = connection.CreateCommand();
+					insert.CommandText = "INSERT INTO ProductGroupItem (HerstellerId, ArtikelId, Gewerk, IstMengeKumuliert, SortId, ProductGroup_Id) VALUES ('geb', @artikel, '*', 1, @sortId, 'G1')";
+					insert.Parameters.AddWithValue("@artikel", a);
+					insert.Parameters.AddWithValue("@sortId", sortId++);
+					insert.ExecuteNonQuery();
+				}
 			}
-
-			public ITechnischeDatenRepository TechnischeDatenRepository { get; } = new TechnischeDatenRepository(new ITechnischeDatenProvider[0], new ProgressManager());
-
-			public IHerstellerRepository HerstellerRepository { get; }
 		}
 	}
 }
