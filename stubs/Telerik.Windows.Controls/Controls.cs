@@ -88,10 +88,3 @@ namespace Telerik.Windows.Controls
 		}
 	}
 }
-
-namespace Telerik.Windows.Controls.Legacy.Data
-{
-	internal static class NamespaceAnchor
-	{
-	}
-}
