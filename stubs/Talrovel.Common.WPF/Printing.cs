@@ -47,3 +47,20 @@ namespace Talrovel.Common.WPF.Dialogs
 		public static IInputBox Create() => new InputBoxFassade();
 	}
 }
+
+namespace Talrovel.Common.WPF.Dialogs
+{
+	/// <summary>The open/save file dialog (a null result counts as neither confirmed nor cancelled).</summary>
+	public partial interface ITalrovelFileDialog
+	{
+		string DefaultExt { get; set; }
+
+		string FileName { get; set; }
+
+		string[] FileNames { get; }
+
+		bool? ShowOpenFilesDialog();
+
+		bool? ShowSaveFileDialog();
+	}
+}

@@ -32,3 +32,14 @@ namespace Talrovel.Common.UiServices.Progress
 namespace Talrovel.Common.Text { internal static class PartslistNamespaceAnchor { } }
 
 namespace Talrovel.Common.DomainTypes { internal static class PartslistNamespaceAnchor { } }
+
+namespace Talrovel.Common.UiServices.StandardDialogs
+{
+	using System.Collections.Generic;
+
+	/// <summary>Lets the user pick one of the given items.</summary>
+	public partial interface ISelectionDialog
+	{
+		T SelectSingle<T>(IEnumerable<T> items, string text) where T : class;
+	}
+}

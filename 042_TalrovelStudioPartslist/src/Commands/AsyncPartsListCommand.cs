@@ -8,7 +8,7 @@ namespace Talrovel.Studio.Partslist.Commands
     using System.Windows;
     using System.Windows.Threading;
     using Core.Partslist.UI.Services;
-    using Talrovel.Common.Partslist.Services;
+    using Talrovel.Core.Partslist.Services;
     using Talrovel.Common.UiServices.MessageBox;
     using Talrovel.Common.UiServices.Progress;
     using Talrovel.Studio.CadApi.DocumentHandling;
@@ -127,7 +127,9 @@ namespace Talrovel.Studio.Partslist.Commands
             }
         }
 
-        protected override async Task<bool> ExecuteNonInteractiveAsync()
+        protected override Task<bool> PrepareOverlayViewerAsync() => ExecuteNonInteractiveAsync();
+
+        protected virtual async Task<bool> ExecuteNonInteractiveAsync()
         {
             // A null action means no update was chosen, which counts as success.
             return _executeAction == null || await _executeAction();

@@ -2,10 +2,7 @@ using System;
 using Talrovel.Common.Services.Contracts.Configuration;
 using Talrovel.Common.UiServices.MessageBox;
 using Talrovel.Common.UiServices.Progress;
-using Talrovel.Core.Material.Contracts;
-using Talrovel.Core.Material.Repositories;
-using Talrovel.Core.Partslist.Generator.Utils;
-using Talrovel.Core.Partslist.Report.Ui;
+using Talrovel.Core.Partslist.Report;
 using Talrovel.Core.Partslist.UI.Model;
 using Talrovel.Core.Partslist.UI.Services;
 using Talrovel.Core.ProjectAndApplicationData.ApplicationData;
@@ -37,7 +34,6 @@ namespace Talrovel.Studio.Partslist.Commands
         private readonly IProjectServices _projectServices;
         private readonly IConfigurationDataRepository _configurationDataRepository;
         private readonly StudioConfigurationCommandsProvider _studioConfigurationCommandsProvider;
-        private readonly ICurrencySymbolRepository _currencySymbolRepository;
         private ReportModel _masterReportModel;
         private MaterialPrintService _materialPrintService;
 
@@ -49,15 +45,13 @@ namespace Talrovel.Studio.Partslist.Commands
             IDocument document,
             IMessageBox messageBox,
             IConfigurationDataRepository configurationDataRepository,
-            StudioConfigurationCommandsProvider studioConfigurationCommandsProvider,
-            ICurrencySymbolRepository currencySymbolRepository) : base(projectServices, partsListUpdater, document, messageBox)
+            StudioConfigurationCommandsProvider studioConfigurationCommandsProvider) : base(projectServices, partsListUpdater, document, messageBox)
         {
             _studioPartsListPrintService = studioPartsListPrintService;
             _applicationFolders = applicationFolders;
             _projectServices = projectServices;
             _configurationDataRepository = configurationDataRepository;
             _studioConfigurationCommandsProvider = studioConfigurationCommandsProvider;
-            _currencySymbolRepository = currencySymbolRepository;
         }
 
         protected override async Task<bool> ExecuteNonInteractiveAsync()
@@ -73,34 +67,20 @@ namespace Talrovel.Studio.Partslist.Commands
                 _materialPrintService.Progress += ProgressIndicator.DefaultProgressEventHandler;
                 try
                 {
-                var manuelleStückliste = new ManuelleStückliste();
-                // Manually added parts-list items stored in the project folder are merged into the
-                // report.
-                manuelleStückliste.Load(_projectServices.ActiveProject.ProjectPath);
-
+                // The manual parts list and the project prices (Projektpreise.prdb) of the project folder are
+                // read by the report model itself.
                 var preismodellPrdb = Path.Combine(_projectServices.ActiveProject.ProjectPath, "Projektpreise.prdb");
-                var projektpreise = new ExternesPreisRepository();
-                // The project price file is loaded before the report is built and saved
-                // afterwards, so prices written while building the report persist.
-                projektpreise.Load(preismodellPrdb);
 
                 _materialPrintService.Progress += DoEvents;
                 _masterReportModel = _materialPrintService.CreateReportModel(
                     _applicationFolders.ProgramData,
                     _projectServices.ActiveProject.ProjectPath,
                     _projectServices.ActiveProject?.ActiveDocument?.FileNameWithoutPath,
-                    projektpreise,
-                    manuelleStückliste.Stückliste,
+                    preismodellPrdb,
                     _projectServices.ActiveProject.GetProjectDocuments().Select(doc => doc.FileName),
-                    null,
                     TryGetProjectDocumentOfStücklistenFileName,
-                        () => _projectServices.ActiveProject.LadeProjektDeckblatt(),
-                        () => new MaterialOptionsAdapter(
-                        _configurationDataRepository.GetObject<MaterialConfiguration>(),
-                        _projectServices.ActiveProject.LadeProjektDeckblatt().Materialauszug).MaterialOptions,
-                    _currencySymbolRepository.CurrenySymbol);
-
-                projektpreise.Save(preismodellPrdb);
+                    () => _projectServices.ActiveProject.LadeProjektDeckblatt(),
+                    () => _configurationDataRepository.GetObject<MaterialConfiguration>());
             }
                 finally
                 {

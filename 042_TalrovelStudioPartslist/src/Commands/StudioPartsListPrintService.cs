@@ -1,9 +1,9 @@
 using Talrovel.Common.Services.Contracts.Configuration;
 using Talrovel.Common.Printing.Contracts.Variables;
-using Talrovel.Core.Material.Contracts;
-using Talrovel.Core.Partslist.Report.Ui;
+using Talrovel.Core.Datanorm.Contracts;
+using Talrovel.Core.Partslist.Report;
 using Talrovel.Core.ProjectAndApplicationData.ApplicationData;
-using Talrovel.Material.Articles.Contract.Repositories;
+using Talrovel.Core.Products;
 using Talrovel.Common.UiServices.Progress;
 using Talrovel.Common.Services.Contracts.Persistence;
 
@@ -17,8 +17,8 @@ namespace Talrovel.Studio.Partslist.Commands
     {
         private readonly IApplicationFolders _applicationFolders;
         private readonly IVariableEnvironmentProvider _variableEnvironmentProvider;
-        private readonly IMaterialRepository _materialRepository;
-        private readonly IManufacturerRepository _manufacturerRepository;
+        private readonly IDatanormRepository _datanormRepository;
+        private readonly IUnfilteredProductData _productData;
         private readonly IConfigurationDataRepository _configurationDataRepository;
         private readonly IProgressIndicator _progressIndicator;
         private readonly IUserDataRepository _userDataRepository;
@@ -26,16 +26,16 @@ namespace Talrovel.Studio.Partslist.Commands
         public StudioPartsListPrintService(
             IApplicationFolders applicationFolders,
             IVariableEnvironmentProvider variableEnvironmentProvider,
-            IMaterialRepository materialRepository,
-            IManufacturerRepository manufacturerRepository,
+            IDatanormRepository datanormRepository,
+            IUnfilteredProductData productData,
             IConfigurationDataRepository configurationDataRepository,
             IProgressIndicator progressIndicator,
             IUserDataRepository userDataRepository)
         {
             _applicationFolders = applicationFolders;
             _variableEnvironmentProvider = variableEnvironmentProvider;
-            _materialRepository = materialRepository;
-            _manufacturerRepository = manufacturerRepository;
+            _datanormRepository = datanormRepository;
+            _productData = productData;
             _configurationDataRepository = configurationDataRepository;
             _progressIndicator = progressIndicator;
             _userDataRepository = userDataRepository;
@@ -60,8 +60,8 @@ namespace Talrovel.Studio.Partslist.Commands
                     _variableEnvironmentProvider,
                     _progressIndicator,
                     _userDataRepository),
-                _materialRepository,
-                _manufacturerRepository);
+                _datanormRepository,
+                _productData);
         }
     }
 }

@@ -4,7 +4,7 @@ using System.Windows;
 
 using Talrovel.Common.Partslist.Model;
 using Talrovel.Common.Partslist.Services;
-using Talrovel.Common.Partslist.Services.Zubehör;
+using Talrovel.Core.Partslist.Services.Zubehör;
 using Talrovel.Common.WPF.Dialogs;
 using Talrovel.Studio.Engine.CommandModel;
 

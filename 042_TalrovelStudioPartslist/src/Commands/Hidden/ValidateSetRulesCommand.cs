@@ -1,5 +1,5 @@
 using System.Linq;
-using Talrovel.Common.Partslist.Services.Optimierung;
+using Talrovel.Core.Partslist.Services.Optimierung;
 using Talrovel.Common.WPF.Dialogs;
 using Talrovel.Studio.Engine.CommandModel;
 
