@@ -75,7 +75,7 @@ namespace Talrovel.Core.Hydraulic.Trinkwasser.Contracts
 {
 	public static partial class TrinkwasserGewerk
 	{
-		public static Services.GewerkModel.Gewerk Gewerk => Services.GewerkModel.Gewerk.Trinkwasser;
+		public static Hydraulic.Services.GewerkModel.Gewerk Gewerk => Hydraulic.Services.GewerkModel.Gewerk.Trinkwasser;
 	}
 }
 
@@ -83,7 +83,7 @@ namespace Talrovel.Core.Hydraulic.Heizung
 {
 	public static partial class HeizungsGewerk
 	{
-		public static Services.GewerkModel.Gewerk Gewerk => Services.GewerkModel.Gewerk.Heizung;
+		public static Talrovel.Core.Hydraulic.Services.GewerkModel.Gewerk Gewerk => Talrovel.Core.Hydraulic.Services.GewerkModel.Gewerk.Heizung;
 	}
 }
 
@@ -91,6 +91,6 @@ namespace Talrovel.Core.Hydraulic.Abwasser
 {
 	public static partial class AbwasserGewerk
 	{
-		public static Services.GewerkModel.Gewerk Gewerk => Services.GewerkModel.Gewerk.Abwasser;
+		public static Talrovel.Core.Hydraulic.Services.GewerkModel.Gewerk Gewerk => Talrovel.Core.Hydraulic.Services.GewerkModel.Gewerk.Abwasser;
 	}
 }

@@ -60,9 +60,9 @@ namespace Talrovel.Core.Hydraulic.Services
 		private readonly List<Tuple<string, RegistrierteBauteilKlasse>> _klassen = new List<Tuple<string, RegistrierteBauteilKlasse>>();
 
 		public void Register(string gewerkId, componentKind componentKind, Type bauteilTyp)
-			=> _klassen.Add(Tuple.Create(gewerkId, new RegistrierteBauteilKlasse { ComponentKind = componentKind, BauteilTyp = bauteilTyp }));
+			=> _klassen.Add(Tuple.Create(gewerkId, new RegistrierteBauteilKlasse { ComponentKind = componentKind, BauteilTyp = bauteilTyp, Trade = gewerkId }));
 
-		public IEnumerable<RegistrierteBauteilKlasse> GetRegisteredBauteilKlassen(string gewerkId) => _klassen.Where(k => k.Item1 == gewerkId).Select(k => k.Item2);
+		public IEnumerable<RegistrierteBauteilKlasse> GetRegisteredBauteilKlassen(string gewerkId) => _klassen.Where(k => gewerkId == null || k.Item1 == gewerkId).Select(k => k.Item2);
 
 		public RohrnetzBauteil CreateBauteil(string symbolId, string displayName, string objectId, int? anzahlAnschlüsse, string gewerkId)
 		{

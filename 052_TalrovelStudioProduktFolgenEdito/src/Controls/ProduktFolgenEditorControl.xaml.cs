@@ -393,7 +393,7 @@ namespace Talrovel.Studio.ProduktFolgenEditor.Controls
     {
       // With no search or no filtered items the result list becomes empty, not null.
       ProduktFolgenEditorViewModel.FacetErgebnisViewModels =
-        FacetedSearchViewer.FacetedSearch?.FilteredItems?.Cast<Material.TechnicalData.IProdukt>()
+        FacetedSearchViewer.FacetedSearch?.FilteredItems?.Cast<Core.Produktdaten.IProdukt>()
                                                         .Select(produkt => new FacetErgebnisViewModel(produkt)) ??
                                                         Enumerable.Empty<FacetErgebnisViewModel>();
     }

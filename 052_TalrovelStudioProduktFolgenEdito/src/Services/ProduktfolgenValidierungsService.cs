@@ -27,14 +27,14 @@ using Talrovel.Core.Material.Contracts;
 using Talrovel.Core.Material.Extensions;
 using Talrovel.Core.PipeNetwork.Model.Bauteile;
 using Talrovel.Core.Products;
-using Talrovel.Core.Produktdaten.Services.Validation;
+using Talrovel.Core.Produktdaten.Repository.Services.Validation;
 using Talrovel.Material.Articles.Contract;
-using Talrovel.Material.TechnicalData;
-using Talrovel.Material.TechnicalData.Dämmstoffe;
-using Talrovel.Material.TechnicalData.Exceptions;
-using Talrovel.Material.TechnicalData.RohreFormstücke;
-using Talrovel.Material.TechnicalData.SanitärObjekte;
-using Talrovel.Material.TechnicalData.TrinkwasserArmaturen;
+using Talrovel.Core.Produktdaten;
+using Talrovel.Core.Produktdaten.Dämmstoffe;
+using Talrovel.Core.Produktdaten.Exceptions;
+using Talrovel.Core.Produktdaten.RohreFormstücke;
+using Talrovel.Core.Produktdaten.SanitärObjekte;
+using Talrovel.Core.Produktdaten.Armaturen;
 using static Talrovel.Common.Physics.Fluids.Wasser;
 
 namespace Talrovel.Studio.ProduktFolgenEditor.Services
@@ -123,7 +123,7 @@ namespace Talrovel.Studio.ProduktFolgenEditor.Services
                                 ((VerzweigungsSegment)einbauteil).BerechneDruckverlust(Fluid,
                                     Volumenstrom.FromLtrProMin(1), Temperatur.FromGradC(20),
                                     Durchmesser.FromMilliMeter(20),
-                                    EinzelwiderstandsKurzzeichen.DurchgangStumpf);
+                                    EinzelwiderstandsKurzzeichen.TD);
                                 return;
                             }
                     },
@@ -328,8 +328,7 @@ namespace Talrovel.Studio.ProduktFolgenEditor.Services
                     {
                         // Versuche erst: Gibt es in der Folge T-Stück-Verzweigungsstücke?
                         this.TryAddVerzweigungsStück(rohrFolge, produktFolgeItem, formstücke, messages, typ =>
-                            typ == VerzweigungsBauteilTyp.TStück ||
-                            typ == VerzweigungsBauteilTyp.AbzweigendesWinkelstück);
+                            typ == VerzweigungsBauteilTyp.Tstück);
                     }
                 }
 
@@ -427,8 +426,7 @@ namespace Talrovel.Studio.ProduktFolgenEditor.Services
             try
             {
                 var tFStück = this._productData.TechnischeDatenRepository.GetProdukt<TFormstück>(produktfolgeItem.DatanormLink);
-                // The type filter lets one helper serve both tees (tee and branching elbow) and
-                // crosses.
+                // The type filter lets one helper serve both tees and crosses.
                 if (isMatchingBauteilTyp(tFStück.VerzweigungsBauteilTyp))
                 {
                     formstücke.Add(tFStück);
@@ -530,7 +528,7 @@ namespace Talrovel.Studio.ProduktFolgenEditor.Services
                         {
                             // The prefix names category, sequence and product type, so each
                             // property message can be traced back.
-                            VdiValidationService.ValidateProperties($"Kategorie '{produkt.ProductCategory}', Produktfolge '{folge.Id}-{folge.Name}': {produkt.GetType().Name}", produkt.DatanormLink, produkt, messages, articleLinksWithPropertiesToIgnore);
+                            VdiValidationService.ValidateProperties($"Kategorie '{produkt.Blattnummer}', Produktfolge '{folge.Id}-{folge.Name}': {produkt.GetType().Name}", produkt.DatanormLink, produkt, messages, articleLinksWithPropertiesToIgnore);
                         }
                     }
                     catch (Exception e)
@@ -647,9 +645,9 @@ namespace Talrovel.Studio.ProduktFolgenEditor.Services
                                 RohrnetzBauteil bauteil = null;
                                 try
                                 {
-                                    // Bauteil nach Symbol und Hersteller ermitteln
+                                    // Bauteil nach Symbol und Gewerk ermitteln
                                     bauteil = this._bauteilFactory.CreateBauteil(symbol.Id.ToString(),
-                                        symbol.Name, "dummy", herstellerId: gewerkName);
+                                        symbol.Name, "dummy", null, gewerkName);
 
                                     var bm = bauteil as IBauteilMitProdukt;
                                     // Parts that carry a product ask for their own product type.

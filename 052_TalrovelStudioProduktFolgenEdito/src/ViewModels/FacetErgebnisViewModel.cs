@@ -1,6 +1,6 @@
 using Talrovel.Common.Domaintypes;
 using Talrovel.Common.ViewModels;
-using Talrovel.Material.TechnicalData;
+using Talrovel.Core.Produktdaten;
 
 namespace Talrovel.Studio.ProduktFolgenEditor.ViewModels
 {

@@ -39,8 +39,8 @@ using Talrovel.Material.Articles.Contract;
 using Talrovel.Material.Articles.Contract.Model;
 using Talrovel.Material.Articles.Contract.Repositories;
 using Talrovel.Material.Articles.Extensions;
-using Talrovel.Material.TechnicalData;
-using Talrovel.Material.TechnicalData.RohreFormstücke;
+using Talrovel.Core.Produktdaten;
+using Talrovel.Core.Produktdaten.RohreFormstücke;
 using Talrovel.Studio.Engine.Settings;
 using Talrovel.Studio.Hydraulic.Shared.Gewerke;
 using Talrovel.Studio.ProduktFolgenEditor.Services;
@@ -74,6 +74,11 @@ public class ProduktFolgenEditorViewModel : ValidatableViewModel
     private ArticleLink _selectedArtikel;
 
     public bool IsValidationWorking { get; set; }
+
+    /// <summary>
+    /// Set by the dialog hosting the editor once its view has loaded.
+    /// </summary>
+    public bool Loaded { get; set; }
 
     public ICommand NewProduktfolge { get; }
 
@@ -145,9 +150,10 @@ public class ProduktFolgenEditorViewModel : ValidatableViewModel
                     File.Delete(componentXFile);
                 }
             }
-            // The chosen folder is stored in the section object only when the dialog is confirmed.
-            // Cancelling leaves the previous export path unchanged.
+            // The chosen folder is stored in the section object and saved only when the dialog is
+            // confirmed. Cancelling leaves the previous export path unchanged.
             config.ExportPath = dialog.SelectedPath;
+            _configurationDataRepository.SaveObject(config);
         }
     }
 
@@ -595,7 +601,7 @@ public class ProduktFolgenEditorViewModel : ValidatableViewModel
             // The filtered sequence is cached lazily. SelectedBlatt clears the cache so the next
             // read filters again. If this is read before the VDI items have loaded, null is
             // cached.
-            return _selectedVdiItems ?? (_selectedVdiItems = _vdiItems?.Where(p => (int)p.ProductCategory == _selectedBlatt));
+            return _selectedVdiItems ?? (_selectedVdiItems = _vdiItems?.Where(p => p.Blattnummer == _selectedBlatt));
         }
     }
 
@@ -726,8 +732,8 @@ public class ProduktFolgenEditorViewModel : ValidatableViewModel
     {
         get
         {
-            // These are the selectable sheet numbers, compared against the integer value of each
-            // product's ProductCategory.
+            // These are the selectable sheet numbers, compared against each product's
+            // Blattnummer.
             return _availableBlätter ?? (_availableBlätter = new[]
             {
                 2, 4, 17, 20, 29, 32, 38, 40, 43, 44, 45,
