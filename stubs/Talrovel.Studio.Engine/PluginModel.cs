@@ -180,7 +180,7 @@ namespace Talrovel.Studio.Engine.PluginModel
 				var plugin = (PluginBase)_unityContainer.Resolve(type);
 				plugin.OnLoadingPlugin();
 				plugin.RegisterGlobalServices(_unityContainer);
-				(_unityContainer.Resolve<ICommandInterpreter>() as CommandInterpreter)?.RegisterCommands(assembly);
+				(_unityContainer.TryResolveHack<ICommandInterpreter>() as CommandInterpreter)?.RegisterCommands(assembly);
 				_plugins.Add(plugin);
 				return plugin;
 			}
