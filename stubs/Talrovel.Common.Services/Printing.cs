@@ -36,3 +36,10 @@ namespace Talrovel.Common.Services.Persistence
 		public T CreateDefault() => _createDefault();
 	}
 }
+
+namespace Talrovel.Common.Services.Reporting
+{
+	internal static class PartslistNamespaceAnchor
+	{
+	}
+}

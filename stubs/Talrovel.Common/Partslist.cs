@@ -43,3 +43,11 @@ namespace Talrovel.Common.UiServices.StandardDialogs
 		T SelectSingle<T>(IEnumerable<T> items, string text) where T : class;
 	}
 }
+
+namespace Talrovel.Common.Data
+{
+	/// <summary>Supplies default values (handed to the waste-water parts-list generator).</summary>
+	public partial interface IDefaultValueProvider
+	{
+	}
+}

@@ -43,6 +43,7 @@ namespace Talrovel.Core.Products
 		{
 			ProgramDataFolder = programDataFolder;
 			Derivat = derivat;
+			HerstellerRepository = new Talrovel.Core.HerstellerLibrary.Model.HerstellerRepository(programDataFolder);
 		}
 
 		public string ProgramDataFolder { get; }

@@ -50,8 +50,9 @@ namespace Talrovel.Studio.Engine.Resolver
 			{
 				return container.Resolve<T>(name);
 			}
-			catch (ResolutionFailedException)
+			catch (Exception e) when (e is ResolutionFailedException || e is InvalidOperationException)
 			{
+				// Unity counts a named IUnityContainer as registered and fails building one with InvalidOperationException.
 				return default(T);
 			}
 		}
