@@ -20,7 +20,7 @@ namespace Talrovel.Core.CadApi.CodeSections
 	/// <summary>While open, changes of the drawing do not mark it modified (the stand-in keeps no such flag).</summary>
 	public partial class IgnoreCadDocumentModificationsSection : IDisposable
 	{
-		public IgnoreCadDocumentModificationsSection(IDrawing drawing, bool ignore)
+		public IgnoreCadDocumentModificationsSection(IDrawing drawing, bool addToUndoStack = false)
 		{
 		}
 

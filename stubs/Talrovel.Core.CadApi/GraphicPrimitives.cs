@@ -244,7 +244,7 @@ namespace Talrovel.Core.CadApi.DrawingInfos
 	{
 		DrawingType DrawingType { get; set; }
 		event EventHandler DrawingTypeChanged;
-		bool IsValid { get; }
+		bool IsValid { get; set; }
 		event EventHandler IsValidChanged;
 	}
 
@@ -265,7 +265,7 @@ namespace Talrovel.Core.CadApi.DrawingInfos
 
 		public event EventHandler DrawingTypeChanged;
 
-		public bool IsValid => true;
+		public bool IsValid { get; set; } = true;
 
 		public event EventHandler IsValidChanged;
 	}

@@ -61,7 +61,7 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 		string FileName { get; }
 		CadCommandLine CommandLine { get; }
 
-		IEnumerable<CadHandle> GetSelectedHandles();
+		IEnumerable<string> GetSelectedHandles();
 		void SetSelectedHandles(IEnumerable<CadHandle> handles);
 		void ClearSelectedHandles();
 		void RequestRedraw();
@@ -73,7 +73,7 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 		event EventHandler DrawingClosed;
 		event EventHandler<DrawingSavedEventArgs> DrawingSaved;
 		event EventHandler<DrawingSavedEventArgs> DrawingSaveAsRecoveryFile;
-		event EventHandler SelectionChanged;
+		event EventHandler<IEnumerable<string>> SelectionChanged;
 	}
 
 	public partial class CadDocument : ICadDocument
@@ -102,12 +102,12 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 
 		public BoundingBox GetBoundingBox() => Drawing.GetBoundingBox();
 
-		public IEnumerable<CadHandle> GetSelectedHandles() => _selectedHandles.ToArray();
+		public IEnumerable<string> GetSelectedHandles() => _selectedHandles.Select(h => h.Value).ToArray();
 
 		public void SetSelectedHandles(IEnumerable<CadHandle> handles)
 		{
 			_selectedHandles = handles.ToList();
-			SelectionChanged?.Invoke(this, EventArgs.Empty);
+			SelectionChanged?.Invoke(this, _selectedHandles.Select(h => h.Value).ToArray());
 		}
 
 		public void ClearSelectedHandles() => SetSelectedHandles(new CadHandle[0]);
@@ -123,7 +123,7 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 		public event EventHandler DrawingClosed;
 		public event EventHandler<DrawingSavedEventArgs> DrawingSaved;
 		public event EventHandler<DrawingSavedEventArgs> DrawingSaveAsRecoveryFile;
-		public event EventHandler SelectionChanged;
+		public event EventHandler<IEnumerable<string>> SelectionChanged;
 
 		public void OnDocumentInitialized() => DocumentInitialized?.Invoke(this, EventArgs.Empty);
 		public void OnDrawingClosed() => DrawingClosed?.Invoke(this, EventArgs.Empty);

@@ -55,7 +55,7 @@ namespace Talrovel.Studio.Engine.CommandModel
 
 		public bool IsAutoRepeatCommand { get; set; }
 
-		public virtual bool IsExecutedAsync => false;
+		public virtual bool IsExecutedAsync { get; set; }
 
 		public virtual bool CanExecute(object parameter) => true;
 
@@ -80,7 +80,7 @@ namespace Talrovel.Studio.Engine.CommandModel
 			ShowResults();
 		}
 
-		void System.Windows.Input.ICommand.Execute(object parameter) => Execute();
+		void System.Windows.Input.ICommand.Execute(object parameter) => Execute(parameter);
 
 		public event EventHandler CanExecuteChanged;
 
@@ -249,7 +249,8 @@ namespace Talrovel.Studio.Engine.CommandModel
 					OnReport($"Befehl {name} ist zur Zeit nicht verfügbar.");
 					return false;
 				}
-				command.Execute();
+				command.OnStartingCommand();
+				command.Execute(command.Arguments);
 				ActiveTask?.Wait();
 				OnReport($"Befehl {name} ausgeführt.");
 				return true;

@@ -19,10 +19,10 @@ namespace Talrovel.Studio.Engine.Perspectives
 		private readonly Action<Perspective> _onActivate;
 		private readonly Action<Perspective> _onDeactivate;
 
-		public ActivationBehavior(Action<Perspective> onActivate, Action<Perspective> onDeactivate = null)
+		public ActivationBehavior(Action<Perspective> onActivation, Action<Perspective> onDeactivation = null)
 		{
-			_onActivate = onActivate;
-			_onDeactivate = onDeactivate;
+			_onActivate = onActivation;
+			_onDeactivate = onDeactivation;
 		}
 
 		public virtual void OnActivation(Perspective oldPerspective) => _onActivate?.Invoke(oldPerspective);

@@ -18,7 +18,7 @@ namespace Talrovel.Studio.EntityModel.Commands
 			get
 			{
 				var handles = CadDocument?.GetSelectedHandles().ToArray();
-				return handles == null || handles.Length == 0 ? null : EntityRepository.TryGetEntity(handles[0]);
+				return handles == null || handles.Length == 0 ? null : EntityRepository.TryGetEntity(new Talrovel.Core.CadApi.CadHandle(handles[0]));
 			}
 		}
 	}

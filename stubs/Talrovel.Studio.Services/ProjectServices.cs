@@ -1,7 +1,7 @@
 // Stand-in for the application services Talrovel.Studio.Services: the project with its documents, and opening a
-// drawing: the document is made (its drawing read from the CAD stand-in's XML file), becomes the active one, the
-// plug-ins register their document services, DocumentOpened and the global DocumentOpenedEvent and
-// ActiveDocumentChangedEvent are raised, then the CAD document reports DocumentInitialized.
+// drawing: the document is made (its drawing read from the CAD stand-in's XML file), becomes the active one, DocumentOpened
+// is raised (the trades make their containers), the plug-ins register their document services, the global
+// DocumentOpenedEvent and ActiveDocumentChangedEvent are raised, then the CAD document reports DocumentInitialized.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -90,8 +90,8 @@ namespace Talrovel.Studio.Services
 			Activate(document);
 			try
 			{
-				_pluginService.RegisterDocumentServices(document, document.Extension);
 				DocumentOpened?.Invoke(this, new DocumentEventArgs(document));
+				_pluginService.RegisterDocumentServices(document, document.Extension);
 				_globalEventAggregator.Publish(new DocumentOpenedEvent { Sender = document, UnityContainer = document.UnityContainer });
 				_globalEventAggregator.Publish(new ActiveDocumentChangedEvent { Sender = document });
 				((CadDocument)document.CadDocument).OnDocumentInitialized();

@@ -13,6 +13,8 @@ namespace Talrovel.Studio.Hydraulic.Shared.Contracts
 	{
 		AuslegungsStatus AuslegungsStatus { get; }
 
+		TeilstreckenErfassungsStatus TeilstreckenErfassungsStatus { get; }
+
 		IImmutableOptions Options { get; }
 
 		void AnfordernZeichnungsErfassung(string oldGewerkId = null);

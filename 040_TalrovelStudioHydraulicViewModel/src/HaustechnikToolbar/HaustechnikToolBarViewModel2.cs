@@ -113,7 +113,7 @@ namespace Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar
                 _selectedGewerkViewModel = value;
                 // Activates the view model's current panel together with its document, regardless
                 // of the current perspective.
-                _selectedGewerkViewModel?.ActivatePanel(_selectedGewerkViewModel.ActivePanel, activateDocument: true, ignorePerspective: true);
+                _selectedGewerkViewModel?.ActivatePanel(_selectedGewerkViewModel.ActivePanel, forceRefresh: false, activatePerspective: false);
                 OnPropertyChanged(nameof(SelectedGewerkViewModel));
             }
         }
@@ -143,7 +143,7 @@ namespace Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar
 
         private void ActiveDocumentChanged(Engine.Events.ActiveDocumentChangedEvent args)
         {
-            UpdateUnityContainerVonServiceLocator(args.Sender, SelectedGewerk);
+            UpdateUnityContainerVonServiceLocator(args.Sender as Engine.DocumentModel.IDocument, SelectedGewerk);
         }
         private void OnGlobalPropertyChanged(Engine.Events.PropertyChangedEvent args)
         {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Talrovel.Beschriftung.Shared.ContainerRegistrieren;
 using Talrovel.Beschriftung.Shared.Services;
 using Talrovel.Common.Exceptions;
 using Talrovel.Common.Services.Contracts.Configuration;
@@ -87,9 +86,9 @@ namespace Talrovel.Studio.Hydraulic.ViewModels.Perspectives
 				// does not cancel the switch.
 				_messageBox.Show(ex.Message,
 							   ex.Title,
-							   StudioMessageBoxButton.Ok,
+							   StudioMessageBoxButton.OK,
 							   StudioMessageBoxImage.Error,
-							   StudioMessageBoxResult.Ok);
+							   StudioMessageBoxResult.OK);
 			}
 		}
 

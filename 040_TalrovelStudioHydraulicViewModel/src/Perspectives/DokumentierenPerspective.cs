@@ -1,4 +1,3 @@
-using Talrovel.Beschriftung.Shared.ContainerRegistrieren;
 using Talrovel.Studio.CadApi.Configuration;
 using Talrovel.Studio.CadApi.DocumentHandling;
 using Talrovel.Studio.CadApi.ObjectData;

@@ -44,7 +44,7 @@ namespace Talrovel.Studio.Hydraulic.ViewModels.Perspectives
             {
                 // All Teilstrecken are rebuilt without validation before any CAD selection is
                 // taken over, so the filtered components reflect the current drawing.
-                await _aktivesSelectionViewModel.AktualisiereTeilstreckenSelectionViewModelAsync(CadDocument.EngineDocument.UnityContainer, refreshAll: true, performValidation: false);
+                await _aktivesSelectionViewModel.AktualisiereTeilstreckenSelectionViewModelAsync(CadDocument.EngineDocument.UnityContainer, nurErfassenWennSinnvoll: true, forceErfassen: false);
 
                 // The CAD selection is taken over only if it changed since it was last consumed.
                 // Resetting the flag keeps the next activation from taking it over again.

@@ -37,6 +37,7 @@ namespace Talrovel.Studio.Hydraulic.ViewModels.Selection
         Teilstrecke SelectedTeilstrecke { get; set; }
 
         IEnumerable<TeilstreckeErgebnisViewModel> SelectedTeilstreckenViewModels { get; set; }
+        IEnumerable<TeilstreckeErgebnisViewModel> TeilstreckeErgebnisViewModelCollection { get; }
         IEnumerable<TeilstreckenBauteilViewModel> SelectedBauteilViewModels { get; set; }
 
         void OnDeactivateViewModel();

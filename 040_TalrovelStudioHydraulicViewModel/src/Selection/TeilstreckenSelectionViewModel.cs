@@ -41,7 +41,6 @@ using Talrovel.Studio.Hydraulic.ViewModels.PipeNetwork;
 using Talrovel.Studio.Hydraulic.ViewModels.PropertyGrid.Tabs;
 using Talrovel.Studio.Hydraulic.ViewModels.Services;
 using Talrovel.Studio.Hydraulic.ViewModels.TeilstreckenErfassungWorkflow.Common;
-using Talrovel.Studio.Hydraulic.Views.Model;
 using Talrovel.Studio.UI.WPF;
 using Talrovel.Studio.UI.WPF.Forms;
 using Talrovel.Studio.UI.WPF.Property;
@@ -363,7 +362,7 @@ namespace Talrovel.Studio.Hydraulic.ViewModels.Selection
         void OnChangeOfTeilstreckenErfasst(object sender, PropertyChangedEventArgs e)
         {
             // Re-reads the status on any property change of the controller.
-            TeilstreckenErfassungsStatus = _berechnungsController.GetTeilstreckenErfassungsStatus();
+            TeilstreckenErfassungsStatus = _berechnungsController.TeilstreckenErfassungsStatus;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

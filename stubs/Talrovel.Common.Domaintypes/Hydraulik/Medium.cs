@@ -12,6 +12,10 @@ namespace Talrovel.Common.Domaintypes.Hydraulik
 		nurfürVorhandenseinUnterscheidung,
 		// Medium of a connection not (yet) known (hydraulic base parts 034-038).
 		Undefined,
-		Unbekannt
+		Unbekannt,
+		// Waste-water media (hydraulic view models 040).
+		Abwasser,
+		Schmutzwasser,
+		Flüssigdung
 	}
 }

@@ -1,0 +1,133 @@
+// Stand-in for the maker's hydraulic kernel Talrovel.Core.Hydraulic: what the hydraulic view models and views
+// (040, 041) call: flow paths, the design result's sections and components, section attributes the views edit,
+// analysis rules, option events.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Talrovel.Core.Hydraulic.Fließwege;
+using Talrovel.Core.Hydraulic.Teilstrecken;
+using Talrovel.Core.PipeNetwork.Model.Bauteile;
+
+namespace Talrovel.Core.Hydraulic.Fließwege
+{
+	/// <summary>A chain of sections in flow direction.</summary>
+	public partial interface ITeilstreckenFolge
+	{
+		string Id { get; }
+		IEnumerable<Teilstrecke> TeilstreckenInFließrichtung { get; }
+	}
+
+	/// <summary>A flow path of a network.</summary>
+	public partial interface IFließweg
+	{
+		string FließwegId { get; }
+	}
+
+	/// <summary>A flow path of a design result.</summary>
+	public partial interface IAusgelegterFließweg : ITeilstreckenFolge, IFließweg
+	{
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.Model
+{
+	public partial interface IAuslegungsErgebnis
+	{
+		IEnumerable<Teilstrecke> Teilstrecken { get; }
+		IEnumerable<IRohrnetzBauteil> Bauteile { get; }
+		IEnumerable<ITeilstreckenFolge> TeilstreckenFolgen { get; }
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.Teilstrecken
+{
+	public enum BetriebsFall
+	{
+		Abwasser,
+		Schmutzwasser,
+		Flüssigdung
+	}
+
+	/// <summary>The pipe of a section.</summary>
+	[Serializable]
+	public partial class Rohr
+	{
+		public string Nennweite { get; set; }
+	}
+
+	/// <summary>Insulation fixed for a section.</summary>
+	[Serializable]
+	public partial class FestgelegteDämmung
+	{
+		public string FestgelegteProduktfolgeId { get; set; }
+	}
+
+	public partial class Teilstrecke
+	{
+		/// <summary>The components the section runs through (the main components of its parts).</summary>
+		public IEnumerable<IRohrnetzBauteil> Bauteile => Einbauteile.Select(e => ((IRohrnetzBauteil)e).HauptBauteil).Distinct().ToArray();
+
+		public bool IstBauteilInterneTeilstrecke { get; set; }
+
+		public bool HasUserValues => Merkmale.HasUserValues;
+
+		public Talrovel.Common.Domaintypes.Geometrie.Länge Länge { get; set; }
+
+		public Rohr Rohr { get; set; } = new Rohr();
+	}
+
+	public partial class TeilstreckenMerkmale
+	{
+		public string FestgelegteNennweite { get; set; }
+
+		public TeilstreckenTyp TeilstreckenTyp => FestgelegterTeilstreckenTyp ?? TeilstreckenTypAusZeichnung ?? TeilstreckenTyp.Unbekannt;
+
+		public int AnzahlMuffen { get; set; }
+
+		public int AnzahlWinkel90Grad => FestgelegteAnzahlWinkel90Grad ?? 0;
+
+		public int AnzahlWinkel45Grad => FestgelegteAnzahlWinkel45Grad ?? 0;
+
+		public string FestgelegteRohrFolgeId { get; set; }
+
+		public FestgelegteDämmung FestgelegteDämmung { get; set; }
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.Teilstrecken.Merkmale { internal static class HydraulicViewsNamespaceAnchor { } }
+
+namespace Talrovel.Core.Hydraulic.Bauteile.Einbauteile
+{
+	public partial class Einbauteil
+	{
+		protected override IRohrnetzBauteil GetHauptBauteil() => (IRohrnetzBauteil)HauptBauteil ?? this;
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse
+{
+	/// <summary>One group of a rule's result, with its colour.</summary>
+	public partial class AnalyseErgebnisItem
+	{
+		public string Name { get; set; }
+		public System.Drawing.Color? Color { get; set; }
+	}
+
+	public partial class AnalyseErgebnis
+	{
+		public AnalyseErgebnisItem[] Items { get; set; }
+	}
+
+	/// <summary>A rule that analyses a network.</summary>
+	public partial interface IAnalyseRule
+	{
+		string Name { get; }
+		bool CanExecute { get; }
+		AnalyseErgebnis Execute();
+	}
+
+	public partial interface IAnalyseRuleRepository
+	{
+		IEnumerable<IAnalyseRule> Rules { get; }
+	}
+}
