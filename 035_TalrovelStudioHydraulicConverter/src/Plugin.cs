@@ -8,6 +8,7 @@ using Talrovel.Studio.Hydraulic.Shared.Extensions;
 using Microsoft.Practices.Unity;
 using Talrovel.Core.Hydraulic.Trinkwasser.Contracts;
 using Talrovel.Studio.Engine.CommandModel;
+using Talrovel.Studio.CadApi.DocumentHandling;
 
 namespace Talrovel.Studio.Hydraulic.Converter
 {

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Talrovel.Core.BauteilLibrary.Model;
 
 namespace Talrovel.Core.BauteilLibrary.Contracts
 {
@@ -42,7 +43,7 @@ namespace Talrovel.Core.BauteilLibrary.Model
 }
 
 
-namespace Talrovel.Core.BauteilLibrary.Contracts
+namespace Talrovel.Core.BauteilLibrary.Model
 {
 	public partial class ComponentId : IEquatable<ComponentId>
 	{

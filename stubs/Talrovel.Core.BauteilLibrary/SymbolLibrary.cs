@@ -1,6 +1,7 @@
 // Stand-in for the maker's component library Talrovel.Core.BauteilLibrary (symbol library contents): the
 // components of the library by id and the component groups (members the symbol library panel calls).
 using System.Collections.Generic;
+using Talrovel.Core.BauteilLibrary.Model;
 
 namespace Talrovel.Core.BauteilLibrary.Contracts
 {
@@ -24,6 +25,10 @@ namespace Talrovel.Core.BauteilLibrary.Contracts
 		string Name { get; }
 	}
 
+}
+
+namespace Talrovel.Core.BauteilLibrary.Model
+{
 	/// <summary>The id of a component (its symbol id).</summary>
 	public partial class ComponentId
 	{

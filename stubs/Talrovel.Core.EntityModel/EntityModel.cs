@@ -163,7 +163,9 @@ namespace Talrovel.Core.EntityModel.Pipework.Entities
 	{
 		Undefined,
 		Input,
-		Output
+		Output,
+		InToOutOfNetwork,
+		OutOfNetworkToIn
 	}
 
 	/// <summary>

@@ -80,7 +80,7 @@ namespace Talrovel.Core.Hydraulic.Teilstrecken
 	{
 		public string FestgelegteNennweite { get; set; }
 
-		public TeilstreckenTyp TeilstreckenTyp => FestgelegterTeilstreckenTyp ?? TeilstreckenTypAusZeichnung ?? TeilstreckenTyp.Unbekannt;
+		public TeilstreckenTyp? TeilstreckenTyp => FestgelegterTeilstreckenTyp ?? TeilstreckenTypAusZeichnung;
 
 		public int AnzahlMuffen { get; set; }
 

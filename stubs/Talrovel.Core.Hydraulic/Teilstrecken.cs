@@ -16,7 +16,11 @@ namespace Talrovel.Core.Hydraulic.Teilstrecken
 		Steigleitung,
 		Verteilleitung,
 		Einzelzuleitung,
-		Zirkulationsleitung
+		Zirkulationsleitung,
+		// Section types of the drinking-water options (persistence part 037).
+		Trinkwasser_KonstanterJahreswertKaltwasser,
+		Trinkwasser_KonstanterJahreswertWarmwasser,
+		Trinkwasser_InstallationPWC
 	}
 
 	[Serializable]

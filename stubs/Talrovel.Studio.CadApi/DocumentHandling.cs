@@ -57,6 +57,8 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 	/// <summary>The CAD side of a drawing document (its entities: the GetEntityRepository extension of Talrovel.Core.EntityModel).</summary>
 	public partial interface ICadDocument : IHasEngineDocument, IDrawing
 	{
+		/// <summary>The drawing document the CAD document belongs to.</summary>
+		new IDwgDocument EngineDocument { get; }
 		IDrawingInfo DrawingInfo { get; }
 		string FileName { get; }
 		CadCommandLine CommandLine { get; }
@@ -80,7 +82,7 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 	{
 		private List<CadHandle> _selectedHandles = new List<CadHandle>();
 
-		public CadDocument(CadDrawing drawing, IDocument engineDocument, string fileName)
+		public CadDocument(CadDrawing drawing, IDwgDocument engineDocument, string fileName)
 		{
 			Drawing = drawing;
 			EngineDocument = engineDocument;
@@ -93,7 +95,8 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 		}
 
 		public CadDrawing Drawing { get; }
-		public IDocument EngineDocument { get; }
+		public IDwgDocument EngineDocument { get; }
+		IDocument IHasEngineDocument.EngineDocument => EngineDocument;
 		public CadObjectCollection CadObjects => Drawing.CadObjects;
 		public CadLayers Layers => Drawing.Layers;
 		public IDrawingInfo DrawingInfo { get; }
@@ -133,7 +136,7 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 
 	public partial interface IDwgDocument : IDocument
 	{
-		ICadDocument CadDocument { get; }
+		CadDocument CadDocument { get; }
 	}
 
 	/// <summary>A drawing document: the CAD stand-in's XML drawing file opened in the engine.</summary>
@@ -170,7 +173,7 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 			}
 		}
 
-		public ICadDocument CadDocument { get; }
+		public CadDocument CadDocument { get; }
 
 		protected override void WriteFile()
 		{

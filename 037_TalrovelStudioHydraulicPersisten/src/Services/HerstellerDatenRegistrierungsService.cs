@@ -97,7 +97,7 @@ namespace Talrovel.Studio.Hydraulic.Persistence.Services
 			// registered again.
 			gewerkContainer.RegisterInstance(trinkwasserOptionen.LoadObject<VolumenstromBerechnungsOptionen>());
 			gewerkContainer.RegisterInstance(trinkwasserOptionen.LoadObject<BauteilEigenschaftenOptionen>());
-			gewerkContainer.RegisterInstance(trinkwasserOptionen.LoadObject<MaterialOptionen>());
+			gewerkContainer.RegisterInstance(trinkwasserOptionen.LoadObject<Talrovel.Core.Hydraulic.Ui.Trinkwasser.OptionViewModels.MaterialOptionen>());
 			gewerkContainer.RegisterInstance(trinkwasserOptionen.LoadObject<TeilstreckenTypSpezifischeOptionen>());
 			gewerkContainer.RegisterInstance(trinkwasserOptionen.LoadObject<TrinkwasserDimensionierungsOptionen>());
 			gewerkContainer.RegisterInstance(trinkwasserOptionen.LoadObject<ApparateDimensionierungsOptionen>());

@@ -26,6 +26,7 @@ using Talrovel.Common.UiServices.Messages;
 using Talrovel.Core.Hydraulic.Bauteile.Einbauteile;
 using Talrovel.Core.Hydraulic.Persistence.Network;
 using Talrovel.Studio.Hydraulic.Shared.Gewerke;
+using Talrovel.Studio.Hydraulic.Persistence.Exceptions;
 
 namespace Talrovel.Studio.Hydraulic.Persistence.Services
 {

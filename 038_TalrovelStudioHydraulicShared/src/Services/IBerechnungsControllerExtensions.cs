@@ -17,7 +17,10 @@ namespace Talrovel.Studio.Hydraulic.Shared.Services
 
 		void SetErgebnisModell(TeilstreckenModell teilstreckenModell, IAuslegungsErgebnis auslegungsErgebnis);
 
-		void SetEingabenModell(IDictionary<string, Teilstrecke> teilstrecken);
+		void SetEingabenModell(IDictionary<string, TeilstreckenMerkmale> teilstreckenMerkmale);
+
+		/// <summary>The sections of the current network (captured now when needed); throws when they cannot be found.</summary>
+		IEnumerable<Teilstrecke> GetTeilstrecken();
 
 		TeilstreckenModell TryGetZuletztBerechnetesTeilstreckenModell(bool nurWennGültig);
 

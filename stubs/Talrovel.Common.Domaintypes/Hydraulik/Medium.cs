@@ -16,6 +16,9 @@ namespace Talrovel.Common.Domaintypes.Hydraulik
 		// Waste-water media (hydraulic view models 040).
 		Abwasser,
 		Schmutzwasser,
-		Flüssigdung
+		Flüssigdung,
+		// Media of the drinking-water section options (persistence part 037).
+		Wasser,
+		Zirkulation
 	}
 }
