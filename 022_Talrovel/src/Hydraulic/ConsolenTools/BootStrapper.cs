@@ -98,6 +98,7 @@ namespace Talrovel.Hydraulic.ConsolenTools
       unityContainer.RegisterInstance<IMessageBox>(new FakeMessageBox());
       unityContainer.RegisterInstance<IMessageCollection>(new FakeMessageCollection());
       unityContainer.RegisterInstance<ISuccessMessageFactory>(new FakeSuccessMessageFactory());
+      unityContainer.RegisterInstance<IMaterialRepository>(new FakeMaterialRepository());
 
       // All data files are read relative to ProgramData, so the constructor depends on
       // FoundProgramData having found the folder.

@@ -66,7 +66,7 @@ namespace Talrovel.Hydraulic.ConsolenTools.Services
             var isRepariert = false;
             // Options are read from the archive before the network file is deserialized. The
             // repair flag is ignored, and the root container is passed, not the trade container.
-            pipeNetworkImportFilter.LadeOptionen(pinkArchiv, _unityContainer, out isRepariert, Gewerk);
+            pipeNetworkImportFilter.LadeOptionen(pinkArchiv, _unityContainer, ref isRepariert, Gewerk);
 
             mutablePipeNetwork = new PipeNetworkBase();
             var networkSerializer = gewerkContainer.Resolve<NetworkXmlSerializer>();

@@ -19,9 +19,8 @@ namespace Talrovel.Core.Hydraulic.ConsolenTools.Services
     }
 
     /// <summary>
-    /// Walks up from the application directory until a "ProgramData" folder exists there. If none
-    /// is found, Path.Combine keeps appending ".." and the loop never ends, so the folder must
-    /// exist somewhere above the executable.
+    /// Walks up from the application directory until a "ProgramData" folder exists there; past the
+    /// root it throws DirectoryNotFoundException.
     /// </summary>
     private string FoundProgramData()
     {
@@ -29,10 +28,9 @@ namespace Talrovel.Core.Hydraulic.ConsolenTools.Services
       var currentPath = ApplicationDirectory;
       while (!Directory.Exists(Path.Combine(currentPath, toFind)))
       {
-        currentPath = Path.Combine(currentPath, "..");
+        currentPath = Path.GetDirectoryName(currentPath) ?? throw new DirectoryNotFoundException(toFind);
       }
 
-      // GetFullPath collapses the appended ".." segments, so callers get a plain absolute path.
       return Path.GetFullPath(Path.Combine(currentPath, toFind));
     }
 

@@ -1,0 +1,126 @@
+// Stand-in for the maker's hydraulic kernel Talrovel.Core.Hydraulic (calculation kernels, as the console calculation
+// tools (022) call them): the part the three trade kernels share. The section model of a loaded network holds one
+// section per component, with the attributes imported for the component's id; the design result holds those sections with
+// what they carry (the kernel's sizing is not here: nothing is calculated). Also the data block type mapping, the pipe-sequence finder,
+// the option-change handlers of a document and the component classes whose type constructors the tools run.
+using System.Collections.Generic;
+using System.Linq;
+using Talrovel.Common.Domaintypes.Geometrie;
+using Talrovel.Common.Domaintypes.Hydraulik;
+using Talrovel.Core.Hydraulic.Bauteile.Einbauteile;
+using Talrovel.Core.Hydraulic.Fließwege;
+using Talrovel.Core.Hydraulic.Teilstrecken;
+using Talrovel.Core.PipeNetwork.Model;
+using Talrovel.Core.PipeNetwork.Model.Bauteile;
+
+namespace Talrovel.Core.Hydraulic.Model
+{
+	/// <summary>Builds the section model of a network: one section per component, with the medium of its first connection.</summary>
+	public static partial class TeilstreckenModellErmittlung
+	{
+		public static TeilstreckenModell Ermittle(IPipeNetwork network, IDictionary<string, TeilstreckenMerkmale> importierteTeilstreckenMerkmale)
+		{
+			var modell = new TeilstreckenModell();
+			foreach (var bauteil in network.Bauteile)
+			{
+				var teilstrecke = new Teilstrecke { TeilstreckenId = bauteil.ObjectId, Medium = bauteil.Anschlüsse.FirstOrDefault()?.Medium ?? Medium.Undefined };
+				teilstrecke.Einbauteile.Add(new Einbauteil { HauptBauteil = bauteil, ObjectId = bauteil.ObjectId, Name = bauteil.Name });
+				if (importierteTeilstreckenMerkmale.TryGetValue(bauteil.ObjectId, out var merkmale))
+				{
+					teilstrecke.SetMerkmale(merkmale);
+				}
+				teilstrecke.Länge = teilstrecke.Merkmale.FestgelegteLänge ?? (bauteil as PipeSegment)?.Länge ?? Länge.Zero;
+				modell.AlleTeilstrecken.Add(teilstrecke);
+			}
+			return modell;
+		}
+	}
+
+	/// <summary>The design result of a network: its sections and the components they run through.</summary>
+	public abstract partial class KernelAuslegungsErgebnis : IAuslegungsErgebnis
+	{
+		protected KernelAuslegungsErgebnis(TeilstreckenModell teilstreckenModell)
+		{
+			Teilstrecken = teilstreckenModell.AlleTeilstrecken.ToArray();
+		}
+
+		public IEnumerable<Teilstrecke> Teilstrecken { get; }
+
+		public IEnumerable<IRohrnetzBauteil> Bauteile => Teilstrecken.SelectMany(t => t.Bauteile).Distinct().ToArray();
+
+		public IEnumerable<ITeilstreckenFolge> TeilstreckenFolgen => new ITeilstreckenFolge[0];
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.Persistence
+{
+	/// <summary>Maps the attribute types of components to the data block types they are stored under.</summary>
+	public partial interface IDataBlockTypeMapping
+	{
+	}
+
+	public partial class DataBlockTypeMapping : IDataBlockTypeMapping
+	{
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.Contracts.RohrFolgen
+{
+	/// <summary>Finds the pipe sequence of a section.</summary>
+	public partial interface IRohrfolgeErmittler
+	{
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.Services.RohrFolgen
+{
+	public partial class RohrfolgeErmittler : Talrovel.Core.Hydraulic.Contracts.RohrFolgen.IRohrfolgeErmittler
+	{
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.UI.Common.ViewModels.Dialogs.Optionen
+{
+	using Talrovel.Core.Hydraulic.Services.Events;
+
+	public delegate void BauteilOderTeilstreckenPropertyChangedHandler(BauteilOderTeilstreckenPropertyChangedEvent args);
+
+	public delegate void ErfassungsOptionenChangedHandler(ErfassungsOptionenChangedEvent args);
+
+	public delegate void HydraulikOptionenChangedHandler(HydraulikOptionenChangedEvent args);
+
+	/// <summary>What a document does when its options or a component or section change.</summary>
+	public partial interface IOptionsChangedHandler
+	{
+		BauteilOderTeilstreckenPropertyChangedHandler BauteilOderTeilstreckenPropertyChangedHandler { get; }
+		ErfassungsOptionenChangedHandler ErfassungsOptionenChangedHandler { get; }
+		HydraulikOptionenChangedHandler HydraulikOptionenChangedHandler { get; }
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.Services.Events
+{
+	/// <summary>The capture options of a trade's document changed.</summary>
+	public partial class ErfassungsOptionenChangedEvent : GewerkModel.GewerkAndDocumentEvent
+	{
+	}
+
+	/// <summary>The calculation options of a trade's document changed.</summary>
+	public partial class HydraulikOptionenChangedEvent : GewerkModel.GewerkAndDocumentEvent
+	{
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.Trinkwasser.Bauteile.KomplexeBauteile
+{
+	public partial class MischVerbraucher : RohrnetzBauteil
+	{
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.Abwasser.Bauteile.Einbauteile
+{
+	public partial class EntwässerungsObjekt : RohrnetzBauteil
+	{
+	}
+}
