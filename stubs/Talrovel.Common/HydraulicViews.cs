@@ -22,7 +22,7 @@ namespace Talrovel.Common.ViewModels
 	{
 		private object _model;
 
-		public object Model
+		public virtual object Model
 		{
 			get => _model;
 			set

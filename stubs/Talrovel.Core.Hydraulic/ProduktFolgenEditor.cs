@@ -85,11 +85,6 @@ namespace Talrovel.Core.Hydraulic.Bauteile.Einbauteile
 		void BerechneDruckverlust(global::Talrovel.Common.Physics.Fluids.Fluid fluid, Volumenstrom volumenstrom, Temperatur temperatur, Durchmesser durchmesser, Fließrichtung fließrichtung);
 	}
 
-	/// <summary>An appliance with a pressure loss.</summary>
-	public partial interface IApparateDruckverlust
-	{
-	}
-
 	/// <summary>A component whose pressure loss depends on the nominal width.</summary>
 	public partial interface IBauteilMitNennweitenAbhängigerDruckverlustBerechnung
 	{

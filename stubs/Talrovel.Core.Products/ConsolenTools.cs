@@ -2,24 +2,24 @@
 // (022) register them: the standard flow rates of draw-off points, read from an XML file.
 using System.Xml.Linq;
 
-namespace Talrovel.Core.Produktdaten.Services.NormVolumenströme
+namespace Talrovel.Core.Produktdaten.Services.Contracts
 {
 	public partial interface INormVolumenstromRepository
 	{
 	}
 }
 
-namespace Talrovel.Core.Produktdaten.Services.Contracts
+namespace Talrovel.Core.Produktdaten.Services
 {
 	internal static class ConsolenToolsNamespaceAnchor
 	{
 	}
 }
 
-namespace Talrovel.Core.Produktdaten.Services
+namespace Talrovel.Core.Produktdaten.Services.NormVolumenströme
 {
 	/// <summary>The standard flow rates read from an XML file (a missing file throws).</summary>
-	public partial class NormVolumenstromRepository : NormVolumenströme.INormVolumenstromRepository
+	public partial class NormVolumenstromRepository : Contracts.INormVolumenstromRepository
 	{
 		public NormVolumenstromRepository(string fileName)
 		{

@@ -12,6 +12,7 @@ using Talrovel.Core.Hydraulic.Services.GewerkModel;
 using Talrovel.Core.Hydraulic.Services.Optionen;
 using Talrovel.Core.Hydraulic.Teilstrecken;
 using Talrovel.Core.Hydraulic.UI.Common.Contracts;
+using Talrovel.Core.PipeNetwork.Model;
 using Talrovel.Studio.Hydraulic.Shared.Contracts;
 using Talrovel.Studio.Hydraulic.Shared.Events;
 using Talrovel.Studio.Hydraulic.Shared.Gewerke;
@@ -135,6 +136,11 @@ namespace Talrovel.Studio.Hydraulic.Shared.Services
 			AuslegungsStatus = AuslegungsStatus.Berechnet;
 			_gewerkAndDocumentEventAggregator.Publish(new ErgebnisChangedEvent { AuslegungsErgebnis = _auslegungsErgebnis });
 			return Task.FromResult(_auslegungsErgebnis);
+		}
+
+		public IMutablePipeNetwork GetNetzwerk()
+		{
+			return _netzwerkErfassungsController.GetNetzwerkMitErfasstenBauteilen();
 		}
 
 		public IAuslegungsErgebnis TryGetZuletztBerechnetesAuslegungsErgebnis()

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Talrovel.Core.Hydraulic.Model;
 using Talrovel.Core.Hydraulic.Teilstrecken;
+using Talrovel.Core.PipeNetwork.Model;
 using Talrovel.Studio.Hydraulic.Shared.Contracts;
 
 namespace Talrovel.Studio.Hydraulic.Shared.Services
@@ -23,6 +24,9 @@ namespace Talrovel.Studio.Hydraulic.Shared.Services
 		IEnumerable<Teilstrecke> GetTeilstrecken();
 
 		TeilstreckenModell TryGetZuletztBerechnetesTeilstreckenModell(bool nurWennGültig);
+
+		/// <summary>The trade's network with the components captured now (captured when needed).</summary>
+		IMutablePipeNetwork GetNetzwerk();
 
 		IDictionary<string, TeilstreckenMerkmale> GetZuletztGeltendeTeilstreckenMerkmale();
 	}

@@ -78,7 +78,7 @@ namespace Talrovel.Studio.Trinkwasser.ViewModels.HaustechnikToolbar
         /// </summary>
         private IAuslegungsErgebnis GetAuslegungsErgebnis()
         {
-            if (_berechnungsController.AuslegungsStatus != AuslegungsStatus.UpToDate)
+            if (_berechnungsController.AuslegungsStatus != AuslegungsStatus.Berechnet)
             {
                 return null;
             }

@@ -53,7 +53,7 @@ namespace Talrovel.Studio.Trinkwasser.ViewModels.Selection
         /// </summary>
         private void UpdateIstErgebnisUpToDateHelper()
         {
-            IstErgebnisUpToDate = AuslegungsErgebnis != null && _berechnungsController.GetAuslegungsStatus() == AuslegungsStatus.UpToDate;
+            IstErgebnisUpToDate = AuslegungsErgebnis != null && _berechnungsController.AuslegungsStatus == AuslegungsStatus.Berechnet;
         }
 
         /// <summary>

@@ -1,0 +1,23 @@
+// Stand-in for the hydraulic kernel's UI of the fluid trades (Talrovel.Core.Hydraulic.UI.Fluid), as the drinking-water
+// trade (044, 047) names it: the section-chain view model of the result grids and the section-component view model.
+using System.Collections.Generic;
+using Talrovel.Core.Hydraulic.Teilstrecken;
+
+namespace Talrovel.Core.Hydraulic.UI.Fluid.ViewModels.FließwegTabelle
+{
+	/// <summary>A chain of sections of a fluid trade's result (a flow path or a circuit).</summary>
+	public abstract partial class FluidTeilstreckenFolgeViewModel
+	{
+		public IEnumerable<Teilstrecke> Teilstrecken { get; set; } = new Teilstrecke[0];
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.UI.Fluid.ViewModels.TeilstreckenBauteile
+{
+	/// <summary>A component of a section of a fluid trade in the property grid.</summary>
+	public partial class FluidTeilstreckenBauteilViewModel
+	{
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Optionen { internal static class FluidNamespaceAnchor { } }
