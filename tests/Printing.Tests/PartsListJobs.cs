@@ -24,6 +24,9 @@ namespace Printing.Tests
 		private class DateiDialog : ITalrovelFileDialog
 		{
 			public string DefaultExt { get; set; }
+			public string Title { get; set; }
+			public string InitialDirectory { get; set; }
+			public string Filter { get; set; }
 			public string FileName { get; set; }
 			public string[] FileNames { get; set; } = new string[0];
 			public bool? ShowOpenFilesDialog() => true;
