@@ -47,7 +47,7 @@ namespace Talrovel.Studio.Abwasser.Partslist
             PartslistCompletionDependencies CreateDependencies()
             {
                 var materialProductData = document.TryGetGewerkContainer(AbwasserGewerk.Gewerk).Resolve<IProductData>();
-                var haustechnikProductData = document.TryGetGewerkContainer(TrinkwasserGewerk.Gewerk).Resolve<IProductData>();
+                var haustechnikProductData = document.TryGetGewerkContainer(TrinkwasserGewerk.Gewerk)?.Resolve<IProductData>();
                 // The cast assumes the repository registered in the Abwasser container is an
                 // OptionenModel; any other implementation throws InvalidCastException when the
                 // completion service is created.

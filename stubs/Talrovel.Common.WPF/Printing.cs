@@ -64,3 +64,16 @@ namespace Talrovel.Common.WPF.Dialogs
 		bool? ShowSaveFileDialog();
 	}
 }
+
+namespace Talrovel.Common.WPF.Dialogs
+{
+	using System.ComponentModel;
+
+	/// <summary>Base window of the application's dialogs.</summary>
+	public partial class TalrovelDialog : Window, INotifyPropertyChanged
+	{
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		protected void OnPropertyChanged(string propertyName) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+	}
+}

@@ -17,6 +17,13 @@ namespace Talrovel.Core.Partslist.Generator
 	/// <summary>Completes a trade's parts list (e.g. with the sanitary fittings of the other trade).</summary>
 	public abstract partial class GewerkStücklistenCompletionService : IGewerkStücklistenGenerator
 	{
+		protected GewerkStücklistenCompletionService(System.Func<PartslistCompletionDependencies> getDependencies)
+		{
+			GetDependencies = getDependencies;
+		}
+
+		/// <summary>Called when the list is completed: the product data and options read from the drawing then.</summary>
+		public System.Func<PartslistCompletionDependencies> GetDependencies { get; }
 	}
 
 	public partial class PartslistCompletionDependencies
