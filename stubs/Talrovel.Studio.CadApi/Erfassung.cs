@@ -33,6 +33,14 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 		public CadHandleCollection CreateHandleCollection(IEnumerable<string> handles) => new CadHandleCollection(this, handles);
 	}
 
+}
+
+namespace Talrovel.Core.CadApi.GraphicPrimitives
+{
+	using System.Collections.Generic;
+	using System.Linq;
+	using Talrovel.Studio.CadApi.DocumentHandling;
+
 	public partial class CadHandleCollection
 	{
 		private readonly ICadDocument _document;

@@ -124,6 +124,10 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 		public PickResult StartPickBoxSelection(string prompt) => null;
 	}
 
+}
+
+namespace Talrovel.Core.CadApi.GraphicPrimitives
+{
 	public partial class CadHandleCollection : IEnumerable<CadHandle>
 	{
 		public IEnumerator<CadHandle> GetEnumerator() => _handles.Select(h => new CadHandle(h)).GetEnumerator();

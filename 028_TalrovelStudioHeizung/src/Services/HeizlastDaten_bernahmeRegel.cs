@@ -46,8 +46,8 @@ public class HeizlastDatenÜbernahmeRegel {
     }
 
     public void OnHeizflächenZuordnungChangedEvent(HeizflächenZuordnungChangedEvent heizflächenZuordnungChangedEvent) {
-        // Heat-load data is only taken over while network capture mode is active.
-        if (_netzwerkErfassungsController.NetzwerkErfassungsStatus != NetzwerkErfassungsStatus.ErfassungsModeAktiv) return;
+        // Heat-load data is only taken over while a captured network is there.
+        if (_netzwerkErfassungsController.NetzwerkErfassungsStatus != NetzwerkErfassungsStatus.Erfasst) return;
 
         var cadEntityRepository = _cadDocument.EngineDocument.UnityContainer.Resolve<CadEntityRepository>();
         // A null handle means the assignment changed for all heating surfaces on the layers to be

@@ -41,7 +41,7 @@ namespace Talrovel.Studio.Heizung.ViewModels.HaustechnikToolbar
         /// </summary>
         private IHeizungsAuslegungsErgebnis GetAuslegungsErgebnis()
         {
-            if (_berechnungsController.AuslegungsStatus != AuslegungsStatus.Gültig)
+            if (_berechnungsController.AuslegungsStatus != AuslegungsStatus.Berechnet)
                 return null;
 
             // Blocks the calling thread until the asynchronous result is available.

@@ -49,7 +49,7 @@ namespace Talrovel.Studio.Heizung.ViewModels.Selection
         {
             // Results count as current only when the design status is valid; any other status
             // marks them outdated.
-            IstErgebnisUpToDate = _berechnungsController.GetAuslegungsStatus() == AuslegungsStatus.Gültig;
+            IstErgebnisUpToDate = _berechnungsController.AuslegungsStatus == AuslegungsStatus.Berechnet;
         }
 
         protected override void SelectedFließwegSetTeilstreckenErgebnisViewModels() => (SelectedFließwegViewModel as HeizungsFließwegViewModel)?.SetTeilstreckenErgebnisViewModels();

@@ -1,4 +1,4 @@
-using Talrovel.Common.Services.Contracts.Annotations;
+using Talrovel.Studio.Heizung.Annotations;
 using Talrovel.Core.Hydraulic.Heizung;
 using Talrovel.Core.Hydraulic.Heizung.Model;
 using Talrovel.Studio.Hydraulic.ViewModels.Selection;

@@ -1,0 +1,29 @@
+// Stand-in for the product data Talrovel.Core.Products: the VDI catalogue lookups of the product data, as the
+// heating library's heat-load take-over (028) calls them (set by whoever loads the product data; none here).
+using Talrovel.Core.Produktdaten.Repositories;
+
+namespace Talrovel.Core.Products
+{
+	public partial interface IProductData
+	{
+		IVdiRepository VdiRepository { get; }
+	}
+
+	public partial interface IUnfilteredProductData
+	{
+		IVdiRepository VdiRepository { get; }
+	}
+
+	public partial class UnfilteredProductData
+	{
+		public IVdiRepository VdiRepository { get; set; }
+	}
+}
+
+namespace Talrovel.Core.Products.Filter
+{
+	public partial class FilteredProductData
+	{
+		public IVdiRepository VdiRepository => _unfilteredProductData.VdiRepository;
+	}
+}
