@@ -6,7 +6,7 @@ using System;
 
 namespace Microsoft.Win32
 {
-	public abstract partial class FileDialog
+	public abstract partial class FileDialog : CommonDialog
 	{
 		public string FileName { get; set; } = string.Empty;
 

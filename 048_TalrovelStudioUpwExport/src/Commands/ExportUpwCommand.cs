@@ -1,4 +1,4 @@
-using Talrovel.Api.Upw.Persistence;
+using Talrovel.Core.Upw.Persistence;
 using Talrovel.Core.EntityModel.Pipework.GewerkModel;
 using Talrovel.Studio.EntityModel.Commands;
 using Talrovel.Studio.Engine.CommandModel;
@@ -11,7 +11,7 @@ using Talrovel.Studio.Hydraulic.Shared.Contracts;
 using Talrovel.Studio.Hydraulic.Shared.Gewerke;
 using Talrovel.Core.PipeNetwork.Model.Bauteile;
 using System.Collections.Generic;
-using Talrovel.Api.Upw;
+using Talrovel.Core.Upw;
 using Talrovel.Studio.Hydraulic.Shared.Hydrauliken;
 using Talrovel.Core.Hydraulic.Teilstrecken;
 using Talrovel.Core.Hydraulic;
@@ -107,8 +107,8 @@ namespace Talrovel.Studio.UpwExport.Commands
         /// </summary>
         private static readonly Dictionary<Medium, UpwMedium> MediumMappings = new Dictionary<Medium, UpwMedium>
         {
-            { Medium.TWW, UpwMedium.TWW },
-            { Medium.TWWZ, UpwMedium.TWWz },
+            { Medium.TWW, UpwMedium.PWH },
+            { Medium.TWWZ, UpwMedium.PWH_C },
             { Medium.TWWP, UpwMedium.TWWp },
             { Medium.EV, UpwMedium.EVD },
             { Medium.EVR, UpwMedium.EVR },
@@ -119,7 +119,7 @@ namespace Talrovel.Studio.UpwExport.Commands
             { Medium.Solar, UpwMedium.SOL },
             { Medium.UW, UpwMedium.USt },
             { Medium.RW, UpwMedium.RWW },
-            { Medium.Unbestimmt, UpwMedium.Unbestimmt }
+            { Medium.Unbestimmt, UpwMedium.None }
 
         };
 
@@ -246,7 +246,7 @@ namespace Talrovel.Studio.UpwExport.Commands
                     // Connectors without connections are skipped; only the first point is checked.
                     if (connections.Any() && IstBauteilAnschlussPosition(connections.First().Position, bauteile))
                     {
-                        var upwComponent = new UpwComponent(e.Handle, e.SymbolId, UpwMedium.Unbestimmt,
+                        var upwComponent = new UpwComponent(e.Handle, e.SymbolId, UpwMedium.None,
                             connections, entity.EntityData.GetBinaryByteArray());
 
                         upwComponents.Add(upwComponent);
@@ -293,7 +293,7 @@ namespace Talrovel.Studio.UpwExport.Commands
         /// Connector points are in drawing coordinates and are turned into 3D model coordinates to
         /// be comparable with component positions.
         /// </summary>
-        private IEnumerable<UpwConnection> ConvertEntityConnectionsToUpwConnections(CadEntityConnection[] cadEntityConnections,
+        private IEnumerable<UpwConnection> ConvertEntityConnectionsToUpwConnections(IEnumerable<CadEntityConnection> cadEntityConnections,
             IZeichnungsKoordinatenTransformation zeichnungsKoordinatenTransformation)
         {
             if (cadEntityConnections == null)

@@ -1,5 +1,5 @@
 using System;
-using Talrovel.Api.Upw.Persistence;
+using Talrovel.Core.Upw.Persistence;
 using Talrovel.Core.EntityModel.Pipework.GewerkModel;
 using Talrovel.Studio.EntityModel.Commands;
 using Talrovel.Studio.Engine.CommandModel;

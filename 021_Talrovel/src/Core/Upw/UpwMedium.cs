@@ -19,5 +19,15 @@ namespace Talrovel.Core.Upw
         FT = 11,
         VL = 12,
         RL = 13,
+        TWWp = 14,
+        EVD = 15,
+        EVR = 16,
+        Su = 17,
+        DL = 18,
+        K = 19,
+        KR = 20,
+        SOL = 21,
+        USt = 22,
+        RWW = 23,
     };
 }

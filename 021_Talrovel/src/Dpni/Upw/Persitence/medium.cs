@@ -31,5 +31,25 @@ namespace Talrovel.Dpni.Upw.Persitence
         RL,
 
         NONE,
+
+        TWWp,
+
+        EVD,
+
+        EVR,
+
+        Su,
+
+        DL,
+
+        K,
+
+        KR,
+
+        SOL,
+
+        USt,
+
+        RWW,
     }
 }
