@@ -130,7 +130,7 @@ namespace Talrovel.Core.CadApi.GraphicPrimitives
 
 		public override string Kind => "BlockReference";
 
-		public override BoundingBox GetBoundingBox() => BoundingBox.Of(Position);
+		public override BoundingBox GetBoundingBox() => ReferencedBlock == null || ReferencedBlock.GraphicObjects.Count == 0 ? BoundingBox.Of(Position) : BoundingBox.Of(ReferencedBlock.GraphicObjects.SelectMany(o => new[] { o.GetBoundingBox().Min + Position.GetAsVector(), o.GetBoundingBox().Max + Position.GetAsVector() }).ToArray());
 
 		protected override void WriteXml(XElement element)
 		{
@@ -156,7 +156,7 @@ namespace Talrovel.Core.CadApi.GraphicPrimitives
 
 		public override string Kind => "Text";
 
-		public override BoundingBox GetBoundingBox() => BoundingBox.Of(Position);
+		public override BoundingBox GetBoundingBox() => BoundingBox.Of(Position, Position + (Rotation == 90 ? new Vector3d(-Height, (Text ?? string.Empty).Length * Height * 0.8, 0) : new Vector3d((Text ?? string.Empty).Length * Height * 0.8, Height, 0)));
 
 		protected override void WriteXml(XElement element)
 		{

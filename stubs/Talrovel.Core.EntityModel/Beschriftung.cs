@@ -37,9 +37,11 @@ namespace Talrovel.Core.EntityModel.Enities
 		}
 
 		/// <summary>Removes the entity's graphic object from the drawing.</summary>
-		public void Erase()
+		public virtual void Erase()
 		{
-			if (_cadObject != null) _cadObject.IsErased = true;
+			if (_cadObject == null) return;
+			if (Repository != null) Repository.Drawing.CadObjects.Erase(_cadObject);
+			else _cadObject.IsErased = true;
 		}
 	}
 
@@ -48,7 +50,7 @@ namespace Talrovel.Core.EntityModel.Enities
 	{
 		protected abstract CadGraphicObject CreateCadObject();
 
-		public CadGraphicObject GetCadObject() => CreateCadObject();
+		public CadGraphicObject GetCadObject() => CadObject;
 	}
 }
 

@@ -18,6 +18,7 @@ namespace Talrovel.Core.EntityModel
 		/// <summary>Factories asked in order for an entity of a graphic object; the first non-null answer is used (else a plain CadEntity).</summary>
 		public static List<Func<CadGraphicObject, CadEntity>> EntityFactories { get; } = new List<Func<CadGraphicObject, CadEntity>>
 		{
+			CadEntity.FromEntityData,
 			o => o is CadBlockReference block && block.Data.ContainsKey(Pipework.Entities.RohrnetzBaseEntity.SymbolIdData) ? new Pipework.Entities.RohrnetzEntity(block) : null,
 			o => o is CadLine line && Pipework.Layermodel.LogicalLayers.Instance.GetRohrnetzLayers().Any(l => string.Equals(l.CadLayerID, line.LayerID, StringComparison.OrdinalIgnoreCase)) ? new Pipework.Entities.RohrsegmentEntity(line) : null,
 		};
@@ -89,7 +90,7 @@ namespace Talrovel.Core.EntityModel.Enities
 	/// <summary>An entity: the program's view of one graphic object.</summary>
 	public partial class CadEntity
 	{
-		private readonly CadGraphicObject _cadObject;
+		private CadGraphicObject _cadObject;
 
 		public CadEntity(CadGraphicObject cadObject)
 		{
