@@ -40,7 +40,7 @@ namespace Talrovel.Studio.Hydraulic.Views
             // One implementation class backs both interfaces; two RegisterType calls without a
             // lifetime manager resolve to separate instances per request.
             unityContainer.RegisterType<IBauteilAnzeigeService, StudioBauteilAnzeigeService>();
-            unityContainer.RegisterType<IComponentSelectionService, StudioBauteilAnzeigeService>();
+            unityContainer.RegisterType<IComponentSelectionService, StudioComponentSelectionService>();
         }
     }
 }

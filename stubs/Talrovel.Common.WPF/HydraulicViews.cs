@@ -57,3 +57,27 @@ namespace Talrovel.Common.WPF.Annotations
 
 namespace Talrovel.Common.WPF.Settings { internal static class HydraulicViewsNamespaceAnchor { } }
 namespace Talrovel.Common.WPF.Forms { internal static class HydraulicViewsNamespaceAnchor { } }
+
+namespace Talrovel.Common.WPF.Controls.Messages.Views
+{
+	using Talrovel.Common.UiServices.Messages;
+	using Talrovel.Common.WPF.Controls.Messages.ViewModels;
+
+	/// <summary>The message list control (a plain control here).</summary>
+	public partial class MessagesControl : System.Windows.Controls.UserControl
+	{
+		public MessagesControlViewModel ViewModel { get; } = new MessagesControlViewModel();
+
+		public IQuickFixRepository QuickFixRepository { get; set; }
+
+		public IMessageGroupProvider MessageGroupProvider { get; set; }
+
+		public event EventHandler ShowMessagesView;
+
+		public event EventHandler ActivateMessagesView;
+
+		protected void OnShowMessagesView() => ShowMessagesView?.Invoke(this, EventArgs.Empty);
+
+		protected void OnActivateMessagesView() => ActivateMessagesView?.Invoke(this, EventArgs.Empty);
+	}
+}

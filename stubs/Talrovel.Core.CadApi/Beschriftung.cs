@@ -179,3 +179,29 @@ namespace Talrovel.Core.CadApi
 		public static bool Exists<T>(this IEnumerable<T> source, Func<T, bool> predicate) => source.Any(predicate);
 	}
 }
+
+namespace Talrovel.Core.CadApi
+{
+	using System.Collections.Generic;
+
+	public partial class CadObjectCollection
+	{
+		/// <summary>Erases the objects with the handles (unknown handles are skipped).</summary>
+		public void Erase(IEnumerable<CadHandle> handles)
+		{
+			foreach (var handle in handles)
+			{
+				var graphicObject = TryGetCadObject(handle);
+				if (graphicObject != null) Erase(graphicObject);
+			}
+		}
+	}
+}
+
+namespace Talrovel.Core.CadApi.TeighaExtensions
+{
+	public static partial class TeighaExtensions
+	{
+		public static Teigha.Geometry.Point3d AsPoint3d(this System.Windows.Media.Media3D.Point3D point) => new Teigha.Geometry.Point3d(point.X, point.Y, point.Z);
+	}
+}

@@ -40,12 +40,12 @@ namespace Talrovel.Core.Hydraulic.UI.Common.ViewModels.TeilstreckenBauteile
 	/// <summary>A component of a section in the result grid.</summary>
 	public partial class TeilstreckenBauteilViewModel
 	{
-		public TeilstreckenBauteilViewModel(IRohrnetzBauteil bauteil)
+		public TeilstreckenBauteilViewModel(IRohrnetzBauteil rohrnetzBauteil)
 		{
-			Bauteil = bauteil;
+			RohrnetzBauteil = rohrnetzBauteil;
 		}
 
-		public IRohrnetzBauteil Bauteil { get; }
+		public IRohrnetzBauteil RohrnetzBauteil { get; }
 	}
 }
 
@@ -285,3 +285,77 @@ namespace Talrovel.Core.Hydraulic.UI.Common.ViewModels.FließwegTabelle
 		public IEnumerable<IRohrnetzBauteil> Bauteile => Teilstrecken.SelectMany(ts => ts.Bauteile).Distinct();
 	}
 }
+
+namespace Talrovel.Core.Hydraulic.UI.Common.Views.QuickFixes
+{
+	using Talrovel.Common.UiServices.Messages;
+	using Talrovel.Core.PipeNetwork.Model.Bauteile.Exceptions;
+
+	/// <summary>A quick fix on components: takes the faulty components (and their drawing objects) from the error.</summary>
+	public abstract partial class BauteileQuickfix : QuickFix
+	{
+		protected BauteileQuickfix(string text, string description) : base(text, description)
+		{
+		}
+
+		protected BauteileQuickfix(string text, string description, object parameter) : base(text, description, parameter)
+		{
+		}
+
+		public virtual IEnumerable<IRohrnetzBauteil> RohrnetzBauteile { get; set; } = Enumerable.Empty<IRohrnetzBauteil>();
+
+		/// <summary>The drawing objects of the faulty components.</summary>
+		public IEnumerable<string> CadHandles => (RohrnetzBauteile ?? Enumerable.Empty<IRohrnetzBauteil>())
+			.Select(b => b.HauptBauteil.ObjectId).Where(h => !string.IsNullOrEmpty(h)).Distinct();
+
+		public override void SetTargetFromObject(object exception)
+		{
+			if (exception is InvalidBauteilException invalidBauteilException)
+			{
+				RohrnetzBauteile = invalidBauteilException.RohrnetzBauteile;
+			}
+		}
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.UI.Common.Views.Dialogs.OptionenEditor
+{
+	/// <summary>The options dialog of the active trade.</summary>
+	public partial interface IOptionenEditorDialog
+	{
+		bool? ShowDialog();
+	}
+
+	/// <summary>The dialog of the check-rule options.</summary>
+	public partial class ValiderungsOptionenEditorDialog : IDisposable
+	{
+		public bool? ShowDialog() => null;
+
+		public void Dispose()
+		{
+		}
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.UI.Common.Views.Dialogs.FließwegAuswahl
+{
+	/// <summary>Lets the user choose flow paths by number (no dialog here: nothing is chosen).</summary>
+	public partial class FließwegeAuswahlService
+	{
+		public IEnumerable<int> ShowFließwegeSelectionDialog(IEnumerable<int> vorausgewählteFließwege) => null;
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.UI.Common.Views.Dialogs.ProduktZuweisung
+{
+	using Talrovel.Common.Domaintypes;
+	using Talrovel.Core.Hydraulic.Bauteile.Einbauteile;
+
+	/// <summary>Lets the user choose the product of a component (no dialog here: nothing is chosen).</summary>
+	public partial class ProduktAuswahlService
+	{
+		public bool TryWähleProdukt(IBauteilMitProdukt bauteil, ref DatanormLink festgelegterDatanormLink, ref string festgelegteProduktfolgeId) => false;
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.UI.Common.Events.TransientEvents { internal static class HydraulicViewsNamespaceAnchor { } }

@@ -45,14 +45,21 @@ namespace Talrovel.Core.Hydraulic.Teilstrecken
 	{
 		Abwasser,
 		Schmutzwasser,
-		Flüssigdung
+		Flüssigdung,
+		// Operating cases of the drinking-water sections (044, 047).
+		Auslegung,
+		ZirkulationsAuslegung,
+		Pwh,
+		Kühlung
 	}
 
 	/// <summary>The pipe of a section.</summary>
 	[Serializable]
 	public partial class Rohr
 	{
-		public string Nennweite { get; set; }
+		public int? Nennweite { get; set; }
+
+		public Talrovel.Common.Domaintypes.DatanormLink DatanormLink { get; set; }
 	}
 
 	/// <summary>Insulation fixed for a section.</summary>
@@ -78,7 +85,7 @@ namespace Talrovel.Core.Hydraulic.Teilstrecken
 
 	public partial class TeilstreckenMerkmale
 	{
-		public string FestgelegteNennweite { get; set; }
+		public int? FestgelegteNennweite { get; set; }
 
 		public TeilstreckenTyp? TeilstreckenTyp => FestgelegterTeilstreckenTyp ?? TeilstreckenTypAusZeichnung;
 

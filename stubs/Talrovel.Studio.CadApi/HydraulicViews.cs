@@ -249,6 +249,10 @@ namespace Talrovel.Studio.CadApi.Perspectives
 		void ActivatePerspective(string perspektiveId, bool preserveMessageViewVisiblity = false);
 	}
 
+}
+
+namespace Talrovel.Studio.Engine.Perspectives
+{
 	/// <summary>Logical perspective ids that stand for the active trade's perspective.</summary>
 	public static partial class PerspectiveIdStrings
 	{
@@ -309,3 +313,16 @@ namespace Talrovel.Studio.CadApi.VectorDrawProvider.ExtensionMethods
 namespace Talrovel.Studio.CadApi.ObjectData { internal static class HydraulicViewsNamespaceAnchor { } }
 namespace Talrovel.Studio.CadApi.Configuration { internal static class HydraulicViewsNamespaceAnchor { } }
 namespace Talrovel.Studio.CadApi.EntityExtraction { internal static class HydraulicViewsNamespaceAnchor { } }
+
+namespace Talrovel.Studio.CadApi.DocumentHandling
+{
+	public partial interface ICadDocument
+	{
+		CadHandleCollection CreateHandleCollection(IEnumerable<CadHandle> handles);
+	}
+
+	public partial class CadDocument
+	{
+		public CadHandleCollection CreateHandleCollection(IEnumerable<CadHandle> handles) => new CadHandleCollection(this, handles.Select(h => h.Value));
+	}
+}

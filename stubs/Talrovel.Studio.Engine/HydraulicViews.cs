@@ -65,6 +65,12 @@ namespace Talrovel.Studio.Engine.Events
 		public IEnumerable<string> SelectedObjectIds { get; }
 	}
 
+	public partial class ActiveDocumentChangedEvent
+	{
+		/// <summary>The container of the new active document (null without one).</summary>
+		public IUnityContainer UnityContainer => (Sender as DocumentModel.IDocument)?.UnityContainer;
+	}
+
 	/// <summary>Published while a document is being opened, before its plug-in services are registered.</summary>
 	public partial class DocumentOpeningEvent : GlobalEvent
 	{

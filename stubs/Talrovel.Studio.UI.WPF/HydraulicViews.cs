@@ -6,19 +6,114 @@ using System.Windows.Controls;
 
 namespace Talrovel.Studio.UI.WPF.Views
 {
-	/// <summary>A docked panel of the application window.</summary>
+	public enum ViewDockingLocation
+	{
+		Docked,
+		Center,
+		Left,
+		Right,
+		RightTop,
+		RightBottom,
+		Top,
+		TopRight,
+		SideBar,
+		Bottom,
+		CurrentPerspectiveCenter
+	}
+
+	/// <summary>In which perspectives a tool view shows (attribute on the view class).</summary>
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public partial class ToolViewBehaviorAttribute : Attribute
+	{
+		public string PerspectiveId { get; set; }
+		public bool AutoShow { get; set; }
+		public bool IsForbidden { get; set; }
+		public bool IsActiveByDefault { get; set; }
+	}
+
+	/// <summary>A docked panel of the application window; its data context is the view model of the type set.</summary>
 	public partial class ToolView : UserControl
 	{
-		public bool IsShown { get; private set; }
+		private Type _viewModelType;
+
+		public ToolView() : this(ViewDockingLocation.Docked)
+		{
+		}
+
+		public ToolView(ViewDockingLocation viewDockingLocation, bool isPinned = true)
+		{
+			ViewDockingLocation = viewDockingLocation;
+			IsPinned = isPinned;
+		}
+
+		public ViewDockingLocation ViewDockingLocation { get; }
+
+		public bool IsPinned { get; set; }
+
+		private bool _isViewVisible;
+
+		public bool IsViewVisible
+		{
+			get => _isViewVisible;
+			set
+			{
+				if (_isViewVisible == value) return;
+				_isViewVisible = value;
+				OnIsViewVisibleChanged();
+			}
+		}
+
+		protected virtual void OnIsViewVisibleChanged()
+		{
+		}
+
+		public bool IsShown => IsViewVisible;
 
 		public virtual void Show()
 		{
-			IsShown = true;
+			IsViewVisible = true;
 		}
 
 		public virtual void Hide()
 		{
-			IsShown = false;
+			IsViewVisible = false;
+		}
+
+		/// <summary>The view model is resolved (through the container in use) when the data context is updated.</summary>
+		protected void SetViewModelType(Type viewModelType)
+		{
+			_viewModelType = viewModelType;
+		}
+
+		public virtual void UpdateDataContext(bool force = false, bool activate = true)
+		{
+			if (_viewModelType != null)
+			{
+				DataContext = Talrovel.Studio.Engine.Resolver.ServiceLocator.Resolve(_viewModelType);
+			}
+		}
+
+		/// <summary>Brings the view to the front.</summary>
+		public virtual void Activate()
+		{
+			IsViewVisible = true;
+		}
+
+		public virtual void Close()
+		{
+			IsViewVisible = false;
+		}
+
+		public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+		protected void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
+		{
+			PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+		}
+
+		/// <summary>Called when the docking layout is loaded.</summary>
+		public virtual void LayoutLoaded()
+		{
 		}
 	}
 
@@ -50,3 +145,22 @@ namespace Talrovel.Studio.UI.WPF.ViewModels
 namespace Talrovel.Studio.UI.WPF { internal static class HydraulicViewsNamespaceAnchor { } }
 namespace Talrovel.Studio.UI.WPF.Forms { internal static class HydraulicViewsNamespaceAnchor { } }
 namespace Talrovel.Studio.UI.WPF.Property { internal static class HydraulicViewsNamespaceAnchor { } }
+
+namespace Talrovel.Studio.UI.WPF.Services.Docking
+{
+	using System.Collections.Generic;
+	using System.Linq;
+
+	public partial interface IDockingManager
+	{
+		/// <summary>The tool views of the type that are docked.</summary>
+		IEnumerable<T> GetViews<T>();
+	}
+
+	public partial class DockingManager
+	{
+		public List<object> Views { get; } = new List<object>();
+
+		public IEnumerable<T> GetViews<T>() => Views.OfType<T>();
+	}
+}

@@ -232,7 +232,7 @@ namespace Talrovel.Studio.Hydraulic.ViewModels.Selection
         public IEnumerable<TeilstreckenBauteilViewModel> SelectedBauteilViewModels
         {
             get => _selectedBauteile.Select(b => new TeilstreckenBauteilViewModel(b)).ToArray();
-            set => SelectedBauteile = (value ?? Enumerable.Empty<TeilstreckenBauteilViewModel>()).Select(vm => vm.Bauteil);
+            set => SelectedBauteile = (value ?? Enumerable.Empty<TeilstreckenBauteilViewModel>()).Select(vm => vm.RohrnetzBauteil);
         }
 
         public void Zoom(IEnumerable<Teilstrecke> selectedTeilstrecken)

@@ -116,7 +116,7 @@ namespace Talrovel.Studio.Hydraulic.Views.Quickfixes
 		{
 			var perspectiveId =
 				PerspectiveIdStrings.ConvertToPhysicalId(
-					nameof(Gewerke.AktivesGewerkZeichnenPerspectiveId),
+					"AktivesGewerkZeichnenPerspectiveId",
 					this._gewerkControllerFunc().AktivesGewerk?.Id);
 
 			// The second argument is passed as true here, unlike the other quickfixes, which call

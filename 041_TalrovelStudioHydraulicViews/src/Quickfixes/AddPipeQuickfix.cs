@@ -76,7 +76,7 @@ namespace Talrovel.Studio.Hydraulic.Views.Quickfixes
 			// passed through to the conversion unchanged.
 			var perspectiveId =
 				PerspectiveIdStrings.ConvertToPhysicalId(
-					nameof(Gewerke.AktivesGewerkZeichnenPerspectiveId),
+					"AktivesGewerkZeichnenPerspectiveId",
 					this._gewerkControllerFunc().AktivesGewerk?.Id);
 
 			this._perspectiveController.ActivatePerspective(perspectiveId);

@@ -1,7 +1,7 @@
 namespace Talrovel.Studio.Hydraulic.Views.Quickfixes
 {
 	using Talrovel.Common.UiServices.Messages;
-	using Talrovel.Core.Hydraulic.Persistence.Exceptions;
+	using Talrovel.Studio.Hydraulic.Persistence.Exceptions;
 	using Talrovel.Core.Hydraulic.Services.QuickFixes;
 	using Talrovel.Core.Hydraulic.UI.Common.Views.QuickFixes;
 	using Talrovel.Core.PipeNetwork.Model.Bauteile;

@@ -60,7 +60,7 @@ namespace Talrovel.Studio.Hydraulic.Views.Quickfixes
 			{
 				var perspectiveId =
 					PerspectiveIdStrings.ConvertToPhysicalId(
-						nameof(Gewerke.AktivesGewerkZeichnenPerspectiveId),
+						"AktivesGewerkZeichnenPerspectiveId",
 						this._gewerkControllerFunc().AktivesGewerk?.Id);
 
 				this._perspectiveController.ActivatePerspective(perspectiveId);

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Talrovel.Core.Hydraulic.Persistence.Exceptions;
+using Talrovel.Studio.Hydraulic.Persistence.Exceptions;
 using Talrovel.Core.Hydraulic.Teilstrecken;
 using Talrovel.Core.Hydraulic.Teilstrecken.Exceptions;
 using Talrovel.Studio.Hydraulic.ViewModels.Selection;

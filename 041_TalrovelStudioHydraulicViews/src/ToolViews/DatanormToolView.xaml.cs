@@ -114,7 +114,7 @@ namespace Talrovel.Studio.Hydraulic.Views.ToolViews
 
             if (teilstreckenViewModels.Length > 0)
             {
-                int talrovelPipeSegmentCount = teilstreckenViewModels.OfType<Talrovel.Core.Hydraulic.Bauteile.Einbauteile.PipeSegment>().Count();
+                int talrovelPipeSegmentCount = teilstreckenViewModels.OfType<Talrovel.Core.PipeNetwork.Model.Bauteile.PipeSegment>().Count();
 
                 // Only when every selected item is a pipe segment is the section article shown
                 // instead of a component article.

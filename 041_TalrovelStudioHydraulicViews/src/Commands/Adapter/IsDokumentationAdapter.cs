@@ -36,7 +36,7 @@ namespace Talrovel.Studio.Hydraulic.Views.Commands.Adapter
             if (berechnungsController == null)
                 return false;
 
-            return berechnungsController.AuslegungsStatus == AuslegungsStatus.Bekannt;
+            return berechnungsController.AuslegungsStatus == AuslegungsStatus.Berechnet;
         }
     }
 }

@@ -21,7 +21,7 @@ namespace Talrovel.Studio.Hydraulic.Views.Commands.Adapter
             if (berechnungsController == null)
                 return true;
 
-            return berechnungsController.AuslegungsStatus != AuslegungsStatus.Bekannt;
+            return berechnungsController.AuslegungsStatus != AuslegungsStatus.Berechnet;
         }
     }
 }

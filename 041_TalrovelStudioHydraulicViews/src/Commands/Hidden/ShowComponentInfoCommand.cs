@@ -76,7 +76,7 @@ namespace Talrovel.Studio.Hydraulic.Views.Commands.Hidden
 
             foreach (var symbol in _symbolInfos)
             {
-                var line = $"{symbol.SymbolId}\t{symbol.ProduktKategorie}\t";
+                var line = $"{symbol.SymbolId}\t\t{symbol.ProduktKategorie}\t";
 
                 foreach (var propertyKey in _propertyKeys)
                 {
