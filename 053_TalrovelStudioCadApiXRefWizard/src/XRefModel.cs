@@ -229,6 +229,8 @@ namespace Talrovel.Studio.CadApi.XRefWizard
             var insert = new vdInsert();
             insert.SetUnRegisterDocument(VectorDrawDocument.vdDocument);
             insert.setDocumentDefaults();
+            insert.Xscale = insertingPosition.MeterPerMeasuringUnit;
+            insert.Yscale = insertingPosition.MeterPerMeasuringUnit;
             insert.Block = block;
             insert.InsertionPoint = insertingPosition.InsertionPoint.AsVdrawPoint();
             VectorDrawDocument.vdDocument.ActiveLayOut.Entities.AddItem(insert);

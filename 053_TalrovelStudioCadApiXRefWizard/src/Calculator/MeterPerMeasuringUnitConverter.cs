@@ -35,7 +35,7 @@ namespace Talrovel.Studio.CadApi.XRefWizard.Calculator
                                                                                            { vdDocument.InsUnitsEnum.Decimeters , 0.1 },
                                                                                            { vdDocument.InsUnitsEnum.Decameters , 10 },
                                                                                            { vdDocument.InsUnitsEnum.Hectometers , 100 },
-                                                                                           { vdDocument.InsUnitsEnum.Gigameters , 1e10 },
+                                                                                           { vdDocument.InsUnitsEnum.Gigameters , 1e9 },
                                                                                            { vdDocument.InsUnitsEnum.AstronomicalUnits , 1.49597871e11 },
                                                                                            { vdDocument.InsUnitsEnum.LightYears , 9.46073e15 },
                                                                                            { vdDocument.InsUnitsEnum.Parsecs , 3.0856776e16 }

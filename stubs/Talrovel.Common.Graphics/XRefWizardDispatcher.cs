@@ -1,0 +1,16 @@
+// Stand-in for the maker's Talrovel.Common.VDraw (outside code): running an action on the UI thread (XRef wizard 053).
+using System;
+using System.Windows.Threading;
+
+namespace Talrovel.Common.VDraw
+{
+	public static partial class DispatcherExtensions
+	{
+		/// <summary>Runs the action on the dispatcher's thread (at once when called there).</summary>
+		public static void ExecuteInUiThread(this Dispatcher dispatcher, Action action)
+		{
+			if (dispatcher.CheckAccess()) action();
+			else dispatcher.Invoke(action);
+		}
+	}
+}
