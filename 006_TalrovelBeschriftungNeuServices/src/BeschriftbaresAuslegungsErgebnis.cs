@@ -74,9 +74,8 @@ namespace Talrovel.Beschriftung.Neu.Services
 
         public bool IstEnthaltenInUngünstigstenFließwegen(Teilstrecke teilstrecke)
         {
-            // Needs a result; with no least favourable paths this call fails, so callers should
-            // check IstErgebnisVerfügbar first.
-            return _teilstreckenVonUngünstigstenFließwegen.Contains(teilstrecke);
+            // Without a result no section lies on a least favourable path.
+            return _teilstreckenVonUngünstigstenFließwegen?.Contains(teilstrecke) ?? false;
         }
 
         public bool IstDimensionsSprung(Teilstrecke teilstrecke)

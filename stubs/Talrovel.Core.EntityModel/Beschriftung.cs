@@ -71,15 +71,6 @@ namespace Talrovel.Core.EntityModel.Beschriftung
 		public double Right { get; set; }
 		public double Top { get; set; }
 	}
-
-	/// <summary>Options of a label placement strategy.</summary>
-	public partial class PositionierungsOptionen
-	{
-		public SearchDistance SearchDistance { get; set; } = new SearchDistance();
-
-		public double BerechneKosten(Point3d preferredPosition, Point3d position, int anzahlVerdeckterPixel)
-			=> 0;
-	}
 }
 
 namespace Talrovel.Core.EntityModel.CadDokuAnsicht { internal static class HydraulicViewsNamespaceAnchor { } }

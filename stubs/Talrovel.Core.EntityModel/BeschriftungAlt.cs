@@ -132,7 +132,7 @@ namespace Talrovel.Core.EntityModel.Enities
 					try { return a.GetTypes(); }
 					catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
 				})
-				.FirstOrDefault(t => typeof(CadEntity).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null && Category(t) == category);
+				.FirstOrDefault(t => t.IsClass && !t.IsAbstract && Category(t) == category && typeof(CadEntity).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null);
 			if (type == null) return null;
 			var entity = (CadEntity)Activator.CreateInstance(type);
 			foreach (var property in DataProperties(type))

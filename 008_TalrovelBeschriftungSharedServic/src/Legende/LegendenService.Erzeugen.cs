@@ -14,7 +14,7 @@ namespace Talrovel.Beschriftung.Shared.Services.Legende
             double boundingBoxScaleFactor = 1.0) where T : LegendeBaseEntity, new()
         {
             var legendeSymbol = new LegendeSymbol<T>(_cadDocument, titel, legendeItems, boundingBox, boundingBoxScaleFactor, layerId);
-            _cadDocument.CadObjects.Add(legendeSymbol.GetCadObject());
+            legendeSymbol.AddToDrawing(_cadDocument);
         }
     }
 }
