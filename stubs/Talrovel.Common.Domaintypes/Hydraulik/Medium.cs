@@ -19,6 +19,20 @@ namespace Talrovel.Common.Domaintypes.Hydraulik
 		Flüssigdung,
 		// Media of the drinking-water section options (persistence part 037).
 		Wasser,
-		Zirkulation
+		Zirkulation,
+		// Media of the UPW export (048).
+		TWW,
+		TWWZ,
+		TWWP,
+		EV,
+		EVR,
+		G,
+		Druckluft,
+		Kaelte,
+		KaelteRuecklauf,
+		Solar,
+		UW,
+		RW,
+		Unbestimmt
 	}
 }
