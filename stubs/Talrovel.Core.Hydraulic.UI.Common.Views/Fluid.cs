@@ -21,3 +21,40 @@ namespace Talrovel.Core.Hydraulic.UI.Fluid.ViewModels.TeilstreckenBauteile
 }
 
 namespace Talrovel.Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Optionen { internal static class FluidNamespaceAnchor { } }
+
+namespace Talrovel.Core.Hydraulic.UI.Common.ViewModels.Dialogs.Optionen
+{
+	/// <summary>A page of the options editor of a trade.</summary>
+	public partial interface IHydraulikOptionenEditorPanelViewModel
+	{
+	}
+
+	/// <summary>A category of the options editor.</summary>
+	public partial class Category
+	{
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.UI.Common.ViewModels.Kennlinien
+{
+	/// <summary>Makes the characteristic-curve view models of a trade's components.</summary>
+	public partial interface IKennlinienViewModelFactory
+	{
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.UI.Common.Contracts
+{
+	/// <summary>The dialog that sets the options of the selected sections.</summary>
+	public partial interface IGewerkspezifischerTeilstreckenOptionenEinstellungsDialog
+	{
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.UI.Fluid.Views.Dialogs
+{
+	/// <summary>The section-options dialog of the fluid trades.</summary>
+	public partial class FluidTeilstreckenOptionenEinstellungsDialog : Talrovel.Core.Hydraulic.UI.Common.Contracts.IGewerkspezifischerTeilstreckenOptionenEinstellungsDialog
+	{
+	}
+}

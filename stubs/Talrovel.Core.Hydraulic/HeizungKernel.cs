@@ -111,9 +111,9 @@ namespace Talrovel.Core.Hydraulic.Heizung.Kernel
 	{
 		public event EventHandler<Talrovel.Common.UiServices.Progress.ProgressEvent> Progress;
 
-		public event EventHandler<Talrovel.Core.Hydraulic.Services.Events.MessageEvent> PublishMessage;
+		public event EventHandler<Talrovel.Core.Hydraulic.Shared.Events.MessageEvent> PublishMessage;
 
-		public event EventHandler<Talrovel.Core.Hydraulic.Services.Events.CreateTeilstreckeEvent> CreateTeilstrecke;
+		public event EventHandler<Talrovel.Core.Hydraulic.Shared.Events.CreateTeilstreckeEvent> CreateTeilstrecke;
 
 		TeilstreckenModell IAuslegungsService<HeizungCapturingOptions, HeizungBerechnungsOptions>.BerechneTeilstreckenModell(IMutablePipeNetwork network, IDictionary<string, TeilstreckenMerkmale> importierteTeilstreckenMerkmale, HeizungCapturingOptions capturingOptions)
 			=> TeilstreckenModellErmittlung.Ermittle(network, importierteTeilstreckenMerkmale);
@@ -123,7 +123,7 @@ namespace Talrovel.Core.Hydraulic.Heizung.Kernel
 	}
 }
 
-namespace Talrovel.Core.Hydraulic.Services.Events
+namespace Talrovel.Core.Hydraulic.Shared.Events
 {
 	/// <summary>A message of the kernel for the user.</summary>
 	public partial class MessageEvent : EventArgs
@@ -376,3 +376,82 @@ namespace Talrovel.Core.Hydraulic.Heizung.Services.NetzwerkAnalyse
 }
 
 namespace Talrovel.Core.Hydraulic.Heizung.Services { internal static class HeizungKernelNamespaceAnchor { } }
+
+namespace Talrovel.Core.Hydraulic.Heizung.Optionen
+{
+	public partial interface IHeizungsAuslegungsOptionenController
+	{
+		HeizungsSystemTemperaturOptionen HeizungsSystemTemperaturOptionen { get; }
+		HeizungsHydraulischerAbgleichOptionen HeizungsHydraulischerAbgleichOptionen { get; }
+		HeizungsBauteileOptionen HeizungsBauteileOptionen { get; }
+		TrinkwasserErwärmungsOptionen TrinkwasserErwärmungsOptions { get; }
+	}
+
+	public partial class HeizungsAuslegungsOptionenController
+	{
+		public HeizungsSystemTemperaturOptionen HeizungsSystemTemperaturOptionen => _heizungsoptionen().HeizungsSystemTemperaturOptionen;
+		public HeizungsHydraulischerAbgleichOptionen HeizungsHydraulischerAbgleichOptionen => _heizungsoptionen().HeizungsHydraulischerAbgleichOptionen;
+		public HeizungsBauteileOptionen HeizungsBauteileOptionen => _heizungsoptionen().HeizungsBauteileOptionen;
+		public TrinkwasserErwärmungsOptionen TrinkwasserErwärmungsOptions => _heizungsoptionen().TrinkwasserErwärmungsOptionen;
+	}
+
+	public partial class HeizungsOptionen
+	{
+		public HeizungsSystemTemperaturOptionen HeizungsSystemTemperaturOptionen { get; set; } = new HeizungsSystemTemperaturOptionen();
+		public HeizungsHydraulischerAbgleichOptionen HeizungsHydraulischerAbgleichOptionen { get; set; } = new HeizungsHydraulischerAbgleichOptionen();
+		public HeizungsBauteileOptionen HeizungsBauteileOptionen { get; set; } = new HeizungsBauteileOptionen();
+		public TrinkwasserErwärmungsOptionen TrinkwasserErwärmungsOptionen { get; set; } = new TrinkwasserErwärmungsOptionen();
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.Heizung.Bauteile.Persistence
+{
+	/// <summary>Maps the heating components to their stored form.</summary>
+	public partial class HeizungBauteilMapper : Talrovel.Core.IronPersistence.Mapper.BauteilMapper
+	{
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.Heizung.Exceptions
+{
+	using Talrovel.Common.Exceptions;
+	using Talrovel.Core.Hydraulic.Teilstrecken.Exceptions;
+
+	/// <summary>The sections of a circuit lack a cap valve.</summary>
+	public partial class FehlendesKappenVentilException : InvalidTeilstreckenException
+	{
+		public FehlendesKappenVentilException(IEnumerable<Teilstrecke> teilstrecken) : base(teilstrecken, new DitaText(nameof(FehlendesKappenVentilException)))
+		{
+		}
+	}
+
+	/// <summary>The injection line of a bypass circuit lacks its injection valve.</summary>
+	public partial class FehlendesEinspritzventilException : InvalidTeilstreckenException
+	{
+		public FehlendesEinspritzventilException(IEnumerable<Teilstrecke> teilstrecken) : base(teilstrecken, new DitaText(nameof(FehlendesEinspritzventilException)))
+		{
+		}
+	}
+
+	/// <summary>The injection line lacks its transition part.</summary>
+	public partial class FehlenderÜbergangEinspritzleitungException : InvalidTeilstreckenException
+	{
+		public FehlenderÜbergangEinspritzleitungException(IEnumerable<Teilstrecke> teilstrecken) : base(teilstrecken, new DitaText(nameof(FehlenderÜbergangEinspritzleitungException)))
+		{
+		}
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.Services.Exceptions
+{
+	using Talrovel.Common.Exceptions;
+	using Talrovel.Core.PipeNetwork.Model.Bauteile.Exceptions;
+
+	/// <summary>Pipes cross at a point where they may not.</summary>
+	public partial class UngültigeKreuzungsPunkteException : InvalidBauteilException
+	{
+		public UngültigeKreuzungsPunkteException(IEnumerable<IRohrnetzBauteil> rohrnetzBauteile) : base(rohrnetzBauteile, new DitaText(nameof(UngültigeKreuzungsPunkteException)))
+		{
+		}
+	}
+}

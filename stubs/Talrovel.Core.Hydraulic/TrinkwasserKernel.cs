@@ -161,16 +161,7 @@ namespace Talrovel.Core.Hydraulic.Trinkwasser.Services.NetzwerkAnalyse
 	}
 }
 
-namespace Talrovel.Core.Hydraulic.Model.Erfassung
-{
-	using System.Windows.Media.Media3D;
-
-	public static partial class TrinkwasserErfassungExtensions
-	{
-		/// <summary>Connects the network's nodes of the two media at the position (the kernel's node search is not here: nothing is connected).</summary>
-		public static bool TryConnectMediaNodesAtPosition(this IMutablePipeNetwork network, Point3D position, Medium medium1, Medium medium2) => false;
-	}
-}
+namespace Talrovel.Core.Hydraulic.Model.Erfassung { internal static class TrinkwasserKernelNamespaceAnchor { } }
 
 namespace Talrovel.Core.Hydraulic.Fluid.Bauteile.Einbauteile
 {

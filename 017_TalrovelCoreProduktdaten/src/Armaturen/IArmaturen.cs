@@ -79,7 +79,7 @@ namespace Talrovel.Core.Produktdaten.Armaturen
     /// <summary>
     /// Throttle valve with a Kv range.
     /// </summary>
-    public interface IDrosselArmatur : IArmaturMitNennweitenAbhängigenDruckverlust
+    public interface IDrosselArmatur : IArmaturMitNennweitenAbhängigenDruckverlust, IArmaturMitNennweite
     {
         DatenReihe Kennlinie { get; }
         KvWert GetMaxKvWert();

@@ -82,7 +82,7 @@ namespace Talrovel.Studio.Trinkwasser.Views.Controls
 		{
             if (DataContext is CadPropertyEditorViewModel cadPropertyEditorViewModel)
             { 
-                Talrovel.Studio.Trinkwasser.ViewModels.Selection.TrinkwasserSelectionSingleton.GetInstance().SetFilteredCadObjects(cadPropertyEditorViewModel.FilteredCadObjects);
+                Talrovel.Studio.Trinkwasser.ViewModels.Selection.TrinkwasserSelectionSingleton.GetInstance().SetFilteredCadObjects(cadPropertyEditorViewModel.SelectedObjects);
                 Talrovel.Studio.Trinkwasser.ViewModels.Initialisierung.GlobalAppSingleton.GetInstance().ApplicationController.AssertTemplates();
                 cadPropertyEditorViewModel.RegenerateDrawing();
             }

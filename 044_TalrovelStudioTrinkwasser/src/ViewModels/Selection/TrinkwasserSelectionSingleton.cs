@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using Talrovel.Common.WPF.Annotations;
 using Talrovel.Core.Hydraulic.Trinkwasser.Contracts;
 using Talrovel.Core.Hydraulic.Trinkwasser.Services.Auslegung;
+using Talrovel.Studio.Engine.Resolver;
 using Talrovel.Studio.Hydraulic.ViewModels.Selection;
 using Microsoft.Practices.Unity;
 
@@ -23,6 +25,21 @@ namespace Talrovel.Studio.Trinkwasser.ViewModels.Selection
         public TrinkwasserSelectionSingleton()
             :base(TrinkwasserGewerk.Gewerk)
         { }
+
+        /// <summary>
+        /// The one instance the container hands out (registered by the drinking-water bootstrapper).
+        /// </summary>
+        public static TrinkwasserSelectionSingleton GetInstance() => ServiceLocator.Resolve<TrinkwasserSelectionSingleton>();
+
+        /// <summary>
+        /// The CAD objects the property grid edited last.
+        /// </summary>
+        public IEnumerable<object> FilteredCadObjects { get; private set; } = new object[0];
+
+        public void SetFilteredCadObjects(IEnumerable<object> filteredCadObjects)
+        {
+            FilteredCadObjects = filteredCadObjects;
+        }
 
         protected override GewerkUndDokumentSelectionViewModel<TrinkwasserAuslegungsErgebnis> CreateGewerkUndDokumentSelectionViewModel(IUnityContainer documentUnityContainer)
         {

@@ -13,7 +13,7 @@ using Talrovel.Core.Hydraulic.Trinkwasser.Bauteile.Einbauteile.Ventile;
 using Talrovel.Core.Hydraulic.Trinkwasser.Bauteile.Ergebnisse;
 using Talrovel.Core.Hydraulic.Trinkwasser.Contracts.Ergebnisse;
 using Talrovel.Core.Products;
-using Talrovel.Material.TechnicalData.TrinkwasserArmaturen;
+using Talrovel.Core.Produktdaten.Armaturen;
 using Talrovel.Studio.Engine.CommandModel;
 using Talrovel.Studio.Engine.Services.Application;
 using Talrovel.Studio.EntityModel.Commands;
