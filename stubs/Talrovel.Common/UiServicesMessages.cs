@@ -38,7 +38,7 @@ namespace Talrovel.Common.UiServices.Messages
 		void Clear();
 
 		/// <summary>Messages added until the block is disposed belong to the named block.</summary>
-		IDisposable CreateLoggingBlock(string name, bool clearMessages);
+		IDisposable CreateLoggingBlock(string name, bool clearMessages = false);
 	}
 
 	/// <summary>The messages of one document.</summary>
