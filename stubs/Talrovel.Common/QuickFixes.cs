@@ -80,3 +80,18 @@ namespace Talrovel.Common.UiServices.Messages
 }
 
 namespace Talrovel.Common.UiServices.ViewModel { internal static class HydraulicViewsNamespaceAnchor { } }
+
+namespace Talrovel.Common.UiServices.Messages
+{
+	public abstract partial class QuickFix
+	{
+		/// <summary>Set when the fix has asked for its message to go.</summary>
+		public bool IsMessageDeleted { get; private set; }
+
+		/// <summary>Removes the message the fix works on.</summary>
+		public void Delete()
+		{
+			IsMessageDeleted = true;
+		}
+	}
+}

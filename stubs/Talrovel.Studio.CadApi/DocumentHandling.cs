@@ -203,7 +203,9 @@ namespace Talrovel.Studio.CadApi.Commands
 	/// <summary>A command that works on the active drawing's CAD document.</summary>
 	public abstract partial class CadApiCommand : StudioCommand
 	{
-		public ICadDocument CadDocument => (Document as IDwgDocument)?.CadDocument;
+		public ICadDocument CadDocument { get => _cadDocument ?? (Document as IDwgDocument)?.CadDocument; set => _cadDocument = value; }
+
+		private ICadDocument _cadDocument;
 	}
 }
 

@@ -42,13 +42,17 @@ namespace Talrovel.Studio.Engine.CommandModel
 	public abstract partial class StudioCommand : System.Windows.Input.ICommand
 	{
 		/// <summary>The name the command is registered under.</summary>
-		public string Name => GetType().GetCustomAttribute<CommandRegistrationAttribute>()?.Name ?? GetType().Name;
+		public string Name { get => _name ?? GetType().GetCustomAttribute<CommandRegistrationAttribute>()?.Name ?? GetType().Name; set => _name = value; }
+
+		private string _name;
 
 		/// <summary>Set by the interpreter before the command runs.</summary>
 		public ICommandInterpreter CommandInterpreter { get; set; }
 
 		/// <summary>The document the command runs on (the active document), set by the interpreter.</summary>
-		public IDocument Document { get; set; }
+		public IDocument Document { get => _document ?? ActiveDocumentEventAggregator.ActiveDocument; set => _document = value; }
+
+		private IDocument _document;
 
 		/// <summary>The arguments typed after the command name.</summary>
 		public string[] Arguments { get; set; } = new string[0];

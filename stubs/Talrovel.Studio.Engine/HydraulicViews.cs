@@ -110,3 +110,15 @@ namespace Talrovel.Studio.Engine.Resolver
 }
 
 namespace Talrovel.Studio.Engine.Resources { internal static class HydraulicViewsNamespaceAnchor { } }
+
+namespace Talrovel.Studio.Engine.CommandModel
+{
+	public abstract partial class StudioCommand
+	{
+		/// <summary>Text shown while the command runs.</summary>
+		public string Description { get; set; }
+
+		/// <summary>Called when the command has ended (the quick fixes of 057 remove their message with it).</summary>
+		public System.Action TerminationAction { get; set; }
+	}
+}

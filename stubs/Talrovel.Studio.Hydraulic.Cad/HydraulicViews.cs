@@ -26,7 +26,8 @@ namespace Talrovel.Studio.Hydraulic.Cad.Commands
 	{
 		public IEnumerable<string> SelectedHandles { get; set; } = new string[0];
 
-		public override void ExecuteNonInteractive()
+		/// <summary>Erases the drawing objects of SelectedHandles.</summary>
+		protected void EraseSelectedHandles()
 		{
 			var cadObjects = CadDocument.CadObjects;
 			foreach (var handle in SelectedHandles)

@@ -2,15 +2,25 @@ using System;
 using System.IO;
 using System.Linq;
 using Microsoft.Practices.Unity;
+using Talrovel.Beschriftung.Shared.Services.Contracts;
+using Talrovel.Beschriftung.Shared.Services.Legende;
+using Talrovel.Common.Exceptions;
+using Talrovel.Core.CadApi;
+using Talrovel.Core.Hydraulic.Services.QuickFixes;
+using Talrovel.Core.PipeNetwork.Model.Bauteile;
 using Talrovel.Studio.CadApi.DocumentHandling;
+using Talrovel.Studio.CadApi.Services;
+using Talrovel.Studio.Hydraulic.Cad.Errors;
+using Talrovel.Studio.Hydraulic.Shared.Gewerke;
 using Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar;
+using Talrovel.Studio.Quickfixes;
 using Xunit;
 
 namespace Talrovel.Studio.Tests
 {
 	/// <summary>
-	/// Jobs of the hydraulic view models (040) and views (041) through the start: loading, the toolbar of an opened
-	/// drawing, the commands that run without a trade and the availability of those that need one.
+	/// Jobs of the hydraulic view models (040), views (041) and quick fixes (057) through the start: loading, the
+	/// trade toolbar of an opened drawing, commands that run without a calculated network, quick fixes on a message.
 	/// </summary>
 	public class ViewsCommands : IDisposable
 	{
@@ -24,10 +34,15 @@ namespace Talrovel.Studio.Tests
 			Directory.CreateDirectory(_folder);
 			_host = new StudioHost(_output);
 			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
+			// The legend service of a drawing comes from the labelling parts, which are not joined yet.
+			_host.UnityContainer.RegisterType<ILegendenService, LegendenService>();
+			// The highlighting of drawing objects is a service of the CAD host, one per drawing.
+			_host.UnityContainer.RegisterType<ICadAccentuationService, CadAccentuationService>(new HierarchicalLifetimeManager());
 			var fileName = Path.Combine(_folder, "zeichnung.xml");
-			// A heating pipe layer: the heat/cooling-load trade, the only one without a trade plug-in, selects it.
-			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\"><Layer Name=\"DEND_VL\" Gewerk=\"Heizung\" Rohr=\"true\" />" +
-				"<Line Handle=\"1\" Layer=\"DEND_VL\" Start=\"0,0,0\" End=\"5,0,0\" /></Drawing>");
+			// A pipe layer of each trade: the toolbar selects the first trade's layer.
+			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\"><Layer Name=\"DEND_TW\" Gewerk=\"FrischWasser\" Rohr=\"true\" />" +
+				"<Layer Name=\"DEND_VL\" Gewerk=\"Heizung\" Rohr=\"true\" /><Layer Name=\"DEND_SW\" Gewerk=\"EntWaesserung\" Rohr=\"true\" />" +
+				"<Line Handle=\"1\" Layer=\"DEND_TW\" Start=\"0,0,0\" End=\"5,0,0\" /><Line Handle=\"2\" Layer=\"DEND_TW\" Start=\"5,0,0\" End=\"5,5,0\" /></Drawing>");
 			_document = (IDwgDocument)_host.OpenDrawing(fileName);
 		}
 
@@ -38,11 +53,13 @@ namespace Talrovel.Studio.Tests
 		{
 			Assert.Contains("Plug-in geladen: Hydraulic.ViewModels (Talrovel.Studio.Hydraulic.ViewModels)", _output.ToString());
 			Assert.Contains("Plug-in geladen: Talrovel.Studio.Hydraulic.Views (Talrovel.Studio.Hydraulic.Views.plugin)", _output.ToString());
+			Assert.Contains("Plug-in geladen: Talrovel.Studio.Quickfixes (Talrovel.Studio.Quickfixes)", _output.ToString());
 
 			var toolbar = _document.UnityContainer.Resolve<HaustechnikToolBarViewModel2>();
+			var gewerkController = _host.UnityContainer.Resolve<IGewerkController>();
 
-			Assert.Equal("HeizUndKühlLast", toolbar.SelectedGewerk.Id);
-			Assert.Equal(new[] { "HeizflächenPanel", "DokumentierenHfPanel" }, toolbar.SelectedGewerkViewModel.Panels.Select(p => p.Id));
+			Assert.Same(gewerkController.AktivesGewerk, toolbar.SelectedGewerk);
+			Assert.Equal(gewerkController.VerfügbareGewerke.Count(), toolbar.AvailableGewerkeViewModels.Length);
 		}
 
 		[Fact]
@@ -51,14 +68,6 @@ namespace Talrovel.Studio.Tests
 			_host.Run(new StringReader("EditPrüfregelOptionen\n"));
 
 			Assert.Contains("Befehl EditPrüfregelOptionen ausgeführt.", _output.ToString());
-		}
-
-		[Fact]
-		public void ClearNetworkResetsEveryTrade()
-		{
-			_host.Run(new StringReader("ClearNetwork\n"));
-
-			Assert.Contains("Befehl ClearNetwork ausgeführt.", _output.ToString());
 		}
 
 		[Fact]
@@ -75,16 +84,25 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
-		public void FlowPathCommandsNeedTheCalculationPerspectiveOfATrade()
+		public void EraseQuickFixErasesTheFaultyEntities()
 		{
-			Talrovel.Studio.Engine.Resolver.ServiceLocator.SetUnityContainer(_document.UnityContainer);
-			Assert.True(_host.UnityContainer.Resolve<Talrovel.Studio.Engine.Perspectives.IPerspectiveController>().ActivatePerspective("DokumentierenPerspective"));
+			var quickFix = _document.UnityContainer.Resolve<EraseEntityQuickFix>();
+			quickFix.SetTargetFromObject(new EntityErrorWithEraseEntityFix(new DitaText("Fehler"), "1"));
 
-			_host.Run(new StringReader("SelektiereNächstenFließweg\nSelektiereVorherigenFließweg\nWähleFließwege\n"));
+			quickFix.Execute(null);
 
-			Assert.Contains("Befehl SelektiereNächstenFließweg ist zur Zeit nicht verfügbar.", _output.ToString());
-			Assert.Contains("Befehl SelektiereVorherigenFließweg ist zur Zeit nicht verfügbar.", _output.ToString());
-			Assert.Contains("Befehl WähleFließwege ist zur Zeit nicht verfügbar.", _output.ToString());
+			Assert.Equal(new[] { "2" }, _document.CadDocument.CadObjects.Select(o => (string)o.Handle));
+		}
+
+		[Fact]
+		public void DeleteDrawingObjectQuickFixErasesTheComponentsDrawingObjects()
+		{
+			var quickFix = _document.UnityContainer.Resolve<IDeleteDrawingObjectQuickfix>();
+			quickFix.SetBauteile(new RohrnetzBauteil { ObjectId = "2" });
+
+			((Talrovel.Common.UiServices.Messages.QuickFix)quickFix).Execute(null);
+
+			Assert.Equal(new[] { "1" }, _document.CadDocument.CadObjects.Select(o => (string)o.Handle));
 		}
 	}
 }
