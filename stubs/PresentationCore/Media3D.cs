@@ -1,6 +1,6 @@
 // Stand-in for WPF's PresentationCore under Mono: the 3D point (System.Windows.Media.Media3D.Point3D) that the
-// pipe-network model and the hydraulic parts keep node positions in, and the keyboard state (no key is held: there
-// is no keyboard in the console host).
+// pipe-network model and the hydraulic parts keep node positions in, the keyboard state (no key is held: there is no
+// keyboard in the console host), and the colour type the CAD part's highlighting keeps (empty, so its classes load).
 using System.Globalization;
 using System.Windows.Input;
 
@@ -51,6 +51,13 @@ namespace System.Windows.Media.Media3D
 			}
 			return new Point3D(double.Parse(parts[0], CultureInfo.InvariantCulture), double.Parse(parts[1], CultureInfo.InvariantCulture), double.Parse(parts[2], CultureInfo.InvariantCulture));
 		}
+	}
+}
+
+namespace System.Windows.Media
+{
+	public partial struct Color
+	{
 	}
 }
 

@@ -4,6 +4,7 @@ using Talrovel.Common.Services.Contracts;
 
 namespace Talrovel.Common.Services
 {
+	[System.Serializable]
 	public partial class ServiceRuleOptions : IServiceRuleOptions
 	{
 		public bool IsEnabled { get; set; } = true;
