@@ -102,6 +102,8 @@ namespace Talrovel.Studio.Hydraulic.Views.Tests
 			public IEnumerable<Teilstrecke> Teilstrecken => Fließwege.SelectMany(fw => fw.TeilstreckenInFließrichtung).Distinct();
 			public IEnumerable<IRohrnetzBauteil> Bauteile => Teilstrecken.SelectMany(ts => ts.Bauteile).Distinct();
 			public IEnumerable<ITeilstreckenFolge> TeilstreckenFolgen => Fließwege;
+			public IEnumerable<Teilstrecke> GetTeilstreckenVonUngünstigstenFließwegen() => Teilstrecken;
+			public bool HasBeenComputedSuccessfully { get; set; }
 		}
 
 		private sealed class PropertyGridUpdateController : IPropertyGridUpdateController
