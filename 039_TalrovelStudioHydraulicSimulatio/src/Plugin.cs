@@ -1,7 +1,7 @@
 #nullable enable
 using System;
 using System.Windows.Media;
-using Talrovel.Common.Printing.UI.Views.Controls;
+using Talrovel.Common.Printing.ListAndLabel.Views.Controls;
 using Talrovel.Common.Services.Contracts.Persistence;
 using Talrovel.Common.UiServices;
 using Talrovel.Common.UiServices.LogBox;

@@ -4,6 +4,14 @@ using System.Windows.Threading;
 
 namespace Talrovel.Common.VDraw
 {
+	internal static class NamespaceAnchor
+	{
+	}
+}
+
+// Imported from Talrovel.Common as well (simulation 039, labelling UI 009).
+namespace Talrovel.Common
+{
 	public static partial class DispatcherExtensions
 	{
 		/// <summary>Runs the action on the dispatcher's thread (at once when called there).</summary>

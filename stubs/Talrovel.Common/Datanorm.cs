@@ -47,6 +47,9 @@ namespace Talrovel.Common.UiServices.Messages
 		Error,
 		Warning,
 		Info,
+		Advice,
+		Information,
+		Protocol,
 	}
 }
 

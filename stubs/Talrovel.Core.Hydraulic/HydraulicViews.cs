@@ -49,6 +49,7 @@ namespace Talrovel.Core.Hydraulic.Teilstrecken
 		// Operating cases of the drinking-water sections (044, 047).
 		Auslegung,
 		ZirkulationsAuslegung,
+		Zirkulation,
 		Pwh,
 		Kühlung
 	}

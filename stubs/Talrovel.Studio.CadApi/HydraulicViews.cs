@@ -144,7 +144,9 @@ namespace Talrovel.Studio.CadApi.Services
 	{
 		Default,
 		Feine,
-		BreiterAls50Prozent
+		BreiterAls50Prozent,
+		Twice,
+		Großer_Abstand_und_unten_ein_Pixel
 	}
 
 	public enum CadObjectAccentuationStyle

@@ -18,7 +18,8 @@ namespace Talrovel.Studio.UI.WPF.Views
 		TopRight,
 		SideBar,
 		Bottom,
-		CurrentPerspectiveCenter
+		CurrentPerspectiveCenter,
+		Tab
 	}
 
 	/// <summary>In which perspectives a tool view shows (attribute on the view class).</summary>

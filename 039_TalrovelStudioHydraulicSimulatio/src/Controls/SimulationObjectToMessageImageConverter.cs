@@ -24,11 +24,11 @@ namespace Talrovel.Studio.Hydraulic.Simulation.Controls
             // because Max throws on an empty sequence.
             switch (simulationObject.Messages.Max(m => m.MsgType))
             {
-                case SimulationMessageType.Error:
+                case SimulationMessageType.Fehler:
                     return ImageHelper.CreateBitmapImageFromResource(this, "Images/Error_16_rot.png");
                 case SimulationMessageType.Information:
                     return ImageHelper.CreateBitmapImageFromResource(this, "Images/information_16.png");
-                case SimulationMessageType.Warning:
+                case SimulationMessageType.Warnung:
                     return ImageHelper.CreateBitmapImageFromResource(this, "Images/sign_warning_16_gelb.png");
                 case SimulationMessageType.Success:
                     return ImageHelper.CreateBitmapImageFromResource(this, "Images/check.png");

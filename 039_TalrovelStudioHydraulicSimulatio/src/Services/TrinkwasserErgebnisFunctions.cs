@@ -14,7 +14,7 @@ namespace Talrovel.Studio.Hydraulic.Simulation.Services
         /// A null result, or a result with null Druckstufen, gives an empty sequence. Because the
         /// method is an iterator, that check runs only when the sequence is enumerated.
         /// </summary>
-        public static IEnumerable<IDruckstufe> GetDruckstufen(ITrinkwasserAuslegungsErgebnis ergebnis)
+        public static IEnumerable<IDruckstufe> GetDruckstufen(this ITrinkwasserAuslegungsErgebnis ergebnis)
         {
             if (ergebnis?.Druckstufen is null) yield break;
             foreach (var druckstufe in ergebnis.Druckstufen)
@@ -27,7 +27,7 @@ namespace Talrovel.Studio.Hydraulic.Simulation.Services
         /// Flattens the circulation systems of all pressure stages, keeping the order of the
         /// stages.
         /// </summary>
-        public static IEnumerable<ITrinkwasserZirkulationsAnlage> GetZirkulationsAnlagen(ITrinkwasserAuslegungsErgebnis ergebnis)
+        public static IEnumerable<ITrinkwasserZirkulationsAnlage> GetZirkulationsAnlagen(this ITrinkwasserAuslegungsErgebnis ergebnis)
         {
             return ergebnis.Druckstufen.SelectMany(ds => ds.ZirkulationsAnlagen);
         }

@@ -10,7 +10,7 @@ namespace Talrovel.Studio.Hydraulic.Simulation.Views
         /// Opens automatically and docks at the top when the flushing perspective is activated.
         /// </summary>
         public FlushingMainView()
-            : base(ViewDockingLocation.Up)
+            : base(ViewDockingLocation.Top)
         {
             InitializeComponent();
         }

@@ -12,7 +12,7 @@ namespace Talrovel.Studio.Hydraulic.Simulation.Views
         /// flushing.
         /// </summary>
         public SectionView()
-            : base(ViewDockingLocation.Up)
+            : base(ViewDockingLocation.Top)
         {
             InitializeComponent();
         }

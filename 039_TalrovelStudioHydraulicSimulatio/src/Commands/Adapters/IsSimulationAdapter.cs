@@ -36,7 +36,7 @@ namespace Talrovel.Studio.Hydraulic.Simulation.Commands.Adapters
                 GewerkServiceLocator.Resolve<IBerechnungsController>();
             // Both are required; a BERECHNET status alone is not enough if no last result can be
             // retrieved.
-            return berechnungsController.AuslegungsStatus == AuslegungsStatus.BERECHNET
+            return berechnungsController.AuslegungsStatus == AuslegungsStatus.Berechnet
                 && berechnungsController.TryGetZuletztBerechnetesAuslegungsErgebnis() != null;
         }
     }

@@ -66,7 +66,7 @@ namespace Talrovel.Studio.Hydraulic.Simulation.ViewModels.Perspectives
             _highlightedSpülfließwegBauteile = Enumerable.Empty<IRohrnetzBauteil>();
         }
 
-        public static string Id => "SimulierenZirkulationPerspective";
+        public static string Id => "SimulierenSpülenPerspective";
 
         public override string Displayname => "Simulieren/Spülung";
 
