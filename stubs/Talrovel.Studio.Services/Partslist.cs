@@ -1,5 +1,6 @@
 // Stand-in for the application services Talrovel.Studio.Services (outside code): the configuration commands the
-// print preview offers (edit the project's cover sheet, edit application settings) and the project's cover sheet.
+// print preview offers (edit the project's cover sheet, edit application settings), the project's cover sheet, and
+// the variables report headers and footers may name (the process environment).
 using Talrovel.Common.Printing.Contracts;
 using Talrovel.Core.ProjectAndApplicationData.ProjectData;
 
@@ -15,5 +16,19 @@ namespace Talrovel.Studio.Services
 	public static partial class ProjectDeckblattExtensions
 	{
 		public static ProjektDeckblatt LadeProjektDeckblatt(this IProject project) => new ProjektDeckblatt();
+	}
+}
+
+namespace Talrovel.Studio.Services
+{
+	using System.Collections;
+	using System.Collections.Generic;
+	using System.Linq;
+	using Talrovel.Common.Printing.Contracts.Variables;
+
+	public partial class VariableEnvironmentProvider : IVariableEnvironmentProvider
+	{
+		public IReadOnlyDictionary<string, string> CurrentEnvironment =>
+			System.Environment.GetEnvironmentVariables().Cast<DictionaryEntry>().ToDictionary(e => (string)e.Key, e => (string)e.Value);
 	}
 }
