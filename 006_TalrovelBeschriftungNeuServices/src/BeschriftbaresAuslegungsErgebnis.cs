@@ -49,7 +49,7 @@ namespace Talrovel.Beschriftung.Neu.Services
                         // the run listed first.
                         if (!dictionary.ContainsKey(bauteil.ObjectId))
                         {
-                            if (bauteil is Talrovel.Core.Hydraulic.Bauteile.Einbauteile.PipeSegment)
+                            if (bauteil is Talrovel.Core.PipeNetwork.Model.Bauteile.PipeSegment)
                             {
                                 // Pipe segments are labelled through their run, not individually.
                                 dictionary.Add(bauteil.ObjectId, teilstrecke);
@@ -112,7 +112,7 @@ namespace Talrovel.Beschriftung.Neu.Services
 
                 // If the neighbour has no pipe with a handle it is not drawn, so the comparison
                 // continues past it to the next drawn run.
-                return ausgehendeTeilstrecke.Bauteile.OfType<Talrovel.Core.Hydraulic.Bauteile.Einbauteile.PipeSegment>().All(b => string.IsNullOrEmpty(b.ObjectId)) &&
+                return ausgehendeTeilstrecke.Bauteile.OfType<Talrovel.Core.PipeNetwork.Model.Bauteile.PipeSegment>().All(b => string.IsNullOrEmpty(b.ObjectId)) &&
                        IstDimensionsSprungInVerzweigungsNetzwerk(ausgehendeTeilstrecke);
             }
 
@@ -137,7 +137,7 @@ namespace Talrovel.Beschriftung.Neu.Services
                     return true;
                 }
 
-                return zulaufendeTeilstrecke.Bauteile.OfType<Talrovel.Core.Hydraulic.Bauteile.Einbauteile.PipeSegment>().All(b => string.IsNullOrEmpty(b.ObjectId)) &&
+                return zulaufendeTeilstrecke.Bauteile.OfType<Talrovel.Core.PipeNetwork.Model.Bauteile.PipeSegment>().All(b => string.IsNullOrEmpty(b.ObjectId)) &&
                        IstDimensionsSprungInSammelNetzwerk(zulaufendeTeilstrecke);
             }
 

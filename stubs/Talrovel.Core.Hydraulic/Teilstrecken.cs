@@ -9,18 +9,44 @@ using Talrovel.Core.Hydraulic.Bauteile.Einbauteile;
 
 namespace Talrovel.Core.Hydraulic.Teilstrecken
 {
-	public enum TeilstreckenTyp
+	/// <summary>
+	/// The type of a section: a name; the trades name theirs by their own enums (FromEnumValue), the older types are
+	/// named members.
+	/// </summary>
+	[Serializable]
+	public partial struct TeilstreckenTyp : IEquatable<TeilstreckenTyp>
 	{
-		Unbekannt,
-		Stockwerksleitung,
-		Steigleitung,
-		Verteilleitung,
-		Einzelzuleitung,
-		Zirkulationsleitung,
+		public enum Trinkwasser { Stockwerksleitung, Steigleitung, Verteilungsleitung, Einzelzuleitung, Zirkulationsleitung }
+		public enum Heizung { Anbindeleitung, Steigleitung, Verteilungsleitung }
+		public enum Abwasser { Anschlussleitung, Fallleitung, Sammelleitung, Grundleitung, Lüftungsleitung }
+
+		private TeilstreckenTyp(string name)
+		{
+			Name = name;
+		}
+
+		public string Name { get; set; }
+
+		public static TeilstreckenTyp Unbekannt => new TeilstreckenTyp(nameof(Unbekannt));
+		public static TeilstreckenTyp Stockwerksleitung => new TeilstreckenTyp(nameof(Stockwerksleitung));
+		public static TeilstreckenTyp Steigleitung => new TeilstreckenTyp(nameof(Steigleitung));
+		public static TeilstreckenTyp Verteilleitung => new TeilstreckenTyp(nameof(Verteilleitung));
+		public static TeilstreckenTyp Einzelzuleitung => new TeilstreckenTyp(nameof(Einzelzuleitung));
+		public static TeilstreckenTyp Zirkulationsleitung => new TeilstreckenTyp(nameof(Zirkulationsleitung));
 		// Section types of the drinking-water options (persistence part 037).
-		Trinkwasser_KonstanterJahreswertKaltwasser,
-		Trinkwasser_KonstanterJahreswertWarmwasser,
-		Trinkwasser_InstallationPWC
+		public static TeilstreckenTyp Trinkwasser_KonstanterJahreswertKaltwasser => new TeilstreckenTyp(nameof(Trinkwasser_KonstanterJahreswertKaltwasser));
+		public static TeilstreckenTyp Trinkwasser_KonstanterJahreswertWarmwasser => new TeilstreckenTyp(nameof(Trinkwasser_KonstanterJahreswertWarmwasser));
+		public static TeilstreckenTyp Trinkwasser_InstallationPWC => new TeilstreckenTyp(nameof(Trinkwasser_InstallationPWC));
+
+		/// <summary>The type a trade's enum value names.</summary>
+		public static TeilstreckenTyp FromEnumValue(Enum value) => new TeilstreckenTyp(value.ToString());
+
+		public bool Equals(TeilstreckenTyp other) => Name == other.Name;
+		public override bool Equals(object obj) => obj is TeilstreckenTyp other && Equals(other);
+		public override int GetHashCode() => Name?.GetHashCode() ?? 0;
+		public override string ToString() => Name;
+		public static bool operator ==(TeilstreckenTyp a, TeilstreckenTyp b) => a.Equals(b);
+		public static bool operator !=(TeilstreckenTyp a, TeilstreckenTyp b) => !a.Equals(b);
 	}
 
 	[Serializable]
