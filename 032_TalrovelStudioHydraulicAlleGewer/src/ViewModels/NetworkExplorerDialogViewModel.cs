@@ -27,6 +27,7 @@ using Talrovel.Core.Hydraulic.UI.Trinkwasser.Views.Services;
 using Talrovel.Core.PipeNetwork.Model;
 using Talrovel.Core.PipeNetwork.Model.Bauteile;
 using Talrovel.Studio.Engine.DocumentModel;
+using Talrovel.Studio.Hydraulic.Shared.Services;
 using Talrovel.Studio.Hydraulic.ViewModels.Events;
 using Talrovel.Studio.Hydraulic.ViewModels.PropertyEditor.Teilstrecken;
 using Talrovel.Studio.Hydraulic.ViewModels.Selection;
@@ -316,7 +317,8 @@ namespace Talrovel.Studio.Hydraulic.AlleGewerke.ViewModels
       IAktivesSelectionViewModel aktivesSelectionViewModel,
       IBauteilAnzeigeService bauteilAnzeigeService,
       Func<IBauteilEditorViewModelDependencies> bauteilEditorViewModelDependenciesFactory,
-      Func<ITeilstreckenEigenschaftenDependencies> teilstreckenEigenschaftenDependenciesFactory)
+      Func<ITeilstreckenEigenschaftenDependencies> teilstreckenEigenschaftenDependenciesFactory,
+      INetzwerkErfassungsController netzwerkErfassungsController)
     {
       _activeDocumentEventAggregator = activeDocumentEventAggregator;
       _teilstreckenSelectionViewModel = aktivesSelectionViewModel.GetSafeTeilstreckenSelectionViewModel();
@@ -336,12 +338,33 @@ namespace Talrovel.Studio.Hydraulic.AlleGewerke.ViewModels
 
       _bauteilPropertyGridController = new BauteilPropertyGridController(OnBauteilPropertyChanged);
       _teilstreckenPropertyGridController = new TeilstreckenPropertyGridController(OnTeilstreckenPropertyChanged);
+
+      LadeNetzwerk(netzwerkErfassungsController);
     }
 
     /// <summary>
     /// Each cast yields null for every type but the matching one, so only the overload for the
     /// actual type acts. VersorgungsBereich is not in this list and is never shown from here.
     /// </summary>
+    /// <summary>
+    /// Fills the lists from the network the trade captured and from the design result of the result selection
+    /// (the sections of the section selection while there is no result).
+    /// </summary>
+    private void LadeNetzwerk(INetzwerkErfassungsController netzwerkErfassungsController)
+    {
+      _netzwerk = netzwerkErfassungsController?.Netzwerk;
+      var auslegungsErgebnis = _ergebnisSelectionViewModel?.AuslegungsErgebnis;
+      IstKeineAuslegungVerfügbar = auslegungsErgebnis == null;
+      Teilstrecken = (auslegungsErgebnis?.Teilstrecken ?? _teilstreckenSelectionViewModel?.Teilstrecken ?? Enumerable.Empty<Teilstrecke>()).ToArray();
+      var fließwege = auslegungsErgebnis?.TeilstreckenFolgen?.ToArray() ?? new ITeilstreckenFolge[0];
+      Fließwege = fließwege.OfType<IAusgelegterFließweg>().ToArray();
+      GesamtFließwege = fließwege.OfType<IGesamtFließweg>().Cast<IFließweg>().ToArray();
+      Ringleitungen = new Ringleitung[0];
+      TrinkwasserZirkulationsAnlagen = new ITrinkwasserZirkulationsAnlage[0];
+      HydraulischeVerteilsysteme = new IHydraulischesVerteilsystem[0];
+      MischSysteme = new MischSystem[0];
+    }
+
     private void ShowObject(object selectedObject)
     {
       ShowObject(selectedObject as NetworkNode);
