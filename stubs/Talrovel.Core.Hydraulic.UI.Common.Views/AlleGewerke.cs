@@ -45,3 +45,11 @@ namespace Talrovel.Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Bauteile
 }
 
 namespace Talrovel.Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Teilstrecken { internal static class AlleGewerkeNamespaceAnchor { } }
+
+namespace Talrovel.Core.Hydraulic.UI.Common.Views.PropertyGrid.Common
+{
+	/// <summary>The property grid of the network explorer (a plain control here).</summary>
+	public partial class PropertyGridControl : System.Windows.Controls.UserControl
+	{
+	}
+}

@@ -10,7 +10,8 @@ using Talrovel.Common.Services.Contracts.Configuration;
 using Talrovel.Common.UiServices.Progress;
 using Talrovel.Common.UiServices.StandardDialogs;
 using Talrovel.Common.WPF.Dialogs;
-using Talrovel.Core.Produktdaten.Services.Validation;
+using Talrovel.Core.HerstellerLibrary.Model;
+using Talrovel.Core.Produktdaten.Repository.Services.Validation;
 using Talrovel.Material.Articles.Contract.Repositories;
 using Talrovel.Studio.Engine.CommandModel;
 using Talrovel.Studio.Engine.Services.Application;
@@ -73,9 +74,10 @@ namespace Talrovel.Studio.Hydraulic.AlleGewerke.Views.Commands.Hidden
                 // Manufacturer extension data is read from the "Manufacturer" folder under
                 // ProgramData.
                 var repository2 = new VdiDatenProviderErweiterungsRepository(manufacturerRepository, true);
-                var validationService = new VdiValidationService(_progressIndicator,new VdiLibraryProvider(repository2));
+                var herstellerRepository = new HerstellerRepository(_applicationFolders.ProgramData);
+                var validationService = new VdiValidationService(_progressIndicator,new VdiLibraryProvider(repository2, herstellerRepository));
 
-                string herstellerId = validationService.TryGetHerstellerId(_talrovelFileOpenDialog.FileName);
+                string herstellerId = validationService.TryGetHerstellerId(_talrovelFileOpenDialog.FileName, herstellerRepository);
 
                 // The file names no known manufacturer, so the user must choose one. Closing the
                 // selection without a choice ends the command without validating.
