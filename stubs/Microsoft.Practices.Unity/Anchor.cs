@@ -2,8 +2,9 @@
 // package. The types (IUnityContainer, InjectionFactory, DependencyOverride...) come from the package's namespaces
 // Unity, Unity.Injection and Unity.Resolution, which Unity.props imports globally; these anchors only keep the old
 // "using" lines valid. The lifetime managers the code names are the package's, under their old namespace; the
-// container-controlled one keeps the old behaviour when a singleton is resolved again while it is being built (the
-// old Unity built it a second time and kept the last one; Unity 5 throws).
+// container-controlled one keeps the old behaviour: a singleton registered in a parent container is built with the
+// dependencies of the child it is resolved from, and one resolved again while it is being built is built a second
+// time, the last one kept (Unity 5 builds in the registering container and throws on the second one).
 using Unity.Lifetime;
 
 namespace Microsoft.Practices.Unity
@@ -13,23 +14,23 @@ namespace Microsoft.Practices.Unity
 	{
 	}
 
-	public class ContainerControlledLifetimeManager : global::Unity.Lifetime.ContainerControlledLifetimeManager
+	/// <summary>
+	/// One instance per registration, built in the container it is resolved from (the old Unity resolved the
+	/// dependencies of a singleton registered in a parent container from the child that asked for it; Unity 5's own
+	/// container-controlled manager builds in the registering container). A second instance set by a resolve made while
+	/// the first was building replaces it (the last one built is kept).
+	/// </summary>
+	public class ContainerControlledLifetimeManager : SynchronizedLifetimeManager, IInstanceLifetimeManager, IFactoryLifetimeManager, ITypeLifetimeManager
 	{
-		public override void SetValue(object newValue, ILifetimeContainer container = null)
-		{
-			try
-			{
-				base.SetValue(newValue, container);
-			}
-			catch (System.InvalidOperationException)
-			{
-				// Set already by a resolve made while this one was building: the last one built is kept.
-				Value = newValue;
-				TryExit();
-			}
-		}
+		private object _value = NoValue;
 
-		protected override LifetimeManager OnCreateLifetimeManager() => new ContainerControlledLifetimeManager { Scope = Scope };
+		protected override object SynchronizedGetValue(ILifetimeContainer container = null) => _value;
+
+		protected override void SynchronizedSetValue(object newValue, ILifetimeContainer container = null) => _value = newValue;
+
+		public override void RemoveValue(ILifetimeContainer container = null) => _value = NoValue;
+
+		protected override LifetimeManager OnCreateLifetimeManager() => new ContainerControlledLifetimeManager();
 	}
 
 	public class TransientLifetimeManager : global::Unity.Lifetime.TransientLifetimeManager

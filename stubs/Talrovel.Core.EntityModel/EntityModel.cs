@@ -196,7 +196,7 @@ namespace Talrovel.Core.EntityModel.Pipework.Entities
 	}
 
 	/// <summary>Whether the entity hands its section data over to the section it lies on.</summary>
-	public partial class Teilstreckendaten
+	public partial class TeilstreckenInfo
 	{
 		public bool UebernehmeTeilstreckenDaten { get; set; }
 	}
@@ -211,7 +211,7 @@ namespace Talrovel.Core.EntityModel.Pipework.Entities
 		protected RohrnetzBaseEntity(CadGraphicObject cadObject) : base(cadObject)
 		{
 			cadObject.Data.TryGetValue(TeilstreckendatenData, out var uebernehme);
-			Teilstreckendaten = new Teilstreckendaten { UebernehmeTeilstreckenDaten = uebernehme == "true" };
+			Teilstreckendaten = new TeilstreckenInfo { UebernehmeTeilstreckenDaten = uebernehme == "true" };
 		}
 
 		public virtual string SymbolId => GetCadObject().Data.TryGetValue(SymbolIdData, out var id) ? id : null;
@@ -220,7 +220,7 @@ namespace Talrovel.Core.EntityModel.Pipework.Entities
 
 		public string Bauteilklasse => GetCadObject().Data.TryGetValue("Bauteilklasse", out var klasse) ? klasse : null;
 
-		public Teilstreckendaten Teilstreckendaten { get; }
+		public TeilstreckenInfo Teilstreckendaten { get; }
 
 		public virtual IEnumerable<CadEntityConnection> Connections => GetCadObject().Data
 			.Where(d => d.Key.StartsWith(ConnectionData, StringComparison.Ordinal))

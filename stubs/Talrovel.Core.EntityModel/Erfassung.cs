@@ -36,7 +36,7 @@ namespace Talrovel.Core.EntityModel.Pipework.Entities
 		public string Value => ToString();
 	}
 
-	public partial class Teilstreckendaten
+	public partial class TeilstreckenInfo
 	{
 		public bool DatenFuerKompletteTeilstreckeUebernehmen { get; set; }
 		public double LaengeInMetern { get; set; }

@@ -31,10 +31,7 @@ namespace Talrovel.Core.Hydraulic.Abwasser.Model
 		/// <summary>Rainfall of the project's postcode in l/(s*ha) (null: none known).</summary>
 		double? Regenspende { get; }
 	}
-}
 
-namespace Talrovel.Core.Hydraulic.Abwasser.Kernel
-{
 	public partial class AbwasserAuslegungsErgebnis : KernelAuslegungsErgebnis, IAbwasserAuslegungsErgebnis
 	{
 		public AbwasserAuslegungsErgebnis(TeilstreckenModell teilstreckenModell, double? regenspende) : base(teilstreckenModell)
@@ -44,7 +41,10 @@ namespace Talrovel.Core.Hydraulic.Abwasser.Kernel
 
 		public double? Regenspende { get; }
 	}
+}
 
+namespace Talrovel.Core.Hydraulic.Abwasser.Kernel
+{
 	/// <summary>What the waste-water kernel calculates with: the trade's options and the rainfall of the project.</summary>
 	public partial class AbwasserBerechnungsParameter
 	{
@@ -69,6 +69,9 @@ namespace Talrovel.Core.Hydraulic.Abwasser.Kernel
 
 namespace Talrovel.Core.Hydraulic.Abwasser.Optionen
 {
+	/// <summary>Gives the postcode of the project.</summary>
+	public delegate string ProjektPostLeitZahlGetter();
+
 	public partial interface IAbwasserAuslegungsOptionenController
 	{
 	}
@@ -92,26 +95,13 @@ namespace Talrovel.Core.Hydraulic.Abwasser.Optionen
 		public AbwasserBerechnungsParameter BerechnungOptions => new AbwasserBerechnungsParameter
 		{
 			Optionen = _abwasseroptionen(),
-			Regenspende = _regenwasserSpendenErmittlungsService.TryGetRegenspende(_postLeitZahlErmittler.PostLeitZahl)
+			Regenspende = _regenwasserSpendenErmittlungsService.TryGetRegenspende(_postLeitZahlErmittler())
 		};
 	}
 }
 
 namespace Talrovel.Core.Hydraulic.Abwasser.Services.Auslegung.RegenwasserBerechnung
 {
-	/// <summary>Gives the postcode of the project.</summary>
-	public partial class ProjektPostLeitZahlGetter
-	{
-		private readonly Func<string> _postLeitZahl;
-
-		public ProjektPostLeitZahlGetter(Func<string> postLeitZahl)
-		{
-			_postLeitZahl = postLeitZahl;
-		}
-
-		public string PostLeitZahl => _postLeitZahl();
-	}
-
 	/// <summary>The rainfall per postcode, read from ProgramData\Abwasser\Regenspenden.xml.</summary>
 	public partial class RegenwasserSpendenErmittlungsService
 	{

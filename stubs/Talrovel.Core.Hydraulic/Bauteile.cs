@@ -74,7 +74,11 @@ namespace Talrovel.Core.Hydraulic.LayerColors
 			{ "DEND_TWW", Medium.Warmwasser8060 },
 			{ "DEND_TWZ", Medium.Warmwasser8060 },
 			{ "DEND_VL", Medium.HeizungswasserVorlauf },
-			{ "DEND_RL", Medium.HeizungswasserRücklauf }
+			{ "DEND_RL", Medium.HeizungswasserRücklauf },
+			{ "SW", Medium.Schmutzwasser },
+			{ "RW", Medium.Regenwasser },
+			{ "MW", Medium.Mischwasser },
+			{ "DEND_LT", Medium.Lüftung }
 		};
 
 		/// <summary>The medium of the layer, null for a layer that carries none.</summary>

@@ -62,7 +62,7 @@ namespace Talrovel.Core.PipeNetwork.Model
 
 		public NetworkNode CreateNode(string nodeId, Point3D position, Medium medium)
 		{
-			var node = new NetworkNode { NodeId = nodeId, Position = position, Medium = medium };
+			var node = new NetworkNode { NodeId = nodeId, Position = position, Medium = medium, Network = this };
 			_nodes.Add(node);
 			return node;
 		}

@@ -20,6 +20,16 @@ namespace Talrovel.Common.Domaintypes.Hydraulik
 		// Media of the drinking-water section options (persistence part 037).
 		Wasser,
 		Zirkulation,
+		// Media of the drinking-water trade (044, 047).
+		Trinkwarmwasser,
+		Nichttrinkwasser,
+		Heizung,
+		TrinkwasserZirkulation,
+		// Media of the waste-water trade (023, 026).
+		Regenwasser,
+		Mischwasser,
+		Einleitung,
+		Lüftung,
 		// Media of the UPW export (048).
 		TWW,
 		TWWZ,

@@ -67,7 +67,7 @@ namespace Talrovel.Studio.Abwasser.Services.Erfassung
                 network.TryConnectMediaNodesAtPosition(position, Medium.Mischwasser, Medium.Schmutzwasser);
                 network.TryConnectMediaNodesAtPosition(position, Medium.Mischwasser, Medium.Einleitung);
                 network.TryConnectMediaNodesAtPosition(position, Medium.Regenwasser, Medium.Schmutzwasser);
-                network.TryConnectMediaNodesAtPosition(position, Medium.Regenwasser, Medium.Einzeiter);
+                network.TryConnectMediaNodesAtPosition(position, Medium.Regenwasser, Medium.Einleitung);
             }
         }
     }

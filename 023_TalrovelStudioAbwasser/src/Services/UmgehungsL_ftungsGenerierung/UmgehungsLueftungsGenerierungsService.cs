@@ -351,7 +351,7 @@ namespace Talrovel.Studio.Abwasser.Services.UmgehungsLüftungsGenerierung
     private IEnumerable<AbwasserTeilstrecke> GetTeilstreckenKettenBisAbzweigGegenFließRichtung(
       AbwasserTeilstrecke startTeilstrecke,
       Medium abzweigMedium,
-      TeilstreckenTyp.Abwasser? teilstreckentyp = null)
+      TeilstreckenTyp? teilstreckentyp = null)
     {
       List<AbwasserTeilstrecke> abwasserTeilstreckeList = new List<AbwasserTeilstrecke>();
       AbwasserTeilstrecke at = startTeilstrecke;

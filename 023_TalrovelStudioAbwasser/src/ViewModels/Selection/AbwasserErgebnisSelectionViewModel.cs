@@ -62,7 +62,7 @@ namespace Talrovel.Studio.Abwasser.ViewModels.Selection
 
         private void UpdateIstErgebnisUpToDateHelper()
         {
-            IstErgebnisUpToDate = _berechnungsController.GetAuslegungsStatus() == AuslegungsStatus.Berechnet;
+            IstErgebnisUpToDate = _berechnungsController.AuslegungsStatus == AuslegungsStatus.Berechnet;
         }
 
         protected override void SelectedFließwegSetTeilstreckenErgebnisViewModels()

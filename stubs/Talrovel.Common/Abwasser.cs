@@ -1,0 +1,3 @@
+// Stand-in for the maker's Talrovel.Common (outside code): namespaces the waste-water views plug-in (026) imports.
+namespace Talrovel.Common.ProjectData { internal static class AbwasserNamespaceAnchor { } }
+namespace Talrovel.Common.UiServices.ViewModels { internal static class AbwasserNamespaceAnchor { } }
