@@ -165,3 +165,22 @@ namespace Talrovel.Core.Hydraulic.UI.Trinkwasser.ViewModels.Diagramme
 		public double YValue { get; set; }
 	}
 }
+
+namespace Talrovel.Core.Hydraulic.UI.Trinkwasser.ViewModels.Dialoge.OptionenEditor.Auslegung
+{
+	/// <summary>The page of the pressure-booster options.</summary>
+	public partial class DruckerhöhungsOptionenViewModel
+	{
+	}
+}
+
+namespace Talrovel.Core.Hydraulic.UI.Trinkwasser.ViewModels.TeilstreckenBauteile
+{
+	/// <summary>Makes the view models of the components of drinking-water sections.</summary>
+	public partial class TrinkwasserTeilstreckenBauteilViewModelFactory
+	{
+		public TrinkwasserTeilstreckenBauteilViewModelFactory(Talrovel.Core.Material.Contracts.IMaterialRepository materialRepository)
+		{
+		}
+	}
+}
