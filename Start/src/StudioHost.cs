@@ -3,8 +3,15 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Microsoft.Practices.Unity;
+using Talrovel.Common.Services;
+using Talrovel.Common.Services.Contracts;
 using Talrovel.Common.Services.Contracts.Configuration;
+using Talrovel.Common.Services.Contracts.Persistence;
 using Talrovel.Common.Services.Persistence;
+using Talrovel.Common.WPF.Dialogs;
+using Talrovel.Core.EntityModel.Pipework.RohrnetzOptimierung;
+using Talrovel.Core.Manufacturer.HerstellerAuswahl;
+using Talrovel.Core.Material.Contracts;
 using Talrovel.Common.UiServices.MessageBox;
 using Talrovel.Common.UiServices.Messages;
 using Talrovel.Common.UiServices.Progress;
@@ -18,6 +25,7 @@ using Talrovel.Studio.Engine.PluginModel;
 using Talrovel.Studio.Engine.Resolver;
 using Talrovel.Studio.Engine.Services.Application;
 using Talrovel.Studio.Engine.Services.Licensing;
+using Talrovel.Studio.Hydraulic.Cad.SymbolLibrary;
 using Talrovel.Studio.Services;
 using Talrovel.Studio.UI.WPF.Services.Docking;
 
@@ -57,6 +65,19 @@ namespace Talrovel.Studio
 			UnityContainer.RegisterType(typeof(IFactory<>), typeof(Factory<>));
 			// Each document container gets its own message list.
 			UnityContainer.RegisterType<IMessageCollection, DocumentMessageCollection>(new HierarchicalLifetimeManager());
+			UnityContainer.RegisterType<IExceptionHandler, DefaultExceptionHandler>();
+			UnityContainer.RegisterType<ITalrovelFileDialog, ConsoleFileDialog>();
+			// What the application's own parts not in the repo register: the symbol library, the optimisation of
+			// the drawn network, the installed variant, the manufacturer choice and the choice lists of the options
+			// (from ProgramData), the article repository.
+			UnityContainer.RegisterInstance<IBauteilLibrary>(BauteilLibrary.Instance);
+			UnityContainer.RegisterType<IGezeichnetesRohrnetzOptimierungsService, GezeichnetesRohrnetzOptimierungsService>();
+			var programData = UnityContainer.Resolve<IApplicationFolders>().ProgramData;
+			UnityContainer.RegisterInstance(UnityContainer.Resolve<IApplicationInfo>().InstallationInfo.GetDerivat());
+			UnityContainer.RegisterInstance<IHerstellerAuswahlDatenCollection>(new HerstellerAuswahlDatenCollection(Path.Combine(programData, "HerstellerAuswahl.herstellerfilter_x")));
+			UnityContainer.RegisterType<IPickerDataRepository>(new ContainerControlledLifetimeManager(),
+				new InjectionFactory(c => new XmlPickerDataRepository(Path.Combine(programData, "Database", "Pickerdata.xml"))));
+			UnityContainer.RegisterType<IMaterialRepository, MaterialRepository>(new ContainerControlledLifetimeManager());
 
 			Talrovel.Studio.Hydraulic.Cad.Entities.HydraulicCadEntities.Register();
 

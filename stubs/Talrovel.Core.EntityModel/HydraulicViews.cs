@@ -25,9 +25,10 @@ namespace Talrovel.Core.EntityModel.Pipework.Entities
 {
 	public partial class RohrnetzEntity
 	{
-		/// <summary>Replaces the component by the symbol (the component library is passed as the caller has it).</summary>
+		/// <summary>Replaces the component by the symbol (the component library is passed as the caller has it): the drawing object takes the new symbol id.</summary>
 		public void SmartReplace(GewerkId gewerkId, string idOfNewSymbol, DrawingType drawingType, object componentRepository)
 		{
+			GetCadObject().Data[SymbolIdData] = idOfNewSymbol;
 		}
 
 		/// <summary>Turns the component around the centre of its connections.</summary>

@@ -75,10 +75,4 @@ namespace Talrovel.Core.Manufacturer.HerstellerAuswahl
 
 		void ResetToCurrentHerstellerDefaults(string herstellerId);
 	}
-
-	/// <summary>The manufacturer of a document changed (Sender: the document).</summary>
-	public partial class ManufacturerChangedEvent
-	{
-		public object Sender { get; set; }
-	}
 }

@@ -112,6 +112,7 @@ namespace Talrovel.Studio.Engine.PluginModel
 		public IEnumerable<PluginBase> LoadPlugins(string directory)
 		{
 			var assemblies = new List<Assembly>();
+			var libraries = new List<Assembly>();
 			foreach (var file in Directory.GetFiles(directory, "*.dll").OrderBy(f => f, StringComparer.Ordinal))
 			{
 				try
@@ -121,10 +122,19 @@ namespace Talrovel.Studio.Engine.PluginModel
 					{
 						assemblies.Add(assembly);
 					}
+					else
+					{
+						libraries.Add(assembly);
+					}
 				}
 				catch (Exception e) when (e is BadImageFormatException || e is FileLoadException || e is FileNotFoundException)
 				{
 				}
+			}
+			// The commands of libraries beside the plug-ins (the heating library's hidden command) are found too.
+			foreach (var library in libraries)
+			{
+				(_unityContainer.TryResolveHack<ICommandInterpreter>() as CommandInterpreter)?.RegisterCommands(library);
 			}
 			// A plug-in whose build needs a registration another plug-in makes later is tried again after the others.
 			var failed = new List<(Assembly, Type)>();

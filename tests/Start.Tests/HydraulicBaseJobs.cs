@@ -1,50 +1,296 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
+using Microsoft.Practices.Unity;
+using Talrovel.Common.Services.Contracts.Configuration;
+using Talrovel.Core.Hydraulic.Heizung;
+using Talrovel.Core.Hydraulic.Services;
+using Talrovel.Core.Hydraulic.Trinkwasser.Contracts;
+using Talrovel.Core.Hydraulic.Trinkwasser.Contracts.Options.Nutzungsarten;
+using Talrovel.Core.Hydraulic.Ui.Trinkwasser.OptionViewModels;
+using Talrovel.Core.PinkPersistence.Archiv;
+using Talrovel.Core.PinkPersistence.Utils;
+using Talrovel.Studio.CadApi.DocumentHandling;
+using Talrovel.Studio.Engine.DocumentModel;
+using Talrovel.Studio.Hydraulic.Shared.Extensions;
+using Talrovel.Studio.Hydraulic.Shared.Services;
 using Xunit;
 
 namespace Talrovel.Studio.Tests
 {
-	/// <summary>Jobs of the hydraulic base parts (036 Erfassung, 058 Bootstrapper) through the start's loading and interpreter.</summary>
+	/// <summary>
+	/// Jobs of the hydraulic base parts (034-038, 051, 056, 058) through the start's loading and interpreter. The
+	/// drawing has the layers of the three pipe-network trades; the trades' bootstrappers (026, 031, 047, built on 034)
+	/// make their containers when it opens and load their options through 037. Drinking water is the active trade.
+	/// </summary>
 	public class HydraulicBaseJobs : IDisposable
 	{
 		private readonly string _folder = Path.Combine(Path.GetTempPath(), "HydraulicBaseJobs_" + Guid.NewGuid().ToString("N"));
 		private readonly StringWriter _output = new StringWriter();
 		private readonly StudioHost _host;
+		private readonly string _drawing;
 
 		public HydraulicBaseJobs()
 		{
 			Directory.CreateDirectory(_folder);
 			_host = new StudioHost(_output);
-			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
-			var fileName = Path.Combine(_folder, "zeichnung.xml");
-			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\"><Line Handle=\"1\" Layer=\"DEND_TW\" Start=\"0,0,0\" End=\"5,0,0\" /></Drawing>");
-			_host.OpenDrawing(fileName);
+			_host.LoadPlugins(StartFolder);
+			_drawing = Path.Combine(_folder, "zeichnung.xml");
+			File.WriteAllText(_drawing, "<Drawing Type=\"Strangschema\"><Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" />" +
+				"<Layer Name=\"VL\" Gewerk=\"Heizung\" Rohr=\"true\" /><Layer Name=\"SW\" Gewerk=\"EntWaesserung\" Rohr=\"true\" />" +
+				"<Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"5,0,0\" /></Drawing>");
+			// A parts file of version 2.0 beside the drawing, and drinking-water options (with a usage type) stored in its
+			// project archive. The manufacturer is the one ProgramData beside the start knows.
+			File.WriteAllText(_drawing + ".partsXml", "");
+			var optionen = new TrinkwasserOptionen { HerstellerId = "telviro" };
+			optionen.Nutzungsarten.Add(new Nutzungsart { Id = "NA1", Name = "Wohnen" });
+			using (var archive = PinkArchiv.Open(Path.ChangeExtension(_drawing, ".dpa")))
+			{
+				new PinkExportUtils(Path.Combine(StartFolder, "Persistence")).SaveObjectToFile(optionen, "TrinkwasserOptions", archive, "TrinkwasserOptions");
+				archive.Save();
+			}
+			Document = (IDwgDocument)_host.OpenDrawing(_drawing) ?? (IDwgDocument)ActiveDocumentEventAggregator.ActiveDocument;
 		}
+
+		private IDwgDocument Document { get; }
+
+		private static string StartFolder => Path.GetDirectoryName(typeof(StudioHost).Assembly.Location);
 
 		public void Dispose() => Directory.Delete(_folder, true);
 
-		[Fact]
-		public void ErfassungAndBootstrapperPluginsLoad()
+		private string Run(string input)
 		{
-			Assert.Contains("Plug-in geladen: Erfassungsplugin (Talrovel.Studio.Hydraulic.Erfassung)", _output.ToString());
-			Assert.Contains("Plug-in geladen: Hydraulic.Bootstrapper (Talrovel.Studio.Hydraulic.Bootstrapper.Plugin)", _output.ToString());
+			Console.SetIn(new StringReader(input));
+			_host.Run(Console.In);
+			return _output.ToString();
+		}
+
+		[Theory]
+		[InlineData("Talrovel.Studio.Hydraulic.Converter", "Talrovel.Studio.Hydraulic.Converter")]
+		[InlineData("Erfassungsplugin", "Talrovel.Studio.Hydraulic.Erfassung")]
+		[InlineData("Talrovel.Studio.Hydraulic.Persistence", "Talrovel.Studio.Hydraulic.Persistence.Plugin")]
+		[InlineData("Talrovel.Studio.PCVisit.Plugin", "Talrovel.Studio.PCVisit")]
+		[InlineData("Talrovel.Studio.Bauteile", "Talrovel.Studio.Bauteile")]
+		[InlineData("Hydraulic.Bootstrapper", "Talrovel.Studio.Hydraulic.Bootstrapper.Plugin")]
+		public void PluginLoadsFromTheStart(string id, string assemblyName)
+		{
+			Assert.Contains($"Plug-in geladen: {id} ({assemblyName})", _output.ToString());
+		}
+
+		[Fact]
+		public void DrawingOpenLoadsTheTradesOptionsFromTheArchive()
+		{
+			var trinkwasser = (TrinkwasserOptionen)Document.GetGewerkContainer(TrinkwasserGewerk.Gewerk).Resolve<IHydraulicOptionen>();
+			Assert.Equal(new[] { "NA1" }, trinkwasser.Nutzungsarten.Select(n => n.Id));
+			// No heating options are stored: the defaults are those of the manufacturer older drawings had.
+			Assert.Equal("telviro", Document.GetGewerkContainer(HeizungsGewerk.Gewerk).Resolve<IHydraulicOptionen>().HerstellerId);
+		}
+
+		[Fact]
+		public void ConvertDrawingDeletesTheOldPartsFile()
+		{
+			// The converter plug-in queues the command when a drawing has opened; typed, it runs the same way.
+			Assert.Contains("Befehl ConvertDrawing ausgeführt.", Run("ConvertDrawing\n"));
+			Assert.False(File.Exists(_drawing + ".partsXml"));
 		}
 
 		[Fact]
 		public void ThrowExceptionIsReportedByTheInterpreter()
 		{
-			_host.Run(new StringReader("ThrowException\n"));
+			Assert.Contains("This exception has been thrown to you by the 'ThrowExceptionCommand' command.", Run("ThrowException\n"));
+		}
 
-			Assert.Contains("This exception has been thrown to you by the 'ThrowExceptionCommand' command.", _output.ToString());
+		[Theory]
+		[InlineData("HighlightObjectsWithSectionData")]
+		[InlineData("WriteEntityData")]
+		[InlineData("UpdateConnections")]
+		[InlineData("UpdateTo30")]
+		public void CommandRunsOnTheOpenDrawing(string command)
+		{
+			Assert.Contains($"Befehl {command} ausgeführt.", Run(command + "\n"));
 		}
 
 		[Fact]
-		public void HighlightIsOfferedOnlyForAPipeNetworkTrade()
+		public void SaveNetworkXmlWritesTheCapturedNetworkToTheFileGiven()
 		{
-			// The bootstrapper registers only the heat/cooling-load trade, which has no pipe network.
-			_host.Run(new StringReader("HighlightObjectsWithSectionData\n"));
+			var file = Path.Combine(_folder, "netz.network");
 
-			Assert.Contains("HighlightObjectsWithSectionData ist zur Zeit nicht verfügbar", _output.ToString());
+			Run("SaveNetworkXml\n" + file + "\n");
+
+			Assert.Equal("Network", XElement.Load(file).Name.LocalName);
+		}
+
+		[Fact]
+		public void LoadNetworkXmlPutsTheFilesComponentsIntoTheActiveTradesNetwork()
+		{
+			var file = Path.Combine(_folder, "netz.network");
+			File.WriteAllText(file, "<Network><Node Id=\"N1\" X=\"0\" Y=\"0\" Z=\"0\" Medium=\"Trinkwasser\" />" +
+				"<Bauteil Id=\"99\" SymbolId=\"TW_ZAPF\" DisplayName=\"Zapfstelle\"><Anschluss Name=\"A1\" Medium=\"Trinkwasser\" Node=\"N1\" /></Bauteil></Network>");
+
+			Run("LoadNetworkXml\n" + file + "\n");
+
+			var netzwerk = Document.GetGewerkContainer(TrinkwasserGewerk.Gewerk).Resolve<INetzwerkErfassungsController>().Netzwerk;
+			Assert.Contains(netzwerk.Bauteile, b => b.ObjectId == "99" && b.Anschlüsse.Single().Node.NodeId == "N1");
+		}
+
+		[Fact]
+		public void SaveObjectGraphCommandWritesTheResultAsGraphViz()
+		{
+			var file = Path.Combine(_folder, "graph.dot");
+
+			Run("SaveObjectGraphCommand\n" + file + "\n");
+
+			Assert.StartsWith("digraph ErgebnisModel {", File.ReadAllText(file));
+		}
+
+		[Fact]
+		public void SaveManufacturerOptionsWritesTheActiveTradesOptionsToTheDesktop()
+		{
+			var desktop = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+			var madeDesktop = !Directory.Exists(desktop);
+			Directory.CreateDirectory(desktop);
+			var file = Path.Combine(desktop, "telviro-TrinkwasserOptions.xml");
+			try
+			{
+				Run("SaveManufacturerOptions\n");
+
+				Assert.Contains("telviro", File.ReadAllText(file));
+			}
+			finally
+			{
+				File.Delete(file);
+				if (madeDesktop) Directory.Delete(desktop, true);
+			}
+		}
+
+		[Fact]
+		public void CheckSymbolMappingsWritesItsResultToTheDesktop()
+		{
+			var desktop = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+			var madeDesktop = !Directory.Exists(desktop);
+			Directory.CreateDirectory(desktop);
+			var result = Path.Combine(desktop, "CheckSymbolMappingsResult.txt");
+			try
+			{
+				Run("CheckSymbolMappingsCommand\n");
+
+				// No symbol library is installed here, so no symbol is listed.
+				Assert.Equal(new[] { "Fehlende SymbolMappings:", "", "", "Fehlende Produktfolgen:", "" }, File.ReadAllLines(result));
+			}
+			finally
+			{
+				File.Delete(result);
+				if (madeDesktop) Directory.Delete(desktop, true);
+			}
+		}
+
+		[Fact]
+		public void ClearFavouritesEmptiesTheStoredFavourites()
+		{
+			var file = Path.Combine(_host.UnityContainer.Resolve<IApplicationFolders>().UserConfigDirectory, "BauteilFavoriten.txt");
+			var before = File.Exists(file) ? File.ReadAllLines(file) : null;
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			File.WriteAllLines(file, new[] { "TW_ZAPF" });
+			try
+			{
+				Assert.Contains("Befehl ClearFavourites ausgeführt.", Run("ClearFavourites\n"));
+				Assert.Empty(File.ReadAllLines(file));
+			}
+			finally
+			{
+				if (before == null) File.Delete(file); else File.WriteAllLines(file, before);
+			}
+		}
+
+		/// <summary>
+		/// The maps are built from every type of every loaded Talrovel assembly. Under Mono the types of the WPF parts do
+		/// not load, so the start runs as its own process in a folder without the assemblies whose types cannot load.
+		/// </summary>
+		[Fact]
+		public void CreatePersistenceMapsWritesAMapPerStoredModel()
+		{
+			var startFolder = Path.Combine(_folder, "start");
+			Directory.CreateDirectory(startFolder);
+			foreach (var file in FilesWhoseTypesLoad(StartFolder))
+			{
+				File.Copy(file, Path.Combine(startFolder, Path.GetFileName(file)));
+			}
+
+			var output = RunStart(startFolder, "CreatePersistenceMaps\nquit\n");
+
+			Assert.Contains("Befehl CreatePersistenceMaps ausgeführt.", output);
+			var maps = Path.Combine(startFolder, "Persistence");
+			Assert.Equal(new[] { "AbwasserOptions", "ErgebnisModel", "HeizungsOptions", "NetworkModel", "TrinkwasserOptions" },
+				Directory.GetFiles(maps, "*.pinkmap").Select(Path.GetFileNameWithoutExtension).OrderBy(n => n));
+			var networkModel = File.ReadAllText(Path.Combine(maps, "NetworkModel.pinkmap"));
+			Assert.Contains("version=\"0.0.3101\"", networkModel);
+			Assert.Contains("Talrovel.Studio.Hydraulic.Converter.Model.PersistierterKnoten", networkModel);
+			Assert.Contains("Talrovel.Core.Hydraulic.Ui.Trinkwasser.OptionViewModels.TrinkwasserOptionen", File.ReadAllText(Path.Combine(maps, "TrinkwasserOptions.pinkmap")));
+		}
+
+		/// <summary>The files of the folder without the Talrovel assemblies whose types do not load here, nor those that reference one of them.</summary>
+		private static string[] FilesWhoseTypesLoad(string folder)
+		{
+			var talrovel = Directory.GetFiles(folder, "Talrovel*.*").Where(f => f.EndsWith(".dll") || f.EndsWith(".exe"))
+				.ToDictionary(f => Path.GetFileNameWithoutExtension(f), f => f);
+			var kept = new HashSet<string>(talrovel.Keys.Where(name => name == "Talrovel.Studio" || TypesLoad(talrovel[name])));
+			bool removed;
+			do
+			{
+				removed = false;
+				foreach (var name in kept.ToArray())
+				{
+					var references = Assembly.LoadFrom(talrovel[name]).GetReferencedAssemblies().Select(r => r.Name);
+					if (references.Any(r => talrovel.ContainsKey(r) && !kept.Contains(r)))
+					{
+						kept.Remove(name);
+						removed = true;
+					}
+				}
+			}
+			while (removed);
+			return Directory.GetFiles(folder).Where(f => !talrovel.ContainsValue(f) || kept.Contains(Path.GetFileNameWithoutExtension(f))).ToArray();
+		}
+
+		private static bool TypesLoad(string assemblyFile)
+		{
+			try
+			{
+				foreach (var type in Assembly.LoadFrom(assemblyFile).GetTypes())
+				{
+					typeof(Exception).IsAssignableFrom(type);
+				}
+				return true;
+			}
+			catch (Exception e) when (e is ReflectionTypeLoadException || e is TypeLoadException || e is FileNotFoundException || e is BadImageFormatException)
+			{
+				return false;
+			}
+		}
+
+		private static string RunStart(string folder, string input)
+		{
+			var exe = Path.Combine(folder, "Talrovel.Studio.exe");
+			var mono = Type.GetType("Mono.Runtime") != null;
+			var info = new ProcessStartInfo(mono ? "mono" : exe, mono ? $"\"{exe}\"" : "")
+			{
+				WorkingDirectory = folder,
+				UseShellExecute = false,
+				RedirectStandardInput = true,
+				RedirectStandardOutput = true,
+			};
+			using (var process = Process.Start(info))
+			{
+				process.StandardInput.Write(input);
+				process.StandardInput.Close();
+				var output = process.StandardOutput.ReadToEnd();
+				Assert.True(process.WaitForExit(120000), "Der Start hat nicht beendet.");
+				return output;
+			}
 		}
 	}
 }

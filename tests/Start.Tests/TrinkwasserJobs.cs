@@ -1,8 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Microsoft.Practices.Unity;
+using Talrovel.Common.UiServices.StandardDialogs;
+using Talrovel.Core.Hydraulic.Trinkwasser.Contracts.Options.Nutzungseinheiten;
+using Talrovel.Core.Hydraulic.Trinkwasser.Zirkulation.Services.Physik.HydraulischerAbgleich;
+using Talrovel.Studio.Trinkwasser.ViewModels.Dialoge.Nutzungseinheiten;
 using Talrovel.Beschriftung.Shared.Services.Contracts;
 using Talrovel.Beschriftung.Shared.Services.Legende;
+using Talrovel.Core.Hydraulic.Reporting.PotableWater.ReportModels;
 using Talrovel.Core.Hydraulic.Trinkwasser.Contracts;
 using Talrovel.Studio.CadApi.DocumentHandling;
 using Talrovel.Studio.Hydraulic.Shared.Contracts;
@@ -17,6 +24,7 @@ namespace Talrovel.Studio.Tests
 		private readonly string _folder = Path.Combine(Path.GetTempPath(), "TrinkwasserJobs_" + Guid.NewGuid().ToString("N"));
 		private readonly StringWriter _output = new StringWriter();
 		private readonly StudioHost _host;
+		private readonly LayoutManager _layoutManager = new LayoutManager();
 
 		public TrinkwasserJobs()
 		{
@@ -24,6 +32,13 @@ namespace Talrovel.Studio.Tests
 			_host = new StudioHost(_output);
 			// The legend service of the trade's analysis panel is registered by the labelling UI plug-in (009), not yet joined.
 			_host.UnityContainer.RegisterType<ILegendenService, LegendenService>();
+			// Host services of the application not in the repo: the drawing's accentuation, the print variables.
+			_host.UnityContainer.RegisterType<Talrovel.Studio.CadApi.Services.ICadAccentuationService, Talrovel.Studio.CadApi.Services.CadAccentuationService>(new HierarchicalLifetimeManager());
+			_host.UnityContainer.RegisterType<Talrovel.Common.Printing.Contracts.Variables.IVariableEnvironmentProvider, Talrovel.Studio.Services.VariableEnvironmentProvider>();
+			_host.UnityContainer.RegisterInstance<Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository>(new Benutzerdaten());
+			_host.UnityContainer.RegisterInstance<Talrovel.Common.UiServices.Messages.IMessageGroupProvider>(new Meldungsgruppen());
+			_host.UnityContainer.RegisterInstance<Talrovel.Core.CadApi.ImageHighlighting.ICadImageHighlightService>(new Hervorhebung());
+			_host.UnityContainer.RegisterInstance<Talrovel.Common.Printing.UI.IPrintServiceUI>(_layoutManager);
 			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
 		}
 
@@ -51,6 +66,147 @@ namespace Talrovel.Studio.Tests
 			Assert.Contains("Plug-in geladen: Trinkwasserplugin (Talrovel.Studio.Trinkwasser.Views)", _output.ToString());
 			var controller = document.GetGewerkContainer(TrinkwasserGewerk.Gewerk).Resolve<IBerechnungsController>();
 			Assert.Equal(AuslegungsStatus.UnBerechnet, controller.AuslegungsStatus);
+		}
+
+		/// <summary>Runs the command lines; the result and the layout manager's model are kept by the test.</summary>
+		private string Führe(params string[] befehle)
+		{
+			_host.Run(new StringReader(string.Join("\n", befehle) + "\n"));
+			return _output.ToString();
+		}
+
+		private void BerechnenPerspektive() =>
+			_host.UnityContainer.Resolve<Talrovel.Studio.Engine.Perspectives.IPerspectiveController>().ActivatePerspective("TrinkwasserBerechnenPerspective");
+
+		[Fact]
+		public void EditPotableWaterOptionsOpensTheOptionsEditor()
+		{
+			Öffne(Kaltwasserleitung);
+
+			Assert.Contains("Befehl EditPotableWaterOptions ausgeführt.", Führe("EditPotableWaterOptions"));
+		}
+
+		[Fact]
+		public void StartPotableWaterDimensioningOptionsWizardRunsTheWizard()
+		{
+			Öffne(Kaltwasserleitung);
+
+			Assert.Contains("Befehl StartPotableWaterDimensioningOptionsWizard ausgeführt.", Führe("StartPotableWaterDimensioningOptionsWizard"));
+		}
+
+		[Fact]
+		public void RecalculateResultsCalculatesTheCapturedNetwork()
+		{
+			var document = Öffne(Kaltwasserleitung);
+
+			Assert.Contains("Befehl RecalculateResults ausgeführt.", Führe("RecalculateResults"));
+			var controller = document.GetGewerkContainer(TrinkwasserGewerk.Gewerk).Resolve<IBerechnungsController>();
+			Assert.Equal(AuslegungsStatus.Berechnet, controller.AuslegungsStatus);
+			Assert.Equal(new[] { "1" }, controller.TryGetZuletztBerechnetesAuslegungsErgebnis().Teilstrecken.Select(t => t.TeilstreckenId));
+		}
+
+		[Fact]
+		public void ShowBalanceLabelReplacesTheOldLabels()
+		{
+			var document = Öffne(Kaltwasserleitung
+				+ "<Text Handle=\"8\" Layer=\"0\" Value=\"KrGes: 1 hPa\" Position=\"1,1,0\" Height=\"0.032345\" />"
+				+ "<Text Handle=\"9\" Layer=\"0\" Value=\"Raum 1\" Position=\"1,2,0\" Height=\"0.2\" />");
+
+			Assert.Contains("Befehl ShowBalanceLabel ausgeführt.", Führe("ShowBalanceLabel"));
+			// Without circulation circuits or regulating valves in the result no new label is written.
+			Assert.Equal(new[] { "1", "9" }, document.CadDocument.CadObjects.Select(o => (string)o.Handle));
+		}
+
+		[Fact]
+		public void ShowTeilstreckenDruckverlustOpensItsDialogInTheCalculationPerspective()
+		{
+			Öffne(Kaltwasserleitung);
+			BerechnenPerspektive();
+
+			// The dialog is built; WPF's window is not there under Mono.
+			Assert.Contains("Befehl ShowTeilstreckenDruckverlust abgebrochen: MissingMethodException: Method not found: void System.Windows.Window.Show()", Führe("ShowTeilstreckenDruckverlust"));
+		}
+
+		[Fact]
+		public void SetFirstSetStatAndSetThermSetTheBalancingDefaults()
+		{
+			Öffne(Kaltwasserleitung);
+			_host.UnityContainer.RegisterInstance<IInputBoxDialog>(new Eingabe("75"));
+
+			Führe("SetFirst", "SetStat", "SetTherm");
+			Assert.Equal(0.75, HydraulischerAbgleichRegel.MaximalerDruckVerlustProVentilProzentualerAnteilVersuch1);
+			Assert.Equal(75, HydraulischerAbgleichRegel.DefaultMaximalerDruckverlustProVentilStatisch.InHPa, 6);
+			Assert.Equal(75, HydraulischerAbgleichRegel.DefaultMaximalerDruckverlustProVentilThermisch.InHPa, 6);
+
+			// An entry that is not a whole number leaves the defaults as they are.
+			_host.UnityContainer.RegisterInstance<IInputBoxDialog>(new Eingabe("viel"));
+			Führe("SetFirst", "SetStat", "SetTherm");
+			Assert.Equal(0.75, HydraulischerAbgleichRegel.MaximalerDruckVerlustProVentilProzentualerAnteilVersuch1);
+			Assert.Equal(75, HydraulischerAbgleichRegel.DefaultMaximalerDruckverlustProVentilStatisch.InHPa, 6);
+			Assert.Equal(75, HydraulischerAbgleichRegel.DefaultMaximalerDruckverlustProVentilThermisch.InHPa, 6);
+		}
+
+		[Fact]
+		public void EditNutzungseinheitenAddsTheUnitAndMakesTheResultOutOfDate()
+		{
+			var document = Öffne(Kaltwasserleitung);
+			var gewerkContainer = document.GetGewerkContainer(TrinkwasserGewerk.Gewerk);
+			_host.UnityContainer.RegisterInstance<INutzungseinheitenDialog>(new NeueNutzungseinheit("Wohnung 1"));
+			Führe("RecalculateResults");
+
+			Assert.Contains("Befehl EditNutzungseinheitenCommand ausgeführt.", Führe("EditNutzungseinheitenCommand"));
+			Assert.Equal(new[] { "Wohnung 1" }, gewerkContainer.Resolve<ICollection<Nutzungseinheit>>().Select(n => n.Name));
+			Assert.Equal(AuslegungsStatus.UnBerechnet, gewerkContainer.Resolve<IBerechnungsController>().AuslegungsStatus);
+		}
+
+		[Fact]
+		public void PrintTrinkwasserReportPreviewsTheReportOfTheResult()
+		{
+			Öffne(Kaltwasserleitung);
+			BerechnenPerspektive();
+
+			Assert.Contains("Befehl PrintTrinkwasserReport ausgeführt.", Führe("RecalculateResults", "PrintTrinkwasserReport"));
+		}
+
+		[Fact]
+		public void DesignTrinkwasserReportHandsTheReportToTheLayoutManager()
+		{
+			Öffne(Kaltwasserleitung);
+			BerechnenPerspektive();
+
+			Assert.Contains("Befehl DesignTrinkwasserReport ausgeführt.", Führe("RecalculateResults", "DesignTrinkwasserReport"));
+			var reportModel = Assert.IsType<TrinkwasserReportModel>(_layoutManager.ReportModel);
+			Assert.Equal("1", reportModel.Optionen.FließwegFilter);
+			Assert.Equal(new[] { "1" }, reportModel.AuslegungsErgebnis.Teilstrecken.Select(t => t.TeilstreckenId));
+		}
+
+		private class Benutzerdaten : Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository { }
+		private class Meldungsgruppen : Talrovel.Common.UiServices.Messages.IMessageGroupProvider { }
+		private class Hervorhebung : Talrovel.Core.CadApi.ImageHighlighting.ICadImageHighlightService { }
+
+		/// <summary>The layout manager of the report engine: keeps the report model it was handed.</summary>
+		private class LayoutManager : Talrovel.Common.Printing.UI.IPrintServiceUI
+		{
+			public object ReportModel { get; private set; }
+			public void VerwalteReportLayouts(object reportModel) => ReportModel = reportModel;
+		}
+
+		private class Eingabe : IInputBoxDialog
+		{
+			private readonly string _antwort;
+			public Eingabe(string antwort) => _antwort = antwort;
+			public string GetString(string caption, string text, string defaultValue, string description) => _antwort;
+		}
+
+		private class NeueNutzungseinheit : INutzungseinheitenDialog
+		{
+			private readonly string _name;
+			public NeueNutzungseinheit(string name) => _name = name;
+			public bool? ShowDialog(NutzungseinheitenEditorViewModel viewModel)
+			{
+				viewModel.NeueNutzungseinheit(_name);
+				return true;
+			}
 		}
 	}
 }

@@ -49,7 +49,7 @@ namespace Talrovel.Studio.Heizung.Views.Quickfixes
 			_zuErsetzendesBauteilHandle = einspritzventil?.ObjectId;
 		}
 
-		Core.Hydraulic.Heizung.Bauteile.KomplexeBauteile.ÜbergangEinspritzleitung? TryGetEinspritzventilBauteil(object? exception)
+		Core.Hydraulic.Heizung.Bauteile.KomplexeBauteile.Einspritzventil? TryGetEinspritzventilBauteil(object? exception)
 		{
 			if (exception is not FehlenderÜbergangEinspritzleitungException fehlendesEinspritzventilException)
 			{

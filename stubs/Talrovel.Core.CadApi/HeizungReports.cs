@@ -1,0 +1,8 @@
+// Stand-in for the CAD part Talrovel.Core.CadApi: the highlighting of drawing objects in report images, as the heating
+// reports (030) hand it on.
+namespace Talrovel.Core.CadApi.ImageHighlighting
+{
+	public partial interface ICadImageHighlightService
+	{
+	}
+}

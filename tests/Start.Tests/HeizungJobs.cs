@@ -1,0 +1,266 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Microsoft.Practices.Unity;
+using Talrovel.Beschriftung.Shared.Services.Contracts;
+using Talrovel.Beschriftung.Shared.Services.Legende;
+using Talrovel.Common.Domaintypes.Hydraulik;
+using Talrovel.Common.Domaintypes.Thermodynamik;
+using Talrovel.Common.UiServices.Messages;
+using Talrovel.Core.CadApi.GraphicPrimitives;
+using Talrovel.Core.EntityModel.Pipework.Entities;
+using Talrovel.Core.Hydraulic.Heizung;
+using Talrovel.Core.Hydraulic.Heizung.Bauteile.KomplexeBauteile;
+using Talrovel.Core.Hydraulic.Heizung.Ergebnisse;
+using Talrovel.Core.Hydraulic.Heizung.Exceptions;
+using Talrovel.Core.Hydraulic.Heizung.Model;
+using Talrovel.Core.Hydraulic.Reporting.Heating;
+using Talrovel.Core.Hydraulic.Services.Events;
+using Talrovel.Core.Hydraulic.Teilstrecken;
+using Talrovel.Core.Hydraulic.UI.Common.Contracts;
+using Talrovel.Core.Hydraulic.UI.Common.Views.Dialogs.OptionenEditor;
+using Talrovel.Core.Hydraulic.UI.Heizung.Views.Dialoge.OptionenEditor;
+using Talrovel.Core.Hydraulic.UI.Heizung.Views.Dialoge.Wizards.Options;
+using Talrovel.Core.ProjectAndApplicationData.ProjectData;
+using Talrovel.Studio.CadApi.DocumentHandling;
+using Talrovel.Studio.Engine.Perspectives;
+using Talrovel.Studio.Engine.Resolver;
+using Talrovel.Studio.Heizung.Reports.Commands;
+using Talrovel.Studio.Heizung.ViewModels;
+using Talrovel.Studio.Heizung.Views.ToolViews;
+using Talrovel.Studio.Hydraulic.Shared.Contracts;
+using Talrovel.Studio.Hydraulic.Shared.Extensions;
+using Talrovel.Studio.Hydraulic.Shared.Gewerke;
+using Talrovel.Studio.UI.WPF.Views;
+using Xunit;
+
+namespace Talrovel.Studio.Tests
+{
+	/// <summary>Jobs of the heating trade (028 library, 031 views plug-in, 030 reports plug-in) through the start.</summary>
+	public class HeizungJobs : IDisposable
+	{
+		private readonly string _folder = Path.Combine(Path.GetTempPath(), "HeizungJobs_" + Guid.NewGuid().ToString("N"));
+		private readonly StringWriter _output = new StringWriter();
+		private readonly LayoutManager _layoutManager = new LayoutManager();
+		private readonly StudioHost _host;
+		private readonly IDwgDocument _zeichnung;
+
+		/// <summary>A riser scheme with a heating flow pipe (0,0 to 5,0 and up to 5,3) and an injection-line transition at its end.</summary>
+		private const string Heizungsnetz =
+			"<Layer Name=\"VL\" Gewerk=\"Heizung\" Rohr=\"true\" Berechnungsrelevant=\"true\" />"
+			+ "<Line Handle=\"A1\" Layer=\"VL\" Start=\"0,0,0\" End=\"5,0,0\" />"
+			+ "<Line Handle=\"A2\" Layer=\"VL\" Start=\"5,0,0\" End=\"5,3,0\" />"
+			+ "<BlockReference Handle=\"B1\" Layer=\"VL\" Block=\"HZ_UEBERGANG\" Position=\"5,3,0\"><Data Name=\"SymbolId\" Value=\"UEBERGANG_EINSPRITZLEITUNG\" /></BlockReference>";
+
+		public HeizungJobs()
+		{
+			Directory.CreateDirectory(_folder);
+			_host = new StudioHost(_output);
+			// The legend service of the trade's analysis panel is registered by the labelling UI plug-in (009), not yet joined.
+			_host.UnityContainer.RegisterType<ILegendenService, LegendenService>();
+			// Host services of the application not in the repo: the drawing's accentuation, the print variables and user
+			// data, message groups, image highlighting, the report layout manager.
+			_host.UnityContainer.RegisterType<Talrovel.Studio.CadApi.Services.ICadAccentuationService, Talrovel.Studio.CadApi.Services.CadAccentuationService>(new HierarchicalLifetimeManager());
+			_host.UnityContainer.RegisterType<Talrovel.Common.Printing.Contracts.Variables.IVariableEnvironmentProvider, Talrovel.Studio.Services.VariableEnvironmentProvider>();
+			_host.UnityContainer.RegisterInstance<Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository>(new Benutzerdaten());
+			_host.UnityContainer.RegisterInstance<IMessageGroupProvider>(new Meldungsgruppen());
+			_host.UnityContainer.RegisterInstance<Talrovel.Core.CadApi.ImageHighlighting.ICadImageHighlightService>(new Hervorhebung());
+			_host.UnityContainer.RegisterInstance<Talrovel.Common.Printing.UI.IPrintServiceUI>(_layoutManager);
+			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
+			var fileName = Path.Combine(_folder, "heizung.xml");
+			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\">" + Heizungsnetz + "</Drawing>");
+			_zeichnung = (IDwgDocument)_host.OpenDrawing(fileName);
+			Assert.True(_zeichnung != null, _output.ToString());
+			// The trade the user chose on the toolbar.
+			_zeichnung.UnityContainer.Resolve<IGewerkController>().AktivesGewerk = HeizungsGewerk.Gewerk;
+		}
+
+		public void Dispose() => Directory.Delete(_folder, true);
+
+		private IUnityContainer HeizungsContainer => _zeichnung.GetGewerkContainer(HeizungsGewerk.Gewerk);
+
+		private IBerechnungsController Controller => HeizungsContainer.Resolve<IBerechnungsController>();
+
+		private IHeizungsAuslegungsErgebnis Berechne()
+		{
+			_host.RunCommand("RecalculateResults");
+			return (IHeizungsAuslegungsErgebnis)Controller.TryGetZuletztBerechnetesAuslegungsErgebnis();
+		}
+
+		[Fact]
+		public void TheHeatingTradeRegistersOnDrawingOpen()
+		{
+			Assert.Contains("Plug-in geladen: Heizungsplugin (Talrovel.Studio.Heizung.Views)", _output.ToString());
+			Assert.Equal("HeizungsBerechnungsController", Controller.GetType().Name);
+			Assert.Equal(AuslegungsStatus.UnBerechnet, Controller.AuslegungsStatus);
+			Assert.IsType<HeizungsOptionenEditorDialog>(HeizungsContainer.Resolve<IOptionenEditorDialog>());
+			Assert.IsType<HeatingOptionsWizardDialog>(HeizungsContainer.Resolve<IFehlendeOptionenDialog>());
+		}
+
+		[Fact]
+		public void OptionsCommandsOpenTheHeatingDialogsAndChangedOptionsOutdateTheResult()
+		{
+			_host.Run(new StringReader("EditHeatingOptions\nStartHeatingOptionsWizard\n"));
+
+			// Both reach the heating options window, which WPF shows (Mono has none).
+			Assert.Contains("Befehl EditHeatingOptions abgebrochen: MissingMethodException: Method not found: System.Nullable`1<bool> System.Windows.Window.ShowDialog()", _output.ToString());
+			Assert.Contains("Befehl StartHeatingOptionsWizard abgebrochen: MissingMethodException: Method not found: System.Nullable`1<bool> System.Windows.Window.ShowDialog()", _output.ToString());
+			Berechne();
+			HeizungsContainer.Resolve<IGewerkAndDocumentEventAggregator>().Publish(new HydraulikOptionenChangedEvent());
+			Assert.Equal(AuslegungsStatus.UnBerechnet, Controller.AuslegungsStatus);
+		}
+
+		[Fact]
+		public void RecalculateResultsCalculatesTheHeatingNetworkOfTheDrawing()
+		{
+			var ergebnis = Berechne();
+
+			Assert.Contains("Befehl RecalculateResults ausgeführt.", _output.ToString());
+			Assert.Equal(AuslegungsStatus.Berechnet, Controller.AuslegungsStatus);
+			Assert.Equal(new[] { "A1", "A2", "B1" }, ergebnis.Teilstrecken.Select(t => t.TeilstreckenId).OrderBy(id => id));
+			// A current result is not calculated again.
+			_host.RunCommand("RecalculateResults");
+			Assert.Contains("Befehl RecalculateResults ist zur Zeit nicht verfügbar.", _output.ToString());
+		}
+
+		private class Auswahl : NoUserActions
+		{
+			public override CadHandleCollection StartMultipleSelection(string prompt) => Dokument.CreateHandleCollection(new[] { "A2", "A1" });
+
+			public ICadDocument Dokument { get; set; }
+		}
+
+		[Fact]
+		public void ShowdptsLogsThePressureLossOfThePickedSectionsAndSelectsThem()
+		{
+			var teilstrecken = Berechne().Teilstrecken.Where(t => t.TeilstreckenId != "B1").OrderBy(t => t.TeilstreckenId).ToArray();
+			// What the kernel calculated for the two pipes (the kernel stand-in sizes nothing).
+			for (var i = 0; i < teilstrecken.Length; i++)
+			{
+				teilstrecken[i].Name = (i + 9).ToString();
+				teilstrecken[i].AuslegungsFall.TeilstreckenDaten = new HeizungsTeilstreckenDaten { DruckVerlust = DruckVerlust.FromPa(100 * (i + 1)), Volumenstrom = Volumenstrom.FromM3ProH(0.25) };
+			}
+			var cadDocument = (CadDocument)_zeichnung.CadDocument;
+			cadDocument.UserActions = new Auswahl { Dokument = cadDocument };
+			var logDatei = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory, Environment.SpecialFolderOption.Create), "teilstreckendp.txt");
+			File.Delete(logDatei);
+
+			_host.RunCommand("Showdpts");
+
+			Assert.Contains("Befehl Showdpts ausgeführt.", _output.ToString());
+			// Sections in numeric order ("9" before "10").
+			Assert.Equal(new[]
+			{
+				$"id: 9\tdp: {1.0:F3} hPa\tV: {0.25:F5} m³/h",
+				$"id: 10\tdp: {2.0:F3} hPa\tV: {0.25:F5} m³/h",
+				$"Summe: dp: {3.0:F3} hPa",
+			}, File.ReadAllLines(logDatei));
+			Assert.Equal(new[] { "A1", "A2" }, cadDocument.GetSelectedHandles().OrderBy(h => h));
+		}
+
+		[Fact]
+		public void DesignHeizungsReportHandsTheHeatingReportToTheLayoutManagerInTheCalculationPerspective()
+		{
+			_host.RunCommand("DesignHeizungsReport");
+			Assert.Contains("Befehl DesignHeizungsReport ist zur Zeit nicht verfügbar.", _output.ToString());
+
+			// Switching to the calculation perspective calculates the result.
+			_host.UnityContainer.Resolve<IPerspectiveController>().ActivatePerspective("HeizungBerechnenPerspective");
+			_host.RunCommand("DesignHeizungsReport");
+
+			var report = Assert.IsType<HeizungsReportModel>(_layoutManager.ReportModel);
+			Assert.Equal("1", report.Optionen.FließwegFilter);
+			Assert.Same(Controller.TryGetZuletztBerechnetesAuslegungsErgebnis(), report.AuslegungsErgebnis);
+		}
+
+		[Fact]
+		public void PrintHeizungsReportPreviewsTheSectionsOfTheResult()
+		{
+			Berechne();
+			// The command itself captures WPF's dispatcher (Mono has none); its preparation and preview run as it runs them.
+			var studioPrintService = HeizungsContainer.Resolve<StudioHeizungsReportPrintService>();
+			var printService = studioPrintService.CreatePrintService();
+			var reportModel = printService.CreateReportModel(Controller.TryGetZuletztBerechnetesAuslegungsErgebnis(), () => new ProjektDeckblatt());
+
+			using (var preview = printService.CreatePreviewControl(reportModel, () => true, s => true))
+			{
+				var previewFile = (string)preview.GetType().GetProperty("PreviewFile").GetValue(preview);
+				var text = File.ReadAllText(previewFile);
+				Assert.Contains("A1", text);
+				Assert.Contains("A2", text);
+			}
+		}
+
+		private T Quickfix<T>(object fehler) where T : QuickFix
+		{
+			var typ = typeof(HeizungsViewModelFactory).Assembly.GetTypes().Concat(typeof(MassenstromToolView).Assembly.GetTypes())
+				.Single(t => t.GetCustomAttributes<ApplyQuickfixToAttribute>().Any(a => a.Matches(fehler.GetType())));
+			var quickfix = (QuickFix)HeizungsContainer.Resolve(typ);
+			Assert.True(quickfix.IsQuickfixApplicable(fehler));
+			quickfix.SetTargetFromObject(fehler);
+			return (T)quickfix;
+		}
+
+		private static Teilstrecke TeilstreckeMit(Talrovel.Core.Hydraulic.Bauteile.Einbauteile.Einbauteil einbauteil)
+		{
+			var teilstrecke = new Teilstrecke { TeilstreckenId = einbauteil.ObjectId };
+			teilstrecke.Einbauteile.Add(einbauteil);
+			return teilstrecke;
+		}
+
+		[Fact]
+		public void ValveAndTransitionQuickFixesReplaceTheInjectionLinePart()
+		{
+			var eintrag = (RohrnetzEntity)_zeichnung.CadDocument.GetEntityRepository().TryGetEntity(new Talrovel.Core.CadApi.CadHandle("B1"));
+
+			var einspritzventilEinsetzen = Quickfix<QuickFix>(new FehlendesEinspritzventilException(new[] { TeilstreckeMit(new ÜbergangEinspritzleitung { ObjectId = "B1" }) }));
+			einspritzventilEinsetzen.Execute(null);
+			Assert.Equal("EINSPRITZVENTIL", eintrag.SymbolId);
+
+			var übergangEinsetzen = Quickfix<QuickFix>(new FehlenderÜbergangEinspritzleitungException(new[] { TeilstreckeMit(new Einspritzventil { ObjectId = "B1" }) }));
+			übergangEinsetzen.Execute(null);
+			Assert.Equal("UEBERGANG_EINSPRITZLEITUNG", eintrag.SymbolId);
+			// Without the part to replace the fix is not offered.
+			Assert.False(übergangEinsetzen.IsQuickfixApplicable(new FehlenderÜbergangEinspritzleitungException(new[] { TeilstreckeMit(new ÜbergangEinspritzleitung { ObjectId = "B1" }) })));
+		}
+
+		[Fact]
+		public void CapValveQuickFixShowsTheDrawingPerspectiveAndStartsInsertingTheValve()
+		{
+			var kappenventil = Quickfix<QuickFix>(new FehlendesKappenVentilException(new[] { TeilstreckeMit(new ÜbergangEinspritzleitung { ObjectId = "B1" }) }));
+
+			kappenventil.Execute(null);
+
+			Assert.Equal("HeizungZeichnenPerspective", _host.UnityContainer.Resolve<IPerspectiveController>().ActivePerspective.Id);
+			Assert.Contains("Unbekannter Befehl: \"AddComponent\"", _output.ToString());
+			Assert.True(kappenventil.IsExecuted);
+		}
+
+		[Fact]
+		public void MassFlowToolViewShowsInTheCalculationPerspectiveWithTheHeatingOptions()
+		{
+			Assert.Contains(typeof(MassenstromToolView).GetCustomAttributes<ToolViewBehaviorAttribute>(), b => b.PerspectiveId == "HeizungBerechnenPerspective");
+			_host.UnityContainer.Resolve<IPerspectiveController>().ActivatePerspective("HeizungBerechnenPerspective");
+			// The view's data context, as the view resolves it.
+			var viewModel = ServiceLocator.Resolve<MassenstromViewModelAdapter>();
+			Assert.Null(viewModel.HeizungsOptionen);
+
+			viewModel.OnActivateViewModel();
+			Assert.NotNull(viewModel.HeizungsOptionen);
+			viewModel.OnDeactivateViewModel();
+			Assert.Null(viewModel.HeizungsOptionen);
+		}
+
+		private class Benutzerdaten : Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository { }
+		private class Meldungsgruppen : IMessageGroupProvider { }
+		private class Hervorhebung : Talrovel.Core.CadApi.ImageHighlighting.ICadImageHighlightService { }
+
+		/// <summary>The layout manager of the report engine: keeps the report model it was handed.</summary>
+		private class LayoutManager : Talrovel.Common.Printing.UI.IPrintServiceUI
+		{
+			public object ReportModel { get; private set; }
+			public void VerwalteReportLayouts(object reportModel) => ReportModel = reportModel;
+		}
+	}
+}
