@@ -4,96 +4,271 @@ using System.Linq;
 using Microsoft.Practices.Unity;
 using Talrovel.Beschriftung.Shared.Services.Contracts;
 using Talrovel.Beschriftung.Shared.Services.Legende;
+using Talrovel.Common.Exceptions;
+using Talrovel.Core.CadApi.GraphicPrimitives;
 using Talrovel.Core.Hydraulic.Abwasser;
+using Talrovel.Core.Hydraulic.Abwasser.Bauteile.KomplexeBauteile;
+using Talrovel.Core.Hydraulic.Abwasser.Bauteile.Teilstrecken;
+using Talrovel.Core.Hydraulic.Abwasser.Exceptions;
+using Talrovel.Core.Hydraulic.Abwasser.Model;
+using Talrovel.Core.Hydraulic.Abwasser.Optionen;
+using Talrovel.Core.Hydraulic.Bauteile.Einbauteile;
+using Talrovel.Core.Hydraulic.Services;
+using Talrovel.Core.Hydraulic.Teilstrecken;
+using Talrovel.Core.PipeNetwork.Model.Bauteile;
+using Talrovel.Core.ProjectAndApplicationData.ProjectData;
+using Talrovel.Studio.Abwasser.Services;
+using Talrovel.Studio.Abwasser.ViewModels;
+using Talrovel.Studio.Abwasser.ViewModels.Selection;
+using Talrovel.Studio.Abwasser.Views.Quickfixes;
 using Talrovel.Studio.CadApi.DocumentHandling;
+using Talrovel.Studio.Engine.Events;
+using Talrovel.Studio.Engine.Perspectives;
+using Talrovel.Studio.Hydraulic.Erfassung.Contracts;
 using Talrovel.Studio.Hydraulic.Shared.Contracts;
 using Talrovel.Studio.Hydraulic.Shared.Extensions;
+using Talrovel.Studio.Hydraulic.Shared.Services;
+using Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar;
 using Xunit;
 
 namespace Talrovel.Studio.Tests
 {
 	/// <summary>Jobs of the waste-water trade (023 library, 026 views plug-in, 025 reports plug-in) through the start.</summary>
+	[Collection("Console")]
 	public class AbwasserJobs : IDisposable
 	{
 		private readonly string _folder = Path.Combine(Path.GetTempPath(), "AbwasserJobs_" + Guid.NewGuid().ToString("N"));
 		private readonly StringWriter _output = new StringWriter();
+		private readonly StringWriter _console = new StringWriter();
+		private readonly TextWriter _stdout = Console.Out;
 		private readonly StudioHost _host;
 
 		public AbwasserJobs()
 		{
 			Directory.CreateDirectory(_folder);
+			Console.SetOut(_console);
 			_host = new StudioHost(_output);
 			// The legend service of the trade's analysis panel is registered by the labelling UI plug-in (009), not yet joined.
 			_host.UnityContainer.RegisterType<ILegendenService, LegendenService>();
+			// The drawing's highlighting service comes with the CAD view of the application.
+			_host.UnityContainer.RegisterType<Talrovel.Studio.CadApi.Services.ICadAccentuationService, Talrovel.Studio.CadApi.Services.CadAccentuationService>(new HierarchicalLifetimeManager());
 			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
 		}
 
-		public void Dispose() => Directory.Delete(_folder, true);
+		public void Dispose()
+		{
+			Console.SetOut(_stdout);
+			Directory.Delete(_folder, true);
+		}
 
-		/// <summary>A riser scheme with a foul-water stack (0,3 down to 0,0) and the collector leaving it (to 3,0).</summary>
-		private const string Fallleitung =
-			"<Layer Name=\"SW\" Gewerk=\"EntWaesserung\" Rohr=\"true\" Berechnungsrelevant=\"true\" />"
-			+ "<Line Handle=\"1\" Layer=\"SW\" Start=\"0,3,0\" End=\"0,0,0\" />"
-			+ "<Line Handle=\"2\" Layer=\"SW\" Start=\"0,0,0\" End=\"3,0,0\" />";
+		/// <summary>
+		/// A riser scheme (drawing Y is the height): a foul-water stack 1 (0,3 down to 0,0) meeting the pipes 2, 3 and 4
+		/// there, and a rainwater stack 5 ending where the foul-water pipe 6 starts. One layer of each trade that comes
+		/// before waste water: the first trade is active when the drawing opens.
+		/// </summary>
+		private const string Netz =
+			"<Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" /><Layer Name=\"VL\" Gewerk=\"Heizung\" Rohr=\"true\" />"
+			+ "<Layer Name=\"SW\" Gewerk=\"EntWaesserung\" Rohr=\"true\" Berechnungsrelevant=\"true\" />"
+			+ "<Layer Name=\"RW\" Gewerk=\"EntWaesserung\" Rohr=\"true\" Berechnungsrelevant=\"true\" />"
+			+ "<Line Handle=\"1\" Layer=\"SW\" Start=\"0,3,0\" End=\"0,0,0\" /><Line Handle=\"2\" Layer=\"SW\" Start=\"0,0,0\" End=\"3,0,0\" />"
+			+ "<Line Handle=\"3\" Layer=\"SW\" Start=\"-3,0,0\" End=\"0,0,0\" /><Line Handle=\"4\" Layer=\"SW\" Start=\"0,-2,0\" End=\"0,0,0\" />"
+			+ "<Line Handle=\"5\" Layer=\"RW\" Start=\"5,3,0\" End=\"5,0,0\" /><Line Handle=\"6\" Layer=\"SW\" Start=\"5,0,0\" End=\"8,0,0\" />";
 
-		private IDwgDocument Öffne(string inhalt)
+		private IDwgDocument _document;
+
+		private IUnityContainer Gewerk => _document.GetGewerkContainer(AbwasserGewerk.Gewerk);
+
+		private IBerechnungsController Controller => Gewerk.Resolve<IBerechnungsController>();
+
+		/// <summary>Opens the drawing and selects waste water in the trade toolbar.</summary>
+		private void Öffne(string inhalt = Netz)
 		{
 			var fileName = Path.Combine(_folder, "zeichnung.xml");
 			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\">" + inhalt + "</Drawing>");
-			var document = (IDwgDocument)_host.OpenDrawing(fileName);
-			Assert.True(document != null, _output.ToString());
-			return document;
+			try
+			{
+				_document = (IDwgDocument)_host.ProjectServices.OpenDocument(fileName);
+			}
+			catch (Exception e)
+			{
+				Assert.True(false, e.ToString());
+			}
+			_document.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerk = AbwasserGewerk.Gewerk;
 		}
+
+		private void Befehl(string befehl) => _host.Run(new StringReader(befehl + "\n"));
 
 		[Fact]
 		public void TheTradeRegistersOnDrawingOpen()
 		{
-			var document = Öffne(Fallleitung);
+			Öffne();
 
 			Assert.Contains("Plug-in geladen: Abwasserplugin (Talrovel.Studio.Abwasser.Views)", _output.ToString());
-			var gewerkContainer = document.GetGewerkContainer(AbwasserGewerk.Gewerk);
-			var controller = gewerkContainer.Resolve<IBerechnungsController>();
+			var controller = Assert.IsType<AbwasserBerechnungsController>(Controller);
 			Assert.Equal(AuslegungsStatus.UnBerechnet, controller.AuslegungsStatus);
+			// No licence: one flow path.
+			Assert.Equal(1, controller.MaxFlowpathCount);
+			var optionen = Gewerk.Resolve<IAbwasserAuslegungsOptionenController>();
+			Assert.Same(optionen, Gewerk.Resolve<IAbwasserAuslegungsOptionenController>());
+			Assert.IsType<AbwasserOptionen>(optionen.CapturingOptions);
+			var regeln = Gewerk.ResolveAll<IRohrnetzErfassungsRegel>().Select(r => r.GetType().Name).ToArray();
+			Assert.Contains("AbwasserKreuzstückErfassungsRegel", regeln);
+			Assert.Contains("AbwasserTstückErfassungsRegel", regeln);
+			Assert.Contains("AbwasserVerbindungsErfassungsRegel", regeln);
+			Assert.False(Gewerk.Resolve<AbwasserErgebnisSelectionViewModel>().IstErgebnisUpToDate);
 		}
-	}
-}
-namespace Talrovel.Studio.Tests
-{
-	public class AbwasserScratch : IDisposable
-	{
-		private readonly string _folder = Path.Combine(Path.GetTempPath(), "AbwasserScratch_" + Guid.NewGuid().ToString("N"));
-		private readonly StringWriter _output = new StringWriter();
-		private readonly StudioHost _host;
-		public AbwasserScratch()
-		{
-			Directory.CreateDirectory(_folder);
-			_host = new StudioHost(_output);
-			_host.UnityContainer.RegisterType<ILegendenService, LegendenService>();
-			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
-		}
-		public void Dispose() => Directory.Delete(_folder, true);
+
 		[Fact]
-		public void Scratch()
+		public void ANetworkIsCapturedFromTheDrawingWithAFourWayFittingWhereFourPipesMeet()
 		{
-			var fileName = Path.Combine(_folder, "zeichnung.xml");
-			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\"><Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" /><Layer Name=\"VL\" Gewerk=\"Heizung\" Rohr=\"true\" /><Layer Name=\"SW\" Gewerk=\"EntWaesserung\" Rohr=\"true\" Berechnungsrelevant=\"true\" />"
-			+ "<Line Handle=\"1\" Layer=\"SW\" Start=\"0,3,0\" End=\"0,0,0\" /><Line Handle=\"2\" Layer=\"SW\" Start=\"0,0,0\" End=\"3,0,0\" /></Drawing>");
-			IDwgDocument document = null;
-			try { document = (IDwgDocument)_host.ProjectServices.OpenDocument(fileName); } catch (Exception e) { Assert.True(false, e.ToString()); }
-			var gc = document.GetGewerkContainer(AbwasserGewerk.Gewerk);
-			var c = gc.Resolve<IBerechnungsController>();
-			document.UnityContainer.Resolve<Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar.HaustechnikToolBarViewModel2>().SelectedGewerk = AbwasserGewerk.Gewerk;
-			var s = _output.ToString() + "\n" + c.GetType() + "\n";
-			try {
-			_host.Run(new StringReader("RecalculateResults\n"));
-			System.Threading.Thread.Sleep(3000);
-			var erf = gc.Resolve<Talrovel.Studio.Hydraulic.Shared.Services.INetzwerkErfassungsController>();
-			var net = erf.GetNetzwerkMitErfasstenBauteilen();
-			s += string.Join("\n", net.Bauteile.Select(b => b.GetType().Name + " " + b.ObjectId + " " + string.Join(",", b.Anschlüsse.Select(a => a.Node?.NodeId + ":" + a.Medium))));
-			s += "\nstatus " + c.AuslegungsStatus + " ts " + string.Join(",", c.GetZuletztErfassteTeilstrecken().Select(t => t.GetType().Name + t.TeilstreckenId + t.Medium));
-			} catch (Exception e) { s += e; }
-			s += "\n" + _output;
-			Assert.True(false, s);
+			Öffne();
+
+			Controller.AnfordernZeichnungsErfassung();
+			var netz = Gewerk.Resolve<INetzwerkErfassungsController>().GetNetzwerkMitErfasstenBauteilen();
+
+			Assert.Equal(new[] { "1", "2", "3", "4", "5", "6" }, netz.Bauteile.OfType<PipeSegment>().Select(p => p.ObjectId).OrderBy(id => id));
+			var kreuzstück = Assert.Single(netz.Bauteile.OfType<AbwasserKreuzstück>());
+			Assert.Equal("kzst-1-2-3-4", kreuzstück.ObjectId);
+			Assert.Equal("Regenwasser", netz.Bauteile.OfType<PipeSegment>().Single(p => p.ObjectId == "5").Medium.ToString());
+		}
+
+		[Fact]
+		public void RecalculateResultsCalculatesTheWasteWaterSections()
+		{
+			Öffne();
+
+			Befehl("RecalculateResults");
+
+			Assert.Contains("Befehl RecalculateResults ausgeführt.", _output.ToString());
+			Assert.Equal(AuslegungsStatus.Berechnet, Controller.AuslegungsStatus);
+			var ergebnis = Assert.IsAssignableFrom<IAbwasserAuslegungsErgebnis>(Controller.TryGetZuletztBerechnetesAuslegungsErgebnis());
+			Assert.Equal(7, ergebnis.Teilstrecken.OfType<AbwasserTeilstrecke>().Count());
+			// The flow-split tool view's view model reads the drawing's calculation options.
+			var adapter = Gewerk.Resolve<AbwasserStudioToCoreUiViewModelAdapter>();
+			Assert.Equal(1, adapter.AbwasserOptionenFactory().DimensioningOptions.NutzungsArtenFaktor.Wert);
+		}
+
+		[Fact]
+		public void OnlyAChangedPostcodeMakesTheResultStale()
+		{
+			Öffne();
+			Befehl("RecalculateResults");
+			var events = _host.UnityContainer.Resolve<IGlobalEventAggregator>();
+			ProjektDeckblatt Deckblatt(string plz) => new ProjektDeckblatt { Liegenschaft = new Liegenschaft { Postleitzahl = plz } };
+
+			events.Publish(new ProjektDeckblattChangedEvent { AlteProjektDeckblattDaten = Deckblatt("48165"), ProjektDeckblatt = Deckblatt("48165") });
+			Assert.Equal(AuslegungsStatus.Berechnet, Controller.AuslegungsStatus);
+
+			events.Publish(new ProjektDeckblattChangedEvent { AlteProjektDeckblattDaten = Deckblatt("48165"), ProjektDeckblatt = Deckblatt("10115") });
+			Assert.Equal(AuslegungsStatus.UnBerechnet, Controller.AuslegungsStatus);
+		}
+
+		/// <summary>
+		/// The stack (drawing line 1) and the collector leaving it 0.1 m beside it, as sections of the kernel: the kernel
+		/// stand-in makes one section per component, so the sections are put together here over the captured pipes.
+		/// </summary>
+		private Teilstrecke[] Fallleitung(bool mitSammelleitung = true)
+		{
+			Controller.AnfordernZeichnungsErfassung();
+			var netz = Gewerk.Resolve<INetzwerkErfassungsController>().GetNetzwerkMitErfasstenBauteilen();
+			AbwasserTeilstrecke Strecke(string handle) => new AbwasserTeilstrecke
+			{
+				TeilstreckenId = handle,
+				Medium = Talrovel.Common.Domaintypes.Hydraulik.Medium.Schmutzwasser,
+				Einbauteile = { new Einbauteil { HauptBauteil = netz.Bauteile.Single(b => b.ObjectId == handle) } }
+			};
+			var fallleitung = Strecke("1");
+			var sammelleitung = Strecke("2");
+			fallleitung.StartNode = new AbwasserKnoten(null) { Teilstrecken = { fallleitung } };
+			fallleitung.EndNode = new AbwasserKnoten(null) { Teilstrecken = { fallleitung } };
+			Setze(fallleitung, "AusgangsPosition", 0);
+			if (mitSammelleitung)
+			{
+				sammelleitung.StartNode = fallleitung.EndNode;
+				sammelleitung.EndNode = new AbwasserKnoten(null) { Teilstrecken = { sammelleitung } };
+				Setze(sammelleitung, "EingangsPosition", 0.1);
+				fallleitung.EndNode.Teilstrecken.Add(sammelleitung);
+			}
+			return new Teilstrecke[] { fallleitung };
+		}
+
+		/// <summary>Sets a position (model coordinates, at height 0) without naming WPF's point type, which this project does not reference.</summary>
+		private static void Setze(Teilstrecke teilstrecke, string position, double x)
+		{
+			var property = typeof(Teilstrecke).GetProperty(position);
+			property.SetValue(teilstrecke, Activator.CreateInstance(property.PropertyType, x, 0.0, 0.0));
+		}
+
+		private CadLine[] Lüftungsleitungen() => _document.CadDocument.CadObjects.OfType<CadLine>().Where(l => l.LayerID == "DEND_LT").ToArray();
+
+		[Fact]
+		public void TheBypassVentQuickFixDrawsTheMissingVentInTheCalculationPerspective()
+		{
+			Öffne();
+			var quickfix = Gewerk.Resolve<UmgehungsleitungsQuickfix>();
+			quickfix.SetTargetFromObject(new FehlendeUmgehungsLeitungException(Fallleitung(), new DitaText("FehlendeUmgehungsLeitung")));
+			var perspektiven = _host.UnityContainer.Resolve<IPerspectiveController>();
+			Assert.True(perspektiven.ActivatePerspective("AbwasserZeichnenPerspective"));
+
+			quickfix.Execute(null);
+			Assert.Contains("Dieser Quickfix ist nur in der Berechnenperspektive möglich", _console.ToString());
+			Assert.Empty(Lüftungsleitungen());
+
+			Assert.True(perspektiven.ActivatePerspective("AbwasserBerechnenPerspective"));
+			quickfix.Execute(null);
+
+			// From the stack 2 m above its outlet, beside it, down to the collector 1.5 m from the stack.
+			var lüftung = Lüftungsleitungen();
+			Assert.Equal(7, lüftung.Length);
+			Assert.Equal(new Teigha.Geometry.Point3d(0, 2, 0), lüftung.First().StartPoint);
+			Assert.True(lüftung.Last().EndPoint.IsEqualTo(new Teigha.Geometry.Point3d(1.5, 0, 0), new Teigha.Geometry.Tolerance(1e-9, 1e-9)));
+			Assert.True(quickfix.DeletesMessage);
+		}
+
+		[Fact]
+		public void AStackWithoutCollectorGetsNoBypassVent()
+		{
+			Öffne();
+			Assert.True(_host.UnityContainer.Resolve<IPerspectiveController>().ActivatePerspective("AbwasserBerechnenPerspective"));
+			var quickfix = Gewerk.Resolve<UmgehungsleitungsQuickfix>();
+			quickfix.SetTargetFromObject(new AnschlussfreieZone100CmException(Fallleitung(mitSammelleitung: false), new DitaText("AnschlussfreieZone100Cm")));
+
+			quickfix.Execute(null);
+
+			Assert.Contains("Eine automatische Generierung der Umgehungslüftung ist konstruktiv nicht möglich.", _console.ToString());
+			Assert.Empty(Lüftungsleitungen());
+			Assert.True(quickfix.DeletesMessage);
+		}
+
+		[Fact]
+		public void TheVentQuickFixMovesFoulWaterPipesToTheVentLayer()
+		{
+			Öffne(Netz + "<Line Handle=\"9\" Layer=\"0\" Start=\"9,0,0\" End=\"9,3,0\" />");
+			Befehl("RecalculateResults");
+			var teilstrecken = Controller.GetZuletztErfassteTeilstrecken().Where(t => t.TeilstreckenId == "1").ToArray();
+			var fremdeLinie = _document.CadDocument.CadObjects.OfType<CadLine>().Single(l => l.Handle.Value == "9");
+			teilstrecken[0].Einbauteile.Add(new Einbauteil { HauptBauteil = new PipeSegment { ObjectId = "9", BauteilSymbolId = "PipeSegment" } });
+			var quickfix = Gewerk.Resolve<SwStattLtTeilstreckenQuickfix>();
+			quickfix.SetTargetFromObject(new SwStattLtTeilstreckenException(teilstrecken, new DitaText("SwStattLt")));
+
+			quickfix.Execute(null);
+
+			Assert.Equal(new[] { "1" }, Lüftungsleitungen().Select(l => l.Handle.Value));
+			Assert.Equal("0", fremdeLinie.LayerID);
+			Assert.True(quickfix.DeletesMessage);
+		}
+
+		[Fact]
+		public void TheFlowSplitAndFillRatioToolViewsBelongToTheCalculationPerspective()
+		{
+			Öffne();
+
+			Assert.True(_host.UnityContainer.Resolve<IPerspectiveController>().ActivatePerspective("AbwasserBerechnenPerspective"));
+			var views = typeof(UmgehungsleitungsQuickfix).Assembly.GetTypes()
+				.Where(t => t.GetCustomAttributes(typeof(Talrovel.Studio.UI.WPF.Views.ToolViewBehaviorAttribute), false)
+					.Cast<Talrovel.Studio.UI.WPF.Views.ToolViewBehaviorAttribute>().Any(a => a.PerspectiveId == "AbwasserBerechnenPerspective"))
+				.Select(t => t.Name).OrderBy(n => n);
+			Assert.Equal(new[] { "AbwasserVolumenstromToolView", "FüllungsgradToolView" }, views);
 		}
 	}
 }
