@@ -38,6 +38,7 @@ namespace Talrovel.Studio
 	public class StudioHost
 	{
 		private readonly TextWriter _output;
+		private bool _reading;
 
 		public StudioHost(TextWriter output)
 		{
@@ -67,11 +68,12 @@ namespace Talrovel.Studio
 			UnityContainer.RegisterType<IMessageCollection, DocumentMessageCollection>(new HierarchicalLifetimeManager());
 			UnityContainer.RegisterType<IExceptionHandler, DefaultExceptionHandler>();
 			UnityContainer.RegisterType<ITalrovelFileDialog, ConsoleFileDialog>();
-			// What the application's own parts not in the repo register: the symbol library, the optimisation of
-			// the drawn network, the installed variant, the manufacturer choice and the choice lists of the options
+			// What the application's own parts not in the repo register: the symbol library, the optimisation and
+			// check of the drawn network, the installed variant, the manufacturer choice and the choice lists of the options
 			// (from ProgramData), the article repository.
 			UnityContainer.RegisterInstance<IBauteilLibrary>(BauteilLibrary.Instance);
 			UnityContainer.RegisterType<IGezeichnetesRohrnetzOptimierungsService, GezeichnetesRohrnetzOptimierungsService>();
+			UnityContainer.RegisterType<Talrovel.Studio.Hydraulic.Cad.Services.DrawingValidation.IZeichnungsValidierungsService, Talrovel.Studio.Hydraulic.Cad.Services.DrawingValidation.ZeichnungsValidierungsService>();
 			var programData = UnityContainer.Resolve<IApplicationFolders>().ProgramData;
 			UnityContainer.RegisterInstance(UnityContainer.Resolve<IApplicationInfo>().InstallationInfo.GetDerivat());
 			UnityContainer.RegisterInstance<IHerstellerAuswahlDatenCollection>(new HerstellerAuswahlDatenCollection(Path.Combine(programData, "HerstellerAuswahl.herstellerfilter_x")));
@@ -128,19 +130,52 @@ namespace Talrovel.Studio
 			}
 		}
 
-		/// <summary>Runs one typed command line through the interpreter (which reports).</summary>
-		public bool RunCommand(string commandLine) => CommandInterpreter.ExecuteCommand(commandLine);
+		/// <summary>
+		/// Runs one typed command line through the interpreter (which reports). Outside Run no input follows: a file
+		/// dialog the command opens gets none (it is cancelled).
+		/// </summary>
+		public bool RunCommand(string commandLine)
+		{
+			if (_reading)
+			{
+				return CommandInterpreter.ExecuteCommand(commandLine);
+			}
+			var previous = Console.In;
+			Console.SetIn(TextReader.Null);
+			try
+			{
+				return CommandInterpreter.ExecuteCommand(commandLine);
+			}
+			finally
+			{
+				Console.SetIn(previous);
+			}
+		}
 
-		/// <summary>Reads command lines until "quit" or the end of the input.</summary>
+		/// <summary>
+		/// Reads command lines until "quit" or the end of the input. The file dialogs of the commands (which read the
+		/// standard input) take their file names from the next lines of the same input.
+		/// </summary>
 		public void Run(TextReader input)
 		{
-			string line;
-			while ((line = input.ReadLine()) != null)
+			var previous = Console.In;
+			Console.SetIn(input);
+			_reading = true;
+			try
 			{
-				line = line.Trim();
-				if (line.Length == 0) continue;
-				if (line.Equals("quit", StringComparison.OrdinalIgnoreCase)) break;
-				RunCommand(line);
+				string line;
+				while ((line = input.ReadLine()) != null)
+				{
+					line = line.Trim();
+					if (line.Length == 0) continue;
+					if (line.Equals("quit", StringComparison.OrdinalIgnoreCase)) break;
+					RunCommand(line);
+				}
+			}
+			finally
+			{
+				_reading = false;
+				Console.SetIn(previous);
 			}
 		}
 

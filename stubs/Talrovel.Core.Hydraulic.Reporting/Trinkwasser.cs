@@ -63,9 +63,10 @@ namespace Talrovel.Core.Hydraulic.Reporting.PotableWater.ReportModels
 			set => base.Optionen = value;
 		}
 
-		public ITrinkwasserAuslegungsErgebnis AuslegungsErgebnis { get; }
+		// Not public: the report engine reads the public properties of the model, the result's object graph is not for it.
+		internal ITrinkwasserAuslegungsErgebnis AuslegungsErgebnis { get; }
 
-		public Func<ProjektDeckblatt> ProjektDeckblattFactory { get; }
+		internal Func<ProjektDeckblatt> ProjektDeckblattFactory { get; }
 
 		public List<TrinkwasserReportTeilstrecke> Teilstrecken { get; } = new List<TrinkwasserReportTeilstrecke>();
 

@@ -78,7 +78,14 @@ namespace Talrovel.Core.Hydraulic.LayerColors
 			{ "SW", Medium.Schmutzwasser },
 			{ "RW", Medium.Regenwasser },
 			{ "MW", Medium.Mischwasser },
-			{ "DEND_LT", Medium.Lüftung }
+			{ "DEND_LT", Medium.Lüftung },
+			// The capture layers of the drinking-water trade: cold water, hot water, circulation.
+			{ "KW", Medium.Kaltwasser },
+			{ "WW", Medium.Trinkwarmwasser },
+			{ "ZK", Medium.Zirkulation },
+			// The capture layers of the heating trade: flow, return.
+			{ "VL", Medium.HeizungswasserVorlauf },
+			{ "RL", Medium.HeizungswasserRücklauf }
 		};
 
 		/// <summary>The medium of the layer, null for a layer that carries none.</summary>

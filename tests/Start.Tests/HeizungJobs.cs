@@ -67,6 +67,7 @@ namespace Talrovel.Studio.Tests
 			_host.UnityContainer.RegisterInstance<IMessageGroupProvider>(new Meldungsgruppen());
 			_host.UnityContainer.RegisterInstance<Talrovel.Core.CadApi.ImageHighlighting.ICadImageHighlightService>(new Hervorhebung());
 			_host.UnityContainer.RegisterInstance<Talrovel.Common.Printing.UI.IPrintServiceUI>(_layoutManager);
+			_host.UnityContainer.RegisterInstance<Talrovel.Studio.Hydraulic.Cad.Services.DrawingValidation.IZeichnungsValidierungsService>(new Zeichnungsprüfung());
 			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
 			var fileName = Path.Combine(_folder, "heizung.xml");
 			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\">" + Heizungsnetz + "</Drawing>");
@@ -250,6 +251,11 @@ namespace Talrovel.Studio.Tests
 			Assert.NotNull(viewModel.HeizungsOptionen);
 			viewModel.OnDeactivateViewModel();
 			Assert.Null(viewModel.HeizungsOptionen);
+		}
+
+		private class Zeichnungsprüfung : Talrovel.Studio.Hydraulic.Cad.Services.DrawingValidation.IZeichnungsValidierungsService
+		{
+			public void Validiere(string gewerkId) { }
 		}
 
 		private class Benutzerdaten : Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository { }

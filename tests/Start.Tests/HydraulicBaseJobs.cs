@@ -64,8 +64,7 @@ namespace Talrovel.Studio.Tests
 
 		private string Run(string input)
 		{
-			Console.SetIn(new StringReader(input));
-			_host.Run(Console.In);
+			_host.Run(new StringReader(input));
 			return _output.ToString();
 		}
 

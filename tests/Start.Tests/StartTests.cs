@@ -45,7 +45,8 @@ namespace Talrovel.Studio.Tests
 			object opened = null;
 			_host.UnityContainer.Resolve<IGlobalEventAggregator>().Subscribe<DocumentOpenedEvent>(e => opened = e.Sender);
 			var fileName = WriteDrawing(
-				"<Drawing Type=\"Strangschema\"><Line Handle=\"1\" Layer=\"TW_Rohr\" Start=\"0,0,0\" End=\"5,0,0\" />" +
+				"<Drawing Type=\"Strangschema\"><Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" /><Layer Name=\"VL\" Gewerk=\"Heizung\" Rohr=\"true\" />" +
+				"<Layer Name=\"SW\" Gewerk=\"EntWaesserung\" Rohr=\"true\" /><Line Handle=\"1\" Layer=\"TW_Rohr\" Start=\"0,0,0\" End=\"5,0,0\" />" +
 				"<BlockReference Handle=\"2\" Layer=\"TW_Bauteil\" Block=\"TW_ZAPF\" Position=\"5,0,0\"><Attribute Tag=\"DN\" Value=\"15\" /></BlockReference></Drawing>");
 
 			var document = (IDwgDocument)_host.OpenDrawing(fileName);

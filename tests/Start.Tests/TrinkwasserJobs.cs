@@ -39,6 +39,7 @@ namespace Talrovel.Studio.Tests
 			_host.UnityContainer.RegisterInstance<Talrovel.Common.UiServices.Messages.IMessageGroupProvider>(new Meldungsgruppen());
 			_host.UnityContainer.RegisterInstance<Talrovel.Core.CadApi.ImageHighlighting.ICadImageHighlightService>(new Hervorhebung());
 			_host.UnityContainer.RegisterInstance<Talrovel.Common.Printing.UI.IPrintServiceUI>(_layoutManager);
+			_host.UnityContainer.RegisterInstance<Talrovel.Studio.Hydraulic.Cad.Services.DrawingValidation.IZeichnungsValidierungsService>(new Zeichnungsprüfung());
 			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
 		}
 
@@ -177,7 +178,13 @@ namespace Talrovel.Studio.Tests
 			Assert.Contains("Befehl DesignTrinkwasserReport ausgeführt.", Führe("RecalculateResults", "DesignTrinkwasserReport"));
 			var reportModel = Assert.IsType<TrinkwasserReportModel>(_layoutManager.ReportModel);
 			Assert.Equal("1", reportModel.Optionen.FließwegFilter);
-			Assert.Equal(new[] { "1" }, reportModel.AuslegungsErgebnis.Teilstrecken.Select(t => t.TeilstreckenId));
+			reportModel.Refresh();
+			Assert.Equal(new[] { "1" }, reportModel.Teilstrecken.Select(t => t.TeilstreckenId));
+		}
+
+		private class Zeichnungsprüfung : Talrovel.Studio.Hydraulic.Cad.Services.DrawingValidation.IZeichnungsValidierungsService
+		{
+			public void Validiere(string gewerkId) { }
 		}
 
 		private class Benutzerdaten : Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository { }
