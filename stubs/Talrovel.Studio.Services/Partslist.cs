@@ -8,7 +8,8 @@ namespace Talrovel.Studio.Services
 {
 	public partial class StudioConfigurationCommandsProvider
 	{
-		public EditProjectDataHandler EditProjektDeckblattOhnePostleitzahl { get; set; }
+		/// <summary>Edits the project's cover sheet without its postcode; no dialog here: nothing is edited.</summary>
+		public bool EditProjektDeckblattOhnePostleitzahl() => false;
 
 		public EditApplicationDataHandler EditApplicationDataHandler { get; set; }
 	}

@@ -13,6 +13,8 @@ using Talrovel.Core.Hydraulic.Abwasser.Exceptions;
 using Talrovel.Core.Hydraulic.Abwasser.Model;
 using Talrovel.Core.Hydraulic.Abwasser.Optionen;
 using Talrovel.Core.Hydraulic.Bauteile.Einbauteile;
+using Talrovel.Core.Hydraulic.Reporting.WasteWater;
+using Talrovel.Core.Hydraulic.Reporting.WasteWater.ReportOptions;
 using Talrovel.Core.Hydraulic.Services;
 using Talrovel.Core.Hydraulic.Teilstrecken;
 using Talrovel.Core.PipeNetwork.Model.Bauteile;
@@ -256,6 +258,46 @@ namespace Talrovel.Studio.Tests
 			Assert.Equal(new[] { "1" }, Lüftungsleitungen().Select(l => l.Handle.Value));
 			Assert.Equal("0", fremdeLinie.LayerID);
 			Assert.True(quickfix.DeletesMessage);
+		}
+
+		[Fact]
+		public void PrintAbwasserReportPreviewsAndDesignAbwasserReportHandsTheReportOfTheResultOn()
+		{
+			// Host services of the application not in the repo: the print variables, the user data, the message groups, the
+			// image highlighting, the article catalogue's manufacturers (the report stand-in does not read them), the layout manager.
+			_host.UnityContainer.RegisterType<Talrovel.Common.Printing.Contracts.Variables.IVariableEnvironmentProvider, Talrovel.Studio.Services.VariableEnvironmentProvider>();
+			_host.UnityContainer.RegisterInstance<Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository>(new Benutzerdaten());
+			_host.UnityContainer.RegisterInstance<Talrovel.Common.UiServices.Messages.IMessageGroupProvider>(new Meldungsgruppen());
+			_host.UnityContainer.RegisterInstance<Talrovel.Core.CadApi.ImageHighlighting.ICadImageHighlightService>(new Hervorhebung());
+			_host.UnityContainer.RegisterType<Talrovel.Material.Articles.Contract.Repositories.IManufacturerRepository>(new InjectionFactory(c => null));
+			var layoutManager = new LayoutManager();
+			_host.UnityContainer.RegisterInstance<Talrovel.Common.Printing.UI.IPrintServiceUI>(layoutManager);
+			Öffne();
+			Befehl("RecalculateResults");
+			Assert.True(_host.UnityContainer.Resolve<IPerspectiveController>().ActivatePerspective("AbwasserBerechnenPerspective"));
+			var vorschau = Path.Combine(Path.GetTempPath(), "WasteWaterReportModel.preview.txt");
+			File.Delete(vorschau);
+
+			_host.Run(new StringReader("PrintAbwasserReport\nDesignAbwasserReport\n"));
+
+			Assert.Contains("Befehl PrintAbwasserReport ausgeführt.", _output.ToString());
+			Assert.Contains("Befehl DesignAbwasserReport ausgeführt.", _output.ToString());
+			Assert.Contains("kzst-1-2-3-4", File.ReadAllText(vorschau));
+			var reportModel = Assert.IsType<WasteWaterReportModel>(layoutManager.ReportModel);
+			Assert.Equal("1", ((WasteWaterReportOptions)reportModel.Optionen).FließwegFilter);
+			reportModel.Refresh();
+			Assert.Equal(7, reportModel.Teilstrecken.Count);
+		}
+
+		private class Benutzerdaten : Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository { }
+		private class Meldungsgruppen : Talrovel.Common.UiServices.Messages.IMessageGroupProvider { }
+		private class Hervorhebung : Talrovel.Core.CadApi.ImageHighlighting.ICadImageHighlightService { }
+
+		/// <summary>The layout manager of the report engine: keeps the report model it was handed.</summary>
+		private class LayoutManager : Talrovel.Common.Printing.UI.IPrintServiceUI
+		{
+			public object ReportModel { get; private set; }
+			public void VerwalteReportLayouts(object reportModel) => ReportModel = reportModel;
 		}
 
 		[Fact]

@@ -39,7 +39,6 @@ namespace Talrovel.Studio.Tests
 			_host.UnityContainer.RegisterInstance<Talrovel.Common.UiServices.Messages.IMessageGroupProvider>(new Meldungsgruppen());
 			_host.UnityContainer.RegisterInstance<Talrovel.Core.CadApi.ImageHighlighting.ICadImageHighlightService>(new Hervorhebung());
 			_host.UnityContainer.RegisterInstance<Talrovel.Common.Printing.UI.IPrintServiceUI>(_layoutManager);
-			_host.UnityContainer.RegisterInstance<Talrovel.Studio.Hydraulic.Cad.Services.DrawingValidation.IZeichnungsValidierungsService>(new Zeichnungsprüfung());
 			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
 		}
 
@@ -80,19 +79,13 @@ namespace Talrovel.Studio.Tests
 			_host.UnityContainer.Resolve<Talrovel.Studio.Engine.Perspectives.IPerspectiveController>().ActivatePerspective("TrinkwasserBerechnenPerspective");
 
 		[Fact]
-		public void EditPotableWaterOptionsOpensTheOptionsEditor()
+		public void EditPotableWaterOptionsOpensTheOptionsEditorAndStartPotableWaterDimensioningOptionsWizardRunsTheWizard()
 		{
 			Öffne(Kaltwasserleitung);
 
-			Assert.Contains("Befehl EditPotableWaterOptions ausgeführt.", Führe("EditPotableWaterOptions"));
-		}
-
-		[Fact]
-		public void StartPotableWaterDimensioningOptionsWizardRunsTheWizard()
-		{
-			Öffne(Kaltwasserleitung);
-
-			Assert.Contains("Befehl StartPotableWaterDimensioningOptionsWizard ausgeführt.", Führe("StartPotableWaterDimensioningOptionsWizard"));
+			var ausgabe = Führe("EditPotableWaterOptions", "StartPotableWaterDimensioningOptionsWizard");
+			Assert.Contains("Befehl EditPotableWaterOptions ausgeführt.", ausgabe);
+			Assert.Contains("Befehl StartPotableWaterDimensioningOptionsWizard ausgeführt.", ausgabe);
 		}
 
 		[Fact]
@@ -161,30 +154,21 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
-		public void PrintTrinkwasserReportPreviewsTheReportOfTheResult()
+		public void PrintTrinkwasserReportPreviewsAndDesignTrinkwasserReportHandsTheReportToTheLayoutManager()
 		{
 			Öffne(Kaltwasserleitung);
 			BerechnenPerspektive();
+			var vorschau = Path.Combine(Path.GetTempPath(), "TrinkwasserReportModel.preview.txt");
+			File.Delete(vorschau);
 
-			Assert.Contains("Befehl PrintTrinkwasserReport ausgeführt.", Führe("RecalculateResults", "PrintTrinkwasserReport"));
-		}
-
-		[Fact]
-		public void DesignTrinkwasserReportHandsTheReportToTheLayoutManager()
-		{
-			Öffne(Kaltwasserleitung);
-			BerechnenPerspektive();
-
-			Assert.Contains("Befehl DesignTrinkwasserReport ausgeführt.", Führe("RecalculateResults", "DesignTrinkwasserReport"));
+			var ausgabe = Führe("RecalculateResults", "PrintTrinkwasserReport", "DesignTrinkwasserReport");
+			Assert.Contains("Befehl PrintTrinkwasserReport ausgeführt.", ausgabe);
+			Assert.Contains("Befehl DesignTrinkwasserReport ausgeführt.", ausgabe);
+			Assert.True(File.Exists(vorschau));
 			var reportModel = Assert.IsType<TrinkwasserReportModel>(_layoutManager.ReportModel);
 			Assert.Equal("1", reportModel.Optionen.FließwegFilter);
 			reportModel.Refresh();
 			Assert.Equal(new[] { "1" }, reportModel.Teilstrecken.Select(t => t.TeilstreckenId));
-		}
-
-		private class Zeichnungsprüfung : Talrovel.Studio.Hydraulic.Cad.Services.DrawingValidation.IZeichnungsValidierungsService
-		{
-			public void Validiere(string gewerkId) { }
 		}
 
 		private class Benutzerdaten : Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository { }

@@ -25,7 +25,7 @@ namespace Talrovel.Studio.Trinkwasser.Reports.Commands
     public class PrintTrinkwasserReportCommand
         : OverlayViewerCommand
     {
-        private TrinkwasserReportPrintService _abwassserPrintService;
+        private TrinkwasserReportPrintService _printService;
         private readonly StudioTrinkwasserReportPrintService _studioPrintService;
         private readonly IProjectServices _projectServices;
         private readonly IBerechnungsController _berechnungsController;
@@ -66,8 +66,8 @@ namespace Talrovel.Studio.Trinkwasser.Reports.Commands
         {
             using (ProgressIndicator.Show("Trinkwasserreport drucken..."))
             {
-                _abwassserPrintService = _studioPrintService.CreatePrintService();
-                _abwassserPrintService.Progress += ProgressIndicator.DefaultProgressEventHandler;
+                _printService = _studioPrintService.CreatePrintService();
+                _printService.Progress += ProgressIndicator.DefaultProgressEventHandler;
                 var projectDataTask = new GetProjectData(() =>
                 {
                     // The cover sheet is loaded through a deferred delegate, so the print service
@@ -79,12 +79,12 @@ namespace Talrovel.Studio.Trinkwasser.Reports.Commands
                 {
                     // DoEvents is attached only for this call and removed in finally, so an
                     // exception cannot leave it subscribed for later progress events.
-                    _abwassserPrintService.Progress += DoEvents;
-                    _masterReportModel = _abwassserPrintService.CreateReportModel(_berechnungsController.TryGetZuletztBerechnetesAuslegungsErgebnis(), projectDataTask);
+                    _printService.Progress += DoEvents;
+                    _masterReportModel = _printService.CreateReportModel(_berechnungsController.TryGetZuletztBerechnetesAuslegungsErgebnis(), projectDataTask);
                 }
                 finally
                 {
-                    _abwassserPrintService.Progress -= DoEvents;
+                    _printService.Progress -= DoEvents;
                 }
             }
 
@@ -120,12 +120,12 @@ namespace Talrovel.Studio.Trinkwasser.Reports.Commands
         {
             // Either field is null if preparation did not run or produced no model; returning null
             // then shows no preview.
-            if (_masterReportModel == null || _abwassserPrintService == null)
+            if (_masterReportModel == null || _printService == null)
             {
                 return null;
             }
 
-            return _abwassserPrintService.CreatePreviewControl(
+            return _printService.CreatePreviewControl(
                 _masterReportModel,
                 _studioConfigurationCommandsProvider.EditProjektDeckblattOhnePostleitzahl,
                 _studioConfigurationCommandsProvider.EditApplicationDataHandler);
