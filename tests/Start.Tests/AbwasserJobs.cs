@@ -280,6 +280,7 @@ namespace Talrovel.Studio.Tests
 
 			_host.Run(new StringReader("PrintAbwasserReport\nDesignAbwasserReport\n"));
 
+			Assert.Contains("Plug-in geladen: Talrovel.Studio.Abwasser.ReportModels (Talrovel.Studio.Abwasser.Reports)", _output.ToString());
 			Assert.Contains("Befehl PrintAbwasserReport ausgeführt.", _output.ToString());
 			Assert.Contains("Befehl DesignAbwasserReport ausgeführt.", _output.ToString());
 			Assert.Contains("kzst-1-2-3-4", File.ReadAllText(vorschau));
