@@ -80,6 +80,9 @@ namespace Talrovel.Studio
 			UnityContainer.RegisterType<IPickerDataRepository>(new ContainerControlledLifetimeManager(),
 				new InjectionFactory(c => new XmlPickerDataRepository(Path.Combine(programData, "Database", "Pickerdata.xml"))));
 			UnityContainer.RegisterType<IMaterialRepository, MaterialRepository>(new ContainerControlledLifetimeManager());
+			// The variables report headers and footers name, the user's data the print options keep.
+			UnityContainer.RegisterType<Talrovel.Common.Printing.Contracts.Variables.IVariableEnvironmentProvider, VariableEnvironmentProvider>();
+			UnityContainer.RegisterType<IUserDataRepository, UserDataRepository>(new ContainerControlledLifetimeManager());
 
 			Talrovel.Studio.Hydraulic.Cad.Entities.HydraulicCadEntities.Register();
 

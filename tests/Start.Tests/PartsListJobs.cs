@@ -1,0 +1,156 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Talrovel.Common.Partslist.Model;
+using Talrovel.Common.Partslist.Persistence;
+using Talrovel.Common.Domaintypes;
+using Talrovel.Core.Datanorm.Services.Import;
+using Microsoft.Practices.Unity;
+using Talrovel.Core.Hydraulic.Services.GewerkModel;
+using Talrovel.Studio.Hydraulic.Shared.Gewerke;
+using Xunit;
+
+namespace Talrovel.Studio.Tests
+{
+	/// <summary>The parts-list commands (042) and the trades' parts-list plug-ins (024, 029, 045, 060) through the start.</summary>
+	public class PartsListJobs : IDisposable
+	{
+		private readonly string _folder = Path.Combine(Path.GetTempPath(), "PartsListJobs_" + Guid.NewGuid().ToString("N"));
+		private readonly StringWriter _output = new StringWriter();
+		private readonly StudioHost _host;
+		private readonly string _programData;
+		private readonly string _hersteller;
+
+		public PartsListJobs()
+		{
+			// The program data the start ships, plus a manufacturer "geb" with its Datanorm catalogue (Hersteller\Hersteller.db).
+			_programData = Path.Combine(_folder, "ProgramData");
+			var mitgeliefert = Path.Combine(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location), "ProgramData");
+			foreach (var datei in Directory.GetFiles(mitgeliefert, "*", SearchOption.AllDirectories))
+			{
+				var ziel = Path.Combine(_programData, datei.Substring(mitgeliefert.Length + 1));
+				Directory.CreateDirectory(Path.GetDirectoryName(ziel));
+				File.Copy(datei, ziel);
+			}
+			_hersteller = Directory.CreateDirectory(Path.Combine(_programData, "Hersteller", "geb")).FullName;
+			File.WriteAllText(Path.Combine(_hersteller, "HerstellerInfo.xml"), "<Hersteller><Name>Geb GmbH</Name><Priorität>1</Priorität><Vdi3805Liste></Vdi3805Liste></Hersteller>");
+			var datanorm = Path.Combine(_folder, "geb.001");
+			File.WriteAllLines(datanorm, new[]
+			{
+				"V;050;Geb Preisliste",
+				"A;N;ROHR;Rohr;6 m;M;1;1;100;RG1;HG1;WG1",
+				"A;N;VENTIL;Ventil;;S;1;1;50;RG1;HG1;WG1",
+				"A;N;GRIFF;Griff;;S;1;1;10;RG1;HG1;WG1",
+				"A;N;SET;Ventil-Set;mit Griff;S;1;1;55;RG1;HG1;WG1",
+			}, Encoding.GetEncoding(850));
+			new DatanormImportfilter().ImportFiles(new[] { datanorm }, Path.Combine(_programData, "Hersteller", "Hersteller.db"), "geb");
+			Directory.CreateDirectory(Path.Combine(_programData, "Database", "Gliederungen"));
+
+			Environment.SetEnvironmentVariable("TALROVEL_PROGRAMDATA", _programData);
+			try
+			{
+				_host = new StudioHost(_output);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("TALROVEL_PROGRAMDATA", null);
+			}
+			// The legend service is registered by the labelling UI plug-in (009), not yet joined; the drawing's accentuation
+			// by the application.
+			_host.UnityContainer.RegisterType<Talrovel.Beschriftung.Shared.Services.Contracts.ILegendenService, Talrovel.Beschriftung.Shared.Services.Legende.LegendenService>();
+			_host.UnityContainer.RegisterType<Talrovel.Studio.CadApi.Services.ICadAccentuationService, Talrovel.Studio.CadApi.Services.CadAccentuationService>(new HierarchicalLifetimeManager());
+			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
+		}
+
+		public void Dispose() => Directory.Delete(_folder, true);
+
+		/// <summary>A riser scheme with a pipe layer of each trade and a heating pipe.</summary>
+		private const string Zeichnung =
+			"<Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" /><Layer Name=\"VL\" Gewerk=\"Heizung\" Rohr=\"true\" />"
+			+ "<Layer Name=\"SW\" Gewerk=\"EntWaesserung\" Rohr=\"true\" /><Line Handle=\"A1\" Layer=\"VL\" Start=\"0,0,0\" End=\"5,0,0\" />";
+
+		private string Öffne(string inhalt)
+		{
+			var fileName = Path.Combine(_folder, "zeichnung.xml");
+			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\">" + inhalt + "</Drawing>");
+			Assert.True(_host.OpenDrawing(fileName) != null, _output.ToString());
+			return fileName;
+		}
+
+		private string Führe(params string[] zeilen)
+		{
+			// What the commands write on the console (message boxes, progress) goes to the same output.
+			var konsole = Console.Out;
+			Console.SetOut(_output);
+			try
+			{
+				_host.Run(new StringReader(string.Join("\n", zeilen) + "\n"));
+			}
+			finally
+			{
+				Console.SetOut(konsole);
+			}
+			return _output.ToString();
+		}
+
+		[Fact]
+		public void PrintPartsList_builds_the_project_parts_list_from_the_drawings_list()
+		{
+			var zeichnung = Öffne(Zeichnung);
+			// The trade the user chose on the toolbar: heat/cooling load, whose drawings count as calculated (060).
+			_host.UnityContainer.Resolve<IGewerkController>().AktivesGewerk = Gewerk.HeizUndKühlLast;
+			StücklistenPersistor.Save(new Stückliste(new[] { new Stück { DatanormLink = new DatanormLink("geb", "ROHR"), Menge = 5, MengenEinheit = "Meter", Gewerk = "HeizUndKühlLast" } }),
+				StücklistenPersistor.BerechneStücklistenDateiName(zeichnung, null, true));
+
+			var ausgabe = Führe("PrintPartsList");
+
+			var projektStückliste = StücklistenPersistor.Load(Path.Combine(_folder, "Projektstückliste.stl"));
+			Assert.True(projektStückliste.Count() == 1, ausgabe);
+			Assert.Equal(("ROHR", 5.0), (projektStückliste.Single().DatanormLink.ArtikelId, projektStückliste.Single().Menge));
+			Assert.Contains("Stücklisten laden...", ausgabe);
+			// The report model's filter then subscribes through WindowsBase's PropertyChangedEventManager.AddHandler
+			// (.NET 4.5), which Mono's WindowsBase lacks: under Mono the report is not handed on.
+		}
+
+		[Fact]
+		public void ValidateAccessoriesRules_saves_the_faults_of_the_chosen_rule_file()
+		{
+			Öffne(Zeichnung);
+			var regeln = Path.Combine(_hersteller, "r.accessories");
+			File.WriteAllText(regeln, "<rules><rule id='A' quantity='ProStück'><conditions><condition field='manufacturer'><value>geb</value></condition>"
+				+ "<condition field='datanorm'><value>VENTIL</value></condition></conditions><articles><article manufacturer='geb' datanorm='FEHLT' quantity='1' /></articles></rule></rules>");
+			var log = Path.Combine(_folder, "Errors.log");
+
+			var ausgabe = Führe("ValidateAccessoriesRules", regeln, log);
+
+			Assert.Contains("Die Validierung hat Fehler entdeckt.", ausgabe);
+			Assert.Equal(new[] { "r.accessories -->", "Regel 'A': Fehler in den articles. Der DatanormLink 'geb-FEHLT' existiert nicht." }, File.ReadAllLines(log, Encoding.Default));
+		}
+
+		[Fact]
+		public void ValidateSetRules_saves_the_sets_whose_articles_are_missing()
+		{
+			Öffne(Zeichnung);
+			var sets = Path.Combine(_hersteller, "v.productSet");
+			File.WriteAllText(sets,
+				"<ArrayOfProduktSet xmlns='http://schemas.datacontract.org/2004/07/Talrovel.Core.Partslist.Services.Optimierung' xmlns:d='http://schemas.datacontract.org/2004/07/Talrovel.Common.Domaintypes'>"
+				+ "<ProduktSet><DatanormLink><d:HerstellerId>geb</d:HerstellerId><d:ArtikelId>SET</d:ArtikelId></DatanormLink><Name>Ventil-Set</Name><ProduktSetBestandteile>"
+				+ "<ProduktSetBestandteil><DatanormLink><d:HerstellerId>geb</d:HerstellerId><d:ArtikelId>FEHLT</d:ArtikelId></DatanormLink><Name>Ventil</Name></ProduktSetBestandteil>"
+				+ "</ProduktSetBestandteile><ProduktSetConditions i:nil='true' xmlns:i='http://www.w3.org/2001/XMLSchema-instance' /></ProduktSet></ArrayOfProduktSet>");
+			var log = Path.Combine(_folder, "Errors.log");
+			// The product data stand-in reads no VDI catalogues: the technical data of a program data folder without any.
+			((Talrovel.Core.Products.UnfilteredProductData)_host.UnityContainer.Resolve<Talrovel.Core.Products.IUnfilteredProductData>()).TechnischeDatenRepository =
+				new Talrovel.Core.Produktdaten.Repository.Repositories.TechnischeDatenRepository(new Talrovel.Core.Produktdaten.ITechnischeDatenProvider[0], new Talrovel.Common.UiServices.Progress.ProgressManager());
+
+			var ausgabe = Führe("ValidateSetRules", sets, log);
+
+			Assert.True(File.Exists(log), ausgabe);
+			Assert.Equal(new[]
+			{
+				"v.productSet -->",
+				"Produktset 'Ventil-Set': Der DatanormLink geb-FEHLT des Bestandteils 'Ventil' verweis auf einen Artikel, der in keiner VDI-Datei existiert.",
+			}, File.ReadAllLines(log, Encoding.Default));
+		}
+	}
+}
