@@ -82,7 +82,7 @@ namespace Printing.Tests
 			Assert.Contains("Plug-in geladen: TrinkwasserPartslistPlugin (Talrovel.Studio.Trinkwasser.Partslist)", _output.ToString());
 			Assert.Contains("Plug-in geladen: AbwasserPartslistPlugin (Talrovel.Studio.Abwasser.Partslist)", _output.ToString());
 			Assert.True(_zeichnung != null, _output.ToString());
-			foreach (var name in new[] { "PrintPartsList", "ValidateAccessoriesRules", "ValidateSetRules", "UpdateDatanormPrices" })
+			foreach (var name in new[] { "PrintPartsList", "ValidateAccessoriesRules", "ValidateSetRules", "UpdateDatanormPrices", "EditGliederungCommand" })
 			{
 				Assert.Contains(name, _host.CommandInterpreter.CommandNames);
 			}
