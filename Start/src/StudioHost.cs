@@ -68,6 +68,7 @@ namespace Talrovel.Studio
 			UnityContainer.RegisterType<IMessageCollection, DocumentMessageCollection>(new HierarchicalLifetimeManager());
 			UnityContainer.RegisterType<IExceptionHandler, DefaultExceptionHandler>();
 			UnityContainer.RegisterType<ITalrovelFileDialog, ConsoleFileDialog>();
+			UnityContainer.RegisterType<Talrovel.Common.UiServices.StandardDialogs.ISelectionDialog, ConsoleSelectionDialog>();
 			// What the application's own parts not in the repo register: the symbol library, the optimisation and
 			// check of the drawn network, the installed variant, the manufacturer choice and the choice lists of the options
 			// (from ProgramData), the article repository.

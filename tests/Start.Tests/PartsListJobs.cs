@@ -152,5 +152,22 @@ namespace Talrovel.Studio.Tests
 				"Produktset 'Ventil-Set': Der DatanormLink geb-FEHLT des Bestandteils 'Ventil' verweis auf einen Artikel, der in keiner VDI-Datei existiert.",
 			}, File.ReadAllLines(log, Encoding.Default));
 		}
+
+		[Fact]
+		public void UpdateDatanormPrices_reads_the_price_file_into_the_chosen_manufacturers_catalogue()
+		{
+			Öffne(Zeichnung);
+			var preise = Path.Combine(_folder, "preise.001");
+			File.WriteAllLines(preise, new[] { "V;050;Geb Preise", "P;A;ROHR;1;12345" });
+
+			var ausgabe = Führe("UpdateDatanormPrices", preise, "1");
+
+			Assert.Contains("1: ", ausgabe);
+			Assert.Contains("1 Preise des Herstellers Geb GmbH erfolgreich aktualisiert.", ausgabe);
+			using (var datanorm = new Talrovel.Core.Datanorm.Model.DatanormRepository(Path.Combine(_programData, "Hersteller", "Hersteller.db")))
+			{
+				Assert.Equal(123.45m, datanorm.TryGetArtikel(new DatanormLink("geb", "ROHR")).Preis);
+			}
+		}
 	}
 }
