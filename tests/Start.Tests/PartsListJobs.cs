@@ -8,7 +8,10 @@ using Talrovel.Common.Domaintypes;
 using Talrovel.Core.Datanorm.Services.Import;
 using Microsoft.Practices.Unity;
 using Talrovel.Core.Hydraulic.Services.GewerkModel;
+using Talrovel.Core.Partslist.Generator;
+using Talrovel.Studio.Hydraulic.Shared.Extensions;
 using Talrovel.Studio.Hydraulic.Shared.Gewerke;
+using Talrovel.Studio.Partslist.Glue;
 using Xunit;
 
 namespace Talrovel.Studio.Tests
@@ -111,6 +114,29 @@ namespace Talrovel.Studio.Tests
 			Assert.Contains("Stücklisten laden...", ausgabe);
 			// The report model's filter then subscribes through WindowsBase's PropertyChangedEventManager.AddHandler
 			// (.NET 4.5), which Mono's WindowsBase lacks: under Mono the report is not handed on.
+		}
+
+		[Fact]
+		public void Each_trade_of_the_drawing_gets_its_parts_list_generators_and_updater()
+		{
+			Öffne(Zeichnung);
+			var dokument = _host.ProjectServices.ActiveProject.ActiveDocument;
+			string[] Generatoren(IGewerk gewerk) => dokument.GetGewerkContainer(gewerk).ResolveAll<IGewerkStücklistenGenerator>().Select(g => g.GetType().Name).OrderBy(n => n).ToArray();
+			string Updater(IGewerk gewerk) => dokument.GetGewerkContainer(gewerk).Resolve<IPartsListUpdater>().GetType().Name;
+
+			Assert.Equal(new[] { "TrinkwasserGewerkStücklistenCompletionService", "TrinkwasserGewerkStücklistenGenerator" }, Generatoren(Gewerk.Trinkwasser));
+			Assert.Equal(new[] { "GewerkStücklistenGenerator" }, Generatoren(Gewerk.Heizung));
+			Assert.Equal(new[] { "AbwasserGewerkStücklistenCompletionService", "AbwasserGewerkStücklistenGenerator" }, Generatoren(Gewerk.Abwasser));
+			Assert.Equal(new[] { "GewerkPartsListUpdater", "GewerkPartsListUpdater", "GewerkPartsListUpdater", "AlteGewerkePartsListUpdater" },
+				new IGewerk[] { Gewerk.Trinkwasser, Gewerk.Heizung, Gewerk.Abwasser, Gewerk.HeizUndKühlLast }.Select(Updater));
+
+			// The completion services read the product data of both sanitary trades and the material options of the drawing.
+			var abwasser = (GewerkStücklistenCompletionService)dokument.GetGewerkContainer(Gewerk.Abwasser).Resolve<IGewerkStücklistenGenerator>(typeof(GewerkStücklistenCompletionService).ToString());
+			var abhängigkeiten = abwasser.GetDependencies();
+			Assert.NotNull(abhängigkeiten.MaterialProductData);
+			Assert.NotNull(abhängigkeiten.HaustechnikProductData);
+			var trinkwasser = (GewerkStücklistenCompletionService)dokument.GetGewerkContainer(Gewerk.Trinkwasser).Resolve<IGewerkStücklistenGenerator>(typeof(GewerkStücklistenCompletionService).ToString());
+			Assert.NotNull(trinkwasser.GetDependencies().HaustechnikProductData);
 		}
 
 		[Fact]
