@@ -10,7 +10,6 @@ using Microsoft.Practices.Unity;
 using Talrovel.Core.Hydraulic.Services.GewerkModel;
 using Talrovel.Core.Partslist.Generator;
 using Talrovel.Studio.Hydraulic.Shared.Extensions;
-using Talrovel.Studio.Hydraulic.Shared.Gewerke;
 using Talrovel.Studio.Partslist.Glue;
 using Xunit;
 
@@ -98,20 +97,19 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
-		public void PrintPartsList_builds_the_project_parts_list_from_the_drawings_list()
+		public void PrintPartsList_builds_the_project_parts_list_from_the_calculated_drawings_list()
 		{
-			var zeichnung = Öffne(Zeichnung);
-			// The trade the user chose on the toolbar: heat/cooling load, whose drawings count as calculated (060).
-			_host.UnityContainer.Resolve<IGewerkController>().AktivesGewerk = Gewerk.HeizUndKühlLast;
-			StücklistenPersistor.Save(new Stückliste(new[] { new Stück { DatanormLink = new DatanormLink("geb", "ROHR"), Menge = 5, MengenEinheit = "Meter", Gewerk = "HeizUndKühlLast" } }),
-				StücklistenPersistor.BerechneStücklistenDateiName(zeichnung, null, true));
+			// A drinking-water drawing (the trade active on opening) with the parts list it was saved with.
+			var zeichnung = Öffne("<Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" Berechnungsrelevant=\"true\" /><Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"3,0,0\" />");
+			StücklistenPersistor.Save(new Stückliste(new[] { new Stück { DatanormLink = new DatanormLink("geb", "ROHR"), Menge = 5, MengenEinheit = "Meter", Gewerk = "Trinkwasser" } }),
+				StücklistenPersistor.BerechneStücklistenDateiName(zeichnung, "Trinkwasser", true));
 
-			var ausgabe = Führe("PrintPartsList");
+			var ausgabe = Führe("RecalculateResults", "PrintPartsList");
 
+			Assert.Contains("Befehl RecalculateResults ausgeführt.", ausgabe);
 			var projektStückliste = StücklistenPersistor.Load(Path.Combine(_folder, "Projektstückliste.stl"));
 			Assert.True(projektStückliste.Count() == 1, ausgabe);
 			Assert.Equal(("ROHR", 5.0), (projektStückliste.Single().DatanormLink.ArtikelId, projektStückliste.Single().Menge));
-			Assert.Contains("Stücklisten laden...", ausgabe);
 			// The report model's filter then subscribes through WindowsBase's PropertyChangedEventManager.AddHandler
 			// (.NET 4.5), which Mono's WindowsBase lacks: under Mono the report is not handed on.
 		}
