@@ -68,6 +68,7 @@ namespace Talrovel.Studio
 			UnityContainer.RegisterType<IMessageCollection, DocumentMessageCollection>(new HierarchicalLifetimeManager());
 			UnityContainer.RegisterType<IExceptionHandler, DefaultExceptionHandler>();
 			UnityContainer.RegisterType<ITalrovelFileDialog, ConsoleFileDialog>();
+			UnityContainer.RegisterType<Talrovel.Common.UiServices.StandardDialogs.ISelectionDialog, ConsoleSelectionDialog>();
 			// What the application's own parts not in the repo register: the symbol library, the optimisation and
 			// check of the drawn network, the installed variant, the manufacturer choice and the choice lists of the options
 			// (from ProgramData), the article repository.
@@ -80,6 +81,9 @@ namespace Talrovel.Studio
 			UnityContainer.RegisterType<IPickerDataRepository>(new ContainerControlledLifetimeManager(),
 				new InjectionFactory(c => new XmlPickerDataRepository(Path.Combine(programData, "Database", "Pickerdata.xml"))));
 			UnityContainer.RegisterType<IMaterialRepository, MaterialRepository>(new ContainerControlledLifetimeManager());
+			// The variables report headers and footers name, the user's data the print options keep.
+			UnityContainer.RegisterType<Talrovel.Common.Printing.Contracts.Variables.IVariableEnvironmentProvider, VariableEnvironmentProvider>();
+			UnityContainer.RegisterType<IUserDataRepository, UserDataRepository>(new ContainerControlledLifetimeManager());
 
 			Talrovel.Studio.Hydraulic.Cad.Entities.HydraulicCadEntities.Register();
 
