@@ -48,7 +48,6 @@ namespace Talrovel.Studio
 			ServiceLocator.SetUnityContainer(null);
 			ActiveDocumentEventAggregator.ActiveDocument = null;
 
-			UnityContainer.RegisterInstance<IUnityContainer>(UnityContainer);
 			UnityContainer.RegisterType<IGlobalEventAggregator, GlobalEventAggregator>(new ContainerControlledLifetimeManager());
 			UnityContainer.RegisterType<IActiveDocumentEventAggregator, ActiveDocumentEventAggregator>(new ContainerControlledLifetimeManager());
 			UnityContainer.RegisterType<IPluginService, PluginService>(new ContainerControlledLifetimeManager());

@@ -59,8 +59,11 @@ namespace Talrovel.Core.Hydraulic.Reporting.Heating
 			set => base.Optionen = value;
 		}
 
+		// Not for the report engine (it reads the model's browsable properties): the result's object graph.
+		[System.ComponentModel.Browsable(false)]
 		public IHeizungsAuslegungsErgebnis AuslegungsErgebnis { get; }
 
+		[System.ComponentModel.Browsable(false)]
 		public Func<ProjektDeckblatt> ProjektDeckblattFactory { get; }
 
 		public List<HeizungsReportTeilstrecke> Teilstrecken { get; } = new List<HeizungsReportTeilstrecke>();

@@ -32,6 +32,7 @@ using Talrovel.Studio.Heizung.Views.ToolViews;
 using Talrovel.Studio.Hydraulic.Shared.Contracts;
 using Talrovel.Studio.Hydraulic.Shared.Extensions;
 using Talrovel.Studio.Hydraulic.Shared.Gewerke;
+using Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar;
 using Talrovel.Studio.UI.WPF.Views;
 using Xunit;
 
@@ -46,9 +47,13 @@ namespace Talrovel.Studio.Tests
 		private readonly StudioHost _host;
 		private readonly IDwgDocument _zeichnung;
 
-		/// <summary>A riser scheme with a heating flow pipe (0,0 to 5,0 and up to 5,3) and an injection-line transition at its end.</summary>
+		/// <summary>
+		/// A riser scheme with a heating flow pipe (0,0 to 5,0 and up to 5,3) and an injection-line transition at its end; the
+		/// drinking-water layer of the template is there too (the layer manager selects a layer of the first trade on open).
+		/// </summary>
 		private const string Heizungsnetz =
-			"<Layer Name=\"VL\" Gewerk=\"Heizung\" Rohr=\"true\" Berechnungsrelevant=\"true\" />"
+			"<Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" />"
+			+ "<Layer Name=\"VL\" Gewerk=\"Heizung\" Rohr=\"true\" Berechnungsrelevant=\"true\" />"
 			+ "<Line Handle=\"A1\" Layer=\"VL\" Start=\"0,0,0\" End=\"5,0,0\" />"
 			+ "<Line Handle=\"A2\" Layer=\"VL\" Start=\"5,0,0\" End=\"5,3,0\" />"
 			+ "<BlockReference Handle=\"B1\" Layer=\"VL\" Block=\"HZ_UEBERGANG\" Position=\"5,3,0\"><Data Name=\"SymbolId\" Value=\"UEBERGANG_EINSPRITZLEITUNG\" /></BlockReference>";
@@ -60,13 +65,14 @@ namespace Talrovel.Studio.Tests
 			// The legend service of the trade's analysis panel is registered by the labelling UI plug-in (009), not yet joined.
 			_host.UnityContainer.RegisterType<ILegendenService, LegendenService>();
 			// Host services of the application not in the repo: the drawing's accentuation, the print variables and user
-			// data, message groups, image highlighting, the report layout manager.
+			// data, message groups, image highlighting, the report layout manager, the wait cursor.
 			_host.UnityContainer.RegisterType<Talrovel.Studio.CadApi.Services.ICadAccentuationService, Talrovel.Studio.CadApi.Services.CadAccentuationService>(new HierarchicalLifetimeManager());
 			_host.UnityContainer.RegisterType<Talrovel.Common.Printing.Contracts.Variables.IVariableEnvironmentProvider, Talrovel.Studio.Services.VariableEnvironmentProvider>();
 			_host.UnityContainer.RegisterInstance<Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository>(new Benutzerdaten());
 			_host.UnityContainer.RegisterInstance<IMessageGroupProvider>(new Meldungsgruppen());
 			_host.UnityContainer.RegisterInstance<Talrovel.Core.CadApi.ImageHighlighting.ICadImageHighlightService>(new Hervorhebung());
 			_host.UnityContainer.RegisterInstance<Talrovel.Common.Printing.UI.IPrintServiceUI>(_layoutManager);
+			_host.UnityContainer.RegisterInstance<Talrovel.Common.WPF.Services.IUiServices>(new Oberfläche());
 			_host.UnityContainer.RegisterInstance<Talrovel.Studio.Hydraulic.Cad.Services.DrawingValidation.IZeichnungsValidierungsService>(new Zeichnungsprüfung());
 			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
 			var fileName = Path.Combine(_folder, "heizung.xml");
@@ -74,7 +80,7 @@ namespace Talrovel.Studio.Tests
 			_zeichnung = (IDwgDocument)_host.OpenDrawing(fileName);
 			Assert.True(_zeichnung != null, _output.ToString());
 			// The trade the user chose on the toolbar.
-			_zeichnung.UnityContainer.Resolve<IGewerkController>().AktivesGewerk = HeizungsGewerk.Gewerk;
+			_zeichnung.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerk = HeizungsGewerk.Gewerk;
 		}
 
 		public void Dispose() => Directory.Delete(_folder, true);
@@ -119,7 +125,9 @@ namespace Talrovel.Studio.Tests
 
 			Assert.Contains("Befehl RecalculateResults ausgeführt.", _output.ToString());
 			Assert.Equal(AuslegungsStatus.Berechnet, Controller.AuslegungsStatus);
-			Assert.Equal(new[] { "A1", "A2", "B1" }, ergebnis.Teilstrecken.Select(t => t.TeilstreckenId).OrderBy(id => id));
+			// The transition block carries no connections (the component library stand-in holds no symbols): it is no part
+			// of the captured network.
+			Assert.Equal(new[] { "A1", "A2" }, ergebnis.Teilstrecken.Select(t => t.TeilstreckenId).OrderBy(id => id));
 			// A current result is not calculated again.
 			_host.RunCommand("RecalculateResults");
 			Assert.Contains("Befehl RecalculateResults ist zur Zeit nicht verfügbar.", _output.ToString());
@@ -163,11 +171,14 @@ namespace Talrovel.Studio.Tests
 		[Fact]
 		public void DesignHeizungsReportHandsTheHeatingReportToTheLayoutManagerInTheCalculationPerspective()
 		{
+			// In the drawing perspective.
+			var perspektiven = _host.UnityContainer.Resolve<IPerspectiveController>();
+			Assert.True(perspektiven.ActivatePerspective("HeizungZeichnenPerspective"));
 			_host.RunCommand("DesignHeizungsReport");
 			Assert.Contains("Befehl DesignHeizungsReport ist zur Zeit nicht verfügbar.", _output.ToString());
 
 			// Switching to the calculation perspective calculates the result.
-			_host.UnityContainer.Resolve<IPerspectiveController>().ActivatePerspective("HeizungBerechnenPerspective");
+			Assert.True(perspektiven.ActivatePerspective("HeizungBerechnenPerspective"));
 			_host.RunCommand("DesignHeizungsReport");
 
 			var report = Assert.IsType<HeizungsReportModel>(_layoutManager.ReportModel);
@@ -261,6 +272,11 @@ namespace Talrovel.Studio.Tests
 		private class Benutzerdaten : Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository { }
 		private class Meldungsgruppen : IMessageGroupProvider { }
 		private class Hervorhebung : Talrovel.Core.CadApi.ImageHighlighting.ICadImageHighlightService { }
+
+		private class Oberfläche : Talrovel.Common.WPF.Services.IUiServices
+		{
+			public IDisposable CreateWaitCursor() => new MemoryStream();
+		}
 
 		/// <summary>The layout manager of the report engine: keeps the report model it was handed.</summary>
 		private class LayoutManager : Talrovel.Common.Printing.UI.IPrintServiceUI
