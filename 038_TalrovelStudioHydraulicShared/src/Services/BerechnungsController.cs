@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Talrovel.Common.UiServices.MessageBox;
 using Talrovel.Common.UiServices.Messages;
@@ -24,7 +26,7 @@ namespace Talrovel.Studio.Hydraulic.Shared.Services
 	/// trade's kernel, calculates them and keeps the last result until the network, a component, a section or the
 	/// options change.
 	/// </summary>
-	public abstract class BerechnungsController<TCapturingOptions, TBerechnungsOptions> : IBerechnungsControllerExtensions
+	public abstract class BerechnungsController<TCapturingOptions, TBerechnungsOptions> : IBerechnungsControllerExtensions, INotifyPropertyChanged
 	{
 		private readonly IGewerk _gewerk;
 		private readonly INetzwerkErfassungsController _netzwerkErfassungsController;
@@ -61,9 +63,32 @@ namespace Talrovel.Studio.Hydraulic.Shared.Services
 			_optionenStatusProviderFactory = optionenStatusProviderFactory;
 		}
 
-		public AuslegungsStatus AuslegungsStatus { get; protected set; }
+		private AuslegungsStatus _auslegungsStatus;
+		private TeilstreckenErfassungsStatus _teilstreckenErfassungsStatus;
 
-		public TeilstreckenErfassungsStatus TeilstreckenErfassungsStatus { get; private set; }
+		/// <summary>The selection view models listen to the statuses (PropertyChanged).</summary>
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		public AuslegungsStatus AuslegungsStatus
+		{
+			get => _auslegungsStatus;
+			protected set => SetzeStatus(ref _auslegungsStatus, value);
+		}
+
+		public TeilstreckenErfassungsStatus TeilstreckenErfassungsStatus
+		{
+			get => _teilstreckenErfassungsStatus;
+			private set => SetzeStatus(ref _teilstreckenErfassungsStatus, value);
+		}
+
+		private void SetzeStatus<T>(ref T status, T value, [CallerMemberName] string propertyName = null)
+		{
+			if (!Equals(status, value))
+			{
+				status = value;
+				PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
 
 		public IImmutableOptions Options => _auslegungsOptionenController.BerechnungOptions as IImmutableOptions;
 
