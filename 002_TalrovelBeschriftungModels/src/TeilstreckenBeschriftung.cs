@@ -60,7 +60,7 @@ namespace Talrovel.Beschriftung.Models
                 // Only a finished sizing shows the pipe's nominal width. Without this check a
                 // leftover pipe from an earlier run would show a width and suggest the calculation
                 // is complete.
-                if (_berechnungsController.AuslegungsStatus == AuslegungsStatus.Ausgelegt) //wenn wir nicht ausgelgt sind, kann es sein, dass noch ein Rohr gesetzt ist. Dann wird eine Nennweite angezeigt und die Benutzer denken, die Berechnung ist bis auf den Schritt der Report Erstellung fertig.
+                if (_berechnungsController.AuslegungsStatus == AuslegungsStatus.Berechnet) //wenn wir nicht ausgelgt sind, kann es sein, dass noch ein Rohr gesetzt ist. Dann wird eine Nennweite angezeigt und die Benutzer denken, die Berechnung ist bis auf den Schritt der Report Erstellung fertig.
                 {
                     var rohr = Teilstrecke.Rohr;
                     // A sized section without a pipe yields null rather than a width.

@@ -25,14 +25,6 @@ namespace Talrovel.Core.Hydraulic.Contracts
 
 namespace Talrovel.Core.Hydraulic.Model
 {
-	/// <summary>How the insulation of a section is found.</summary>
-	public enum DämmstoffBerechnungsArt
-	{
-		Keine,
-		ÜberProduktFolge,
-		Enstpsrechend_DIN_EN_806_4_A2_Abbildung_1
-	}
-
 	[Serializable] public partial class AuslegungsErgebnis { }
 
 	public partial class ErgebnisModell
