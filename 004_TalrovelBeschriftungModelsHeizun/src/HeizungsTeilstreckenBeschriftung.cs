@@ -18,7 +18,7 @@ namespace Talrovel.Beschriftung.Models.Heizung
     /// </summary>
     [BeschriftungsModel(typeof(Talrovel.Core.Hydraulic.Teilstrecken.Teilstrecke))]
     [BeschriftungsModel(typeof(HeizungsTeilstrecke))]
-    internal class HeizungsTeilstreckenBeschriftung : TeilstreckenBeschriftung
+    public class HeizungsTeilstreckenBeschriftung : TeilstreckenBeschriftung
     {
         public HeizungsTeilstreckenBeschriftung(IProductData productData, IBerechnungsController berechnungsController) : base(productData, berechnungsController)
         {

@@ -22,7 +22,7 @@ namespace Talrovel.Beschriftung.Models.Abwasser
     /// </summary>
     [BeschriftungsModel(typeof(Teilstrecke))]
     [BeschriftungsModel(typeof(AbwasserTeilstrecke))]
-    internal class AbwasserTeilstreckenBeschriftung : TeilstreckenBeschriftung
+    public class AbwasserTeilstreckenBeschriftung : TeilstreckenBeschriftung
     {
         private readonly SollFüllungsGradOptionErmittlungsRegel _sollFüllungsGradErmittlungsRegel;
 
