@@ -9,7 +9,7 @@ using Talrovel.Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes;
 using Talrovel.Core.Hydraulic.Teilstrecken;
 using Talrovel.Core.Hydraulic.UI.Fluid.ViewModels.PropertyGrid.Bauteile;
 using Talrovel.Core.PipeNetwork.Model.Bauteile;
-using Talrovel.Material.TechnicalData;
+using Talrovel.Core.Produktdaten;
 using System;
 using System.ComponentModel.DataAnnotations;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using Talrovel.Beschriftung.Models.Extensions;
 using Talrovel.Beschriftung.Neu.Services;
 using Talrovel.Beschriftung.Neu.Services.Attributes;
-using Talrovel.Beschriftung.Neu.Services.Trinkwasser;
 using Talrovel.Common.Services.Contracts;
 using Talrovel.Core.Hydraulic.Fließwege;
 using Talrovel.Core.Hydraulic.Trinkwasser.Bauteile.Einbauteile.Verbraucher;

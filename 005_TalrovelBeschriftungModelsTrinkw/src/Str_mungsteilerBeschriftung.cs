@@ -7,9 +7,9 @@ using Talrovel.Core.Hydraulic.Trinkwasser.Bauteile.KomplexeBauteile.Strömungste
 using Talrovel.Core.Hydraulic.Trinkwasser.Bauteile.Ergebnisse;
 using Talrovel.Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes;
 using Talrovel.Core.Hydraulic.UI.Trinkwasser.ViewModels.PropertyGrid.Bauteile;
-using Talrovel.Material.TechnicalData;
-using Talrovel.Material.TechnicalData.Exceptions;
-using Talrovel.Material.TechnicalData.TrinkwasserArmaturen;
+using Talrovel.Core.Produktdaten;
+using Talrovel.Core.Produktdaten.Exceptions;
+using Talrovel.Core.Produktdaten.Armaturen;
 
 namespace Talrovel.Beschriftung.Models.Trinkwasser;
 

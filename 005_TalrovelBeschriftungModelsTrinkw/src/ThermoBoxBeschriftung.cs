@@ -45,11 +45,11 @@ internal class ThermoBoxBeschriftung : ThermoBoxEditorViewModel, IBeschriftungsM
     public Teilstrecke TeilstreckePwhc => _teilstreckePwhc.Value;
 
     [Display(Name = "Druckverlust Entnahme", GroupName = "Hydraulische Daten")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     public DruckVerlust DruckverlustPwc => TeilstreckePwc.AuslegungsFall.BerechneDruckverlust(Wasser.Fluid, ThermoBox.PwcEingang);
 
     [Display(Name = "Druckverlust Zirkulation", GroupName = "Hydraulische Daten")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     public DruckVerlust DruckverlustPwhc => TeilstreckePwhc.GetTeilstreckenDatenDesBetriebsFalls(BetriebsFall.Zirkulation)
                                                            .BerechneDruckverlust(Wasser.Fluid, ThermoBox.PwhcEingang);
 

@@ -40,11 +40,11 @@ internal class ThermoStationBeschriftung : ThermoStationEditorViewModel, IBeschr
     public Teilstrecke TeilstreckePwhAusgang => _teilstreckePwhAusgang.Value;
 
     [Display(Name = "Druckverlust PWC", GroupName = "Hydraulische Daten")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     public DruckVerlust DruckverlustPwc => TeilstreckePwcAusgang.AuslegungsFall.BerechneDruckverlust(Wasser.Fluid, ThermoStation.PwcAusgang);
 
     [Display(Name = "Druckverlust PWH", GroupName = "Hydraulische Daten")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     public DruckVerlust DruckverlustPwh => TeilstreckePwhAusgang.AuslegungsFall.BerechneDruckverlust(Wasser.Fluid, ThermoStation.PwhAusgang);
 
     public object ZuBeschriftendesBauteil

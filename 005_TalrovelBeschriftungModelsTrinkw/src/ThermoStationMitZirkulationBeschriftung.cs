@@ -5,7 +5,7 @@ using Talrovel.Beschriftung.Models.Fluid;
 using Talrovel.Beschriftung.Neu.Services;
 using Talrovel.Beschriftung.Neu.Services.Attributes;
 using Talrovel.Common.Domaintypes.Thermodynamik;
-using Talrovel.Common.DomainTypes;
+using Talrovel.Common.Domaintypes;
 using Talrovel.Common.Physics.Fluids;
 using Talrovel.Core.Hydraulic.Fluid.Bedingungen;
 using Talrovel.Core.Hydraulic.Fluid.Extensions;
@@ -260,7 +260,6 @@ namespace Talrovel.Beschriftung.Models.Trinkwasser
 	/// model is picked depends on how the registry resolves duplicates.
 	/// </summary>
 	[BeschriftungsModel(typeof(SpeicherTrinkwasserErwärmerMitZirkulation))]
-	[BeschriftungsModel(typeof(SpeicherTrinkwasserErwärmer))]
 	class SpeicherTrinkwasserErwärmerMitZirkulationBeschriftung :
 		SpeicherTrinkwasserErwärmerMitZirkulationEditorViewModel,
 		IBeschriftungsModel

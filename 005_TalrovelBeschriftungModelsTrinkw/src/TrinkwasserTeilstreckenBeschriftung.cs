@@ -44,7 +44,7 @@ internal class TrinkwasserTeilstreckenBeschriftung : TeilstreckenBeschriftung
     public string Druckstufe => DruckstufeVonTeilstrecke?.ToString();
 
     [Display(Name = "Entnahmevolumenstrom")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     [Common.WPF.Attributes.PropertyFormat(FormatStringMitEinheit = "Vs+Vd={0:LS2}l/s")]
     public Volumenstrom EntnahmeVolumenstrom => Teilstrecke.AuslegungsFall.GetTrinkwasserDaten().Volumenstrom ?? Volumenstrom.Zero;
 
@@ -58,7 +58,7 @@ internal class TrinkwasserTeilstreckenBeschriftung : TeilstreckenBeschriftung
 
 
     [Display(Name = "Zirkulationsvolumenstrom")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     [Common.WPF.Attributes.PropertyFormat(FormatStringMitEinheit = "{0:LH0}l/h")]
     public Volumenstrom? ZirkulationsVolumenstrom
     {
@@ -76,12 +76,12 @@ internal class TrinkwasserTeilstreckenBeschriftung : TeilstreckenBeschriftung
     }
 
     [Display(Name = "Zirkulierend")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     public string Zirkulierend => Teilstrecke.IstZirkulierend ? "ja" : "nein";
 
 
     [Display(Name = "Wärmeverlust")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     public Leistung? Wärmeverlust
     {
         get
@@ -98,7 +98,7 @@ internal class TrinkwasserTeilstreckenBeschriftung : TeilstreckenBeschriftung
     }
 
     [Display(Name = "Eingangstemperatur")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     public Temperatur? EingangsTemperatur
     {
         get
@@ -112,7 +112,7 @@ internal class TrinkwasserTeilstreckenBeschriftung : TeilstreckenBeschriftung
     }
 
     [Display(Name = "Ausgangstemperatur")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     public Temperatur? AusgangsTemperatur
     {
         get
@@ -126,21 +126,21 @@ internal class TrinkwasserTeilstreckenBeschriftung : TeilstreckenBeschriftung
     }
 
     [Display(Name = "Druckverlust Strömungsteiler")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     public DruckVerlust DruckVerlustAusStrömungsteilern => Teilstrecke.AuslegungsFall.GetTrinkwasserDaten().DruckVerlustAusStrömungsteilern;
 
     [Display(Name = "Druckverlust Apparate")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     public DruckVerlust DruckVerlustAusApparaten => Teilstrecke.AuslegungsFall.GetTrinkwasserDaten().DruckVerlustAusApparaten;
 
     [Display(Name = "Summendurchfluss Summe Vr")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     [Common.WPF.Attributes.PropertyFormat(FormatStringMitEinheit = "Summe Vr={0:LS2}l/s")]
     public Volumenstrom? Summenvolumenstrom =>
         Teilstrecke.AuslegungsFall.TryGetErgebnis(out ITeilstreckenVolumenstromDetails volumenstromErgebnis) ? volumenstromErgebnis.SummenVolumenstromAllerVerbraucher : null;
 
     [Display(Name = "Spitzendurchfluss Vs")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     [Common.WPF.Attributes.PropertyFormat(FormatStringMitEinheit = "Vs={0:LS2}l/s")]
     public Volumenstrom Spitzenvolumenstrom => Teilstrecke.AuslegungsFall.TryGetErgebnis(out ITeilstreckenVolumenstromDetails volumenstromErgebnis)
                                                    ? volumenstromErgebnis.AuslegungsVolumenstrom - volumenstromErgebnis.VolumenstromAllerDauerVerbraucher
@@ -150,38 +150,38 @@ internal class TrinkwasserTeilstreckenBeschriftung : TeilstreckenBeschriftung
     public Temperatur? Umgebungstemperatur => Teilstrecke.UmgebungsTemperatur;
 
     [Display(Name = "Druckverlust Z")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     public DruckVerlust DruckVerlustAusEinzelwiderständenMitZetaWert => Teilstrecke.AuslegungsFall.GetTrinkwasserDaten().DruckVerlustAusEinzelwiderständenMitZetaWert;
 
     [Display(Name = "Druckverlust l*R")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     public DruckVerlust DruckverlustAusRohrreibung => Teilstrecke.AuslegungsFall.GetTrinkwasserDaten().DruckVerlustAusRohrreibung;
 
     [Display(Name = "Druckverlust l*R+Z")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     public DruckVerlust DruckverlustAusRohrreibungUndEinzelwiderständenMitZetaWert => DruckverlustAusRohrreibung + DruckVerlustAusEinzelwiderständenMitZetaWert;
 
     [Display(Name = "Summe aller Zetawerte")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     public ZetaWert SummeDerWiderstandsbeiwerte => Teilstrecke.AuslegungsFall.GetTrinkwasserDaten().GetZetaWert();
 
     [Display(Name = "Gedämmt nach EN 806")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     public string Gedämmt => Teilstrecke.Dämmung.DämmstoffBerechnungsArt != DämmstoffBerechnungsArt.KeineDämmung
                                  ? "-TI"
                                  : string.Empty;
 
     [Display(Name = "Rohrreibungsdruckgefälle R")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     [Common.WPF.Attributes.PropertyFormat(FormatStringMitEinheit = "{0:HPPM2}hPa/m")]
     public RWert Rohrreibungsdruckgefälle => Teilstrecke.AuslegungsFall.GetTrinkwasserDaten().Rwert;
 
     [Display(Name = "Mittlere Fließgeschwindigkeit")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     [Common.WPF.Attributes.PropertyFormat(FormatStringMitEinheit = "{0:MS2}m/s")]
     public StrömungsGeschwindigkeit Fließgeschwindigkeit => Teilstrecke.AuslegungsFall.GetTrinkwasserDaten().MittlereFließGeschwindigkeit;
 
     [Display(Name = "Anzahl Objekte natürlicher Wasserwechsel")]
-    [UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
+    [Core.Hydraulic.UI.Common.ViewModels.PropertyGrid.Attributes.IstErgebnisProperty]
     public string AnzahlAnhängigeWasserwechselVerbraucher => Teilstrecke.AuslegungsFall.GetTrinkwasserDaten().AnzahlAnhängigeWasserwechselVerbraucher?.ToString() ?? string.Empty;
 }

@@ -78,15 +78,6 @@ namespace Talrovel.Core.Hydraulic.Teilstrecken
 	}
 }
 
-namespace Talrovel.Core.Hydraulic.Fluid
-{
-	/// <summary>A fitting with a flow coefficient.</summary>
-	public partial interface IArmatur
-	{
-		Talrovel.Common.Domaintypes.Hydraulik.KvWert? KvsWert { get; }
-	}
-}
-
 namespace Talrovel.Core.Hydraulic.Fluid.Extensions
 {
 	/// <summary>The fluid and flow of a section in a case, as the calculation set them.</summary>
@@ -101,6 +92,13 @@ namespace Talrovel.Core.Hydraulic.Fluid.Extensions
 		/// <summary>The hydraulic data of the case, null when the section has none.</summary>
 		public static FluidHydraulikDaten TryGetHydraulikDaten(this Talrovel.Core.Hydraulic.Teilstrecken.AuslegungsFall auslegungsFall)
 			=> auslegungsFall.TeilstreckenDaten as FluidHydraulikDaten;
+
+		/// <summary>The pressure loss of a built-in part in the case (the kernel's calculation is not here).</summary>
+		public static Talrovel.Common.Domaintypes.Thermodynamik.DruckVerlust BerechneDruckverlust(this Talrovel.Core.Hydraulic.Teilstrecken.AuslegungsFall auslegungsFall,
+			Talrovel.Common.Physics.Fluids.Fluid fluid, Talrovel.Core.PipeNetwork.Model.Bauteile.IRohrnetzBauteil bauteil) => default;
+
+		public static Talrovel.Common.Domaintypes.Thermodynamik.DruckVerlust BerechneDruckverlust(this Talrovel.Core.Hydraulic.Teilstrecken.TeilstreckenDaten teilstreckenDaten,
+			Talrovel.Common.Physics.Fluids.Fluid fluid, Talrovel.Core.PipeNetwork.Model.Bauteile.IRohrnetzBauteil bauteil) => default;
 	}
 }
 

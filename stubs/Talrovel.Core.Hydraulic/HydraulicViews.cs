@@ -21,6 +21,8 @@ namespace Talrovel.Core.Hydraulic.Fließwege
 	public partial interface IFließweg
 	{
 		string FließwegId { get; }
+
+		int LaufendeNummer { get; }
 	}
 
 	/// <summary>A flow path of a design result.</summary>
@@ -51,7 +53,8 @@ namespace Talrovel.Core.Hydraulic.Teilstrecken
 		ZirkulationsAuslegung,
 		Zirkulation,
 		Pwh,
-		Kühlung
+		Kühlung,
+		EIS
 	}
 
 	/// <summary>The pipe of a section.</summary>

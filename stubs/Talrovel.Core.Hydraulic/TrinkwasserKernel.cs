@@ -210,10 +210,8 @@ namespace Talrovel.Core.Hydraulic.Trinkwasser.Bauteile.Ergebnisse
 {
 	/// <summary>The drinking-water data of a section in one operating case.</summary>
 	[Serializable]
-	public partial class TrinkwasserTeilstreckenDaten : TeilstreckenDaten
+	public partial class TrinkwasserTeilstreckenDaten : Talrovel.Core.Hydraulic.Fluid.Teilstrecken.FluidTeilstreckenErgebnis
 	{
-		public Volumenstrom? Volumenstrom { get; set; }
-
 		public DruckVerlust DruckVerlustAusRohrreibungUndEinzelwiderständen { get; set; }
 
 		public DruckVerlust DruckVerlustAusApparaten { get; set; }

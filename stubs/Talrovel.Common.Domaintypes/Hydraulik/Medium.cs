@@ -43,6 +43,11 @@ namespace Talrovel.Common.Domaintypes.Hydraulik
 		Solar,
 		UW,
 		RW,
-		Unbestimmt
+		Unbestimmt,
+		// Media of the drinking-water label models (005).
+		Pwc,
+		Pwh,
+		Zirkulationswarmwasser,
+		Zirkulationskaltwasser
 	}
 }
