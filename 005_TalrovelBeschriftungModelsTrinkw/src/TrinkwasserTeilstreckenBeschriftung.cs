@@ -18,7 +18,7 @@ using Studio.Hydraulic.Shared.Contracts;
 /// </summary>
 [BeschriftungsModel(typeof(Teilstrecke))]
 [BeschriftungsModel(typeof(TrinkwasserTeilstrecke))]
-internal class TrinkwasserTeilstreckenBeschriftung : TeilstreckenBeschriftung
+public class TrinkwasserTeilstreckenBeschriftung : TeilstreckenBeschriftung
 {
     private readonly IBerechnungsController _berechnungsController;
     private IDruckstufe _druckstufeVonTeilstrecke;

@@ -202,3 +202,17 @@ namespace Talrovel.Core.Hydraulic.Abwasser.Optionen
 		public Talrovel.Common.Domaintypes.Hydraulik.StrömungsGeschwindigkeit GetMindestFließgeschwindigkeit(AbwasserTeilstrecke teilstrecke) => default;
 	}
 }
+
+namespace Talrovel.Core.Hydraulic.Services.GewerkModel
+{
+	using Talrovel.Core.Hydraulic.Teilstrecken;
+
+	public static partial class BeschriftbarExtensions
+	{
+		/// <summary>The label type of a labellable object: a section by medium and type, a component by its class.</summary>
+		public static string GetBeschriftungsTyp(this Talrovel.Core.PipeNetwork.Model.Bauteile.IBeschriftbar beschriftbar)
+			=> beschriftbar is Teilstrecke teilstrecke
+				? Teilstrecke.GetBeschriftungsTyp(teilstrecke.Medium, teilstrecke.Merkmale?.TeilstreckenTyp ?? TeilstreckenTyp.Unbekannt)
+				: Talrovel.Core.BauteilLibrary.Attributes.BauteilRegistrationAttribute.GetBeschriftungsTyp(beschriftbar.GetType());
+	}
+}

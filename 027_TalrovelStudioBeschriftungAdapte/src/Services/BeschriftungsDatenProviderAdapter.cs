@@ -94,7 +94,7 @@ namespace Talrovel.Studio.Beschriftung.Adapter.Services
             // Available variables depend on the runtime type of the stored object, not on the
             // entity. Each is converted to the old variable type with both format strings copied.
             return _beschriftungsDatenProviderNeu
-                .GetAvailableBeschriftungsMerkmale(beschriftbaresObjekt.GetType())
+                .GetAvailableBeschriftungsMerkmale(beschriftbaresObjekt.GetType(), beschriftbaresObjekt.GetBeschriftungsTyp())
                 .Select(m => new BeschriftungsVariableAlt(m.BeschriftungsAngabe.PropertyName, m.Description)
                 {
                     FormatStringOhneEinheit = m.FormatStringOhneEinheit,
