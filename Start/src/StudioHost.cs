@@ -48,7 +48,6 @@ namespace Talrovel.Studio
 			ServiceLocator.SetUnityContainer(null);
 			ActiveDocumentEventAggregator.ActiveDocument = null;
 
-			UnityContainer.RegisterInstance<IUnityContainer>(UnityContainer);
 			UnityContainer.RegisterType<IGlobalEventAggregator, GlobalEventAggregator>(new ContainerControlledLifetimeManager());
 			UnityContainer.RegisterType<IActiveDocumentEventAggregator, ActiveDocumentEventAggregator>(new ContainerControlledLifetimeManager());
 			UnityContainer.RegisterType<IPluginService, PluginService>(new ContainerControlledLifetimeManager());
@@ -80,6 +79,8 @@ namespace Talrovel.Studio
 			UnityContainer.RegisterType<IPickerDataRepository>(new ContainerControlledLifetimeManager(),
 				new InjectionFactory(c => new XmlPickerDataRepository(Path.Combine(programData, "Database", "Pickerdata.xml"))));
 			UnityContainer.RegisterType<IMaterialRepository, MaterialRepository>(new ContainerControlledLifetimeManager());
+			// The display formats of the value types the labelling offers.
+			UnityContainer.RegisterInstance<Talrovel.Common.Domaintypes.Contracts.IFormatableTypesRepository>(Talrovel.Common.Domaintypes.FormatableTypesRepository.Instance);
 
 			Talrovel.Studio.Hydraulic.Cad.Entities.HydraulicCadEntities.Register();
 
