@@ -374,7 +374,7 @@ namespace Talrovel.Beschriftung.UI
         {
             if (!string.IsNullOrEmpty(beschriftungsText))
             {
-                _ = new BeschriftungsSymbol(item.Position, item.AufhängePunkt, item.ZuBeschriftendeEntity,  beschriftungssetting, beschriftungsText).AddToDrawing(document);
+                new BeschriftungsSymbol(item.Position, item.AufhängePunkt, item.ZuBeschriftendeEntity,  beschriftungssetting, beschriftungsText).AddToDrawing(document);
             }
         }
     }

@@ -106,7 +106,7 @@ namespace Talrovel.Beschriftung.UI.ViewModels
         private void RestoreStandardVorlagen()
         {
 			if (StudioDialogs.ShowMessageBox("Sind Sie sicher, dass Sie diesem Projekt die projektübergreifend gespeicherten Beschriftungsvorlagen hinzufügen möchten?", 
-                "Hinweis", StudioMessageBoxButton.OkCancel, StudioMessageBoxImage.Warning, StudioMessageBoxResult.Cancel) ==
+                "Hinweis", StudioMessageBoxButton.OKCancel, StudioMessageBoxImage.Warning, StudioMessageBoxResult.Cancel) ==
 				StudioMessageBoxResult.Cancel)
 				return;
 
@@ -136,7 +136,7 @@ namespace Talrovel.Beschriftung.UI.ViewModels
 		{
 			if (StudioDialogs.ShowMessageBox(
 						"Sind Sie sicher, dass Sie alle Beschriftungsvorlagen in diesem Projekt zur Verwendung in anderen Projekten speichern möchten?",
-						"Hinweis", StudioMessageBoxButton.OkCancel, StudioMessageBoxImage.Warning, StudioMessageBoxResult.Cancel) == StudioMessageBoxResult.Cancel)
+						"Hinweis", StudioMessageBoxButton.OKCancel, StudioMessageBoxImage.Warning, StudioMessageBoxResult.Cancel) == StudioMessageBoxResult.Cancel)
 				return;
 
 			// Copies every template of the active page, which is the project page unless
@@ -194,7 +194,7 @@ namespace Talrovel.Beschriftung.UI.ViewModels
 			}
 			if (StudioDialogs.ShowMessageBox("Soll die Beschriftungsvorlage '" + ActivePage.SelectedVorlage.DisplayName + "' wirklich gelöscht werden?",
 				"Hinweis",
-			StudioMessageBoxButton.OkCancel, StudioMessageBoxImage.Warning, StudioMessageBoxResult.Cancel) ==
+			StudioMessageBoxButton.OKCancel, StudioMessageBoxImage.Warning, StudioMessageBoxResult.Cancel) ==
 			StudioMessageBoxResult.Cancel)
 			{
 				return;
@@ -230,7 +230,7 @@ namespace Talrovel.Beschriftung.UI.ViewModels
 		public void RestoreInstalledVorlagen()
 		{
             if (StudioDialogs.ShowMessageBox("Sind Sie sicher, dass Sie alle Beschriftungsvorlagen in diesem Projekt löschen und den Auslieferungszustand wiederherstellen möchten?", "Hinweis",
-								StudioMessageBoxButton.OkCancel, StudioMessageBoxImage.Warning, StudioMessageBoxResult.Cancel) == StudioMessageBoxResult.Cancel)
+								StudioMessageBoxButton.OKCancel, StudioMessageBoxImage.Warning, StudioMessageBoxResult.Cancel) == StudioMessageBoxResult.Cancel)
 				return;
 
             // Only the project page is reset; the shared user folder stays as it is.

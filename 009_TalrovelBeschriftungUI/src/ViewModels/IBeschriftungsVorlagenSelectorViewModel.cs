@@ -4,7 +4,7 @@ using Talrovel.Beschriftung.Alt.Contracts.Services;
 using Talrovel.Common.WPF.ViewModels;
 using Talrovel.Core.CadApi;
 using Talrovel.Core.CadApi.Extensions;
-using Studio.EntityModel.Contracts.Utilities;
+using Talrovel.Studio.EntityModel.Contracts.Utilities;
 
 namespace Talrovel.Beschriftung.UI.ViewModels
 {
