@@ -44,6 +44,9 @@ namespace Talrovel.Core.Products
 			ProgramDataFolder = programDataFolder;
 			Derivat = derivat;
 			HerstellerRepository = new Talrovel.Core.HerstellerLibrary.Model.HerstellerRepository(programDataFolder);
+			// No VDI catalogue is read here: the technical data of none.
+			TechnischeDatenRepository = new Talrovel.Core.Produktdaten.Repository.Repositories.TechnischeDatenRepository(
+				new Talrovel.Core.Produktdaten.ITechnischeDatenProvider[0], new ProgressManager());
 		}
 
 		public string ProgramDataFolder { get; }

@@ -163,10 +163,6 @@ namespace Talrovel.Studio.Tests
 				+ "<ProduktSetBestandteil><DatanormLink><d:HerstellerId>geb</d:HerstellerId><d:ArtikelId>FEHLT</d:ArtikelId></DatanormLink><Name>Ventil</Name></ProduktSetBestandteil>"
 				+ "</ProduktSetBestandteile><ProduktSetConditions i:nil='true' xmlns:i='http://www.w3.org/2001/XMLSchema-instance' /></ProduktSet></ArrayOfProduktSet>");
 			var log = Path.Combine(_folder, "Errors.log");
-			// The product data stand-in reads no VDI catalogues: the technical data of a program data folder without any.
-			((Talrovel.Core.Products.UnfilteredProductData)_host.UnityContainer.Resolve<Talrovel.Core.Products.IUnfilteredProductData>()).TechnischeDatenRepository =
-				new Talrovel.Core.Produktdaten.Repository.Repositories.TechnischeDatenRepository(new Talrovel.Core.Produktdaten.ITechnischeDatenProvider[0], new Talrovel.Common.UiServices.Progress.ProgressManager());
-
 			var ausgabe = Führe("ValidateSetRules", sets, log);
 
 			Assert.True(File.Exists(log), ausgabe);
