@@ -37,22 +37,24 @@ namespace Talrovel.Studio.Tests
 		private void Öffne(string inhalt)
 		{
 			var fileName = Path.Combine(_folder, "zeichnung.xml");
-			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\">" + inhalt + "</Drawing>");
+			// The program layers of the three trades (the first trade gets a layer when the drawing opens).
+			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\"><Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" /><Layer Name=\"VL\" Gewerk=\"Heizung\" Rohr=\"true\" />"
+				+ "<Layer Name=\"SW\" Gewerk=\"EntWaesserung\" Rohr=\"true\" />" + inhalt + "</Drawing>");
 			Assert.True(_host.OpenDrawing(fileName) != null, _output.ToString());
 		}
 
-		/// <summary>Types the command and answers its file dialog with the file name.</summary>
+		/// <summary>Types the command and answers its file dialog with the file name (the next line of the start's input).</summary>
 		private void Befehl(string befehl, string antwort)
 		{
-			Console.SetIn(new StringReader(antwort + "\n"));
-			_host.Run(new StringReader(befehl + "\n"));
+			_host.Run(new StringReader(befehl + "\n" + antwort + "\n"));
 		}
 
 		[Fact]
 		public void ExportUpwOldWritesTheTradesSymbolsToAUpwFile()
 		{
-			Öffne("<Layer Name=\"HZ_Bauteil\" Gewerk=\"Heizung\" />"
-				+ "<BlockReference Handle=\"7\" Layer=\"HZ_Bauteil\" Block=\"PUMPE\" Position=\"1,2,0\"><Data Name=\"SymbolId\" Value=\"PUMPE\" /><Data Name=\"Connection.E\" Value=\"1,2,0\" /></BlockReference>"
+			// The active trade is the first one, drinking water.
+			Öffne("<Layer Name=\"TW_Bauteil\" Gewerk=\"FrischWasser\" />"
+				+ "<BlockReference Handle=\"7\" Layer=\"TW_Bauteil\" Block=\"PUMPE\" Position=\"1,2,0\"><Data Name=\"SymbolId\" Value=\"PUMPE\" /><Data Name=\"Connection.E\" Value=\"1,2,0\" /></BlockReference>"
 				+ "<BlockReference Handle=\"8\" Layer=\"0\" Block=\"X\" Position=\"3,0,0\"><Data Name=\"SymbolId\" Value=\"X\" /></BlockReference>");
 			var datei = Path.Combine(_folder, "export.upw");
 
@@ -76,6 +78,7 @@ namespace Talrovel.Studio.Tests
 			Befehl("ExportUpw", datei);
 
 			Assert.True(File.Exists(datei), _output.ToString());
+			Assert.NotNull(UpwXmlSerializer.LoadUpw(datei));
 		}
 
 		[Fact]
@@ -92,7 +95,7 @@ namespace Talrovel.Studio.Tests
 		public void StartSchemaGeneratorRunsOnAnEmptyRiserDrawing()
 		{
 			// Layers only: no drawing objects.
-			Öffne("<Layer Name=\"SW\" Gewerk=\"EntWaesserung\" Rohr=\"true\" /><Layer Name=\"HZ_Rohr\" Gewerk=\"Heizung\" Rohr=\"true\" />");
+			Öffne("<Layer Name=\"HZ_Rohr\" Gewerk=\"Heizung\" Rohr=\"true\" />");
 
 			Befehl("StartSchemaGenerator", "");
 
