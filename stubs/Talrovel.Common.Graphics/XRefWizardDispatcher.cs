@@ -18,7 +18,8 @@ namespace Talrovel.Common
 		public static void ExecuteInUiThread(this Dispatcher dispatcher, Action action)
 		{
 			if (dispatcher.CheckAccess()) action();
-			else dispatcher.Invoke(action);
+			// The overload Mono's WindowsBase has too (Invoke(Action) is missing there).
+			else dispatcher.Invoke((Delegate)action, new object[0]);
 		}
 	}
 }

@@ -59,10 +59,11 @@ namespace Talrovel.Studio.Engine.Resolver
 
 		public static T TryResolve<T>(this IUnityContainer container, string name = null) => TryResolveHack<T>(container, name);
 
-		/// <summary>Registers every concrete class of the assemblies (default: T's assembly) that is assignable to T, by its full name.</summary>
+		/// <summary>Registers every concrete class of the assemblies (default: T's assembly and the caller's) that is assignable to T, by its full name.</summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static IUnityContainer RegisterTypesAssignableFrom<T>(this IUnityContainer container, IEnumerable<Assembly> assemblies = null)
 		{
-			foreach (var assembly in assemblies ?? new[] { typeof(T).Assembly })
+			foreach (var assembly in assemblies ?? new[] { typeof(T).Assembly, Assembly.GetCallingAssembly() }.Distinct())
 			{
 				foreach (var type in LoadableTypes(assembly).Where(t => IsConcreteAssignable(typeof(T), t)))
 				{

@@ -1,8 +1,12 @@
 using System;
 using System.IO;
+using System.Linq;
 using Microsoft.Practices.Unity;
 using Talrovel.Beschriftung.Shared.Services.Contracts;
 using Talrovel.Beschriftung.Shared.Services.Legende;
+using Talrovel.Core.Simulation.UI;
+using Talrovel.Studio.CadApi.DocumentHandling;
+using Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar;
 using Xunit;
 
 namespace Talrovel.Studio.Tests
@@ -22,6 +26,9 @@ namespace Talrovel.Studio.Tests
 			_host = new StudioHost(_output);
 			// The legend service of the trades' analysis panels is registered by the labelling UI plug-in (009), not yet joined.
 			_host.UnityContainer.RegisterType<ILegendenService, LegendenService>();
+			// Host services of the application not in the repo: the drawing's accentuation, the print variables.
+			_host.UnityContainer.RegisterType<Talrovel.Studio.CadApi.Services.ICadAccentuationService, Talrovel.Studio.CadApi.Services.CadAccentuationService>(new HierarchicalLifetimeManager());
+			_host.UnityContainer.RegisterType<Talrovel.Common.Printing.Contracts.Variables.IVariableEnvironmentProvider, Talrovel.Studio.Services.VariableEnvironmentProvider>();
 			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
 		}
 
@@ -31,19 +38,117 @@ namespace Talrovel.Studio.Tests
 			Directory.Delete(_folder, true);
 		}
 
-		[Fact]
-		public void TheSimulationCommandsWaitForASimulationPerspective()
+		private IDwgDocument Öffne()
 		{
 			var fileName = Path.Combine(_folder, "zeichnung.xml");
 			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\"><Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" Berechnungsrelevant=\"true\" /><Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"3,0,0\" /></Drawing>");
-			Assert.True(_host.OpenDrawing(fileName) != null, _output.ToString());
+			var document = (IDwgDocument)_host.OpenDrawing(fileName);
+			Assert.True(document != null, _output.ToString());
+			return document;
+		}
 
-			_host.Run(new StringReader("StartSimulation\nLoadSimulation\n"));
+		private string Führe(params string[] zeilen)
+		{
+			_host.Run(new StringReader(string.Join("\n", zeilen) + "\n"));
+			return _output.ToString();
+		}
 
-			var output = _output.ToString();
+		/// <summary>The trade toolbar's "Simulieren" panel, picked as the user picks it.</summary>
+		private static void SimulierenPanel(IDwgDocument document)
+		{
+			var gewerk = document.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerkViewModel;
+			gewerk.ActivePanel = gewerk.Panels.Single(p => p.Id == "SimulierenPanel");
+		}
+
+		[Fact]
+		public void TheSimulationCommandsWaitForASimulationPerspective()
+		{
+			Öffne();
+
+			var output = Führe("StartSimulation", "LoadSimulation");
+
 			Assert.Contains("Plug-in geladen: Talrovel.Studio.Hydraulic.Simulation (Talrovel.Studio.Hydraulic.Simulation)", output);
 			Assert.Contains("Befehl StartSimulation ist zur Zeit nicht verfügbar.", output);
 			Assert.Contains("Befehl LoadSimulation ist zur Zeit nicht verfügbar.", output);
+		}
+
+		[Fact]
+		public void TheSimulierenPanelOpensTheCirculationPerspectiveWhereTheResultIsSimulatedSavedAndLoaded()
+		{
+			var document = Öffne();
+			Führe("RecalculateResults");
+			SimulierenPanel(document);
+			var datei = Path.Combine(_folder, "netz.dcs");
+
+			// The perspective's activation has turned the result into the simulation model.
+			var output = Führe("ResetSimulation", "SaveSimulation", datei);
+
+			Assert.Equal("SimulierenZirkulationPerspective", _host.UnityContainer.Resolve<Talrovel.Studio.Engine.Perspectives.IPerspectiveController>().ActivePerspective.Id);
+			var core = document.UnityContainer.Resolve<SimulationViewModel>().SimulationCore;
+			Assert.NotNull(core.GetModel());
+			Assert.False(core.IsSimulated, output);
+			Assert.True(File.Exists(datei), output);
+
+			Führe("StartSimulation");
+			Assert.True(core.IsSimulated, _output.ToString());
+
+			// A model file with a water heater: loaded, simulated, its heater selected.
+			File.WriteAllText(datei, "<dcs><Boilers><Boiler><Id>B1</Id><Handle>7</Handle></Boiler></Boilers></dcs>");
+			Assert.Contains("Befehl LoadSimulation ausgeführt.", Führe("LoadSimulation", datei));
+			Assert.Equal("B1", document.UnityContainer.Resolve<SimulationViewModel>().SelectedBoiler.Id);
+		}
+
+		[Fact]
+		public void TheFlushingValveAndViewCommandsRunInTheSimulationPerspective()
+		{
+			var document = Öffne();
+			Führe("RecalculateResults");
+			SimulierenPanel(document);
+
+			var output = Führe("SimulationFullFlushing", "SimulationStopFlushing", "SimulationGlobalValveAdjustment", "SimulationShowDiff",
+				"SimulationShowProjectStatistic", "EditSimulationProjectSettings");
+
+			foreach (var befehl in new[] { "SimulationFullFlushing", "SimulationStopFlushing", "SimulationGlobalValveAdjustment", "SimulationShowDiff", "SimulationShowProjectStatistic", "EditSimulationProjectSettings" })
+			{
+				Assert.Contains("Befehl " + befehl + " ausgeführt.", output);
+			}
+		}
+
+		[Fact]
+		public void TheSimulationReportIsOfferedForASimulatedHeaterAndHandedToTheLayoutManager()
+		{
+			var layoutManager = new LayoutManager();
+			_host.UnityContainer.RegisterInstance<Talrovel.Common.Printing.UI.IPrintServiceUI>(layoutManager);
+			_host.UnityContainer.RegisterInstance<Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository>(new Benutzerdaten());
+			_host.UnityContainer.RegisterInstance<Talrovel.Material.Articles.Contract.Repositories.IManufacturerRepository>(new Hersteller());
+			var document = Öffne();
+			Führe("RecalculateResults");
+			SimulierenPanel(document);
+			var datei = Path.Combine(_folder, "netz.dcs");
+
+			// Without a heater or flushing system there is nothing to report.
+			Assert.Contains("Befehl DesignSimulationReportCommand ist zur Zeit nicht verfügbar.", Führe("StartSimulation", "DesignSimulationReportCommand"));
+
+			File.WriteAllText(datei, "<dcs><Boilers><Boiler><Id>B1</Id></Boiler></Boilers></dcs>");
+			var output = Führe("LoadSimulation", datei, "DesignSimulationReportCommand");
+
+			Assert.Contains("Befehl DesignSimulationReportCommand ausgeführt.", output);
+			Assert.IsType<Talrovel.Core.Hydraulic.Reporting.Simulation.ReportModels.SimulationReportModel>(layoutManager.ReportModel);
+		}
+
+		private class Benutzerdaten : Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository { }
+
+		private class Hersteller : Talrovel.Material.Articles.Contract.Repositories.IManufacturerRepository
+		{
+			public System.Collections.Generic.IEnumerable<Talrovel.Material.Articles.Contract.Model.Manufacturer> GetManufacturers() => Enumerable.Empty<Talrovel.Material.Articles.Contract.Model.Manufacturer>();
+			public Talrovel.Material.Articles.Contract.Model.Manufacturer TryGetManufacturer(string herstellerId) => null;
+		}
+
+		/// <summary>The layout manager of the report engine: keeps the report model it was handed.</summary>
+		private class LayoutManager : Talrovel.Common.Printing.UI.IPrintServiceUI
+		{
+			public object ReportModel { get; private set; }
+			public void VerwalteReportLayouts(object reportModel) => ReportModel = reportModel;
 		}
 	}
 }
