@@ -64,6 +64,8 @@ namespace Talrovel.Core.Hydraulic.Reporting.Simulation.ReportModels
 
 		public SimulationCore SimulationCore { get; }
 
+		// Not a report field (the report engine would walk the delegate's method and assembly).
+		[System.ComponentModel.Browsable(false)]
 		public Func<ProjektDeckblatt> ProjektDeckblattFactory { get; }
 	}
 }

@@ -115,7 +115,7 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
-		public void TheSimulationReportIsOfferedForASimulatedHeaterAndHandedToTheLayoutManager()
+		public void TheSimulationReportIsOfferedForASimulatedHeaterPrintedAndHandedToTheLayoutManager()
 		{
 			var layoutManager = new LayoutManager();
 			_host.UnityContainer.RegisterInstance<Talrovel.Common.Printing.UI.IPrintServiceUI>(layoutManager);
@@ -130,9 +130,10 @@ namespace Talrovel.Studio.Tests
 			Assert.Contains("Befehl DesignSimulationReportCommand ist zur Zeit nicht verfügbar.", Führe("StartSimulation", "DesignSimulationReportCommand"));
 
 			File.WriteAllText(datei, "<dcs><Boilers><Boiler><Id>B1</Id></Boiler></Boilers></dcs>");
-			var output = Führe("LoadSimulation", datei, "DesignSimulationReportCommand");
+			var output = Führe("LoadSimulation", datei, "DesignSimulationReportCommand", "SimulationPrint");
 
 			Assert.Contains("Befehl DesignSimulationReportCommand ausgeführt.", output);
+			Assert.Contains("Befehl SimulationPrint ausgeführt.", output);
 			Assert.IsType<Talrovel.Core.Hydraulic.Reporting.Simulation.ReportModels.SimulationReportModel>(layoutManager.ReportModel);
 		}
 
