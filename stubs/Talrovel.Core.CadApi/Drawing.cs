@@ -185,14 +185,15 @@ namespace Talrovel.Core.CadApi
 
 		public BoundingBox GetBoundingBox() => BoundingBox.Of(CadObjects.SelectMany(o => new[] { o.GetBoundingBox().Min, o.GetBoundingBox().Max }).ToArray());
 
-		public static CadDrawing Load(string fileName)
+		/// <summary>Reads the drawing file into the drawing given (default: a new one).</summary>
+		public static CadDrawing Load(string fileName, CadDrawing into = null)
 		{
 			var root = XDocument.Load(fileName).Root;
 			if (root == null || root.Name.LocalName != "Drawing")
 			{
 				throw new FormatException($"{fileName} ist keine Zeichnung (<Drawing> erwartet).");
 			}
-			var drawing = new CadDrawing();
+			var drawing = into ?? new CadDrawing();
 			var type = (string)root.Attribute("Type");
 			if (type != null) drawing.DrawingType = (DrawingType)Enum.Parse(typeof(DrawingType), type, true);
 			foreach (var element in root.Elements())

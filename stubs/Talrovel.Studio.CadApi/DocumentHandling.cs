@@ -144,7 +144,7 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 	{
 		public DwgDocument(string fileName, IUnityContainer parentContainer) : base(fileName, parentContainer)
 		{
-			var drawing = CadDrawing.Load(fileName);
+			var drawing = CadDrawing.Load(fileName, new Talrovel.Studio.CadApi.VectorDrawProvider.DocumentHandling.VectorDrawDocument());
 			CadDocument = new CadDocument(drawing, this, fileName);
 			UnityContainer.RegisterInstance<IDwgDocument>(this);
 			UnityContainer.RegisterInstance(this);

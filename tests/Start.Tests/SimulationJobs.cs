@@ -102,5 +102,32 @@ namespace Talrovel.Studio.Tests
 			Assert.DoesNotContain("StartSchemaGenerator abgebrochen", _output.ToString());
 			Assert.DoesNotContain("nicht verfügbar", _output.ToString());
 		}
+
+		[Fact]
+		public void SetXRefInsertsTheChosenDrawingAsAnExternalReferenceOnLayer0()
+		{
+			Öffne("<Layer Name=\"A\" />");
+			var dokument = (Talrovel.Studio.CadApi.DocumentHandling.IDwgDocument)_host.ProjectServices.ActiveProject.ActiveDocument;
+			var geschoss = Path.Combine(_folder, "EG.dwg");
+			File.WriteAllText(geschoss, "");
+			// The wizard's first page: the user adds a drawing through its file dialog.
+			var viewModelTyp = Type.GetType("Talrovel.Studio.CadApi.XRefWizard.XRefViewModel, Talrovel.Studio.CadApi.XRefWizard", true);
+			var viewModel = dokument.UnityContainer.Resolve(viewModelTyp);
+			dokument.UnityContainer.RegisterInstance(viewModelTyp, viewModel);
+			Console.SetIn(new StringReader(geschoss + "\n"));
+			((System.Windows.Input.ICommand)viewModelTyp.GetProperty("AddDrawingCommand").GetValue(viewModel)).Execute(null);
+
+			Befehl("SetXRef", "");
+
+			Assert.Contains("Befehl SetXRef ausgeführt.", _output.ToString());
+			var vd = ((Talrovel.Studio.CadApi.VectorDrawProvider.DocumentHandling.VectorDrawDocument)dokument.CadDocument.Drawing).vdDocument;
+			var block = Assert.Single(vd.Blocks);
+			Assert.Equal("EG", block.Name);
+			Assert.Equal(Path.GetFullPath(geschoss), block.ExternalReferencePath);
+			var insert = Assert.IsType<VectorDraw.Professional.vdFigures.vdInsert>(Assert.Single(vd.ActiveLayOut.Entities));
+			Assert.Same(block, insert.Block);
+			Assert.Equal(1, insert.Xscale);
+			Assert.Equal("0", dokument.CadDocument.Drawing.Layers.ActiveLayer.Name);
+		}
 	}
 }
