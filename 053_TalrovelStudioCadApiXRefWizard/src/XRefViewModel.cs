@@ -265,6 +265,7 @@ namespace Talrovel.Studio.CadApi.XRefWizard
             ClickButtonLowerCommand = new DelegateCommand(ClickButtonLower);
             ClickButtonMinusLowestFloorCommand = new DelegateCommand(ClickButtonMinus);
             ClickButtonPlusLowestFloorCommand = new DelegateCommand(ClickButtonPlus);
+            ExecuteBindingCommand = new DelegateCommand<object>(bindingType => BindingType = (BindingTypes)bindingType);
 
             _minimalFloorPosition = 0;
             BindingType = BindingTypes.BindAsXref;

@@ -103,6 +103,17 @@ namespace Talrovel.Studio.Tests
 			Assert.DoesNotContain("nicht verfügbar", _output.ToString());
 		}
 
+		/// <summary>The wizard's pages as the user fills them: the drawing added through the first page's file dialog.</summary>
+		private object XRefAssistent(Talrovel.Studio.CadApi.DocumentHandling.IDwgDocument dokument, string geschoss)
+		{
+			var viewModelTyp = Type.GetType("Talrovel.Studio.CadApi.XRefWizard.XRefViewModel, Talrovel.Studio.CadApi.XRefWizard", true);
+			var viewModel = dokument.UnityContainer.Resolve(viewModelTyp);
+			dokument.UnityContainer.RegisterInstance(viewModelTyp, viewModel);
+			Console.SetIn(new StringReader(geschoss + "\n"));
+			((System.Windows.Input.ICommand)viewModelTyp.GetProperty("AddDrawingCommand").GetValue(viewModel)).Execute(null);
+			return viewModel;
+		}
+
 		[Fact]
 		public void SetXRefInsertsTheChosenDrawingAsAnExternalReferenceOnLayer0()
 		{
@@ -110,12 +121,7 @@ namespace Talrovel.Studio.Tests
 			var dokument = (Talrovel.Studio.CadApi.DocumentHandling.IDwgDocument)_host.ProjectServices.ActiveProject.ActiveDocument;
 			var geschoss = Path.Combine(_folder, "EG.dwg");
 			File.WriteAllText(geschoss, "");
-			// The wizard's first page: the user adds a drawing through its file dialog.
-			var viewModelTyp = Type.GetType("Talrovel.Studio.CadApi.XRefWizard.XRefViewModel, Talrovel.Studio.CadApi.XRefWizard", true);
-			var viewModel = dokument.UnityContainer.Resolve(viewModelTyp);
-			dokument.UnityContainer.RegisterInstance(viewModelTyp, viewModel);
-			Console.SetIn(new StringReader(geschoss + "\n"));
-			((System.Windows.Input.ICommand)viewModelTyp.GetProperty("AddDrawingCommand").GetValue(viewModel)).Execute(null);
+			XRefAssistent(dokument, geschoss);
 
 			Befehl("SetXRef", "");
 
@@ -128,6 +134,28 @@ namespace Talrovel.Studio.Tests
 			Assert.Same(block, insert.Block);
 			Assert.Equal(1, insert.Xscale);
 			Assert.Equal("0", dokument.CadDocument.Drawing.Layers.ActiveLayer.Name);
+		}
+
+		[Fact]
+		public void SetXRefInsertsTheDrawingAsABlockChosenOnTheBindingPageScaledToTheDrawingsUnit()
+		{
+			Öffne("");
+			var dokument = (Talrovel.Studio.CadApi.DocumentHandling.IDwgDocument)_host.ProjectServices.ActiveProject.ActiveDocument;
+			var vd = ((Talrovel.Studio.CadApi.VectorDrawProvider.DocumentHandling.VectorDrawDocument)dokument.CadDocument.Drawing).vdDocument;
+			vd.InsUnits = VectorDraw.Professional.vdObjects.vdDocument.InsUnitsEnum.Millimeters;
+			var geschoss = Path.Combine(_folder, "OG.dwg");
+			File.WriteAllText(geschoss, "");
+			var viewModel = XRefAssistent(dokument, geschoss);
+			((System.Windows.Input.ICommand)viewModel.GetType().GetProperty("ExecuteBindingCommand").GetValue(viewModel)).Execute(Talrovel.Studio.CadApi.XRefWizard.Enums.BindingTypes.BindAsBlock);
+
+			Befehl("SetXRef", "");
+
+			var block = Assert.Single(vd.Blocks);
+			Assert.Null(block.ExternalReferencePath);
+			var insert = Assert.IsType<VectorDraw.Professional.vdFigures.vdInsert>(Assert.Single(vd.ActiveLayOut.Entities));
+			Assert.Same(block, insert.Block);
+			// A drawing without unit is read as metres: 1000 mm each.
+			Assert.Equal(1000, insert.Xscale, 6);
 		}
 	}
 }
