@@ -71,6 +71,8 @@ namespace System.Windows.Threading
 
 		public object Invoke(DispatcherPriority priority, Delegate method) => method.DynamicInvoke();
 
+		public object Invoke(Delegate method, params object[] args) => method.DynamicInvoke(args);
+
 		public DispatcherOperation BeginInvoke(Delegate method, params object[] args) => new DispatcherOperation();
 	}
 
