@@ -113,6 +113,8 @@ namespace Talrovel.Studio.Hydraulic.ViewModels
             // per trade container.
             gewerkUnityContainer.RegisterType<GewerkViewModel, TGewerkViewModel>(new ContainerControlledLifetimeManager());
             gewerkUnityContainer.RegisterType<IMessageCollection, GewerkDocumentMessageCollection>(new ContainerControlledLifetimeManager());
+            // The trade of the container, for its message collection (the calculating trades hand it over when they build it).
+            gewerkUnityContainer.RegisterInstance<IGewerk>(gewerk);
         }
 
 		/// <summary>

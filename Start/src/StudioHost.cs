@@ -80,6 +80,10 @@ namespace Talrovel.Studio
 			UnityContainer.RegisterType<IPickerDataRepository>(new ContainerControlledLifetimeManager(),
 				new InjectionFactory(c => new XmlPickerDataRepository(Path.Combine(programData, "Database", "Pickerdata.xml"))));
 			UnityContainer.RegisterType<IMaterialRepository, MaterialRepository>(new ContainerControlledLifetimeManager());
+			// The host's UI services, the highlighting of drawing objects (one per drawing) and the print variables.
+			UnityContainer.RegisterType<Talrovel.Common.WPF.Services.IUiServices, Talrovel.Common.WPF.Services.UiServices>(new ContainerControlledLifetimeManager());
+			UnityContainer.RegisterType<Talrovel.Studio.CadApi.Services.ICadAccentuationService, Talrovel.Studio.CadApi.Services.CadAccentuationService>(new HierarchicalLifetimeManager());
+			UnityContainer.RegisterType<Talrovel.Common.Printing.Contracts.Variables.IVariableEnvironmentProvider, VariableEnvironmentProvider>();
 
 			Talrovel.Studio.Hydraulic.Cad.Entities.HydraulicCadEntities.Register();
 
@@ -136,19 +140,29 @@ namespace Talrovel.Studio
 		/// </summary>
 		public bool RunCommand(string commandLine)
 		{
-			if (_reading)
-			{
-				return CommandInterpreter.ExecuteCommand(commandLine);
-			}
-			var previous = Console.In;
-			Console.SetIn(TextReader.Null);
+			var previousContext = System.Threading.SynchronizationContext.Current;
+			System.Threading.SynchronizationContext.SetSynchronizationContext(new CommandSynchronizationContext(
+				e => _output.WriteLine($"Befehl {commandLine.Split(' ')[0]} abgebrochen: {Describe(e)}")));
 			try
 			{
-				return CommandInterpreter.ExecuteCommand(commandLine);
+				if (_reading)
+				{
+					return CommandInterpreter.ExecuteCommand(commandLine);
+				}
+				var previous = Console.In;
+				Console.SetIn(TextReader.Null);
+				try
+				{
+					return CommandInterpreter.ExecuteCommand(commandLine);
+				}
+				finally
+				{
+					Console.SetIn(previous);
+				}
 			}
 			finally
 			{
-				Console.SetIn(previous);
+				System.Threading.SynchronizationContext.SetSynchronizationContext(previousContext);
 			}
 		}
 

@@ -26,12 +26,12 @@ namespace Talrovel.Studio.Hydraulic.Views.Commands
 
         public IAuslegungsErgebnis AuslegungsErgebnis { get; set; }
 
-        [Dependency] protected Func<IBerechnungsController> BerechnungsControllerFactory { get; set; }
+        [Dependency] public Func<IBerechnungsController> BerechnungsControllerFactory { get; set; }
 
-        [Dependency] protected IAktivesSelectionViewModel AktivesSelectionViewModel { get; set; }
+        [Dependency] public IAktivesSelectionViewModel AktivesSelectionViewModel { get; set; }
 
-        [Dependency] protected IApplicationController ApplicationController { get; set; }
-        [Dependency] protected IDocument Document { get; set; }
+        [Dependency] public IApplicationController ApplicationController { get; set; }
+        [Dependency] public IDocument Document { get; set; }
 
         public override void Execute(object parameter)
         {

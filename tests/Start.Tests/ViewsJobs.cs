@@ -1,0 +1,272 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Microsoft.Practices.Unity;
+using Talrovel.Beschriftung.Shared.Services.Contracts;
+using Talrovel.Beschriftung.Shared.Services.Legende;
+using Talrovel.Common.Services.Contracts.Configuration;
+using Talrovel.Common.UiServices.StandardDialogs;
+using Talrovel.Core.Hydraulic.Trinkwasser.Contracts;
+using Talrovel.Material.Articles.Contract.Model;
+using Talrovel.Material.Articles.Contract.Repositories;
+using Talrovel.Studio.CadApi.DocumentHandling;
+using Talrovel.Studio.Hydraulic.Shared.Contracts;
+using Talrovel.Studio.Hydraulic.Shared.Extensions;
+using Talrovel.Studio.Hydraulic.ViewModels.Selection;
+using Xunit;
+
+namespace Talrovel.Studio.Tests
+{
+	/// <summary>
+	/// The commands of the hydraulic views (041) and the all-trades parts (032/033) through the start, on a drinking-water
+	/// drawing with one cold-water pipe.
+	/// </summary>
+	public class ViewsJobs : IDisposable
+	{
+		private readonly string _folder = Path.Combine(Path.GetTempPath(), "ViewsJobs_" + Guid.NewGuid().ToString("N"));
+		private readonly StringWriter _output = new StringWriter();
+		private readonly StudioHost _host;
+		private readonly LayoutManager _layoutManager = new LayoutManager();
+
+		private const string Kaltwasserleitung =
+			"<Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" Berechnungsrelevant=\"true\" />"
+			+ "<Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"3,0,0\" />";
+
+		public ViewsJobs()
+		{
+			Directory.CreateDirectory(_folder);
+			_host = new StudioHost(_output);
+			// Registered by the labelling UI plug-in (009), not joined here: its service class from 008.
+			_host.UnityContainer.RegisterType<ILegendenService, LegendenService>();
+			// Host services of the application not in the repo: the user data, the layout manager of the report engine,
+			// the manufacturers of the article catalogue, the selection dialog.
+			_host.UnityContainer.RegisterInstance<Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository>(new Benutzerdaten());
+			_host.UnityContainer.RegisterInstance<Talrovel.Common.Printing.UI.IPrintServiceUI>(_layoutManager);
+			_host.UnityContainer.RegisterInstance<IManufacturerRepository>(new Hersteller());
+			_host.UnityContainer.RegisterInstance<ISelectionDialog>(new Auswahl());
+			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
+		}
+
+		public void Dispose() => Directory.Delete(_folder, true);
+
+		private IDwgDocument Öffne(string inhalt = Kaltwasserleitung)
+		{
+			var fileName = Path.Combine(_folder, "zeichnung.xml");
+			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\">" + inhalt + "</Drawing>");
+			var document = (IDwgDocument)_host.OpenDrawing(fileName);
+			Assert.True(document != null, _output.ToString());
+			return document;
+		}
+
+		private string Führe(params string[] befehle)
+		{
+			_host.Run(new StringReader(string.Join("\n", befehle) + "\n"));
+			return _output.ToString();
+		}
+
+		private void BerechnenPerspektive() =>
+			_host.UnityContainer.Resolve<Talrovel.Studio.Engine.Perspectives.IPerspectiveController>().ActivatePerspective("TrinkwasserBerechnenPerspective");
+
+		private static IBerechnungsController Controller(IDwgDocument document) =>
+			document.GetGewerkContainer(TrinkwasserGewerk.Gewerk).Resolve<IBerechnungsController>();
+
+		[Fact]
+		public void EditOptionsOpensTheOptionsEditor()
+		{
+			Öffne();
+
+			Assert.Contains("Befehl EditOptions ausgeführt.", Führe("EditOptions"));
+		}
+
+		[Fact]
+		public void PrüfeNetzwerkCapturesAndCalculatesTheNetwork()
+		{
+			var document = Öffne();
+
+			Assert.Contains("Befehl PrüfeNetzwerk ausgeführt.", Führe("PrüfeNetzwerk"));
+			Assert.Equal(AuslegungsStatus.Berechnet, Controller(document).AuslegungsStatus);
+			Assert.Equal(new[] { "1" }, Controller(document).TryGetZuletztBerechnetesAuslegungsErgebnis().Teilstrecken.Select(t => t.TeilstreckenId));
+		}
+
+		[Fact]
+		public void LockDimensionsNeedsTheSectionSelectionWhichNeedsWpfsWeakEvents()
+		{
+			Öffne();
+			BerechnenPerspektive();
+
+			// The section selection (040) subscribes through WPF's PropertyChangedEventManager (.NET 4.5), which Mono's
+			// WindowsBase lacks.
+			Assert.Contains("Befehl LockDimensions abgebrochen: MissingMethodException: Method not found: void System.ComponentModel.PropertyChangedEventManager.AddHandler", Führe("LockDimensions"));
+		}
+
+		[Fact]
+		public void UnLockDimensionsFreesTheFixedNominalSizes()
+		{
+			var document = Öffne();
+			BerechnenPerspektive();
+			var teilstrecke = Controller(document).GetTeilstreckenAsync().Result.Single();
+			teilstrecke.Merkmale.FestgelegteNennweite = teilstrecke.Rohr.Nennweite;
+
+			Assert.Contains("Befehl UnLockDimensions ausgeführt.", Führe("UnLockDimensions"));
+			Assert.Null(teilstrecke.Merkmale.FestgelegteNennweite);
+		}
+
+		[Fact]
+		public void ClearNetworkDropsTheCalculatedNetworkOfTheTrades()
+		{
+			var document = Öffne();
+			var meldungen = document.GetGewerkContainer(TrinkwasserGewerk.Gewerk).Resolve<Talrovel.Common.UiServices.Messages.IMessageCollection>();
+			BerechnenPerspektive();
+			meldungen.Add(new Talrovel.Common.Exceptions.DitaText("Fehler"), Talrovel.Common.UiServices.Messages.MessageLevel.Error);
+
+			var teilstrecke = Controller(document).GetTeilstreckenAsync().Result.Single();
+			teilstrecke.Merkmale.FestgelegteNennweite = teilstrecke.Rohr.Nennweite;
+			_host.UnityContainer.RegisterInstance<Talrovel.Common.UiServices.MessageBox.IMessageBox>(new Bestätigung());
+
+			Assert.Contains("Befehl ClearNetwork ausgeführt.", Führe("ClearNetwork"));
+			Assert.Empty(meldungen.Messages);
+			// The sections are captured anew, without the fixed size.
+			Assert.Null(Controller(document).GetTeilstreckenAsync().Result.Single().Merkmale.FestgelegteNennweite);
+		}
+
+		[Fact]
+		public void NextAndPreviousFlowPathSelectTheFlowPathOfTheResult()
+		{
+			Öffne();
+			BerechnenPerspektive();
+			var ergebnis = _host.UnityContainer.Resolve<IAktivesSelectionViewModel>().ErgebnisSelectionViewModel;
+
+			// Without a flow path selected both take the first flow path of the result (none in the kernel stand-in's
+			// result of a single pipe).
+			Assert.Contains("Befehl SelektiereNächstenFließweg ausgeführt.", Führe("SelektiereNächstenFließweg"));
+			Assert.Same(ergebnis.FließwegeViewModels.FirstOrDefault(), ergebnis.SelectedFließwegViewModel);
+			Assert.Contains("Befehl SelektiereVorherigenFließweg ausgeführt.", Führe("SelektiereVorherigenFließweg"));
+			Assert.Same(ergebnis.FließwegeViewModels.FirstOrDefault(), ergebnis.SelectedFließwegViewModel);
+		}
+
+		[Fact]
+		public void HighlightCommandsShowTheComponentPropertyEditorFirst()
+		{
+			Öffne();
+			BerechnenPerspektive();
+
+			// The property editor is a WPF view: it is built when the command starts and fails here (no WPF).
+			var text = Führe("HighlightSameObjects", "HighlightSameObjectsInArea", "HighlightSameSections", "HighlightSameSectionsInArea");
+			foreach (var befehl in new[] { "HighlightSameObjects", "HighlightSameObjectsInArea", "HighlightSameSections", "HighlightSameSectionsInArea" })
+			{
+				Assert.Contains($"Befehl {befehl} abgebrochen: TypeLoadException", text);
+			}
+		}
+
+		[Fact]
+		public void WähleFließwegeAsksForTheFlowPaths()
+		{
+			Öffne();
+			BerechnenPerspektive();
+
+			Assert.Contains("Befehl WähleFließwege ausgeführt.", Führe("WähleFließwege"));
+		}
+
+		[Fact]
+		public void ProductDataReportsAreBuiltAndTheCoverSheetGoesToTheLayoutManager()
+		{
+			Öffne();
+
+			var text = Führe("PrintProduktdatenReport", "DesignProduktdatenReport", "DesignDeckblattReportModelProdukte");
+
+			Assert.Contains("Befehl PrintProduktdatenReport ausgeführt.", text);
+			Assert.Contains("Befehl DesignProduktdatenReport ausgeführt.", text);
+			Assert.Contains("Befehl DesignDeckblattReportModelProdukte ausgeführt.", text);
+			Assert.IsType<Talrovel.Core.Produktdaten.Reporting.ReportModels.DeckblattReportModelProdukte>(_layoutManager.ReportModel);
+		}
+
+		[Fact]
+		public void NetworkExplorerAndProductSequenceEditorOpenTheirWpfDialogs()
+		{
+			Öffne();
+			BerechnenPerspektive();
+
+			// The dialogs are WPF windows, built through the container with their view models; no WPF here.
+			var text = Führe("ShowNetworkExplorer", "ShowProduktFolgenEditor");
+
+			Assert.Contains("Befehl ShowNetworkExplorer abgebrochen: MissingMethodException: Method not found: System.Nullable`1<bool> System.Windows.Window.ShowDialog()", text);
+			Assert.Contains("Befehl ShowProduktFolgenEditor abgebrochen: MissingMethodException: Method not found: System.Nullable`1<bool> System.Windows.Window.ShowDialog()", text);
+		}
+
+		[Fact]
+		public void ValidateVdiPassesAVdiFileOfAKnownManufacturer()
+		{
+			var programData = Directory.CreateDirectory(Path.Combine(_folder, "ProgramData")).FullName;
+			var hersteller = Directory.CreateDirectory(Path.Combine(programData, "Hersteller", "acme")).FullName;
+			File.WriteAllText(Path.Combine(hersteller, "HerstellerInfo.xml"), "<Hersteller><Name>acme</Name><Priorität>1</Priorität><Vdi3805Liste>"
+				+ "<Vdi3805Blatt><Blattnummer>29</Blattnummer><Hersteller>ACME</Hersteller></Vdi3805Blatt></Vdi3805Liste></Hersteller>");
+			var datei = Path.Combine(_folder, "rohr.vdi");
+			File.WriteAllText(datei, string.Join(Environment.NewLine, "Vorlaufdatensatz;29;ACME;20240101;Rohrsysteme",
+				"ProduktHauptgruppeI;1;Trinkwasser", "ProduktHauptgruppeII;1;System", "Produktelemetdaten;1;Kupferrohr;DN", "Einsatzbereiche;1",
+				"QuerschnittsbezogeneRohrdaten;15;18;1;;;110;16000", "AbmessungsbezogeneRohrAnschlussdaten",
+				"Anschlussdaten;1;Eingang;A;Pressen;DN;15;;;15;0", "Anschlussdaten;2;Ausgang;A;Pressen;DN;15;;;15;0",
+				"SchalenbezogeneRohrdaten;0.0015", "SchichtbezogeneRohrdaten;18;1;380", "LängenbezogeneRohrdaten;5;5", "TgaNummer;29-001", "Artikelnummern;R18"));
+			_host.UnityContainer.RegisterInstance<IApplicationFolders>(new Ordner(_host.UnityContainer.Resolve<IApplicationFolders>(), programData));
+			var console = new StringWriter();
+			var previous = Console.Out;
+			Console.SetOut(TextWriter.Synchronized(console));
+			try
+			{
+				Assert.Contains("Befehl ValidateVdi ausgeführt.", Führe("ValidateVdi", datei));
+				// The validation runs on a worker thread; its answer comes after the command.
+				for (var i = 0; i < 100 && !console.ToString().Contains("hat den Test"); i++) Thread.Sleep(100);
+			}
+			finally
+			{
+				Console.SetOut(previous);
+			}
+			Assert.Contains($"Der VDI-Datensatz '{datei}' hat den Test bestanden.", console.ToString());
+		}
+
+		private class Ordner : IApplicationFolders
+		{
+			private readonly IApplicationFolders _ordner;
+			public Ordner(IApplicationFolders ordner, string programData) { _ordner = ordner; ProgramData = programData; }
+			public string ApplicationDirectory => _ordner.ApplicationDirectory;
+			public string ConfigDirectory => _ordner.ConfigDirectory;
+			public string DemoProjectDirectory => _ordner.DemoProjectDirectory;
+			public string PublicDocuments => _ordner.PublicDocuments;
+			public string PrivateDocuments => _ordner.PrivateDocuments;
+			public string HelpFileDirectory => _ordner.HelpFileDirectory;
+			public string ProgramData { get; }
+			public string ProjectConfigDirectory => _ordner.ProjectConfigDirectory;
+			public string ProjectDirectory { get; set; }
+			public string TempDirectory => _ordner.TempDirectory;
+			public string UserConfigDirectory => _ordner.UserConfigDirectory;
+			public string GlobalDirectory => ProgramData;
+		}
+
+		private class Benutzerdaten : Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository { }
+
+		private class LayoutManager : Talrovel.Common.Printing.UI.IPrintServiceUI
+		{
+			public object ReportModel { get; private set; }
+			public void VerwalteReportLayouts(object reportModel) => ReportModel = reportModel;
+		}
+
+		private class Hersteller : IManufacturerRepository
+		{
+			public IEnumerable<Manufacturer> GetManufacturers() => new[] { new Manufacturer { Id = "acme" } };
+			public Manufacturer TryGetManufacturer(string herstellerId) => GetManufacturers().FirstOrDefault(m => m.Id == herstellerId);
+		}
+
+		private class Bestätigung : Talrovel.Common.UiServices.MessageBox.IMessageBox
+		{
+			public Talrovel.Common.UiServices.MessageBox.StudioMessageBoxResult Show(string messageBoxText, string caption, Talrovel.Common.UiServices.MessageBox.StudioMessageBoxButton button,
+				Talrovel.Common.UiServices.MessageBox.StudioMessageBoxImage icon, Talrovel.Common.UiServices.MessageBox.StudioMessageBoxResult defaultResult)
+				=> Talrovel.Common.UiServices.MessageBox.StudioMessageBoxResult.OK;
+		}
+
+		private class Auswahl : ISelectionDialog
+		{
+			public T SelectSingle<T>(IEnumerable<T> items, string text) where T : class => items.FirstOrDefault();
+		}
+	}
+}
