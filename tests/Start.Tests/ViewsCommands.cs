@@ -94,6 +94,58 @@ namespace Talrovel.Studio.Tests
 			Assert.Equal(new[] { "2" }, _document.CadDocument.CadObjects.Select(o => (string)o.Handle));
 		}
 
+		private object QuickFix(string name) =>
+			_document.UnityContainer.Resolve(typeof(Talrovel.Studio.Hydraulic.Views.Commands.LockDimensionsCommand).Assembly.GetType("Talrovel.Studio.Hydraulic.Views.Quickfixes." + name, true));
+
+		[Fact]
+		public void ComponentProductFixingQuickFixClearsTheFixedProduct()
+		{
+			var bauteil = new RohrnetzBauteil { ObjectId = "2" };
+			bauteil.Merkmale.FestgelegterDatanormLink = new Talrovel.Common.Domaintypes.DatanormLink("acme", "R18");
+			bauteil.Merkmale.FestgelegteProduktfolgeId = "PF1";
+			var quickFix = (IRohrnetzBauteileQuickFix)QuickFix("BauteilProduktFestsetzungAufhebenQuickfix");
+
+			((Talrovel.Common.UiServices.Messages.QuickFix)quickFix.SetBauteile(bauteil)).Execute(null);
+
+			Assert.Null(bauteil.Merkmale.FestgelegterDatanormLink);
+			Assert.Null(bauteil.Merkmale.FestgelegteProduktfolgeId);
+		}
+
+		[Fact]
+		public void SmartEraseQuickFixErasesTheInvalidComponentsInTheDrawingPerspective()
+		{
+			var quickFix = (Talrovel.Core.Hydraulic.UI.Common.Views.QuickFixes.BauteileQuickfix)QuickFix("SmartEraseQuickfix");
+			quickFix.RohrnetzBauteile = new[] { new RohrnetzBauteil { ObjectId = "2" } };
+
+			quickFix.Execute(null);
+
+			Assert.Equal(new[] { "1" }, _document.CadDocument.CadObjects.Select(o => (string)o.Handle));
+		}
+
+		[Fact]
+		public void SmartEraseEntityQuickFixErasesTheFaultyEntities()
+		{
+			var quickFix = _document.UnityContainer.Resolve<SmartEraseEntityQuickFix>();
+			quickFix.SetTargetFromObject(new EntityErrorWithSmartEraseEntityFix(new DitaText("Fehler"), "1"));
+
+			quickFix.Execute(null);
+
+			Assert.Equal(new[] { "2" }, _document.CadDocument.CadObjects.Select(o => (string)o.Handle));
+		}
+
+		[Fact]
+		public void ZCoordinateQuickFixPutsThePipeSegmentsOnZero()
+		{
+			var linie = (Talrovel.Core.CadApi.GraphicPrimitives.CadLine)_document.CadDocument.CadObjects.Single(o => (string)o.Handle == "2");
+			linie.EndPoint = new Teigha.Geometry.Point3d(5, 5, 2);
+			var quickFix = _document.UnityContainer.Resolve<SetRohrsegmentsZCoordinateToZeroQuickFix>();
+			quickFix.SetTargetFromObject(new ZUngleich0RohrsegmentsError(new DitaText("Fehler"), "2"));
+
+			quickFix.Execute(null);
+
+			Assert.Equal(0, linie.EndPoint.Z);
+		}
+
 		[Fact]
 		public void DeleteDrawingObjectQuickFixErasesTheComponentsDrawingObjects()
 		{
