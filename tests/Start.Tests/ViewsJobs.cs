@@ -183,6 +183,43 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
+		public void CreateAnalysisLegendDrawsTheLegendOfTheSelectedRuleInThePickedFrame()
+		{
+			var document = Öffne();
+			_host.UnityContainer.Resolve<Talrovel.Studio.Engine.Perspectives.IPerspectiveController>().ActivatePerspective("AnalysierenPerspective");
+			var toolbar = document.UnityContainer.Resolve<Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar.HaustechnikToolBarViewModel2>();
+			toolbar.SelectedGewerkViewModel.Panels.OfType<Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar.AnalysePanelViewModel>().Single().AnalyseViewModel.SelectedRule = new Regel();
+			((Talrovel.Studio.CadApi.DocumentHandling.CadDocument)document.CadDocument).UserActions = new Rahmen();
+			var vorher = document.CadDocument.CadObjects.Count();
+
+			Assert.Contains("Befehl CreateAnalysisLegend ausgeführt.", Führe("CreateAnalysisLegend"));
+			Assert.True(document.CadDocument.CadObjects.Count() > vorher);
+			Assert.True(document.UnityContainer.Resolve<ILegendenService>().LegendeExists<Talrovel.Beschriftung.Shared.Model.AnalyseLegendeEntity>());
+		}
+
+		/// <summary>An analysis rule of the kernel with two result classes.</summary>
+		private class Regel : Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse.IAnalyseRule
+		{
+			public string Name => "Fließgeschwindigkeit";
+			public bool CanExecute => true;
+			public Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse.AnalyseErgebnis Execute() => new Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse.AnalyseErgebnis
+			{
+				Items = new[]
+				{
+					new Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse.AnalyseErgebnisItem { Name = "< 1 m/s", Color = System.Drawing.Color.Green },
+					new Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse.AnalyseErgebnisItem { Name = ">= 1 m/s", Color = System.Drawing.Color.Red },
+				},
+			};
+		}
+
+		/// <summary>The user draws the legend's frame.</summary>
+		private class Rahmen : Talrovel.Studio.CadApi.DocumentHandling.NoUserActions
+		{
+			public override Talrovel.Core.CadApi.GraphicPrimitives.BoundingBox StartFrameCreation(string promptFirstCorner, string promptSecondCorner) =>
+				new Talrovel.Core.CadApi.GraphicPrimitives.BoundingBox(new Teigha.Geometry.Point3d(10, 10, 0), new Teigha.Geometry.Point3d(14, 13, 0));
+		}
+
+		[Fact]
 		public void NetworkExplorerAndProductSequenceEditorOpenTheirWpfDialogs()
 		{
 			Öffne();
