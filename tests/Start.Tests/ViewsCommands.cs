@@ -112,6 +112,28 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
+		public void ComponentAttributeQuickFixAppliesTheKernelsAdjustmentToEachComponent()
+		{
+			var bauteile = new[] { new RohrnetzBauteil { ObjectId = "1" }, new RohrnetzBauteil { ObjectId = "2" } };
+			var quickFix = (Talrovel.Common.UiServices.Messages.QuickFix)QuickFix("InvalidBauteilMerkmalQuickfix");
+			quickFix.SetTargetFromObject(new Talrovel.Core.PipeNetwork.Model.Bauteile.Exceptions.InvalidBauteilMerkmalException(bauteile, new DitaText("Fehler"),
+				b => b.Merkmale.FestgelegteProduktfolgeId = "PF2") { DisplayNameAktion = "Produktfolge setzen" });
+
+			quickFix.Execute(null);
+
+			Assert.Equal(new[] { "PF2", "PF2" }, bauteile.Select(b => b.Merkmale.FestgelegteProduktfolgeId));
+			Assert.Equal("Produktfolge setzen", quickFix.Text);
+		}
+
+		[Fact]
+		public void ShowOptionsQuickFixRunsEditOptions()
+		{
+			((Talrovel.Common.UiServices.Messages.QuickFix)QuickFix("ShowOptionsDialogQuickfix")).Execute(null);
+
+			Assert.Contains("Befehl EditOptions ausgeführt.", _output.ToString());
+		}
+
+		[Fact]
 		public void SmartEraseQuickFixErasesTheInvalidComponentsInTheDrawingPerspective()
 		{
 			var quickFix = (Talrovel.Core.Hydraulic.UI.Common.Views.QuickFixes.BauteileQuickfix)QuickFix("SmartEraseQuickfix");
