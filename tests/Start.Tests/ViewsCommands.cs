@@ -169,6 +169,23 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
+		public void ZoomQuickFixesShowTheFirstAndThenEachNextFaultyEntity()
+		{
+			var cadDocument = (CadDocument)_document.CadDocument;
+			var zoom = _document.UnityContainer.Resolve<ZoomEntityQuickFix>();
+			zoom.SetTargetFromObject(new GeschosshoeheNullError(new DitaText("Fehler"), "2", "1"));
+			var zoomNext = _document.UnityContainer.Resolve<ZoomNextEntityQuickFix>();
+			zoomNext.SetTargetFromObject(new NoSimplePolygonError(new DitaText("Fehler"), "1", "2"));
+
+			zoom.Execute(null);
+			Assert.Equal(new[] { "2" }, cadDocument.ZoomedHandles.Select(h => (string)h));
+
+			// Each run shows the next entity, after the last the first again.
+			var gezeigt = new[] { 0, 1, 2 }.Select(i => { zoomNext.Execute(null); return (string)cadDocument.ZoomedHandles.Single(); }).ToArray();
+			Assert.Equal(new[] { "1", "2", "1" }, gezeigt);
+		}
+
+		[Fact]
 		public void DeleteDrawingObjectQuickFixErasesTheComponentsDrawingObjects()
 		{
 			var quickFix = _document.UnityContainer.Resolve<IDeleteDrawingObjectQuickfix>();
