@@ -186,6 +186,19 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
+		public void SectionProductFixingQuickFixClearsTheFixedPipeSequence()
+		{
+			var teilstrecke = new Talrovel.Core.Hydraulic.Teilstrecken.Teilstrecke();
+			teilstrecke.Merkmale.FestgelegteRohrFolgeId = "RF1";
+			var quickFix = (Talrovel.Common.UiServices.Messages.QuickFix)QuickFix("TeilstreckenProduktFestsetzungAufhebenQuickfix");
+			quickFix.SetTargetFromObject(new Talrovel.Studio.Hydraulic.Persistence.Exceptions.InvalidTeilstreckenProduktFestsetzungException(teilstrecke, new DitaText("Fehler")));
+
+			quickFix.Execute(null);
+
+			Assert.Null(teilstrecke.Merkmale.FestgelegteRohrFolgeId);
+		}
+
+		[Fact]
 		public void DeleteDrawingObjectQuickFixErasesTheComponentsDrawingObjects()
 		{
 			var quickFix = _document.UnityContainer.Resolve<IDeleteDrawingObjectQuickfix>();
