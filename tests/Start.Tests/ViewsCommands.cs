@@ -199,6 +199,20 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
+		public void SectionAttributeQuickFixAppliesTheKernelsAdjustment()
+		{
+			var teilstrecke = new Talrovel.Core.Hydraulic.Teilstrecken.Teilstrecke();
+			var quickFix = (Talrovel.Common.UiServices.Messages.QuickFix)QuickFix("InvalidTeilstreckenMerkmalQuickfix");
+			quickFix.SetTargetFromObject(new Talrovel.Core.Hydraulic.Services.Exceptions.InvalidTeilstreckenMerkmalException(new[] { teilstrecke }, new DitaText("Fehler"),
+				t => t.Merkmale.FestgelegteRohrFolgeId = "RF2"));
+
+			quickFix.Execute(null);
+
+			// Not captured yet: the section of the message itself is adjusted.
+			Assert.Equal("RF2", teilstrecke.Merkmale.FestgelegteRohrFolgeId);
+		}
+
+		[Fact]
 		public void DeleteDrawingObjectQuickFixErasesTheComponentsDrawingObjects()
 		{
 			var quickFix = _document.UnityContainer.Resolve<IDeleteDrawingObjectQuickfix>();
