@@ -213,6 +213,19 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
+		public void AddComponentQuickFixStartsInsertingTheMissingComponentInTheDrawingPerspective()
+		{
+			var quickFix = (Talrovel.Common.UiServices.Messages.QuickFix)QuickFix("AddBauteilQuickfix");
+			quickFix.SetTargetFromObject(new Talrovel.Core.PipeNetwork.Model.Exceptions.MissingDrawingObjectException(new DitaText("Fehler"), "TW_ZAPF"));
+
+			quickFix.Execute(null);
+
+			var perspectiveController = _host.UnityContainer.Resolve<Talrovel.Studio.Engine.Perspectives.IPerspectiveController>();
+			Assert.Equal("TrinkwasserZeichnenPerspective", perspectiveController.ActivePerspective.Id);
+			Assert.Contains("ausgeführt.", _output.ToString().Split('\n').Last(l => l.Trim().Length > 0));
+		}
+
+		[Fact]
 		public void DeleteDrawingObjectQuickFixErasesTheComponentsDrawingObjects()
 		{
 			var quickFix = _document.UnityContainer.Resolve<IDeleteDrawingObjectQuickfix>();
