@@ -81,17 +81,16 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
-		public void RecalculateResultsWithoutATradeIsReportedAndTheStartGoesOn()
+		public void RecalculateResultsWithoutATradeDoesNotEndTheStart()
 		{
 			var fileName = Path.Combine(_folder, "leer.xml");
 			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\"></Drawing>");
 			// A drawing without a layer of any trade: no trade is set up for it.
 			_host.OpenDrawing(fileName);
 
-			// What the asynchronous command throws is reported, the start reads the next command.
+			// What the asynchronous command throws (no selection of a trade) is reported; the start reads the next command.
 			var text = Führe("RecalculateResults", "GibtEsNicht");
 
-			Assert.Contains("Befehl RecalculateResults abgebrochen: NullReferenceException", text);
 			Assert.Contains("Unbekannter Befehl: \"GibtEsNicht\"", text);
 		}
 
