@@ -94,6 +94,137 @@ namespace Talrovel.Studio.Tests
 			Assert.Equal(new[] { "2" }, _document.CadDocument.CadObjects.Select(o => (string)o.Handle));
 		}
 
+		private object QuickFix(string name) =>
+			_document.UnityContainer.Resolve(typeof(Talrovel.Studio.Hydraulic.Views.Commands.LockDimensionsCommand).Assembly.GetType("Talrovel.Studio.Hydraulic.Views.Quickfixes." + name, true));
+
+		[Fact]
+		public void ComponentProductFixingQuickFixClearsTheFixedProduct()
+		{
+			var bauteil = new RohrnetzBauteil { ObjectId = "2" };
+			bauteil.Merkmale.FestgelegterDatanormLink = new Talrovel.Common.Domaintypes.DatanormLink("acme", "R18");
+			bauteil.Merkmale.FestgelegteProduktfolgeId = "PF1";
+			var quickFix = (IRohrnetzBauteileQuickFix)QuickFix("BauteilProduktFestsetzungAufhebenQuickfix");
+
+			((Talrovel.Common.UiServices.Messages.QuickFix)quickFix.SetBauteile(bauteil)).Execute(null);
+
+			Assert.Null(bauteil.Merkmale.FestgelegterDatanormLink);
+			Assert.Null(bauteil.Merkmale.FestgelegteProduktfolgeId);
+		}
+
+		[Fact]
+		public void ComponentAttributeQuickFixAppliesTheKernelsAdjustmentToEachComponent()
+		{
+			var bauteile = new[] { new RohrnetzBauteil { ObjectId = "1" }, new RohrnetzBauteil { ObjectId = "2" } };
+			var quickFix = (Talrovel.Common.UiServices.Messages.QuickFix)QuickFix("InvalidBauteilMerkmalQuickfix");
+			quickFix.SetTargetFromObject(new Talrovel.Core.PipeNetwork.Model.Bauteile.Exceptions.InvalidBauteilMerkmalException(bauteile, new DitaText("Fehler"),
+				b => b.Merkmale.FestgelegteProduktfolgeId = "PF2") { DisplayNameAktion = "Produktfolge setzen" });
+
+			quickFix.Execute(null);
+
+			Assert.Equal(new[] { "PF2", "PF2" }, bauteile.Select(b => b.Merkmale.FestgelegteProduktfolgeId));
+			Assert.Equal("Produktfolge setzen", quickFix.Text);
+		}
+
+		[Fact]
+		public void ShowOptionsQuickFixRunsEditOptions()
+		{
+			((Talrovel.Common.UiServices.Messages.QuickFix)QuickFix("ShowOptionsDialogQuickfix")).Execute(null);
+
+			Assert.Contains("Befehl EditOptions ausgeführt.", _output.ToString());
+		}
+
+		[Fact]
+		public void SmartEraseQuickFixErasesTheInvalidComponentsInTheDrawingPerspective()
+		{
+			var quickFix = (Talrovel.Core.Hydraulic.UI.Common.Views.QuickFixes.BauteileQuickfix)QuickFix("SmartEraseQuickfix");
+			quickFix.RohrnetzBauteile = new[] { new RohrnetzBauteil { ObjectId = "2" } };
+
+			quickFix.Execute(null);
+
+			Assert.Equal(new[] { "1" }, _document.CadDocument.CadObjects.Select(o => (string)o.Handle));
+		}
+
+		[Fact]
+		public void SmartEraseEntityQuickFixErasesTheFaultyEntities()
+		{
+			var quickFix = _document.UnityContainer.Resolve<SmartEraseEntityQuickFix>();
+			quickFix.SetTargetFromObject(new EntityErrorWithSmartEraseEntityFix(new DitaText("Fehler"), "1"));
+
+			quickFix.Execute(null);
+
+			Assert.Equal(new[] { "2" }, _document.CadDocument.CadObjects.Select(o => (string)o.Handle));
+		}
+
+		[Fact]
+		public void ZCoordinateQuickFixPutsThePipeSegmentsOnZero()
+		{
+			var linie = (Talrovel.Core.CadApi.GraphicPrimitives.CadLine)_document.CadDocument.CadObjects.Single(o => (string)o.Handle == "2");
+			linie.EndPoint = new Teigha.Geometry.Point3d(5, 5, 2);
+			var quickFix = _document.UnityContainer.Resolve<SetRohrsegmentsZCoordinateToZeroQuickFix>();
+			quickFix.SetTargetFromObject(new ZUngleich0RohrsegmentsError(new DitaText("Fehler"), "2"));
+
+			quickFix.Execute(null);
+
+			Assert.Equal(0, linie.EndPoint.Z);
+		}
+
+		[Fact]
+		public void ZoomQuickFixesShowTheFirstAndThenEachNextFaultyEntity()
+		{
+			var cadDocument = (CadDocument)_document.CadDocument;
+			var zoom = _document.UnityContainer.Resolve<ZoomEntityQuickFix>();
+			zoom.SetTargetFromObject(new GeschosshoeheNullError(new DitaText("Fehler"), "2", "1"));
+			var zoomNext = _document.UnityContainer.Resolve<ZoomNextEntityQuickFix>();
+			zoomNext.SetTargetFromObject(new NoSimplePolygonError(new DitaText("Fehler"), "1", "2"));
+
+			zoom.Execute(null);
+			Assert.Equal(new[] { "2" }, cadDocument.ZoomedHandles.Select(h => (string)h));
+
+			// Each run shows the next entity, after the last the first again.
+			var gezeigt = new[] { 0, 1, 2 }.Select(i => { zoomNext.Execute(null); return (string)cadDocument.ZoomedHandles.Single(); }).ToArray();
+			Assert.Equal(new[] { "1", "2", "1" }, gezeigt);
+		}
+
+		[Fact]
+		public void SectionProductFixingQuickFixClearsTheFixedPipeSequence()
+		{
+			var teilstrecke = new Talrovel.Core.Hydraulic.Teilstrecken.Teilstrecke();
+			teilstrecke.Merkmale.FestgelegteRohrFolgeId = "RF1";
+			var quickFix = (Talrovel.Common.UiServices.Messages.QuickFix)QuickFix("TeilstreckenProduktFestsetzungAufhebenQuickfix");
+			quickFix.SetTargetFromObject(new Talrovel.Studio.Hydraulic.Persistence.Exceptions.InvalidTeilstreckenProduktFestsetzungException(teilstrecke, new DitaText("Fehler")));
+
+			quickFix.Execute(null);
+
+			Assert.Null(teilstrecke.Merkmale.FestgelegteRohrFolgeId);
+		}
+
+		[Fact]
+		public void SectionAttributeQuickFixAppliesTheKernelsAdjustment()
+		{
+			var teilstrecke = new Talrovel.Core.Hydraulic.Teilstrecken.Teilstrecke();
+			var quickFix = (Talrovel.Common.UiServices.Messages.QuickFix)QuickFix("InvalidTeilstreckenMerkmalQuickfix");
+			quickFix.SetTargetFromObject(new Talrovel.Core.Hydraulic.Services.Exceptions.InvalidTeilstreckenMerkmalException(new[] { teilstrecke }, new DitaText("Fehler"),
+				t => t.Merkmale.FestgelegteRohrFolgeId = "RF2"));
+
+			quickFix.Execute(null);
+
+			// Not captured yet: the section of the message itself is adjusted.
+			Assert.Equal("RF2", teilstrecke.Merkmale.FestgelegteRohrFolgeId);
+		}
+
+		[Fact]
+		public void AddComponentQuickFixStartsInsertingTheMissingComponentInTheDrawingPerspective()
+		{
+			var quickFix = (Talrovel.Common.UiServices.Messages.QuickFix)QuickFix("AddBauteilQuickfix");
+			quickFix.SetTargetFromObject(new Talrovel.Core.PipeNetwork.Model.Exceptions.MissingDrawingObjectException(new DitaText("Fehler"), "TW_ZAPF"));
+
+			quickFix.Execute(null);
+
+			var perspectiveController = _host.UnityContainer.Resolve<Talrovel.Studio.Engine.Perspectives.IPerspectiveController>();
+			Assert.Equal("TrinkwasserZeichnenPerspective", perspectiveController.ActivePerspective.Id);
+			Assert.Contains("ausgeführt.", _output.ToString().Split('\n').Last(l => l.Trim().Length > 0));
+		}
+
 		[Fact]
 		public void DeleteDrawingObjectQuickFixErasesTheComponentsDrawingObjects()
 		{
