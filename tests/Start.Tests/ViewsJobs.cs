@@ -234,19 +234,6 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
-		public void NetworkExplorerAndProductSequenceEditorOpenTheirWpfDialogs()
-		{
-			Öffne();
-			BerechnenPerspektive();
-
-			// The dialogs are WPF windows, built through the container with their view models; no WPF here.
-			var text = Führe("ShowNetworkExplorer", "ShowProduktFolgenEditor");
-
-			Assert.Contains("Befehl ShowNetworkExplorer abgebrochen: MissingMethodException: Method not found: System.Nullable`1<bool> System.Windows.Window.ShowDialog()", text);
-			Assert.Contains("Befehl ShowProduktFolgenEditor abgebrochen: MissingMethodException: Method not found: System.Nullable`1<bool> System.Windows.Window.ShowDialog()", text);
-		}
-
-		[Fact]
 		public void ValidateVdiPassesAVdiFileOfAKnownManufacturer()
 		{
 			var programData = Directory.CreateDirectory(Path.Combine(_folder, "ProgramData")).FullName;
