@@ -105,14 +105,16 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
-		public void LockDimensionsNeedsTheSectionSelectionWhichNeedsWpfsWeakEvents()
+		public void LockDimensionsFixesTheCalculatedNominalSizes()
 		{
-			Öffne();
+			var document = Öffne();
 			BerechnenPerspektive();
+			// The kernel stand-in sizes no pipe: the size the calculation would have chosen.
+			var teilstrecke = Controller(document).GetTeilstreckenAsync().Result.Single();
+			teilstrecke.Rohr.Nennweite = 20;
 
-			// The section selection (040) subscribes through WPF's PropertyChangedEventManager (.NET 4.5), which Mono's
-			// WindowsBase lacks.
-			Assert.Contains("Befehl LockDimensions abgebrochen: MissingMethodException: Method not found: void System.ComponentModel.PropertyChangedEventManager.AddHandler", Führe("LockDimensions"));
+			Assert.Contains("Befehl LockDimensions ausgeführt.", Führe("LockDimensions"));
+			Assert.Equal(20, teilstrecke.Merkmale.FestgelegteNennweite);
 		}
 
 		[Fact]
@@ -121,7 +123,7 @@ namespace Talrovel.Studio.Tests
 			var document = Öffne();
 			BerechnenPerspektive();
 			var teilstrecke = Controller(document).GetTeilstreckenAsync().Result.Single();
-			teilstrecke.Merkmale.FestgelegteNennweite = teilstrecke.Rohr.Nennweite;
+			teilstrecke.Merkmale.FestgelegteNennweite = 20;
 
 			Assert.Contains("Befehl UnLockDimensions ausgeführt.", Führe("UnLockDimensions"));
 			Assert.Null(teilstrecke.Merkmale.FestgelegteNennweite);
