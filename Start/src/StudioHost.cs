@@ -88,6 +88,12 @@ namespace Talrovel.Studio
 			// The host's UI services, the highlighting of drawing objects (one per drawing).
 			UnityContainer.RegisterType<Talrovel.Common.WPF.Services.IUiServices, Talrovel.Common.WPF.Services.UiServices>(new ContainerControlledLifetimeManager());
 			UnityContainer.RegisterType<Talrovel.Studio.CadApi.Services.ICadAccentuationService, Talrovel.Studio.CadApi.Services.CadAccentuationService>(new HierarchicalLifetimeManager());
+			// The reports' layout manager, message groups and image highlighting; the catalogue's manufacturers.
+			UnityContainer.RegisterType<Talrovel.Common.Printing.UI.IPrintServiceUI, Talrovel.Core.Produktdaten.Reporting.Services.PrintServiceUI>(new ContainerControlledLifetimeManager());
+			UnityContainer.RegisterType<Talrovel.Common.UiServices.Messages.IMessageGroupProvider, Talrovel.Common.UiServices.Messages.MessageGroupProvider>();
+			UnityContainer.RegisterType<Talrovel.Core.CadApi.ImageHighlighting.ICadImageHighlightService, Talrovel.Core.CadApi.ImageHighlighting.CadImageHighlightService>();
+			UnityContainer.RegisterInstance<Talrovel.Material.Articles.Contract.Repositories.IManufacturerRepository>(
+				new Talrovel.Material.Articles.Contract.Repositories.ManufacturerRepository(new Talrovel.Core.HerstellerLibrary.Model.HerstellerRepository(programData)));
 
 			Talrovel.Studio.Hydraulic.Cad.Entities.HydraulicCadEntities.Register();
 

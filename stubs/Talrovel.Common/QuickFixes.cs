@@ -95,3 +95,11 @@ namespace Talrovel.Common.UiServices.Messages
 		}
 	}
 }
+
+namespace Talrovel.Common.UiServices.Messages
+{
+	/// <summary>The host's message groups (none kept here).</summary>
+	public partial class MessageGroupProvider : IMessageGroupProvider
+	{
+	}
+}

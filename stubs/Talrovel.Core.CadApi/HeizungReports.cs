@@ -6,3 +6,11 @@ namespace Talrovel.Core.CadApi.ImageHighlighting
 	{
 	}
 }
+
+namespace Talrovel.Core.CadApi.ImageHighlighting
+{
+	/// <summary>The host's highlighting of drawing objects in report images (no images here).</summary>
+	public partial class CadImageHighlightService : ICadImageHighlightService
+	{
+	}
+}
