@@ -28,7 +28,6 @@ using Teigha.Geometry;
 using Talrovel.Studio.CadApi;
 using Talrovel.Studio.CadApi.DocumentHandling;
 using Talrovel.Core.EntityModel.Pipework;
-using Talrovel.Studio.Hydraulic.BauteilLibrary.MarkUp.TmpsKlassen;
 
 namespace Talrovel.Beschriftung.UI
 {

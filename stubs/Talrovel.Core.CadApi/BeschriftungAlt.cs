@@ -29,7 +29,8 @@ namespace Talrovel.Core.CadApi.CadFormat
 	public enum CadLineWeights
 	{
 		ByLayer = -1,
-		LW_20 = 20
+		LW_20 = 20,
+		LW_100 = 100
 	}
 
 	public partial class CadFormat

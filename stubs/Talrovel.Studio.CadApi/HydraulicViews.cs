@@ -103,17 +103,12 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 		}
 	}
 
-	public partial class PickResult
-	{
-		public string SelectionHandle { get; set; }
-	}
-
 	/// <summary>Input the user gives in the drawing.</summary>
 	public partial interface IUserActions
 	{
 		BoundingBox StartFrameCreation(string promptFirstCorner, string promptSecondCorner);
 		CadHandleCollection StartCrossingBoxSelection(string promptFirstPoint, string promptSecondPoint);
-		PickResult StartPickBoxSelection(string prompt);
+		Services.PickBoxSelectionResult StartPickBoxSelection(string prompt);
 	}
 
 	/// <summary>No user in the drawing: every input is cancelled.</summary>
@@ -121,7 +116,7 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 	{
 		public BoundingBox StartFrameCreation(string promptFirstCorner, string promptSecondCorner) => null;
 		public CadHandleCollection StartCrossingBoxSelection(string promptFirstPoint, string promptSecondPoint) => null;
-		public PickResult StartPickBoxSelection(string prompt) => null;
+		public virtual Services.PickBoxSelectionResult StartPickBoxSelection(string prompt) => null;
 	}
 
 }

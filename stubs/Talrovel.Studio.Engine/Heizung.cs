@@ -15,26 +15,7 @@ namespace Talrovel.Studio.Engine.Properties
 
 namespace Talrovel.Studio
 {
-	/// <summary>The running engine: its projects and settings.</summary>
-	public static partial class StudioEngine
-	{
-		public static StudioEngineProjects Projects { get; } = new StudioEngineProjects();
-
-		public static StudioEngineSettings Settings { get; } = new StudioEngineSettings();
-	}
-
-	public partial class StudioEngineProjects
-	{
-		/// <summary>The open project (none here).</summary>
-		public StudioEngineProject ActiveProject { get; set; }
-	}
-
-	public partial class StudioEngineProject
-	{
-		public List<object> Documents { get; } = new List<object>();
-
-		public IEnumerable<object> GetAllDocumentsWhere(Func<object, bool> predicate) => Documents.Where(predicate).ToArray();
-	}
+	// The running engine (StudioEngine) and its projects are in the Talrovel.Studio.Services stand-in, beside the project.
 
 	public partial class StudioEngineSettings
 	{

@@ -12,14 +12,19 @@ namespace Talrovel.Studio.EntityModel.Commands
 		/// <summary>The entities of the active drawing.</summary>
 		public EntityRepository EntityRepository => CadDocument?.GetEntityRepository();
 
-		/// <summary>The first selected entity, if any.</summary>
+		private CadEntity _selectedEntity;
+
+		/// <summary>The entity set for the command, else the first selected entity, if any.</summary>
 		public CadEntity SelectedEntity
 		{
 			get
 			{
+				if (_selectedEntity != null)
+					return _selectedEntity;
 				var handles = CadDocument?.GetSelectedHandles().ToArray();
 				return handles == null || handles.Length == 0 ? null : EntityRepository.TryGetEntity(new Talrovel.Core.CadApi.CadHandle(handles[0]));
 			}
+			set => _selectedEntity = value;
 		}
 	}
 }

@@ -83,6 +83,10 @@ namespace Talrovel.Studio.Services
 			if (_activeProject == null)
 			{
 				_activeProject = new Project(Path.GetDirectoryName(fileName));
+				var applicationFolders = _unityContainer.Resolve<Talrovel.Common.Services.Contracts.Configuration.IApplicationFolders>();
+				applicationFolders.ProjectDirectory = _activeProject.ProjectPath;
+				_activeProject.ProjectConfiguration = new ProjectConfiguration(applicationFolders.ProjectConfigDirectory, applicationFolders);
+				StudioEngine.Projects.ActiveProject = _activeProject;
 				ProjectCreated?.Invoke(this, new ProjectEventArgs(_activeProject));
 			}
 			var document = new DwgDocument(fileName, _unityContainer);

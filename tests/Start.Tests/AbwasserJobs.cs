@@ -50,8 +50,6 @@ namespace Talrovel.Studio.Tests
 			Directory.CreateDirectory(_folder);
 			Console.SetOut(_console);
 			_host = new StudioHost(_output);
-			// The legend service of the trade's analysis panel is registered by the labelling UI plug-in (009), not yet joined.
-			_host.UnityContainer.RegisterType<ILegendenService, LegendenService>();
 			// The drawing's highlighting service comes with the CAD view of the application.
 			_host.UnityContainer.RegisterType<Talrovel.Studio.CadApi.Services.ICadAccentuationService, Talrovel.Studio.CadApi.Services.CadAccentuationService>(new HierarchicalLifetimeManager());
 			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));

@@ -33,8 +33,6 @@ namespace Talrovel.Studio.Tests
 			Directory.CreateDirectory(_folder);
 			Console.SetOut(_console);
 			_host = new StudioHost(_output);
-			// The legend service of the trade's analysis panel is registered by the labelling UI plug-in (009), not yet joined.
-			_host.UnityContainer.RegisterType<ILegendenService, LegendenService>();
 			_host.UnityContainer.RegisterType<Talrovel.Studio.CadApi.Services.ICadAccentuationService, Talrovel.Studio.CadApi.Services.CadAccentuationService>(new HierarchicalLifetimeManager());
 			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
 		}

@@ -62,8 +62,6 @@ namespace Talrovel.Studio.Tests
 		{
 			Directory.CreateDirectory(_folder);
 			_host = new StudioHost(_output);
-			// The legend service of the trade's analysis panel is registered by the labelling UI plug-in (009), not yet joined.
-			_host.UnityContainer.RegisterType<ILegendenService, LegendenService>();
 			// Host services of the application not in the repo: the drawing's accentuation, the print variables and user
 			// data, message groups, image highlighting, the report layout manager, the wait cursor.
 			_host.UnityContainer.RegisterType<Talrovel.Studio.CadApi.Services.ICadAccentuationService, Talrovel.Studio.CadApi.Services.CadAccentuationService>(new HierarchicalLifetimeManager());

@@ -58,9 +58,7 @@ namespace Talrovel.Studio.Tests
 			{
 				Environment.SetEnvironmentVariable("TALROVEL_PROGRAMDATA", null);
 			}
-			// The legend service is registered by the labelling UI plug-in (009), not yet joined; the drawing's accentuation
-			// by the application.
-			_host.UnityContainer.RegisterType<Talrovel.Beschriftung.Shared.Services.Contracts.ILegendenService, Talrovel.Beschriftung.Shared.Services.Legende.LegendenService>();
+			// The drawing's accentuation is registered by the application.
 			_host.UnityContainer.RegisterType<Talrovel.Studio.CadApi.Services.ICadAccentuationService, Talrovel.Studio.CadApi.Services.CadAccentuationService>(new HierarchicalLifetimeManager());
 			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
 		}

@@ -23,8 +23,6 @@ namespace Talrovel.Studio.Tests
 		{
 			Directory.CreateDirectory(_folder);
 			_host = new StudioHost(_output);
-			// The legend service of the trades' analysis panels is registered by the labelling UI plug-in (009), not yet joined.
-			_host.UnityContainer.RegisterType<ILegendenService, LegendenService>();
 			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
 		}
 

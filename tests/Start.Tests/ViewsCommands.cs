@@ -34,8 +34,6 @@ namespace Talrovel.Studio.Tests
 			Directory.CreateDirectory(_folder);
 			_host = new StudioHost(_output);
 			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
-			// The legend service of a drawing comes from the labelling parts, which are not joined yet.
-			_host.UnityContainer.RegisterType<ILegendenService, LegendenService>();
 			// The highlighting of drawing objects is a service of the CAD host, one per drawing.
 			_host.UnityContainer.RegisterType<ICadAccentuationService, CadAccentuationService>(new HierarchicalLifetimeManager());
 			var fileName = Path.Combine(_folder, "zeichnung.xml");

@@ -1,5 +1,3 @@
-using Talrovel.Beschriftung.Alt.Contracts.CadRepositories;
-using Talrovel.Beschriftung.UI.Services;
 using Talrovel.Common.UiServices.MessageBox;
 using Talrovel.Core.BauteilLibrary.Contracts;
 using Talrovel.Core.CadApi.ExtendedCadDocumentAccess;
@@ -14,7 +12,6 @@ using Talrovel.Studio.Hydraulic.Cad.Commands.SmartMoveEntityCmd;
 using Teigha.Geometry;
 using Talrovel.Studio.EntityModel.Contracts;
 using Talrovel.Core.BauteilLibrary.Contracts.CadRepositories;
-using Talrovel.Beschriftung.Alt.Contracts.CadRepositories;
 using Talrovel.Beschriftung.Shared.Services;
 using Talrovel.Core.CadApi.Repositories;
 using Talrovel.Core.CadApi.CadFormat;
