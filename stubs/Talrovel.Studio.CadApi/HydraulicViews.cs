@@ -114,7 +114,7 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 	/// <summary>No user in the drawing: every input is cancelled.</summary>
 	public partial class NoUserActions : IUserActions
 	{
-		public BoundingBox StartFrameCreation(string promptFirstCorner, string promptSecondCorner) => null;
+		public virtual BoundingBox StartFrameCreation(string promptFirstCorner, string promptSecondCorner) => null;
 		public CadHandleCollection StartCrossingBoxSelection(string promptFirstPoint, string promptSecondPoint) => null;
 		public virtual Services.PickBoxSelectionResult StartPickBoxSelection(string prompt) => null;
 	}

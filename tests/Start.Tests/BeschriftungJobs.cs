@@ -1,24 +1,35 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Microsoft.Practices.Unity;
+using Talrovel.Beschriftung.Alt.Contracts;
+using Talrovel.Beschriftung.Alt.Contracts.Entities;
 using Talrovel.Beschriftung.Alt.Contracts.Services;
-using Talrovel.Beschriftung.Neu.Services;
-using Talrovel.Beschriftung.Shared.Services.Contracts;
-using Talrovel.Beschriftung.Shared.Services.Legende;
+using Talrovel.Beschriftung.UI;
+using Talrovel.Beschriftung.UI.Daten;
+using Talrovel.Beschriftung.UI.ViewModels;
+using Talrovel.Common.Exceptions;
 using Talrovel.Core.CadApi;
+using Talrovel.Core.CadApi.GraphicPrimitives;
+using Talrovel.Core.EntityModel;
+using Talrovel.Core.EntityModel.Beschriftung;
 using Talrovel.Core.EntityModel.Enities;
+using Talrovel.Core.EntityModel.Enities.MarkerEntities;
+using BeschriftungsProvider = Talrovel.Core.EntityModel.Beschriftung.BeschriftungsProvider;
 using Talrovel.Core.Hydraulic.Abwasser;
 using Talrovel.Core.Hydraulic.Heizung;
 using Talrovel.Core.Hydraulic.Trinkwasser.Contracts;
 using Talrovel.Studio.CadApi.DocumentHandling;
+using Talrovel.Studio.CadApi.Services;
 using Talrovel.Studio.Hydraulic.Shared.Extensions;
 using Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar;
+using Teigha.Geometry;
 using Xunit;
 
 namespace Talrovel.Studio.Tests
 {
-	/// <summary>Jobs of the labelling (027 adapter with the label models 002-005, 050) through the start.</summary>
+	/// <summary>Jobs of the labelling (the labelling UI plug-in 009, the 027 adapter with the label models 002-005, 050) through the start.</summary>
 	[Collection("Console")]
 	public class BeschriftungJobs : IDisposable
 	{
@@ -49,10 +60,10 @@ namespace Talrovel.Studio.Tests
 			+ "<Layer Name=\"SW\" Gewerk=\"EntWaesserung\" Rohr=\"true\" Berechnungsrelevant=\"true\" />"
 			+ "<Line Handle=\"1\" Layer=\"SW\" Start=\"0,3,0\" End=\"0,0,0\" /><Line Handle=\"2\" Layer=\"SW\" Start=\"0,0,0\" End=\"3,0,0\" />";
 
-		private IDwgDocument Öffne()
+		private IDwgDocument Öffne(string weitere = "")
 		{
 			var fileName = Path.Combine(_folder, "zeichnung.xml");
-			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\">" + Netz + "</Drawing>");
+			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\">" + Netz + weitere + "</Drawing>");
 			var document = (IDwgDocument)_host.ProjectServices.OpenDocument(fileName);
 			document.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerk = AbwasserGewerk.Gewerk;
 			return document;
@@ -82,6 +93,143 @@ namespace Talrovel.Studio.Tests
 			Assert.NotNull(provider.TryGetBeschriftungsObjectTyp(rohr));
 			Assert.Matches(@"^TS \d+$", provider.GetBeschriftungsText(rohr, "Teilstreckennummer", "TS {0}"));
 			Assert.Contains(provider.GetAvailableBeschriftungsMerkmale(rohr), v => v.Description == "Anzahl WCs");
+		}
+			/// <summary>A labellable object of the drawing (entity data "Beschriftbar"); the kernel's labellable entities are not in its stand-in.</summary>
+		private class BeschriftbaresObjekt : CadEntity, IBeschriftbareEntity
+		{
+			public BeschriftbaresObjekt(CadGraphicObject cadObject) : base(cadObject)
+			{
+				Beschriftung = new BeschriftungsProvider { BeschrifteteEntity = this, Beschriften = Beschriften.Ja };
+			}
+
+			public BeschriftungsProvider Beschriftung { get; }
+		}
+
+		static BeschriftungJobs()
+		{
+			EntityRepository.EntityFactories.Insert(0, o => o.Data.ContainsKey("Beschriftbar") ? new BeschriftbaresObjekt(o) : null);
+		}
+
+		/// <summary>What the user picks and gives in the drawing, in order.</summary>
+		private class Eingaben : NoUserActions
+		{
+			public IDrawing Zeichnung;
+			public readonly Queue<string> Objekte = new Queue<string>();
+			public readonly Queue<Point3d> Punkte = new Queue<Point3d>();
+			public readonly Queue<BoundingBox> Rahmen = new Queue<BoundingBox>();
+
+			public override PickBoxSelectionResult StartPickBoxSelection(string prompt)
+			{
+				if (Objekte.Count == 0) return null;
+				var handle = Objekte.Dequeue();
+				return new PickBoxSelectionResult { SelectionHandle = handle, SelectedObject = Zeichnung.CadObjects.TryGetCadObject(handle) };
+			}
+
+			public override Point3d? StartPointInput(string prompt) => Punkte.Count == 0 ? (Point3d?)null : Punkte.Dequeue();
+
+			public override BoundingBox StartFrameCreation(string promptFirstCorner, string promptSecondCorner) => Rahmen.Count == 0 ? null : Rahmen.Dequeue();
+		}
+
+		/// <summary>Opens the drawing with a labellable line 9 (0,10 to 4,10) that carries a label above it; the user's input comes from the returned queues.</summary>
+		private (IDrawing zeichnung, Eingaben eingaben, BeschriftungsEntity beschriftung) ÖffneMitBeschriftung()
+		{
+			var document = Öffne("<Line Handle=\"9\" Layer=\"0\" Start=\"0,10,0\" End=\"4,10,0\"><Data Name=\"Beschriftbar\" Value=\"1\" /></Line>");
+			var zeichnung = document.CadDocument.Drawing;
+			var eingaben = new Eingaben { Zeichnung = zeichnung };
+			((CadDocument)document.CadDocument).UserActions = eingaben;
+			var linie = (BeschriftbaresObjekt)zeichnung.GetEntityRepository().GetEntity("9");
+			linie.Beschriftung.Settings = new BeschriftungsSetting { TextStyle = BeschriftungsTextStyles.Normal, TextOrientation = TextOrientation.Horizontal };
+			new BeschriftungsSymbol(new Point3d(2, 11, 0), new Point3d(2, 10, 0), linie, linie.Beschriftung.Settings, "DN 20").AddToDrawing(zeichnung);
+			return (zeichnung, eingaben, zeichnung.GetEntityRepository().GetEntities<BeschriftungsEntity>().Single());
+		}
+
+		[Fact]
+		public void LabelsAreMovedAndAllDeletedAsTypedAtTheStart()
+		{
+			var (zeichnung, eingaben, beschriftung) = ÖffneMitBeschriftung();
+			var alt = ((CadBlockReference)beschriftung.GetCadObject()).Position;
+
+			// only labels are moved: the line is refused
+			eingaben.Objekte.Enqueue("9");
+			_host.Run(new StringReader("MoveLabelling\n"));
+			Assert.Contains("Dieser Befehl darf nur auf Beschriftungen angewendet werden.", _console.ToString());
+
+			eingaben.Objekte.Enqueue(beschriftung.Handle);
+			eingaben.Punkte.Enqueue(new Point3d(0, 0, 0));
+			eingaben.Punkte.Enqueue(new Point3d(1, 2, 0));
+			_host.Run(new StringReader("MoveLabelling\n"));
+
+			var verschoben = zeichnung.GetEntityRepository().GetEntities<BeschriftungsEntity>().Single();
+			Assert.NotEqual(beschriftung.Handle, verschoben.Handle);
+			Assert.Equal(alt + new Vector3d(1, 2, 0), ((CadBlockReference)verschoben.GetCadObject()).Position);
+			Assert.True(((BeschriftbaresObjekt)zeichnung.GetEntityRepository().GetEntity("9")).Beschriftung.Settings.IsIndividualPosition);
+
+			_host.Run(new StringReader("DeleteAllLabels\n"));
+
+			Assert.Empty(zeichnung.GetEntityRepository().GetEntities<BeschriftungsEntity>());
+			Assert.Contains("Befehl DeleteAllLabels ausgeführt.", _output.ToString());
+		}
+
+		[Fact]
+		public void HiddenCommandsPlaceALabelAtTheFreeSpotAndShowBoundingBoxAndLine()
+		{
+			var (zeichnung, eingaben, beschriftung) = ÖffneMitBeschriftung();
+
+			// OptiPos: the label goes to the free spot of the search region nearest the origin
+			eingaben.Objekte.Enqueue(beschriftung.Handle);
+			eingaben.Rahmen.Enqueue(new BoundingBox(new Point3d(5, 15, 0), new Point3d(9, 19, 0)));
+			_host.Run(new StringReader("OptiPos\n"));
+			var box = beschriftung.GetCadObject().GetBoundingBox();
+			Assert.Equal(5, box.BottomLeft.X, 3);
+			Assert.Equal(15, box.BottomLeft.Y, 3);
+
+			// a region smaller than the label has no position
+			eingaben.Objekte.Enqueue(beschriftung.Handle);
+			eingaben.Rahmen.Enqueue(new BoundingBox(new Point3d(0, 0, 0), new Point3d(0.01, 0.01, 0)));
+			_host.Run(new StringReader("OptiPos\n"));
+			Assert.Contains("Keine optimale Position gefunden", _console.ToString());
+
+			eingaben.Objekte.Enqueue("9");
+			_host.Run(new StringReader("ShowBoundingBox\n"));
+			var rahmen = zeichnung.CadObjects.OfType<CadPolyLine>().Single(p => p.LayerID == zeichnung.Layers.GetTemporaryLayer().Name);
+			Assert.Equal(new Point3d(0, 10, 0), rahmen.GetBoundingBox().BottomLeft);
+			Assert.Equal(new Point3d(4, 10, 0), rahmen.GetBoundingBox().TopRight);
+
+			eingaben.Objekte.Enqueue("9");
+			_host.Run(new StringReader("ShowBoundingLine\n"));
+			Assert.Contains(zeichnung.GetEntityRepository().GetEntity("9").Markers, m => m is BoundingLine2dMarkerEntity);
+		}
+
+		[Fact]
+		public void LabelTemplatesOfTheProjectAreReadWrittenAndCopied()
+		{
+			var document = Öffne();
+			var datei = Path.Combine(_folder, "Projekt" + BeschriftungsVorlage.FileExtension);
+			new BeschriftungsVorlageDataSet().WriteXml(datei);
+			var selector = document.GetGewerkContainer(AbwasserGewerk.Gewerk).Resolve<IBeschriftungsVorlagenSelectorViewModel>();
+			selector.ResetVorlagen();
+
+			var vorlage = Assert.Single(selector.AvailableVorlagen);
+			Assert.Equal(datei, vorlage.FileName);
+			vorlage.SaveBeschriftungsSetting("Abwasser;Rohr", new BeschriftungsSetting
+			{
+				Merkmale = "Teilstreckennummer", MerkmalFormat = "TS {0}", TextStyle = BeschriftungsTextStyles.Normal,
+				TextOrientation = TextOrientation.RotatedRechtsUm90Grad, Positionierung = BeschriftungsPosition.Links, IsByDefaultEnabled = true
+			});
+
+			var gelesen = new BeschriftungsVorlage(datei).GetBeschriftungsSetting(null, "Abwasser;Rohr");
+			Assert.Equal("TS {0}", gelesen.MerkmalFormat);
+			Assert.Equal(TextOrientation.RotatedRechtsUm90Grad, gelesen.TextOrientation);
+			Assert.Equal(BeschriftungsPosition.Links, gelesen.Positionierung);
+			Assert.True(gelesen.IsByDefaultEnabled);
+			Assert.Null(new BeschriftungsVorlage(datei).GetBeschriftungsSetting(null, "Heizung;Rohr"));
+
+			var kopie = vorlage.CreateCopy("Kopie");
+			Assert.Equal(Path.Combine(_folder, "Kopie" + BeschriftungsVorlage.FileExtension), kopie.FileName);
+			Assert.Equal("Teilstreckennummer", kopie.GetBeschriftungsSetting(null, "Abwasser;Rohr").Merkmale);
+
+			// a template that cannot be read is reported to the user
+			Assert.Throws<InvalidUserOperationException>(() => new BeschriftungsVorlage(Path.Combine(_folder, "fehlt" + BeschriftungsVorlage.FileExtension)).DataSet);
 		}
 	}
 }
