@@ -85,6 +85,9 @@ namespace Talrovel.Studio
 			UnityContainer.RegisterType<IUserDataRepository, UserDataRepository>(new ContainerControlledLifetimeManager());
 			// The display formats of the value types the labelling offers.
 			UnityContainer.RegisterInstance<Talrovel.Common.Domaintypes.Contracts.IFormatableTypesRepository>(Talrovel.Common.Domaintypes.FormatableTypesRepository.Instance);
+			// The host's UI services, the highlighting of drawing objects (one per drawing).
+			UnityContainer.RegisterType<Talrovel.Common.WPF.Services.IUiServices, Talrovel.Common.WPF.Services.UiServices>(new ContainerControlledLifetimeManager());
+			UnityContainer.RegisterType<Talrovel.Studio.CadApi.Services.ICadAccentuationService, Talrovel.Studio.CadApi.Services.CadAccentuationService>(new HierarchicalLifetimeManager());
 
 			Talrovel.Studio.Hydraulic.Cad.Entities.HydraulicCadEntities.Register();
 
@@ -141,19 +144,29 @@ namespace Talrovel.Studio
 		/// </summary>
 		public bool RunCommand(string commandLine)
 		{
-			if (_reading)
-			{
-				return CommandInterpreter.ExecuteCommand(commandLine);
-			}
-			var previous = Console.In;
-			Console.SetIn(TextReader.Null);
+			var previousContext = System.Threading.SynchronizationContext.Current;
+			System.Threading.SynchronizationContext.SetSynchronizationContext(new CommandSynchronizationContext(
+				e => _output.WriteLine($"Befehl {commandLine.Split(' ')[0]} abgebrochen: {Describe(e)}")));
 			try
 			{
-				return CommandInterpreter.ExecuteCommand(commandLine);
+				if (_reading)
+				{
+					return CommandInterpreter.ExecuteCommand(commandLine);
+				}
+				var previous = Console.In;
+				Console.SetIn(TextReader.Null);
+				try
+				{
+					return CommandInterpreter.ExecuteCommand(commandLine);
+				}
+				finally
+				{
+					Console.SetIn(previous);
+				}
 			}
 			finally
 			{
-				Console.SetIn(previous);
+				System.Threading.SynchronizationContext.SetSynchronizationContext(previousContext);
 			}
 		}
 

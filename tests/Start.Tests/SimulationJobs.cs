@@ -35,22 +35,24 @@ namespace Talrovel.Studio.Tests
 		private void Öffne(string inhalt)
 		{
 			var fileName = Path.Combine(_folder, "zeichnung.xml");
-			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\">" + inhalt + "</Drawing>");
+			// The program layers of the three trades (the first trade gets a layer when the drawing opens).
+			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\"><Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" /><Layer Name=\"VL\" Gewerk=\"Heizung\" Rohr=\"true\" />"
+				+ "<Layer Name=\"SW\" Gewerk=\"EntWaesserung\" Rohr=\"true\" />" + inhalt + "</Drawing>");
 			Assert.True(_host.OpenDrawing(fileName) != null, _output.ToString());
 		}
 
-		/// <summary>Types the command and answers its file dialog with the file name.</summary>
+		/// <summary>Types the command and answers its file dialog with the file name (the next line of the start's input).</summary>
 		private void Befehl(string befehl, string antwort)
 		{
-			Console.SetIn(new StringReader(antwort + "\n"));
-			_host.Run(new StringReader(befehl + "\n"));
+			_host.Run(new StringReader(befehl + "\n" + antwort + "\n"));
 		}
 
 		[Fact]
 		public void ExportUpwOldWritesTheTradesSymbolsToAUpwFile()
 		{
-			Öffne("<Layer Name=\"HZ_Bauteil\" Gewerk=\"Heizung\" />"
-				+ "<BlockReference Handle=\"7\" Layer=\"HZ_Bauteil\" Block=\"PUMPE\" Position=\"1,2,0\"><Data Name=\"SymbolId\" Value=\"PUMPE\" /><Data Name=\"Connection.E\" Value=\"1,2,0\" /></BlockReference>"
+			// The active trade is the first one, drinking water.
+			Öffne("<Layer Name=\"TW_Bauteil\" Gewerk=\"FrischWasser\" />"
+				+ "<BlockReference Handle=\"7\" Layer=\"TW_Bauteil\" Block=\"PUMPE\" Position=\"1,2,0\"><Data Name=\"SymbolId\" Value=\"PUMPE\" /><Data Name=\"Connection.E\" Value=\"1,2,0\" /></BlockReference>"
 				+ "<BlockReference Handle=\"8\" Layer=\"0\" Block=\"X\" Position=\"3,0,0\"><Data Name=\"SymbolId\" Value=\"X\" /></BlockReference>");
 			var datei = Path.Combine(_folder, "export.upw");
 
@@ -74,6 +76,7 @@ namespace Talrovel.Studio.Tests
 			Befehl("ExportUpw", datei);
 
 			Assert.True(File.Exists(datei), _output.ToString());
+			Assert.NotNull(UpwXmlSerializer.LoadUpw(datei));
 		}
 
 		[Fact]
@@ -90,12 +93,67 @@ namespace Talrovel.Studio.Tests
 		public void StartSchemaGeneratorRunsOnAnEmptyRiserDrawing()
 		{
 			// Layers only: no drawing objects.
-			Öffne("<Layer Name=\"SW\" Gewerk=\"EntWaesserung\" Rohr=\"true\" /><Layer Name=\"HZ_Rohr\" Gewerk=\"Heizung\" Rohr=\"true\" />");
+			Öffne("<Layer Name=\"HZ_Rohr\" Gewerk=\"Heizung\" Rohr=\"true\" />");
 
 			Befehl("StartSchemaGenerator", "");
 
 			Assert.DoesNotContain("StartSchemaGenerator abgebrochen", _output.ToString());
 			Assert.DoesNotContain("nicht verfügbar", _output.ToString());
+		}
+
+		/// <summary>The wizard's pages as the user fills them: the drawing added through the first page's file dialog.</summary>
+		private object XRefAssistent(Talrovel.Studio.CadApi.DocumentHandling.IDwgDocument dokument, string geschoss)
+		{
+			var viewModelTyp = Type.GetType("Talrovel.Studio.CadApi.XRefWizard.XRefViewModel, Talrovel.Studio.CadApi.XRefWizard", true);
+			var viewModel = dokument.UnityContainer.Resolve(viewModelTyp);
+			dokument.UnityContainer.RegisterInstance(viewModelTyp, viewModel);
+			Console.SetIn(new StringReader(geschoss + "\n"));
+			((System.Windows.Input.ICommand)viewModelTyp.GetProperty("AddDrawingCommand").GetValue(viewModel)).Execute(null);
+			return viewModel;
+		}
+
+		[Fact]
+		public void SetXRefInsertsTheChosenDrawingAsAnExternalReferenceOnLayer0()
+		{
+			Öffne("<Layer Name=\"A\" />");
+			var dokument = (Talrovel.Studio.CadApi.DocumentHandling.IDwgDocument)_host.ProjectServices.ActiveProject.ActiveDocument;
+			var geschoss = Path.Combine(_folder, "EG.dwg");
+			File.WriteAllText(geschoss, "");
+			XRefAssistent(dokument, geschoss);
+
+			Befehl("SetXRef", "");
+
+			Assert.Contains("Befehl SetXRef ausgeführt.", _output.ToString());
+			var vd = ((Talrovel.Studio.CadApi.VectorDrawProvider.DocumentHandling.VectorDrawDocument)dokument.CadDocument.Drawing).vdDocument;
+			var block = Assert.Single(vd.Blocks);
+			Assert.Equal("EG", block.Name);
+			Assert.Equal(Path.GetFullPath(geschoss), block.ExternalReferencePath);
+			var insert = Assert.IsType<VectorDraw.Professional.vdFigures.vdInsert>(Assert.Single(vd.ActiveLayOut.Entities));
+			Assert.Same(block, insert.Block);
+			Assert.Equal(1, insert.Xscale);
+			Assert.Equal("0", dokument.CadDocument.Drawing.Layers.ActiveLayer.Name);
+		}
+
+		[Fact]
+		public void SetXRefInsertsTheDrawingAsABlockChosenOnTheBindingPageScaledToTheDrawingsUnit()
+		{
+			Öffne("");
+			var dokument = (Talrovel.Studio.CadApi.DocumentHandling.IDwgDocument)_host.ProjectServices.ActiveProject.ActiveDocument;
+			var vd = ((Talrovel.Studio.CadApi.VectorDrawProvider.DocumentHandling.VectorDrawDocument)dokument.CadDocument.Drawing).vdDocument;
+			vd.InsUnits = VectorDraw.Professional.vdObjects.vdDocument.InsUnitsEnum.Millimeters;
+			var geschoss = Path.Combine(_folder, "OG.dwg");
+			File.WriteAllText(geschoss, "");
+			var viewModel = XRefAssistent(dokument, geschoss);
+			((System.Windows.Input.ICommand)viewModel.GetType().GetProperty("ExecuteBindingCommand").GetValue(viewModel)).Execute(Talrovel.Studio.CadApi.XRefWizard.Enums.BindingTypes.BindAsBlock);
+
+			Befehl("SetXRef", "");
+
+			var block = Assert.Single(vd.Blocks);
+			Assert.Null(block.ExternalReferencePath);
+			var insert = Assert.IsType<VectorDraw.Professional.vdFigures.vdInsert>(Assert.Single(vd.ActiveLayOut.Entities));
+			Assert.Same(block, insert.Block);
+			// A drawing without unit is read as metres: 1000 mm each.
+			Assert.Equal(1000, insert.Xscale, 6);
 		}
 	}
 }
