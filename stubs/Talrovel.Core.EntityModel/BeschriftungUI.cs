@@ -40,3 +40,15 @@ namespace Talrovel.Core.EntityModel
 		}
 	}
 }
+
+namespace Talrovel.Core.EntityModel.Pipework.Entities
+{
+	/// <summary>The entities of the pipe network (pipes and components) can carry a label.</summary>
+	public abstract partial class RohrnetzBaseEntity : Talrovel.Core.EntityModel.Beschriftung.IBeschriftbareEntity
+	{
+		private Talrovel.Core.EntityModel.Beschriftung.BeschriftungsProvider _beschriftung;
+
+		public Talrovel.Core.EntityModel.Beschriftung.BeschriftungsProvider Beschriftung =>
+			_beschriftung ?? (_beschriftung = new Talrovel.Core.EntityModel.Beschriftung.BeschriftungsProvider { BeschrifteteEntity = this });
+	}
+}

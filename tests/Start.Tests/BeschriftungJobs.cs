@@ -23,6 +23,8 @@ using Talrovel.Core.Hydraulic.Trinkwasser.Contracts;
 using Talrovel.Studio.CadApi.DocumentHandling;
 using Talrovel.Studio.CadApi.Services;
 using Talrovel.Studio.Hydraulic.Shared.Extensions;
+using Talrovel.Studio.Hydraulic.Shared.Gewerke;
+using Talrovel.Beschriftung.Shared.Model;
 using Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar;
 using Teigha.Geometry;
 using Xunit;
@@ -230,6 +232,26 @@ namespace Talrovel.Studio.Tests
 
 			// a template that cannot be read is reported to the user
 			Assert.Throws<InvalidUserOperationException>(() => new BeschriftungsVorlage(Path.Combine(_folder, "fehlt" + BeschriftungsVorlage.FileExtension)).DataSet);
+		}
+			[Fact]
+		public void ARefreshOfTheLabelsWritesTheTextOfTheCalculatedSection()
+		{
+			var document = Öffne();
+			_host.Run(new StringReader("RecalculateResults\n"));
+			var zeichnung = document.CadDocument.Drawing;
+			var rohr = (IBeschriftbareEntity)zeichnung.GetEntityRepository().GetEntity("2");
+			rohr.Beschriftung.Settings = new BeschriftungsSetting { Merkmale = "Teilstreckennummer", MerkmalFormat = "TS {0}", TextStyle = BeschriftungsTextStyles.Normal, TextOrientation = TextOrientation.Horizontal };
+			new BeschriftungsSymbol(new Point3d(1, 1, 0), new Point3d(1, 0, 0), rohr, rohr.Beschriftung.Settings, "alt").AddToDrawing(zeichnung);
+
+			// as the plug-in runs it on a refresh request of the pipe's trade
+			document.GetGewerkContainer(AbwasserGewerk.Gewerk).Resolve<IGewerkAndDocumentEventAggregator>().Publish(new RefreshBeschriftungEvent(new[] { "2" }));
+
+			var ende = DateTime.Now.AddSeconds(20);
+			while (zeichnung.GetEntityRepository().GetEntities<BeschriftungsEntity>().Single().BeschriftungsText == "alt" && DateTime.Now < ende)
+			{
+				System.Threading.Thread.Sleep(100);
+			}
+			Assert.Matches(@"^TS \d+$", zeichnung.GetEntityRepository().GetEntities<BeschriftungsEntity>().Single().BeschriftungsText);
 		}
 	}
 }
