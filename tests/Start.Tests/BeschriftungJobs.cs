@@ -16,7 +16,6 @@ using Talrovel.Core.EntityModel;
 using Talrovel.Core.EntityModel.Beschriftung;
 using Talrovel.Core.EntityModel.Enities;
 using Talrovel.Core.EntityModel.Enities.MarkerEntities;
-using BeschriftungsProvider = Talrovel.Core.EntityModel.Beschriftung.BeschriftungsProvider;
 using Talrovel.Core.Hydraulic.Abwasser;
 using Talrovel.Core.Hydraulic.Heizung;
 using Talrovel.Core.Hydraulic.Trinkwasser.Contracts;
@@ -62,10 +61,10 @@ namespace Talrovel.Studio.Tests
 			+ "<Layer Name=\"SW\" Gewerk=\"EntWaesserung\" Rohr=\"true\" Berechnungsrelevant=\"true\" />"
 			+ "<Line Handle=\"1\" Layer=\"SW\" Start=\"0,3,0\" End=\"0,0,0\" /><Line Handle=\"2\" Layer=\"SW\" Start=\"0,0,0\" End=\"3,0,0\" />";
 
-		private IDwgDocument Öffne(string weitere = "")
+		private IDwgDocument Öffne()
 		{
 			var fileName = Path.Combine(_folder, "zeichnung.xml");
-			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\">" + Netz + weitere + "</Drawing>");
+			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\">" + Netz + "</Drawing>");
 			var document = (IDwgDocument)_host.ProjectServices.OpenDocument(fileName);
 			document.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerk = AbwasserGewerk.Gewerk;
 			return document;
@@ -96,23 +95,7 @@ namespace Talrovel.Studio.Tests
 			Assert.Matches(@"^TS \d+$", provider.GetBeschriftungsText(rohr, "Teilstreckennummer", "TS {0}"));
 			Assert.Contains(provider.GetAvailableBeschriftungsMerkmale(rohr), v => v.Description == "Anzahl WCs");
 		}
-			/// <summary>A labellable object of the drawing (entity data "Beschriftbar"); the kernel's labellable entities are not in its stand-in.</summary>
-		private class BeschriftbaresObjekt : CadEntity, IBeschriftbareEntity
-		{
-			public BeschriftbaresObjekt(CadGraphicObject cadObject) : base(cadObject)
-			{
-				Beschriftung = new BeschriftungsProvider { BeschrifteteEntity = this, Beschriften = Beschriften.Ja };
-			}
-
-			public BeschriftungsProvider Beschriftung { get; }
-		}
-
-		static BeschriftungJobs()
-		{
-			EntityRepository.EntityFactories.Insert(0, o => o.Data.ContainsKey("Beschriftbar") ? new BeschriftbaresObjekt(o) : null);
-		}
-
-		/// <summary>What the user picks and gives in the drawing, in order.</summary>
+			/// <summary>What the user picks and gives in the drawing, in order.</summary>
 		private class Eingaben : NoUserActions
 		{
 			public IDrawing Zeichnung;
@@ -132,16 +115,16 @@ namespace Talrovel.Studio.Tests
 			public override BoundingBox StartFrameCreation(string promptFirstCorner, string promptSecondCorner) => Rahmen.Count == 0 ? null : Rahmen.Dequeue();
 		}
 
-		/// <summary>Opens the drawing with a labellable line 9 (0,10 to 4,10) that carries a label above it; the user's input comes from the returned queues.</summary>
+		/// <summary>Opens the drawing with a label above pipe 2; the user's input comes from the returned queues.</summary>
 		private (IDrawing zeichnung, Eingaben eingaben, BeschriftungsEntity beschriftung) ÖffneMitBeschriftung()
 		{
-			var document = Öffne("<Line Handle=\"9\" Layer=\"0\" Start=\"0,10,0\" End=\"4,10,0\"><Data Name=\"Beschriftbar\" Value=\"1\" /></Line>");
+			var document = Öffne();
 			var zeichnung = document.CadDocument.Drawing;
 			var eingaben = new Eingaben { Zeichnung = zeichnung };
 			((CadDocument)document.CadDocument).UserActions = eingaben;
-			var linie = (BeschriftbaresObjekt)zeichnung.GetEntityRepository().GetEntity("9");
-			linie.Beschriftung.Settings = new BeschriftungsSetting { TextStyle = BeschriftungsTextStyles.Normal, TextOrientation = TextOrientation.Horizontal };
-			new BeschriftungsSymbol(new Point3d(2, 11, 0), new Point3d(2, 10, 0), linie, linie.Beschriftung.Settings, "DN 20").AddToDrawing(zeichnung);
+			var rohr = (IBeschriftbareEntity)zeichnung.GetEntityRepository().GetEntity("2");
+			rohr.Beschriftung.Settings = new BeschriftungsSetting { TextStyle = BeschriftungsTextStyles.Normal, TextOrientation = TextOrientation.Horizontal };
+			new BeschriftungsSymbol(new Point3d(1, 1, 0), new Point3d(1, 0, 0), rohr, rohr.Beschriftung.Settings, "DN 100").AddToDrawing(zeichnung);
 			return (zeichnung, eingaben, zeichnung.GetEntityRepository().GetEntities<BeschriftungsEntity>().Single());
 		}
 
@@ -151,8 +134,8 @@ namespace Talrovel.Studio.Tests
 			var (zeichnung, eingaben, beschriftung) = ÖffneMitBeschriftung();
 			var alt = ((CadBlockReference)beschriftung.GetCadObject()).Position;
 
-			// only labels are moved: the line is refused
-			eingaben.Objekte.Enqueue("9");
+			// only labels are moved: the pipe is refused
+			eingaben.Objekte.Enqueue("2");
 			_host.Run(new StringReader("MoveLabelling\n"));
 			Assert.Contains("Dieser Befehl darf nur auf Beschriftungen angewendet werden.", _console.ToString());
 
@@ -164,7 +147,7 @@ namespace Talrovel.Studio.Tests
 			var verschoben = zeichnung.GetEntityRepository().GetEntities<BeschriftungsEntity>().Single();
 			Assert.NotEqual(beschriftung.Handle, verschoben.Handle);
 			Assert.Equal(alt + new Vector3d(1, 2, 0), ((CadBlockReference)verschoben.GetCadObject()).Position);
-			Assert.True(((BeschriftbaresObjekt)zeichnung.GetEntityRepository().GetEntity("9")).Beschriftung.Settings.IsIndividualPosition);
+			Assert.True(((IBeschriftbareEntity)zeichnung.GetEntityRepository().GetEntity("2")).Beschriftung.Settings.IsIndividualPosition);
 
 			_host.Run(new StringReader("DeleteAllLabels\n"));
 
@@ -191,15 +174,15 @@ namespace Talrovel.Studio.Tests
 			_host.Run(new StringReader("OptiPos\n"));
 			Assert.Contains("Keine optimale Position gefunden", _console.ToString());
 
-			eingaben.Objekte.Enqueue("9");
+			eingaben.Objekte.Enqueue("2");
 			_host.Run(new StringReader("ShowBoundingBox\n"));
 			var rahmen = zeichnung.CadObjects.OfType<CadPolyLine>().Single(p => p.LayerID == zeichnung.Layers.GetTemporaryLayer().Name);
-			Assert.Equal(new Point3d(0, 10, 0), rahmen.GetBoundingBox().BottomLeft);
-			Assert.Equal(new Point3d(4, 10, 0), rahmen.GetBoundingBox().TopRight);
+			Assert.Equal(new Point3d(0, 0, 0), rahmen.GetBoundingBox().BottomLeft);
+			Assert.Equal(new Point3d(3, 0, 0), rahmen.GetBoundingBox().TopRight);
 
-			eingaben.Objekte.Enqueue("9");
+			eingaben.Objekte.Enqueue("2");
 			_host.Run(new StringReader("ShowBoundingLine\n"));
-			Assert.Contains(zeichnung.GetEntityRepository().GetEntity("9").Markers, m => m is BoundingLine2dMarkerEntity);
+			Assert.Contains(zeichnung.GetEntityRepository().GetEntity("2").Markers, m => m is BoundingLine2dMarkerEntity);
 		}
 
 		[Fact]
