@@ -1,24 +1,36 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Microsoft.Practices.Unity;
+using Talrovel.Beschriftung.Alt.Contracts;
+using Talrovel.Beschriftung.Alt.Contracts.Entities;
 using Talrovel.Beschriftung.Alt.Contracts.Services;
-using Talrovel.Beschriftung.Neu.Services;
-using Talrovel.Beschriftung.Shared.Services.Contracts;
-using Talrovel.Beschriftung.Shared.Services.Legende;
+using Talrovel.Beschriftung.UI;
+using Talrovel.Beschriftung.UI.Daten;
+using Talrovel.Beschriftung.UI.ViewModels;
+using Talrovel.Common.Exceptions;
 using Talrovel.Core.CadApi;
+using Talrovel.Core.CadApi.GraphicPrimitives;
+using Talrovel.Core.EntityModel;
+using Talrovel.Core.EntityModel.Beschriftung;
 using Talrovel.Core.EntityModel.Enities;
+using Talrovel.Core.EntityModel.Enities.MarkerEntities;
 using Talrovel.Core.Hydraulic.Abwasser;
 using Talrovel.Core.Hydraulic.Heizung;
 using Talrovel.Core.Hydraulic.Trinkwasser.Contracts;
 using Talrovel.Studio.CadApi.DocumentHandling;
+using Talrovel.Studio.CadApi.Services;
 using Talrovel.Studio.Hydraulic.Shared.Extensions;
+using Talrovel.Studio.Hydraulic.Shared.Gewerke;
+using Talrovel.Beschriftung.Shared.Model;
 using Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar;
+using Teigha.Geometry;
 using Xunit;
 
 namespace Talrovel.Studio.Tests
 {
-	/// <summary>Jobs of the labelling (027 adapter with the label models 002-005, 050) through the start.</summary>
+	/// <summary>Jobs of the labelling (the labelling UI plug-in 009, the 027 adapter with the label models 002-005, 050) through the start.</summary>
 	[Collection("Console")]
 	public class BeschriftungJobs : IDisposable
 	{
@@ -33,8 +45,6 @@ namespace Talrovel.Studio.Tests
 			Directory.CreateDirectory(_folder);
 			Console.SetOut(_console);
 			_host = new StudioHost(_output);
-			// The legend service of the trade's analysis panel is registered by the labelling UI plug-in (009), not yet joined.
-			_host.UnityContainer.RegisterType<ILegendenService, LegendenService>();
 			_host.UnityContainer.RegisterType<Talrovel.Studio.CadApi.Services.ICadAccentuationService, Talrovel.Studio.CadApi.Services.CadAccentuationService>(new HierarchicalLifetimeManager());
 			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
 		}
@@ -84,6 +94,147 @@ namespace Talrovel.Studio.Tests
 			Assert.NotNull(provider.TryGetBeschriftungsObjectTyp(rohr));
 			Assert.Matches(@"^TS \d+$", provider.GetBeschriftungsText(rohr, "Teilstreckennummer", "TS {0}"));
 			Assert.Contains(provider.GetAvailableBeschriftungsMerkmale(rohr), v => v.Description == "Anzahl WCs");
+		}
+			/// <summary>What the user picks and gives in the drawing, in order.</summary>
+		private class Eingaben : NoUserActions
+		{
+			public IDrawing Zeichnung;
+			public readonly Queue<string> Objekte = new Queue<string>();
+			public readonly Queue<Point3d> Punkte = new Queue<Point3d>();
+			public readonly Queue<BoundingBox> Rahmen = new Queue<BoundingBox>();
+
+			public override PickBoxSelectionResult StartPickBoxSelection(string prompt)
+			{
+				if (Objekte.Count == 0) return null;
+				var handle = Objekte.Dequeue();
+				return new PickBoxSelectionResult { SelectionHandle = handle, SelectedObject = Zeichnung.CadObjects.TryGetCadObject(handle) };
+			}
+
+			public override Point3d? StartPointInput(string prompt) => Punkte.Count == 0 ? (Point3d?)null : Punkte.Dequeue();
+
+			public override BoundingBox StartFrameCreation(string promptFirstCorner, string promptSecondCorner) => Rahmen.Count == 0 ? null : Rahmen.Dequeue();
+		}
+
+		/// <summary>Opens the drawing with a label above pipe 2; the user's input comes from the returned queues.</summary>
+		private (IDrawing zeichnung, Eingaben eingaben, BeschriftungsEntity beschriftung) ÖffneMitBeschriftung()
+		{
+			var document = Öffne();
+			var zeichnung = document.CadDocument.Drawing;
+			var eingaben = new Eingaben { Zeichnung = zeichnung };
+			((CadDocument)document.CadDocument).UserActions = eingaben;
+			var rohr = (IBeschriftbareEntity)zeichnung.GetEntityRepository().GetEntity("2");
+			rohr.Beschriftung.Settings = new BeschriftungsSetting { TextStyle = BeschriftungsTextStyles.Normal, TextOrientation = TextOrientation.Horizontal };
+			new BeschriftungsSymbol(new Point3d(1, 1, 0), new Point3d(1, 0, 0), rohr, rohr.Beschriftung.Settings, "DN 100").AddToDrawing(zeichnung);
+			return (zeichnung, eingaben, zeichnung.GetEntityRepository().GetEntities<BeschriftungsEntity>().Single());
+		}
+
+		[Fact]
+		public void LabelsAreMovedAndAllDeletedAsTypedAtTheStart()
+		{
+			var (zeichnung, eingaben, beschriftung) = ÖffneMitBeschriftung();
+			var alt = ((CadBlockReference)beschriftung.GetCadObject()).Position;
+
+			// only labels are moved: the pipe is refused
+			eingaben.Objekte.Enqueue("2");
+			_host.Run(new StringReader("MoveLabelling\n"));
+			Assert.Contains("Dieser Befehl darf nur auf Beschriftungen angewendet werden.", _console.ToString());
+
+			eingaben.Objekte.Enqueue(beschriftung.Handle);
+			eingaben.Punkte.Enqueue(new Point3d(0, 0, 0));
+			eingaben.Punkte.Enqueue(new Point3d(1, 2, 0));
+			_host.Run(new StringReader("MoveLabelling\n"));
+
+			var verschoben = zeichnung.GetEntityRepository().GetEntities<BeschriftungsEntity>().Single();
+			Assert.NotEqual(beschriftung.Handle, verschoben.Handle);
+			Assert.Equal(alt + new Vector3d(1, 2, 0), ((CadBlockReference)verschoben.GetCadObject()).Position);
+			Assert.True(((IBeschriftbareEntity)zeichnung.GetEntityRepository().GetEntity("2")).Beschriftung.Settings.IsIndividualPosition);
+
+			_host.Run(new StringReader("DeleteAllLabels\n"));
+
+			Assert.Empty(zeichnung.GetEntityRepository().GetEntities<BeschriftungsEntity>());
+			Assert.Contains("Befehl DeleteAllLabels ausgeführt.", _output.ToString());
+		}
+
+		[Fact]
+		public void HiddenCommandsPlaceALabelAtTheFreeSpotAndShowBoundingBoxAndLine()
+		{
+			var (zeichnung, eingaben, beschriftung) = ÖffneMitBeschriftung();
+
+			// OptiPos: the label goes to the free spot of the search region nearest the origin
+			eingaben.Objekte.Enqueue(beschriftung.Handle);
+			eingaben.Rahmen.Enqueue(new BoundingBox(new Point3d(5, 15, 0), new Point3d(9, 19, 0)));
+			_host.Run(new StringReader("OptiPos\n"));
+			var box = beschriftung.GetCadObject().GetBoundingBox();
+			Assert.Equal(5, box.BottomLeft.X, 3);
+			Assert.Equal(15, box.BottomLeft.Y, 3);
+
+			// a region smaller than the label has no position
+			eingaben.Objekte.Enqueue(beschriftung.Handle);
+			eingaben.Rahmen.Enqueue(new BoundingBox(new Point3d(0, 0, 0), new Point3d(0.01, 0.01, 0)));
+			_host.Run(new StringReader("OptiPos\n"));
+			Assert.Contains("Keine optimale Position gefunden", _console.ToString());
+
+			eingaben.Objekte.Enqueue("2");
+			_host.Run(new StringReader("ShowBoundingBox\n"));
+			var rahmen = zeichnung.CadObjects.OfType<CadPolyLine>().Single(p => p.LayerID == zeichnung.Layers.GetTemporaryLayer().Name);
+			Assert.Equal(new Point3d(0, 0, 0), rahmen.GetBoundingBox().BottomLeft);
+			Assert.Equal(new Point3d(3, 0, 0), rahmen.GetBoundingBox().TopRight);
+
+			eingaben.Objekte.Enqueue("2");
+			_host.Run(new StringReader("ShowBoundingLine\n"));
+			Assert.Contains(zeichnung.GetEntityRepository().GetEntity("2").Markers, m => m is BoundingLine2dMarkerEntity);
+		}
+
+		[Fact]
+		public void LabelTemplatesOfTheProjectAreReadWrittenAndCopied()
+		{
+			var document = Öffne();
+			var datei = Path.Combine(_folder, "Projekt" + BeschriftungsVorlage.FileExtension);
+			new BeschriftungsVorlageDataSet().WriteXml(datei);
+			var selector = document.GetGewerkContainer(AbwasserGewerk.Gewerk).Resolve<IBeschriftungsVorlagenSelectorViewModel>();
+			selector.ResetVorlagen();
+
+			var vorlage = Assert.Single(selector.AvailableVorlagen);
+			Assert.Equal(datei, vorlage.FileName);
+			vorlage.SaveBeschriftungsSetting("Abwasser;Rohr", new BeschriftungsSetting
+			{
+				Merkmale = "Teilstreckennummer", MerkmalFormat = "TS {0}", TextStyle = BeschriftungsTextStyles.Normal,
+				TextOrientation = TextOrientation.RotatedRechtsUm90Grad, Positionierung = BeschriftungsPosition.Links, IsByDefaultEnabled = true
+			});
+
+			var gelesen = new BeschriftungsVorlage(datei).GetBeschriftungsSetting(null, "Abwasser;Rohr");
+			Assert.Equal("TS {0}", gelesen.MerkmalFormat);
+			Assert.Equal(TextOrientation.RotatedRechtsUm90Grad, gelesen.TextOrientation);
+			Assert.Equal(BeschriftungsPosition.Links, gelesen.Positionierung);
+			Assert.True(gelesen.IsByDefaultEnabled);
+			Assert.Null(new BeschriftungsVorlage(datei).GetBeschriftungsSetting(null, "Heizung;Rohr"));
+
+			var kopie = vorlage.CreateCopy("Kopie");
+			Assert.Equal(Path.Combine(_folder, "Kopie" + BeschriftungsVorlage.FileExtension), kopie.FileName);
+			Assert.Equal("Teilstreckennummer", kopie.GetBeschriftungsSetting(null, "Abwasser;Rohr").Merkmale);
+
+			// a template that cannot be read is reported to the user
+			Assert.Throws<InvalidUserOperationException>(() => new BeschriftungsVorlage(Path.Combine(_folder, "fehlt" + BeschriftungsVorlage.FileExtension)).DataSet);
+		}
+			[Fact]
+		public void ARefreshOfTheLabelsWritesTheTextOfTheCalculatedSection()
+		{
+			var document = Öffne();
+			_host.Run(new StringReader("RecalculateResults\n"));
+			var zeichnung = document.CadDocument.Drawing;
+			var rohr = (IBeschriftbareEntity)zeichnung.GetEntityRepository().GetEntity("2");
+			rohr.Beschriftung.Settings = new BeschriftungsSetting { Merkmale = "Teilstreckennummer", MerkmalFormat = "TS {0}", TextStyle = BeschriftungsTextStyles.Normal, TextOrientation = TextOrientation.Horizontal };
+			new BeschriftungsSymbol(new Point3d(1, 1, 0), new Point3d(1, 0, 0), rohr, rohr.Beschriftung.Settings, "alt").AddToDrawing(zeichnung);
+
+			// as the plug-in runs it on a refresh request of the pipe's trade
+			document.GetGewerkContainer(AbwasserGewerk.Gewerk).Resolve<IGewerkAndDocumentEventAggregator>().Publish(new RefreshBeschriftungEvent(new[] { "2" }));
+
+			var ende = DateTime.Now.AddSeconds(20);
+			while (zeichnung.GetEntityRepository().GetEntities<BeschriftungsEntity>().Single().BeschriftungsText == "alt" && DateTime.Now < ende)
+			{
+				System.Threading.Thread.Sleep(100);
+			}
+			Assert.Matches(@"^TS \d+$", zeichnung.GetEntityRepository().GetEntities<BeschriftungsEntity>().Single().BeschriftungsText);
 		}
 	}
 }

@@ -38,8 +38,6 @@ namespace Talrovel.Studio.Tests
 		{
 			Directory.CreateDirectory(_folder);
 			_host = new StudioHost(_output);
-			// Registered by the labelling UI plug-in (009), not joined here: its service class from 008.
-			_host.UnityContainer.RegisterType<ILegendenService, LegendenService>();
 			// Host services of the application not in the repo: the user data, the layout manager of the report engine,
 			// the manufacturers of the article catalogue, the selection dialog.
 			_host.UnityContainer.RegisterInstance<Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository>(new Benutzerdaten());
