@@ -71,6 +71,11 @@ namespace Talrovel.Core.Hydraulic.Services
 			bauteil.BauteilSymbolId = symbolId;
 			bauteil.DisplayName = displayName;
 			bauteil.ObjectId = objectId;
+			// Components made for a symbol get its number of connections (medium still undefined).
+			while (bauteil.Anschlüsse.Count < (anzahlAnschlüsse ?? 0))
+			{
+				bauteil.Anschlüsse.Add(new Anschluss { Name = "A" + (bauteil.Anschlüsse.Count + 1), Einbauteil = bauteil });
+			}
 			return bauteil;
 		}
 	}

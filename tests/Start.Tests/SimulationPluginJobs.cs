@@ -36,10 +36,10 @@ namespace Talrovel.Studio.Tests
 			Directory.Delete(_folder, true);
 		}
 
-		private IDwgDocument Öffne()
+		private IDwgDocument Öffne(string weitere = "")
 		{
 			var fileName = Path.Combine(_folder, "zeichnung.xml");
-			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\"><Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" Berechnungsrelevant=\"true\" /><Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"3,0,0\" /></Drawing>");
+			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\"><Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" Berechnungsrelevant=\"true\" /><Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"3,0,0\" />" + weitere + "</Drawing>");
 			var document = (IDwgDocument)_host.OpenDrawing(fileName);
 			Assert.True(document != null, _output.ToString());
 			return document;
@@ -133,6 +133,39 @@ namespace Talrovel.Studio.Tests
 			Assert.Contains("Befehl DesignSimulationReportCommand ausgeführt.", output);
 			Assert.Contains("Befehl SimulationPrint ausgeführt.", output);
 			Assert.IsType<Talrovel.Core.Hydraulic.Reporting.Simulation.ReportModels.SimulationReportModel>(layoutManager.ReportModel);
+		}
+
+		[Fact]
+		public void SimulatePipeNetwork2SimulatesTheCalculatedNetworkAndSelectsItsWaterHeater()
+		{
+			// The library's water-heater symbol and the kernel's heater class for it.
+			_host.UnityContainer.RegisterInstance<Talrovel.Core.BauteilLibrary.Contracts.IComponentRepository>(new Symbolbibliothek());
+			((Talrovel.Core.Hydraulic.Services.BauteilFactory)_host.UnityContainer.Resolve<Talrovel.Core.Hydraulic.Services.IBauteilFactory>()).Register(
+				"Trinkwasser", Talrovel.Core.BauteilLibrary.Model.componentKind.NOT_SPECIFIED, typeof(Talrovel.Core.Hydraulic.Trinkwasser.Bauteile.KomplexeBauteile.Pwh.SpeicherTrinkwasserErwärmerMitZirkulation));
+			var document = Öffne("<BlockReference Handle=\"7\" Layer=\"KW\" Block=\"TWE\" Position=\"3,0,0\"><Data Name=\"SymbolId\" Value=\"TWE\" /><Data Name=\"Connection.A1\" Value=\"3,0,0\" /></BlockReference>");
+			Führe("RecalculateResults");
+			SimulierenPanel(document);
+
+			var output = Führe("SimulatePipeNetwork2");
+
+			Assert.Contains("Befehl SimulatePipeNetwork2 ausgeführt.", output);
+			var simulation = document.UnityContainer.Resolve<SimulationViewModel>();
+			Assert.True(simulation.SimulationCore.IsSimulated, output);
+			Assert.Equal("7", simulation.SelectedBoiler.Handle);
+		}
+
+		/// <summary>The component library with a water-heater symbol.</summary>
+		private class Symbolbibliothek : Talrovel.Core.BauteilLibrary.Contracts.IComponentRepository, Talrovel.Core.BauteilLibrary.Contracts.IComponent
+		{
+			public System.Collections.Generic.IEnumerable<Talrovel.Core.BauteilLibrary.Contracts.IComponent> Components => new[] { this };
+			public Talrovel.Core.BauteilLibrary.Contracts.IComponent GetComponent(Talrovel.Core.BauteilLibrary.Model.ComponentId id) => id == Id ? this : null;
+			public void CopySymbolPropertiesToMerkmale(Talrovel.Core.PipeNetwork.Model.Bauteile.BauteilMerkmale merkmale, Talrovel.Core.BauteilLibrary.Model.ComponentId id, string handle) { }
+			public Talrovel.Core.BauteilLibrary.Model.ComponentId Id { get; } = new Talrovel.Core.BauteilLibrary.Model.ComponentId("TWE");
+			public string Name => "Trinkwassererwärmer";
+			public Talrovel.Core.BauteilLibrary.Model.componentKind ComponentKind => Talrovel.Core.BauteilLibrary.Model.componentKind.NOT_SPECIFIED;
+			public Talrovel.Core.BauteilLibrary.Contracts.ComponentSymbol Symbol { get; } = new Talrovel.Core.BauteilLibrary.Contracts.ComponentSymbol();
+			public Talrovel.Core.BauteilLibrary.Contracts.ComponentProductInformation ComponentProductInformation { get; } = new Talrovel.Core.BauteilLibrary.Contracts.ComponentProductInformation();
+			public Talrovel.Core.BauteilLibrary.Contracts.ComponentData ComponentData { get; } = new Talrovel.Core.BauteilLibrary.Contracts.ComponentData();
 		}
 
 		private class Benutzerdaten : Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository { }
