@@ -102,14 +102,18 @@ namespace Talrovel.Studio.Tests
 			StücklistenPersistor.Save(new Stückliste(new[] { new Stück { DatanormLink = new DatanormLink("geb", "ROHR"), Menge = 5, MengenEinheit = "Meter", Gewerk = "Trinkwasser" } }),
 				StücklistenPersistor.BerechneStücklistenDateiName(zeichnung, "Trinkwasser", true));
 
+			var vorschau = Path.Combine(Path.GetTempPath(), "MasterReportModel.preview.txt");
+			File.Delete(vorschau);
+
 			var ausgabe = Führe("RecalculateResults", "PrintPartsList");
 
 			Assert.Contains("Befehl RecalculateResults ausgeführt.", ausgabe);
 			var projektStückliste = StücklistenPersistor.Load(Path.Combine(_folder, "Projektstückliste.stl"));
 			Assert.True(projektStückliste.Count() == 1, ausgabe);
 			Assert.Equal(("ROHR", 5.0), (projektStückliste.Single().DatanormLink.ArtikelId, projektStückliste.Single().Menge));
-			// The report model's filter then subscribes through WindowsBase's PropertyChangedEventManager.AddHandler
-			// (.NET 4.5), which Mono's WindowsBase lacks: under Mono the report is not handed on.
+			Assert.Contains("Befehl PrintPartsList ausgeführt.", ausgabe);
+			// The report engine previews the parts list's report data.
+			Assert.Contains(File.ReadAllLines(vorschau), l => l.Contains("Stück.DatanormLink.ArtikelId=ROHR; Stück.Menge=5;"));
 		}
 
 		[Fact]
