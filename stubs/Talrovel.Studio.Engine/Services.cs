@@ -27,7 +27,13 @@ namespace Talrovel.Studio.Engine.Services.Application
 			return new Block(() => BackgroundTasksDisabled--);
 		}
 
-		public IDisposable CreateApplicationWindowDisabledBlock() => new Block(() => { });
+		public int ApplicationWindowDisabled { get; private set; }
+
+		public IDisposable CreateApplicationWindowDisabledBlock()
+		{
+			ApplicationWindowDisabled++;
+			return new Block(() => ApplicationWindowDisabled--);
+		}
 
 		private sealed class Block : IDisposable
 		{

@@ -5,6 +5,7 @@ using System.Linq;
 using Microsoft.Practices.Unity;
 using Talrovel.Beschriftung.Alt.Contracts;
 using Talrovel.Beschriftung.Alt.Contracts.Entities;
+using Talrovel.Beschriftung.Alt.Contracts.Model;
 using Talrovel.Beschriftung.Alt.Contracts.Services;
 using Talrovel.Beschriftung.UI;
 using Talrovel.Beschriftung.UI.Daten;
@@ -221,6 +222,13 @@ namespace Talrovel.Studio.Tests
 		{
 			var document = Öffne();
 			_host.Run(new StringReader("RecalculateResults\n"));
+			// the refresh the new results start runs in the background: the label is drawn after it
+			var anwendung = (Talrovel.Studio.Engine.Services.Application.ApplicationController)_host.UnityContainer.Resolve<Talrovel.Studio.Engine.Services.Application.IApplicationController>();
+			var bis = DateTime.Now.AddSeconds(20);
+			while ((!_console.ToString().Contains("Beschriften...") || anwendung.ApplicationWindowDisabled > 0) && DateTime.Now < bis)
+			{
+				System.Threading.Thread.Sleep(50);
+			}
 			var zeichnung = document.CadDocument.Drawing;
 			var rohr = (IBeschriftbareEntity)zeichnung.GetEntityRepository().GetEntity("2");
 			rohr.Beschriftung.Settings = new BeschriftungsSetting { Merkmale = "Teilstreckennummer", MerkmalFormat = "TS {0}", TextStyle = BeschriftungsTextStyles.Normal, TextOrientation = TextOrientation.Horizontal };
@@ -235,6 +243,124 @@ namespace Talrovel.Studio.Tests
 				System.Threading.Thread.Sleep(100);
 			}
 			Assert.Matches(@"^TS \d+$", zeichnung.GetEntityRepository().GetEntities<BeschriftungsEntity>().Single().BeschriftungsText);
+		}
+
+		/// <summary>The user types this name into the input box.</summary>
+		private class Eingabe : Talrovel.Common.UiServices.StandardDialogs.IInputBoxDialog
+		{
+			public string GetString(string caption, string text, string defaultValue, string description) => "Kopie";
+		}
+
+		/// <summary>The dialog's OK button.</summary>
+		private static void Ok(Talrovel.Common.ViewModels.TalrovelDialogViewModel viewModel) =>
+			viewModel.GetType().GetMethod("Ok", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(viewModel, null);
+
+		[Fact]
+		public void TheTemplateManagerCopiesTheSelectedTemplateAndTheTemplateEditorSavesIt()
+		{
+			var document = Öffne();
+			var datei = Path.Combine(_folder, "Projekt" + BeschriftungsVorlage.FileExtension);
+			new BeschriftungsVorlageDataSet().WriteXml(datei);
+			_host.UnityContainer.RegisterInstance<Talrovel.Common.UiServices.StandardDialogs.IInputBoxDialog>(new Eingabe());
+			var gewerk = document.GetGewerkContainer(AbwasserGewerk.Gewerk);
+			var selector = gewerk.Resolve<IBeschriftungsVorlagenSelectorViewModel>();
+			selector.ResetVorlagen();
+
+			var manager = gewerk.Resolve<Talrovel.Common.UiServices.ViewModels.IDialogViewer<BeschriftungsVorlagenManagerViewModel>>().ViewModel;
+			Assert.Equal(datei, manager.ActivePage.SelectedVorlage.FileName);
+			manager.CreateNewVorlageFromCopyCommand.Execute(null);
+
+			var kopie = Path.Combine(_folder, "Kopie" + BeschriftungsVorlage.FileExtension);
+			Assert.True(File.Exists(kopie));
+			Assert.Equal(2, manager.ActivePage.AvailableVorlagen.Count);
+			// the copy becomes the project's default template
+			selector.ResetVorlagen();
+			Assert.Equal(kopie, selector.SelectedVorlage.FileName);
+
+			var editor = gewerk.Resolve<Talrovel.Common.UiServices.ViewModels.IDialogViewer<BeschriftungsVorlagenEditorViewModel>>().ViewModel;
+			editor.BeschriftungsVorlage = selector.SelectedVorlage;
+			Assert.Matches("^Beschriftungsvorlage bearbeiten: .*Kopie$", editor.HeaderText);
+			// a row the user adds in the dialog's grid
+			editor.BeschriftungsVorlage.DataSet.BeschriftungsSettings.Rows.Add("Abwasser;Rohr", true, "Teilstreckennummer", "TS {0}", (short)0, BeschriftungsTextStyles.Normal, (short)0, false);
+			Ok(editor);
+
+			Assert.Equal("TS {0}", new BeschriftungsVorlage(kopie).GetBeschriftungsSetting(null, "Abwasser;Rohr").MerkmalFormat);
+			Assert.Null(new BeschriftungsVorlage(datei).GetBeschriftungsSetting(null, "Abwasser;Rohr"));
+		}
+
+		[Fact]
+		public void TheLabelEditorShowsTheChosenVariablesOfAPipeAndSavesThemInTheTemplate()
+		{
+			var document = Öffne();
+			_host.Run(new StringReader("RecalculateResults\n"));
+			var datei = Path.Combine(_folder, "Projekt" + BeschriftungsVorlage.FileExtension);
+			new BeschriftungsVorlageDataSet().WriteXml(datei);
+			var gewerk = document.GetGewerkContainer(AbwasserGewerk.Gewerk);
+			gewerk.Resolve<IBeschriftungsVorlagenSelectorViewModel>().ResetVorlagen();
+			var rohr = (IBeschriftbareEntity)document.CadDocument.GetEntityRepository().GetEntity("2");
+			rohr.Beschriftung.Settings = new BeschriftungsSetting { Merkmale = "Teilstreckennummer", MerkmalFormat = "TS {0}", TextStyle = BeschriftungsTextStyles.Normal };
+
+			// as the label editor (IEntityBeschriftungsEditor) gets it for its dialog
+			var editor = gewerk.Resolve<BeschriftungsEditorViewModel>();
+			editor.SetzeZuBeschriftendeEntity(rohr);
+
+			Assert.Equal("Teilstreckennummer", ((BeschriftungsVariableAlt)editor.MerkmalEditorViewModel.SelectedItems.Single()).PropertyName);
+			Assert.Matches(@"^TS \d+$", editor.PreviewText);
+
+			// a second variable: the format is made anew and the preview shows each on its own line
+			editor.MerkmalEditorViewModel.Select(editor.MerkmalEditorViewModel.NotSelectedItems.Cast<BeschriftungsVariableAlt>().First(v => v.Description == "Anzahl WCs"));
+			Assert.StartsWith("Teilstreckennummer;", editor.BeschriftungsSettings.Merkmale);
+			Assert.Equal(2, editor.PreviewText.Split(new[] { Environment.NewLine }, StringSplitOptions.None).Length);
+			Assert.Null(editor["MerkmalFormat"]);
+
+			// the original settings stay until the user confirms
+			Assert.Equal("Teilstreckennummer", rohr.Beschriftung.Settings.Merkmale);
+			editor.SaveAsDefault = true;
+			Ok(editor);
+
+			Assert.False(editor.BeschriftungsSettings.IsIndividualLabel);
+			var typ = gewerk.Resolve<IBeschriftungsDatenProviderAlt>().TryGetBeschriftungsObjectTyp((CadEntity)rohr);
+			Assert.Equal(editor.BeschriftungsSettings.Merkmale, new BeschriftungsVorlage(datei).GetBeschriftungsSetting(null, typ).Merkmale);
+		}
+
+		/// <summary>An analysis rule of the kernel with one result class.</summary>
+		private class Regel : Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse.IAnalyseRule
+		{
+			public Regel(string name) { Name = name; }
+			public string Name { get; }
+			public bool CanExecute => true;
+			public Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse.AnalyseErgebnis Execute() => new Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse.AnalyseErgebnis
+			{
+				Items = new[] { new Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse.AnalyseErgebnisItem { Name = "< 1 m/s", Color = System.Drawing.Color.Green } },
+			};
+		}
+
+		[Fact]
+		public void TheAnalysisLegendIsReplacedByANewOneAndUpdatedWhenTheRuleIsShown()
+		{
+			var document = Öffne();
+			var eingaben = new Eingaben { Zeichnung = document.CadDocument.Drawing };
+			((CadDocument)document.CadDocument).UserActions = eingaben;
+			_host.UnityContainer.Resolve<Talrovel.Studio.Engine.Perspectives.IPerspectiveController>().ActivatePerspective("AnalysierenPerspective");
+			var analyse = document.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerkViewModel.Panels.OfType<AnalysePanelViewModel>().Single().AnalyseViewModel;
+			string[] Legendentexte() => document.CadDocument.CadObjects.OfType<CadBlockReference>()
+				.Select(b => string.Join("|", b.ReferencedBlock.GraphicObjects.OfType<CadText>().Select(t => t.Text).OrderBy(t => t))).Where(t => t.Contains("m/s")).ToArray();
+
+			analyse.SelectedRule = new Regel("Fließgeschwindigkeit");
+			eingaben.Rahmen.Enqueue(new BoundingBox(new Point3d(10, 10, 0), new Point3d(14, 13, 0)));
+			_host.Run(new StringReader("CreateAnalysisLegend\n"));
+			analyse.SelectedRule = new Regel("Füllungsgrad");
+			eingaben.Rahmen.Enqueue(new BoundingBox(new Point3d(20, 10, 0), new Point3d(24, 13, 0)));
+			_host.Run(new StringReader("CreateAnalysisLegend\n"));
+
+			Assert.Equal(new[] { "< 1 m/s|Füllungsgrad" }, Legendentexte());
+
+			// the panel shows another rule: the legend in the drawing follows it
+			analyse.SelectedRule = new Regel("Gefälle");
+			typeof(Talrovel.Core.Hydraulic.UI.Common.ViewModels.Analyse.AnalyseViewModel).GetMethod("OnAccentuate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(analyse, new object[] { new Talrovel.Core.Hydraulic.UI.Common.ViewModels.Analyse.AccentuationEventArgs { ComponentAccentuations = new Dictionary<string, System.Drawing.Color?>() } });
+
+			Assert.Equal(new[] { "< 1 m/s|Gefälle" }, Legendentexte());
 		}
 	}
 }
