@@ -51,6 +51,11 @@ namespace Talrovel.Studio.Engine.Perspectives
 		}
 	}
 
+	/// <summary>The engine's own perspective, active when the application starts.</summary>
+	public partial class DefaultPerspective : Perspective
+	{
+	}
+
 	public partial class PerspectiveChangedEvent : GlobalEvent
 	{
 		public Perspective OldPerspektive { get; set; }
@@ -74,7 +79,8 @@ namespace Talrovel.Studio.Engine.Perspectives
 			_globalEventAggregator = globalEventAggregator;
 		}
 
-		public Perspective ActivePerspective { get; private set; }
+		/// <summary>The active perspective: the engine's default one until another is activated.</summary>
+		public Perspective ActivePerspective { get; private set; } = new DefaultPerspective();
 
 		public bool ActivatePerspective(string perspectiveId, bool preserveMessageViewVisibility = false)
 		{
