@@ -50,8 +50,6 @@ namespace Talrovel.Studio.Tests
 			Directory.CreateDirectory(_folder);
 			Console.SetOut(_console);
 			_host = new StudioHost(_output);
-			// The drawing's highlighting service comes with the CAD view of the application.
-			_host.UnityContainer.RegisterType<Talrovel.Studio.CadApi.Services.ICadAccentuationService, Talrovel.Studio.CadApi.Services.CadAccentuationService>(new HierarchicalLifetimeManager());
 			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
 		}
 
@@ -261,13 +259,7 @@ namespace Talrovel.Studio.Tests
 		[Fact]
 		public void PrintAbwasserReportPreviewsAndDesignAbwasserReportHandsTheReportOfTheResultOn()
 		{
-			// Host services of the application not in the repo: the print variables, the user data, the message groups, the
-			// image highlighting, the article catalogue's manufacturers (the report stand-in does not read them), the layout manager.
-			_host.UnityContainer.RegisterType<Talrovel.Common.Printing.Contracts.Variables.IVariableEnvironmentProvider, Talrovel.Studio.Services.VariableEnvironmentProvider>();
-			_host.UnityContainer.RegisterInstance<Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository>(new Benutzerdaten());
-			_host.UnityContainer.RegisterInstance<Talrovel.Common.UiServices.Messages.IMessageGroupProvider>(new Meldungsgruppen());
-			_host.UnityContainer.RegisterInstance<Talrovel.Core.CadApi.ImageHighlighting.ICadImageHighlightService>(new Hervorhebung());
-			_host.UnityContainer.RegisterType<Talrovel.Material.Articles.Contract.Repositories.IManufacturerRepository>(new InjectionFactory(c => null));
+			// The report layout manager, which keeps the report model it is handed.
 			var layoutManager = new LayoutManager();
 			_host.UnityContainer.RegisterInstance<Talrovel.Common.Printing.UI.IPrintServiceUI>(layoutManager);
 			Öffne();
@@ -288,9 +280,6 @@ namespace Talrovel.Studio.Tests
 			Assert.Equal(7, reportModel.Teilstrecken.Count);
 		}
 
-		private class Benutzerdaten : Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository { }
-		private class Meldungsgruppen : Talrovel.Common.UiServices.Messages.IMessageGroupProvider { }
-		private class Hervorhebung : Talrovel.Core.CadApi.ImageHighlighting.ICadImageHighlightService { }
 
 		/// <summary>The layout manager of the report engine: keeps the report model it was handed.</summary>
 		private class LayoutManager : Talrovel.Common.Printing.UI.IPrintServiceUI

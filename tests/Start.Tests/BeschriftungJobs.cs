@@ -46,7 +46,6 @@ namespace Talrovel.Studio.Tests
 			Directory.CreateDirectory(_folder);
 			Console.SetOut(_console);
 			_host = new StudioHost(_output);
-			_host.UnityContainer.RegisterType<Talrovel.Studio.CadApi.Services.ICadAccentuationService, Talrovel.Studio.CadApi.Services.CadAccentuationService>(new HierarchicalLifetimeManager());
 			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
 		}
 

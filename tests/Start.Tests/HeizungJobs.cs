@@ -62,16 +62,8 @@ namespace Talrovel.Studio.Tests
 		{
 			Directory.CreateDirectory(_folder);
 			_host = new StudioHost(_output);
-			// Host services of the application not in the repo: the drawing's accentuation, the print variables and user
-			// data, message groups, image highlighting, the report layout manager, the wait cursor.
-			_host.UnityContainer.RegisterType<Talrovel.Studio.CadApi.Services.ICadAccentuationService, Talrovel.Studio.CadApi.Services.CadAccentuationService>(new HierarchicalLifetimeManager());
-			_host.UnityContainer.RegisterType<Talrovel.Common.Printing.Contracts.Variables.IVariableEnvironmentProvider, Talrovel.Studio.Services.VariableEnvironmentProvider>();
-			_host.UnityContainer.RegisterInstance<Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository>(new Benutzerdaten());
-			_host.UnityContainer.RegisterInstance<IMessageGroupProvider>(new Meldungsgruppen());
-			_host.UnityContainer.RegisterInstance<Talrovel.Core.CadApi.ImageHighlighting.ICadImageHighlightService>(new Hervorhebung());
+			// The report layout manager, which keeps the report model it is handed.
 			_host.UnityContainer.RegisterInstance<Talrovel.Common.Printing.UI.IPrintServiceUI>(_layoutManager);
-			_host.UnityContainer.RegisterInstance<Talrovel.Common.WPF.Services.IUiServices>(new Oberfläche());
-			_host.UnityContainer.RegisterInstance<Talrovel.Studio.Hydraulic.Cad.Services.DrawingValidation.IZeichnungsValidierungsService>(new Zeichnungsprüfung());
 			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
 			var fileName = Path.Combine(_folder, "heizung.xml");
 			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\">" + Heizungsnetz + "</Drawing>");
@@ -262,19 +254,6 @@ namespace Talrovel.Studio.Tests
 			Assert.Null(viewModel.HeizungsOptionen);
 		}
 
-		private class Zeichnungsprüfung : Talrovel.Studio.Hydraulic.Cad.Services.DrawingValidation.IZeichnungsValidierungsService
-		{
-			public void Validiere(string gewerkId) { }
-		}
-
-		private class Benutzerdaten : Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository { }
-		private class Meldungsgruppen : IMessageGroupProvider { }
-		private class Hervorhebung : Talrovel.Core.CadApi.ImageHighlighting.ICadImageHighlightService { }
-
-		private class Oberfläche : Talrovel.Common.WPF.Services.IUiServices
-		{
-			public IDisposable CreateWaitCursor() => new MemoryStream();
-		}
 
 		/// <summary>The layout manager of the report engine: keeps the report model it was handed.</summary>
 		private class LayoutManager : Talrovel.Common.Printing.UI.IPrintServiceUI

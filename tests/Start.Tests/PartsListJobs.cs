@@ -58,8 +58,6 @@ namespace Talrovel.Studio.Tests
 			{
 				Environment.SetEnvironmentVariable("TALROVEL_PROGRAMDATA", null);
 			}
-			// The drawing's accentuation is registered by the application.
-			_host.UnityContainer.RegisterType<Talrovel.Studio.CadApi.Services.ICadAccentuationService, Talrovel.Studio.CadApi.Services.CadAccentuationService>(new HierarchicalLifetimeManager());
 			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
 		}
 

@@ -24,9 +24,6 @@ namespace Talrovel.Studio.Tests
 		{
 			Directory.CreateDirectory(_folder);
 			_host = new StudioHost(_output);
-			// Host services of the application not in the repo: the drawing's accentuation, the print variables.
-			_host.UnityContainer.RegisterType<Talrovel.Studio.CadApi.Services.ICadAccentuationService, Talrovel.Studio.CadApi.Services.CadAccentuationService>(new HierarchicalLifetimeManager());
-			_host.UnityContainer.RegisterType<Talrovel.Common.Printing.Contracts.Variables.IVariableEnvironmentProvider, Talrovel.Studio.Services.VariableEnvironmentProvider>();
 			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
 		}
 
@@ -117,7 +114,6 @@ namespace Talrovel.Studio.Tests
 		{
 			var layoutManager = new LayoutManager();
 			_host.UnityContainer.RegisterInstance<Talrovel.Common.Printing.UI.IPrintServiceUI>(layoutManager);
-			_host.UnityContainer.RegisterInstance<Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository>(new Benutzerdaten());
 			_host.UnityContainer.RegisterInstance<Talrovel.Material.Articles.Contract.Repositories.IManufacturerRepository>(new Hersteller());
 			var document = Öffne();
 			Führe("RecalculateResults");
@@ -168,7 +164,6 @@ namespace Talrovel.Studio.Tests
 			public Talrovel.Core.BauteilLibrary.Contracts.ComponentData ComponentData { get; } = new Talrovel.Core.BauteilLibrary.Contracts.ComponentData();
 		}
 
-		private class Benutzerdaten : Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository { }
 
 		private class Hersteller : Talrovel.Material.Articles.Contract.Repositories.IManufacturerRepository
 		{

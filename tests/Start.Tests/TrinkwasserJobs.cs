@@ -30,12 +30,6 @@ namespace Talrovel.Studio.Tests
 		{
 			Directory.CreateDirectory(_folder);
 			_host = new StudioHost(_output);
-			// Host services of the application not in the repo: the drawing's accentuation, the print variables.
-			_host.UnityContainer.RegisterType<Talrovel.Studio.CadApi.Services.ICadAccentuationService, Talrovel.Studio.CadApi.Services.CadAccentuationService>(new HierarchicalLifetimeManager());
-			_host.UnityContainer.RegisterType<Talrovel.Common.Printing.Contracts.Variables.IVariableEnvironmentProvider, Talrovel.Studio.Services.VariableEnvironmentProvider>();
-			_host.UnityContainer.RegisterInstance<Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository>(new Benutzerdaten());
-			_host.UnityContainer.RegisterInstance<Talrovel.Common.UiServices.Messages.IMessageGroupProvider>(new Meldungsgruppen());
-			_host.UnityContainer.RegisterInstance<Talrovel.Core.CadApi.ImageHighlighting.ICadImageHighlightService>(new Hervorhebung());
 			_host.UnityContainer.RegisterInstance<Talrovel.Common.Printing.UI.IPrintServiceUI>(_layoutManager);
 			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
 		}
@@ -169,9 +163,6 @@ namespace Talrovel.Studio.Tests
 			Assert.Equal(new[] { "1" }, reportModel.Teilstrecken.Select(t => t.TeilstreckenId));
 		}
 
-		private class Benutzerdaten : Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository { }
-		private class Meldungsgruppen : Talrovel.Common.UiServices.Messages.IMessageGroupProvider { }
-		private class Hervorhebung : Talrovel.Core.CadApi.ImageHighlighting.ICadImageHighlightService { }
 
 		/// <summary>The layout manager of the report engine: keeps the report model it was handed.</summary>
 		private class LayoutManager : Talrovel.Common.Printing.UI.IPrintServiceUI

@@ -34,8 +34,6 @@ namespace Talrovel.Studio.Tests
 			Directory.CreateDirectory(_folder);
 			_host = new StudioHost(_output);
 			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
-			// The highlighting of drawing objects is a service of the CAD host, one per drawing.
-			_host.UnityContainer.RegisterType<ICadAccentuationService, CadAccentuationService>(new HierarchicalLifetimeManager());
 			var fileName = Path.Combine(_folder, "zeichnung.xml");
 			// A pipe layer of each trade: the toolbar selects the first trade's layer.
 			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\"><Layer Name=\"DEND_TW\" Gewerk=\"FrischWasser\" Rohr=\"true\" />" +

@@ -38,9 +38,7 @@ namespace Talrovel.Studio.Tests
 		{
 			Directory.CreateDirectory(_folder);
 			_host = new StudioHost(_output);
-			// Host services of the application not in the repo: the user data, the layout manager of the report engine,
-			// the manufacturers of the article catalogue, the selection dialog.
-			_host.UnityContainer.RegisterInstance<Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository>(new Benutzerdaten());
+			// The layout manager of the report engine, the manufacturers of the article catalogue, the selection dialog.
 			_host.UnityContainer.RegisterInstance<Talrovel.Common.Printing.UI.IPrintServiceUI>(_layoutManager);
 			_host.UnityContainer.RegisterInstance<IManufacturerRepository>(new Hersteller());
 			_host.UnityContainer.RegisterInstance<ISelectionDialog>(new Auswahl());
@@ -281,7 +279,6 @@ namespace Talrovel.Studio.Tests
 			public string GlobalDirectory => ProgramData;
 		}
 
-		private class Benutzerdaten : Talrovel.Common.Services.Contracts.Persistence.IUserDataRepository { }
 
 		private class LayoutManager : Talrovel.Common.Printing.UI.IPrintServiceUI
 		{
