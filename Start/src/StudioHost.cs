@@ -51,6 +51,8 @@ namespace Talrovel.Studio
 			UnityContainer.RegisterType<IGlobalEventAggregator, GlobalEventAggregator>(new ContainerControlledLifetimeManager());
 			UnityContainer.RegisterType<IActiveDocumentEventAggregator, ActiveDocumentEventAggregator>(new ContainerControlledLifetimeManager());
 			UnityContainer.RegisterType<IPluginService, PluginService>(new ContainerControlledLifetimeManager());
+			// The quick fixes (057) take the interpreter by its class: the same one.
+			UnityContainer.RegisterType<CommandInterpreter>(new ContainerControlledLifetimeManager());
 			UnityContainer.RegisterType<ICommandInterpreter, CommandInterpreter>(new ContainerControlledLifetimeManager());
 			UnityContainer.RegisterType<IProjectServices, ProjectServices>(new ContainerControlledLifetimeManager());
 			UnityContainer.RegisterType<IPerspectiveController, PerspectiveController>(new ContainerControlledLifetimeManager());

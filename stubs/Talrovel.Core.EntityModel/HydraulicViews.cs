@@ -1,10 +1,15 @@
 // Stand-in for the entity model Talrovel.Core.EntityModel: what the quick fixes of the hydraulic views (041) do to
 // drawn components: replace drawn bends by pipes, replace a component by another symbol, turn a component.
+using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using Talrovel.Core.CadApi;
+using Talrovel.Core.CadApi.GraphicPrimitives;
 using Talrovel.Core.CadApi.DrawingInfos;
 using Talrovel.Core.EntityModel.Pipework.Entities;
 using Talrovel.Core.EntityModel.Pipework.GewerkModel;
+using Teigha.Geometry;
 
 namespace Talrovel.Core.EntityModel.Pipework.RohrnetzOptimierung.BogenGenerierung
 {
@@ -31,9 +36,24 @@ namespace Talrovel.Core.EntityModel.Pipework.Entities
 			GetCadObject().Data[SymbolIdData] = idOfNewSymbol;
 		}
 
-		/// <summary>Turns the component around the centre of its connections.</summary>
+		/// <summary>Turns the component (its block and connection points) around the centre of its connections.</summary>
 		public void RotateAroundCenterOfConnection(double angleInDegrees)
 		{
+			var block = (CadBlockReference)GetCadObject();
+			var punkte = Connections.Select(c => c.VerbindungsPunkt).ToArray();
+			var mitte = punkte.Length == 0 ? block.Position : new Point3d(punkte.Average(p => p.X), punkte.Average(p => p.Y), punkte.Average(p => p.Z));
+			var winkel = angleInDegrees * Math.PI / 180;
+			Point3d Drehe(Point3d p) => new Point3d(mitte.X + (p.X - mitte.X) * Math.Cos(winkel) - (p.Y - mitte.Y) * Math.Sin(winkel),
+				mitte.Y + (p.X - mitte.X) * Math.Sin(winkel) + (p.Y - mitte.Y) * Math.Cos(winkel), p.Z);
+			foreach (var anschluss in Connections)
+			{
+				var key = ConnectionData + anschluss.ConnectionName;
+				var rest = block.Data[key].IndexOf(';');
+				var p = Drehe(anschluss.VerbindungsPunkt);
+				block.Data[key] = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", p.X, p.Y, p.Z) + (rest < 0 ? string.Empty : block.Data[key].Substring(rest));
+			}
+			block.Position = Drehe(block.Position);
+			block.Rotation = (block.Rotation + angleInDegrees) % 360;
 		}
 	}
 }

@@ -204,9 +204,17 @@ namespace Talrovel.Studio.Engine.CommandModel
 
 		public void ExecuteCommand<TCommand>() where TCommand : StudioCommand => Run(ResolveCommand<TCommand>());
 
+		/// <summary>The command of a typed command line ("Name arg1 arg2"), with its arguments; null when unknown.</summary>
 		public StudioCommand ResolveCommand(string name)
 		{
-			return _commands.TryGetValue(name, out var type) ? (StudioCommand)CurrentContainer().Resolve(type) : null;
+			var parts = (name ?? string.Empty).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			if (parts.Length == 0 || !_commands.TryGetValue(parts[0], out var type))
+			{
+				return null;
+			}
+			var command = (StudioCommand)CurrentContainer().Resolve(type);
+			command.Arguments = parts.Skip(1).ToArray();
+			return command;
 		}
 
 		public TCommand ResolveCommand<TCommand>() where TCommand : StudioCommand => CurrentContainer().Resolve<TCommand>();

@@ -105,6 +105,20 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
+		public void NetworkExplorerIsFilledWithTheCapturedNetworkAndTheResult()
+		{
+			var document = Öffne();
+			Führe("PrüfeNetzwerk");
+
+			// As the network explorer dialog gets it (the dialog itself is WPF).
+			var explorer = document.GetGewerkContainer(TrinkwasserGewerk.Gewerk).Resolve<Talrovel.Studio.Hydraulic.AlleGewerke.ViewModels.NetworkExplorerDialogViewModel>();
+
+			Assert.False(explorer.IstKeineAuslegungVerfügbar);
+			Assert.Equal(new[] { "1" }, explorer.Teilstrecken.Select(t => t.TeilstreckenId));
+			Assert.NotEmpty(explorer.Bauteile);
+		}
+
+		[Fact]
 		public void LockDimensionsFixesTheCalculatedNominalSizes()
 		{
 			var document = Öffne();
