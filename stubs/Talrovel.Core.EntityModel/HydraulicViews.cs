@@ -13,15 +13,25 @@ using Teigha.Geometry;
 
 namespace Talrovel.Core.EntityModel.Pipework.RohrnetzOptimierung.BogenGenerierung
 {
-	/// <summary>Replaces drawn bends by pipes (no bends are drawn in the stand-in's drawings).</summary>
+	/// <summary>Replaces drawn bends by pipes.</summary>
 	public partial class BogenErsetzungsService
 	{
+		private readonly IDrawing _drawing;
+
 		public BogenErsetzungsService(IDrawing drawing)
 		{
+			_drawing = drawing;
 		}
 
+		/// <summary>Each bend becomes a pipe on its layer from its first to its last connection.</summary>
 		public void ErsetzeBögen(IEnumerable<RohrnetzEntity> entities)
 		{
+			foreach (var bogen in entities.ToArray())
+			{
+				var punkte = bogen.Connections.Select(c => c.VerbindungsPunkt).ToArray();
+				_drawing.CadObjects.Add(new CadLine { LayerID = bogen.Layer, StartPoint = punkte.First(), EndPoint = punkte.Last() });
+				_drawing.CadObjects.Erase(bogen.GetCadObject());
+			}
 		}
 	}
 }

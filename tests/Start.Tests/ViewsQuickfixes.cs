@@ -109,7 +109,7 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
-		public void ReplaceBendsQuickFixWorksInTheTradesDrawingPerspective()
+		public void ReplaceBendsQuickFixReplacesTheBendByAPipe()
 		{
 			var quickFix = QuickFix041("ReplaceBögenQuickFix");
 			quickFix.SetTargetFromObject(new Talrovel.Core.Hydraulic.Services.Exceptions.InvalidBogenException(new[] { new RohrnetzBauteil { ObjectId = "3" } }, new DitaText("Fehler")));
@@ -117,7 +117,9 @@ namespace Talrovel.Studio.Tests
 			quickFix.Execute(null);
 
 			Assert.Equal("TrinkwasserZeichnenPerspective", AktivePerspektive);
-			Assert.True(quickFix.DeletesMessage);
+			var rohr = _document.CadDocument.CadObjects.OfType<CadLine>().Single(l => (string)l.Handle != "1" && (string)l.Handle != "2");
+			Assert.Equal(new[] { new Point3d(4, 5, 2), new Point3d(6, 5, 2) }, new[] { rohr.StartPoint, rohr.EndPoint });
+			Assert.DoesNotContain(_document.CadDocument.CadObjects, o => (string)o.Handle == "3");
 		}
 
 		[Fact]
