@@ -19,6 +19,7 @@ namespace Talrovel.Core.EntityModel
 		public static List<Func<CadGraphicObject, CadEntity>> EntityFactories { get; } = new List<Func<CadGraphicObject, CadEntity>>
 		{
 			CadEntity.FromEntityData,
+			Heating.Heizflaechen.HeizflaechenBasisEntity.FromHeizlastDaten,
 			o => o is CadBlockReference block && block.Data.ContainsKey(Pipework.Entities.RohrnetzBaseEntity.SymbolIdData) ? new Pipework.Entities.RohrnetzEntity(block) : null,
 			o => o is CadLine line && Pipework.Layermodel.LogicalLayers.Instance.GetRohrnetzLayers().Any(l => string.Equals(l.CadLayerID, line.LayerID, StringComparison.OrdinalIgnoreCase)) ? new Pipework.Entities.RohrsegmentEntity(line) : null,
 		};

@@ -1,7 +1,10 @@
 // Stand-in for the entity model Talrovel.Core.EntityModel: what the heating library (028) reads from heating-surface
-// entities (the values the heat-load calculation assigned to a radiator or a surface heating circuit) and the
-// entity repository it resolves from a document's container.
+// entities (the values the heat-load calculation assigned to a radiator or a surface heating circuit; a block with
+// entity data "HeizflaechenTyp" carries them as entity data under the property names, the number as "storey.unit.room.index") and the entity repository it
+// resolves from a document's container.
 using System;
+using System.Globalization;
+using System.Linq;
 using Talrovel.Core.CadApi;
 using Talrovel.Core.CadApi.GraphicPrimitives;
 
@@ -41,6 +44,26 @@ namespace Talrovel.Core.EntityModel.Heating.Heizflaechen
 		public double Druckverlust { get; set; }
 		/// <summary>Mass flow [kg/h].</summary>
 		public double Massenstrom { get; set; }
+
+		/// <summary>The heating surface of a block with heat-load data (entity data "HeizflaechenTyp"), else null.</summary>
+		public static Enities.CadEntity FromHeizlastDaten(CadGraphicObject cadObject)
+		{
+			if (!(cadObject is CadBlockReference block) || !block.Data.TryGetValue(nameof(HeizflaechenTyp), out var typ)) return null;
+			var heizflaechenTyp = (HeizflaechenTyp)Enum.Parse(typeof(HeizflaechenTyp), typ);
+			HeizflaechenBasisEntity entity = heizflaechenTyp == HeizflaechenTyp.Flaechenheizung ? new FlaechenheizungEntity(block) : (HeizflaechenBasisEntity)new HeizkoerperEntity(block);
+			entity.HeizflaechenTyp = heizflaechenTyp;
+			foreach (var property in entity.GetType().GetProperties().Where(p => p.CanWrite && (p.PropertyType.IsPrimitive || p.PropertyType == typeof(string))))
+			{
+				if (block.Data.TryGetValue(property.Name, out var value)) property.SetValue(entity, Convert.ChangeType(value, property.PropertyType, CultureInfo.InvariantCulture));
+			}
+			// The number as written ("storey.unit.room.index").
+			if (block.Data.TryGetValue(nameof(HeizflaechenNummer), out var nummer))
+			{
+				var teile = nummer.Split('.');
+				entity.HeizflaechenNummer = new HeizflaechenNummer { Etage = teile[0], Einheit = teile[1], RaumNummer = teile[2], HeizflaechenIndex = int.Parse(teile[3], CultureInfo.InvariantCulture) };
+			}
+			return entity;
+		}
 	}
 
 	/// <summary>A radiator of the heat-load calculation.</summary>

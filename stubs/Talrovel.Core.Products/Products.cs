@@ -44,9 +44,10 @@ namespace Talrovel.Core.Products
 			ProgramDataFolder = programDataFolder;
 			Derivat = derivat;
 			HerstellerRepository = new Talrovel.Core.HerstellerLibrary.Model.HerstellerRepository(programDataFolder);
-			// No VDI catalogue is read here: the technical data of none.
+			// No VDI catalogue is read here: the technical data and catalogue entries of none.
 			TechnischeDatenRepository = new Talrovel.Core.Produktdaten.Repository.Repositories.TechnischeDatenRepository(
 				new Talrovel.Core.Produktdaten.ITechnischeDatenProvider[0], new ProgressManager());
+			VdiRepository = new Talrovel.Core.Produktdaten.Repository.Repositories.VdiRepository(new Talrovel.VDI3805.Vdi3805Library(), HerstellerRepository);
 		}
 
 		public string ProgramDataFolder { get; }

@@ -12,6 +12,7 @@ using Talrovel.Core.CadApi.GraphicPrimitives;
 using Talrovel.Core.EntityModel.Pipework.Entities;
 using Talrovel.Core.Hydraulic.Heizung;
 using Talrovel.Core.Hydraulic.Heizung.Bauteile.KomplexeBauteile;
+using Talrovel.Core.Hydraulic.Heizung.Bauteile.Verbraucher.Heizflächen;
 using Talrovel.Core.Hydraulic.Heizung.Ergebnisse;
 using Talrovel.Core.Hydraulic.Heizung.Exceptions;
 using Talrovel.Core.Hydraulic.Heizung.Model;
@@ -32,6 +33,7 @@ using Talrovel.Studio.Heizung.Views.ToolViews;
 using Talrovel.Studio.Hydraulic.Shared.Contracts;
 using Talrovel.Studio.Hydraulic.Shared.Extensions;
 using Talrovel.Studio.Hydraulic.Shared.Gewerke;
+using Talrovel.Studio.Hydraulic.Shared.Services;
 using Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar;
 using Talrovel.Studio.UI.WPF.Views;
 using Xunit;
@@ -252,6 +254,45 @@ namespace Talrovel.Studio.Tests
 			Assert.NotNull(viewModel.HeizungsOptionen);
 			viewModel.OnDeactivateViewModel();
 			Assert.Null(viewModel.HeizungsOptionen);
+		}
+
+		[Fact]
+		public void RecalculateResultsTakesTheHeatLoadDataOfARadiatorOverIntoTheCapturedNetwork()
+		{
+			// The library's radiator symbol and the kernel's radiator class for it.
+			_host.UnityContainer.RegisterInstance<Talrovel.Core.BauteilLibrary.Contracts.IComponentRepository>(new Symbolbibliothek());
+			((Talrovel.Core.Hydraulic.Services.BauteilFactory)_host.UnityContainer.Resolve<Talrovel.Core.Hydraulic.Services.IBauteilFactory>()).Register(
+				"Heizung", Talrovel.Core.BauteilLibrary.Model.componentKind.NOT_SPECIFIED, typeof(VentilHeizkörper));
+			// A radiator at the start of the flow pipe with the values the heat-load calculation assigned to it.
+			var fileName = Path.Combine(_folder, "heizkoerper.xml");
+			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\">" + Heizungsnetz
+				+ "<BlockReference Handle=\"H1\" Layer=\"VL\" Block=\"HK\" Position=\"0,0,0\"><Data Name=\"SymbolId\" Value=\"VENTILHEIZKOERPER\" /><Data Name=\"Connection.A1\" Value=\"0,0,0\" />"
+				+ "<Data Name=\"HeizflaechenTyp\" Value=\"Heizkoerper\" /><Data Name=\"Zugeordnet\" Value=\"true\" /><Data Name=\"Vorlauftemperatur\" Value=\"70\" /><Data Name=\"Spreizung\" Value=\"20\" />"
+				+ "<Data Name=\"Leistung\" Value=\"1200\" /><Data Name=\"HeizflaechenNummer\" Value=\"EG.1.03.2\" /></BlockReference></Drawing>");
+			var zeichnung = (IDwgDocument)_host.OpenDrawing(fileName);
+			zeichnung.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerk = HeizungsGewerk.Gewerk;
+
+			_host.RunCommand("RecalculateResults");
+
+			var netzwerk = zeichnung.GetGewerkContainer(HeizungsGewerk.Gewerk).Resolve<INetzwerkErfassungsController>().TryGetZuletztErfasstesNetzwerk();
+			var heizkörper = (VentilHeizkörper)netzwerk.Bauteile.Single(b => b.ObjectId == "H1");
+			Assert.Equal(1200, heizkörper.Merkmale.Leistung.Value.InWatt);
+			Assert.Equal(50, heizkörper.Merkmale.FestgelegteRücklaufTemperatur.Value.InGradC);
+			Assert.Equal("EG.1.03.2", heizkörper.Merkmale.HeizflächenNummer);
+		}
+
+		/// <summary>The component library with a radiator symbol.</summary>
+		private class Symbolbibliothek : Talrovel.Core.BauteilLibrary.Contracts.IComponentRepository, Talrovel.Core.BauteilLibrary.Contracts.IComponent
+		{
+			public System.Collections.Generic.IEnumerable<Talrovel.Core.BauteilLibrary.Contracts.IComponent> Components => new[] { this };
+			public Talrovel.Core.BauteilLibrary.Contracts.IComponent GetComponent(Talrovel.Core.BauteilLibrary.Model.ComponentId id) => id == Id ? this : null;
+			public void CopySymbolPropertiesToMerkmale(Talrovel.Core.PipeNetwork.Model.Bauteile.BauteilMerkmale merkmale, Talrovel.Core.BauteilLibrary.Model.ComponentId id, string handle) { }
+			public Talrovel.Core.BauteilLibrary.Model.ComponentId Id { get; } = new Talrovel.Core.BauteilLibrary.Model.ComponentId("VENTILHEIZKOERPER");
+			public string Name => "Ventilheizkörper";
+			public Talrovel.Core.BauteilLibrary.Model.componentKind ComponentKind => Talrovel.Core.BauteilLibrary.Model.componentKind.NOT_SPECIFIED;
+			public Talrovel.Core.BauteilLibrary.Contracts.ComponentSymbol Symbol { get; } = new Talrovel.Core.BauteilLibrary.Contracts.ComponentSymbol();
+			public Talrovel.Core.BauteilLibrary.Contracts.ComponentProductInformation ComponentProductInformation { get; } = new Talrovel.Core.BauteilLibrary.Contracts.ComponentProductInformation();
+			public Talrovel.Core.BauteilLibrary.Contracts.ComponentData ComponentData { get; } = new Talrovel.Core.BauteilLibrary.Contracts.ComponentData();
 		}
 
 
