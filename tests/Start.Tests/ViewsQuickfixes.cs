@@ -54,7 +54,7 @@ namespace Talrovel.Studio.Tests
 				"<BlockReference Handle=\"4\" Layer=\"DEND_TW\" Block=\"STRANG\" Position=\"1,1,0\"><Data Name=\"StrangId\" Value=\"S1\" /></BlockReference>" +
 				"<BlockReference Handle=\"5\" Layer=\"0\" Block=\"ETAGE\" Position=\"0,0,0\"><Data Name=\"Etage\" Value=\"0\" /></BlockReference>" +
 				"<BlockReference Handle=\"6\" Layer=\"0\" Block=\"ETAGE\" Position=\"0,10,0\"><Data Name=\"Etage\" Value=\"1\" /></BlockReference>" +
-				"<BlockReference Handle=\"7\" Layer=\"0\" Block=\"HK\" Position=\"8,0,0\"><Data Name=\"Heizflaeche\" Value=\"Heizkoerper\" />" +
+				"<BlockReference Handle=\"7\" Layer=\"0\" Block=\"HK\" Position=\"8,0,0\"><Data Name=\"HeizflaechenTyp\" Value=\"Heizkoerper\" />" +
 				"<Data Name=\"HeizflaechenZuordnung\" Value=\"R1\" /></BlockReference></Drawing>");
 			_document = (IDwgDocument)_host.OpenDrawing(fileName);
 		}
