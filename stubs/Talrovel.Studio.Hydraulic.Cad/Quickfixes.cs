@@ -58,7 +58,8 @@ namespace Talrovel.Studio.Hydraulic.Cad.Commands
 	{
 	}
 
-	/// <summary>Opens the building data editor (a dialog; none here).</summary>
+	/// <summary>Opens the building data editor (a dialog; none here), typed as EditBuilding.</summary>
+	[Talrovel.Studio.Engine.CommandModel.CommandRegistration("EditBuilding", Hidden = true)]
 	public partial class EditiereGebaudeDatenCommand : CadEntityCommand
 	{
 	}

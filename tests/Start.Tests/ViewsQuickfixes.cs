@@ -240,6 +240,8 @@ namespace Talrovel.Studio.Tests
 			var gebäude = Befehl<EditiereGebaudeDatenCommand>();
 			QuickFix057<GebäudedatenQuickFix>(new GeschosshoeheNullError(new DitaText("Fehler"), "5")).Execute(null);
 			Assert.Equal("Beheben", gebäude.Name);
+			QuickFix057<EditBuildingQuickFix>(new BezugsEtageError(new DitaText("Fehler"), "4")).Execute(null);
+			Assert.Equal("Bearbeiten", gebäude.Name);
 		}
 	}
 }
