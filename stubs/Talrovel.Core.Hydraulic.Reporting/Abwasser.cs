@@ -49,51 +49,33 @@ namespace Talrovel.Core.Hydraulic.Reporting.WasteWater
 	}
 
 	/// <summary>The waste-water calculation report of a result.</summary>
-	public partial class WasteWaterReportModel : ReportModel
+	public partial class WasteWaterReportModel : ErgebnisReportModel<IAbwasserAuslegungsErgebnis, WasteWaterReportTeilstrecke>
 	{
 		public WasteWaterReportModel(IAbwasserAuslegungsErgebnis auslegungsErgebnis, Func<ProjektDeckblatt> projektDeckblattFactory)
+			: base(auslegungsErgebnis, projektDeckblattFactory, new WasteWaterReportOptions())
 		{
-			AuslegungsErgebnis = auslegungsErgebnis;
-			ProjektDeckblattFactory = projektDeckblattFactory;
-			Optionen = new WasteWaterReportOptions();
 		}
 
-		// Not public: the report engine reads the public properties of the model, the result's object graph is not for it.
-		internal IAbwasserAuslegungsErgebnis AuslegungsErgebnis { get; }
-
-		internal Func<ProjektDeckblatt> ProjektDeckblattFactory { get; }
-
-		public List<WasteWaterReportTeilstrecke> Teilstrecken { get; } = new List<WasteWaterReportTeilstrecke>();
-
-		public override void Refresh()
-		{
-			Teilstrecken.Clear();
-			Teilstrecken.AddRange((AuslegungsErgebnis?.Teilstrecken ?? Enumerable.Empty<Talrovel.Core.Hydraulic.Teilstrecken.Teilstrecke>())
-				.Select(t => new WasteWaterReportTeilstrecke { TeilstreckenId = t.TeilstreckenId, Medium = t.Medium.ToString() }));
-		}
+		protected override WasteWaterReportTeilstrecke ErstelleZeile(Talrovel.Core.Hydraulic.Teilstrecken.Teilstrecke teilstrecke)
+			=> new WasteWaterReportTeilstrecke { TeilstreckenId = teilstrecke.TeilstreckenId, Medium = teilstrecke.Medium.ToString() };
 	}
 
 	/// <summary>Builds the waste-water report of a result and its preview.</summary>
-	public partial class WasteWaterReportPrintService
+	public partial class WasteWaterReportPrintService : KernelReportPrintService
 	{
-		private readonly IPrintService _printService;
-
 		public WasteWaterReportPrintService(IPrintService printService, IEnumerable<IMessage> messages, IMaterialRepository materialRepository,
 			IManufacturerRepository manufacturerRepository, IProductData productData, IDocumentDataRepository documentDataRepository,
 			AbwasserTeilstreckenOptions teilstreckenOptions, Func<IRohrfolgeProvider> rohrfolgeProviderFactory, IAktiveRohrfolgenRepository aktiveRohrfolgenRepository,
 			ITeilstreckenTypToBauteilIdMapper teilstreckenTypToBauteilIdMapper, IMessageGroupProvider messageGroupProvider, ICadImageHighlightService cadHighlightService)
+			: base(printService)
 		{
-			_printService = printService;
 		}
-
-		public event EventHandler<ProgressEvent> Progress;
 
 		public static IPrintService CreatePrintService(string applicationConfigDirectory, string userConfigDirectory, string defaultOptionsDirectory, string tempDirectory,
 			string privateDocumentsDirectory, Func<SeitenLayoutOptionen> seitenLayoutOptionenFactory, IVariableEnvironmentProvider variableEnvironmentProvider,
 			IProgressVisualizer progressVisualizer, IUserDataRepository userDataRepository, IAbwasserAuslegungsErgebnis auslegungsErgebnis,
 			IFließwegCadSelectionControllerFactory fließwegCadSelectionControllerFactory)
-			=> PrintServiceFactory.CreatePrintService(tempDirectory, privateDocumentsDirectory, () => new ReportSeitenLayoutOptionen(seitenLayoutOptionenFactory()),
-				variableEnvironmentProvider, progressVisualizer, () => null);
+			=> CreateListLabelPrintService(tempDirectory, privateDocumentsDirectory, seitenLayoutOptionenFactory, variableEnvironmentProvider, progressVisualizer);
 
 		/// <summary>The report of the result (null without a waste-water result).</summary>
 		public WasteWaterReportModel CreateWasteWaterReportModel(IAuslegungsErgebnis auslegungsErgebnis, ProgressManager progressManager)
@@ -101,8 +83,5 @@ namespace Talrovel.Core.Hydraulic.Reporting.WasteWater
 
 		public ReportModel CreateReportModel(IAuslegungsErgebnis auslegungsErgebnis, Func<ProjektDeckblatt> projektDeckblattFactory)
 			=> auslegungsErgebnis is IAbwasserAuslegungsErgebnis abwasserErgebnis ? new WasteWaterReportModel(abwasserErgebnis, projektDeckblattFactory) : null;
-
-		public IDisposable CreatePreviewControl(ReportModel reportModel, EditProjectDataHandler editProjectData, EditApplicationDataHandler editApplicationData)
-			=> _printService.CreatePrintPreviewControl(reportModel, editProjectData, editApplicationData);
 	}
 }

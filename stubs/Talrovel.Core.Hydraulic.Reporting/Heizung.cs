@@ -44,13 +44,11 @@ namespace Talrovel.Core.Hydraulic.Reporting.Heating
 	}
 
 	/// <summary>The heating calculation report of a result.</summary>
-	public partial class HeizungsReportModel : ReportModel
+	public partial class HeizungsReportModel : ErgebnisReportModel<IHeizungsAuslegungsErgebnis, HeizungsReportTeilstrecke>
 	{
 		public HeizungsReportModel(IHeizungsAuslegungsErgebnis auslegungsErgebnis, Func<ProjektDeckblatt> projektDeckblattFactory)
+			: base(auslegungsErgebnis, projektDeckblattFactory, new HeizungsReportOptionen())
 		{
-			AuslegungsErgebnis = auslegungsErgebnis;
-			ProjektDeckblattFactory = projektDeckblattFactory;
-			Optionen = new HeizungsReportOptionen();
 		}
 
 		public new HeizungsReportOptionen Optionen
@@ -59,44 +57,26 @@ namespace Talrovel.Core.Hydraulic.Reporting.Heating
 			set => base.Optionen = value;
 		}
 
-		// Not for the report engine (it reads the model's browsable properties): the result's object graph.
-		[System.ComponentModel.Browsable(false)]
-		public IHeizungsAuslegungsErgebnis AuslegungsErgebnis { get; }
-
-		[System.ComponentModel.Browsable(false)]
-		public Func<ProjektDeckblatt> ProjektDeckblattFactory { get; }
-
-		public List<HeizungsReportTeilstrecke> Teilstrecken { get; } = new List<HeizungsReportTeilstrecke>();
-
-		public override void Refresh()
-		{
-			Teilstrecken.Clear();
-			Teilstrecken.AddRange((AuslegungsErgebnis?.Teilstrecken ?? Enumerable.Empty<Talrovel.Core.Hydraulic.Teilstrecken.Teilstrecke>())
-				.Select(t => new HeizungsReportTeilstrecke { TeilstreckenId = t.TeilstreckenId, Name = t.Name }));
-		}
+		protected override HeizungsReportTeilstrecke ErstelleZeile(Talrovel.Core.Hydraulic.Teilstrecken.Teilstrecke teilstrecke)
+			=> new HeizungsReportTeilstrecke { TeilstreckenId = teilstrecke.TeilstreckenId, Name = teilstrecke.Name };
 	}
 
 	/// <summary>Builds the heating report of a result and its preview.</summary>
-	public partial class HeizungsReportPrintService
+	public partial class HeizungsReportPrintService : KernelReportPrintService
 	{
-		private readonly IPrintService _printService;
-
 		public HeizungsReportPrintService(IPrintService printService, IEnumerable<IMessage> messages, IMaterialRepository materialRepository, IMessageGroupProvider messageGroupProvider,
 			HeizungsTeilstreckenBauteilViewModelFactory teilstreckenBauteilViewModelFactory, HeizungsFließwegViewModelsFactory fließwegViewModelsFactory,
 			Func<HeizungsOptionen> heizungsOptionenFactory, IProductData productData, IRohrConfigurationRepository rohrConfigurationRepository,
 			Func<IRohrfolgeProvider> rohrfolgeProviderFactory, IDefaultHydraulicOptionen defaultHeizungsOptionen, ICadImageHighlightService cadHighlightService)
+			: base(printService)
 		{
-			_printService = printService;
 		}
-
-		public event EventHandler<ProgressEvent> Progress;
 
 		public static IPrintService CreatePrintService(string applicationConfigDirectory, string userConfigDirectory, string defaultOptionsDirectory, string tempDirectory,
 			string privateDocumentsDirectory, Func<SeitenLayoutOptionen> seitenLayoutOptionenFactory, IVariableEnvironmentProvider variableEnvironmentProvider,
 			IProgressVisualizer progressVisualizer, IUserDataRepository userDataRepository, IHeizungsAuslegungsErgebnis auslegungsErgebnis,
 			IFließwegCadSelectionControllerFactory fließwegCadSelectionControllerFactory)
-			=> PrintServiceFactory.CreatePrintService(tempDirectory, privateDocumentsDirectory, () => new ReportSeitenLayoutOptionen(seitenLayoutOptionenFactory()),
-				variableEnvironmentProvider, progressVisualizer, () => null);
+			=> CreateListLabelPrintService(tempDirectory, privateDocumentsDirectory, seitenLayoutOptionenFactory, variableEnvironmentProvider, progressVisualizer);
 
 		/// <summary>The report of the result (null without a result).</summary>
 		public HeizungsReportModel CreateHeizungsReportModel(IHeizungsAuslegungsErgebnis auslegungsErgebnis, ProgressManager progressManager)
@@ -104,8 +84,5 @@ namespace Talrovel.Core.Hydraulic.Reporting.Heating
 
 		public ReportModel CreateReportModel(IAuslegungsErgebnis auslegungsErgebnis, Func<ProjektDeckblatt> projektDeckblattFactory)
 			=> auslegungsErgebnis is IHeizungsAuslegungsErgebnis heizungsErgebnis ? new HeizungsReportModel(heizungsErgebnis, projektDeckblattFactory) : null;
-
-		public IDisposable CreatePreviewControl(ReportModel reportModel, EditProjectDataHandler editProjectData, EditApplicationDataHandler editApplicationData)
-			=> _printService.CreatePrintPreviewControl(reportModel, editProjectData, editApplicationData);
 	}
 }

@@ -73,30 +73,23 @@ namespace Talrovel.Core.Hydraulic.Reporting.Simulation.ReportModels
 namespace Talrovel.Core.Hydraulic.Reporting.Simulation
 {
 	/// <summary>Builds the simulation report and its preview.</summary>
-	public partial class SimulationReportService
+	public partial class SimulationReportService : KernelReportPrintService
 	{
-		private readonly IPrintService _printService;
 		private readonly SimulationCore _simulationCore;
 
 		public SimulationReportService(IPrintService printService, IMaterialRepository materialRepository, IManufacturerRepository manufacturerRepository, string tempDirectory, SimulationCore simulationCore)
+			: base(printService)
 		{
-			_printService = printService;
 			_simulationCore = simulationCore;
 		}
-
-		public event EventHandler<ProgressEvent> Progress;
 
 		public static IPrintService CreatePrintService(string applicationConfigDirectory, string userConfigDirectory, string defaultOptionsDirectory, string tempDirectory,
 			string privateDocumentsDirectory, Func<SeitenLayoutOptionen> seitenLayoutOptionenFactory, IVariableEnvironmentProvider variableEnvironmentProvider,
 			IProgressVisualizer progressVisualizer, IUserDataRepository userDataRepository, SimulationCore simulationCore)
-			=> PrintServiceFactory.CreatePrintService(tempDirectory, privateDocumentsDirectory, () => new ReportSeitenLayoutOptionen(seitenLayoutOptionenFactory()),
-				variableEnvironmentProvider, progressVisualizer, () => null);
+			=> CreateListLabelPrintService(tempDirectory, privateDocumentsDirectory, seitenLayoutOptionenFactory, variableEnvironmentProvider, progressVisualizer);
 
 		public SimulationReportModel CreateSimulationReportModel(ProgressManager progressManager) => new SimulationReportModel(_simulationCore, () => new ProjektDeckblatt());
 
 		public ReportModel CreateReportModel(Func<ProjektDeckblatt> projektDeckblattFactory) => new SimulationReportModel(_simulationCore, projektDeckblattFactory);
-
-		public IDisposable CreatePreviewControl(ReportModel reportModel, EditProjectDataHandler editProjectData, EditApplicationDataHandler editApplicationData)
-			=> _printService.CreatePrintPreviewControl(reportModel, editProjectData, editApplicationData);
 	}
 }

@@ -48,13 +48,11 @@ namespace Talrovel.Core.Hydraulic.Reporting.PotableWater.ReportModels
 	}
 
 	/// <summary>The drinking-water calculation report of a result.</summary>
-	public partial class TrinkwasserReportModel : ReportModel
+	public partial class TrinkwasserReportModel : ErgebnisReportModel<ITrinkwasserAuslegungsErgebnis, TrinkwasserReportTeilstrecke>
 	{
 		public TrinkwasserReportModel(ITrinkwasserAuslegungsErgebnis auslegungsErgebnis, Func<ProjektDeckblatt> projektDeckblattFactory)
+			: base(auslegungsErgebnis, projektDeckblattFactory, new TrinkwasserReportOptionen())
 		{
-			AuslegungsErgebnis = auslegungsErgebnis;
-			ProjektDeckblattFactory = projektDeckblattFactory;
-			Optionen = new TrinkwasserReportOptionen();
 		}
 
 		public new TrinkwasserReportOptionen Optionen
@@ -63,19 +61,8 @@ namespace Talrovel.Core.Hydraulic.Reporting.PotableWater.ReportModels
 			set => base.Optionen = value;
 		}
 
-		// Not public: the report engine reads the public properties of the model, the result's object graph is not for it.
-		internal ITrinkwasserAuslegungsErgebnis AuslegungsErgebnis { get; }
-
-		internal Func<ProjektDeckblatt> ProjektDeckblattFactory { get; }
-
-		public List<TrinkwasserReportTeilstrecke> Teilstrecken { get; } = new List<TrinkwasserReportTeilstrecke>();
-
-		public override void Refresh()
-		{
-			Teilstrecken.Clear();
-			Teilstrecken.AddRange((AuslegungsErgebnis?.Teilstrecken ?? Enumerable.Empty<Talrovel.Core.Hydraulic.Teilstrecken.Teilstrecke>())
-				.Select(t => new TrinkwasserReportTeilstrecke { TeilstreckenId = t.TeilstreckenId, Medium = t.Medium.ToString() }));
-		}
+		protected override TrinkwasserReportTeilstrecke ErstelleZeile(Talrovel.Core.Hydraulic.Teilstrecken.Teilstrecke teilstrecke)
+			=> new TrinkwasserReportTeilstrecke { TeilstreckenId = teilstrecke.TeilstreckenId, Medium = teilstrecke.Medium.ToString() };
 	}
 }
 
@@ -85,10 +72,8 @@ namespace Talrovel.Core.Hydraulic.Reporting.PotableWater
 	public delegate ProjektDeckblatt GetProjectData();
 
 	/// <summary>Builds the drinking-water report of a result and its preview.</summary>
-	public partial class TrinkwasserReportPrintService
+	public partial class TrinkwasserReportPrintService : KernelReportPrintService
 	{
-		private readonly IPrintService _printService;
-
 		public TrinkwasserReportPrintService(IPrintService printService, IEnumerable<IMessage> messages, IMaterialRepository materialRepository, IMessageGroupProvider messageGroupProvider,
 			TrinkwasserTeilstreckenBauteilViewModelFactory teilstreckenBauteilViewModelFactory, Func<BauteilEigenschaftenOptionen> bauteilEigenschaftenOptionenFactory,
 			Func<MaterialOptionen> materialOptionenFactory, Func<TrinkwasserOptionen> trinkwasserOptionenFactory, ICollection<Nutzungsart> nutzungsarten,
@@ -96,18 +81,15 @@ namespace Talrovel.Core.Hydraulic.Reporting.PotableWater
 			Func<IRohrfolgeProvider> rohrfolgeProviderFactory, IDefaultHydraulicOptionen defaultTrinkwasserOptionen, IDocumentDataRepository documentDataRepository,
 			IAktiveRohrfolgenRepository aktiveRohrfolgenRepository, DruckerhöhungsOptionenViewModel druckerhöhungsOptionenViewModel,
 			ITeilstreckenTypToBauteilIdMapper teilstreckenTypToBauteilIdMapper, ICadImageHighlightService cadHighlightService, INormVolumenstromRepository normVolumenstromRepository)
+			: base(printService)
 		{
-			_printService = printService;
 		}
-
-		public event EventHandler<ProgressEvent> Progress;
 
 		public static IPrintService CreatePrintService(string applicationConfigDirectory, string userConfigDirectory, string defaultOptionsDirectory, string tempDirectory,
 			string privateDocumentsDirectory, Func<SeitenLayoutOptionen> seitenLayoutOptionenFactory, IVariableEnvironmentProvider variableEnvironmentProvider,
 			IProgressVisualizer progressVisualizer, IUserDataRepository userDataRepository, ITrinkwasserAuslegungsErgebnis auslegungsErgebnis,
 			IFließwegCadSelectionControllerFactory fließwegCadSelectionControllerFactory)
-			=> PrintServiceFactory.CreatePrintService(tempDirectory, privateDocumentsDirectory, () => new ReportSeitenLayoutOptionen(seitenLayoutOptionenFactory()),
-				variableEnvironmentProvider, progressVisualizer, () => null);
+			=> CreateListLabelPrintService(tempDirectory, privateDocumentsDirectory, seitenLayoutOptionenFactory, variableEnvironmentProvider, progressVisualizer);
 
 		/// <summary>The report of the result (null without a result).</summary>
 		public TrinkwasserReportModel CreateTrinkwasserReportModel(ITrinkwasserAuslegungsErgebnis auslegungsErgebnis, ProgressManager progressManager)
@@ -115,8 +97,5 @@ namespace Talrovel.Core.Hydraulic.Reporting.PotableWater
 
 		public ReportModel CreateReportModel(IAuslegungsErgebnis auslegungsErgebnis, GetProjectData getProjectData)
 			=> auslegungsErgebnis is ITrinkwasserAuslegungsErgebnis trinkwasserErgebnis ? new TrinkwasserReportModel(trinkwasserErgebnis, () => getProjectData()) : null;
-
-		public IDisposable CreatePreviewControl(ReportModel reportModel, EditProjectDataHandler editProjectData, EditApplicationDataHandler editApplicationData)
-			=> _printService.CreatePrintPreviewControl(reportModel, editProjectData, editApplicationData);
 	}
 }
