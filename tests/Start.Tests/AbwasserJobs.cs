@@ -37,26 +37,13 @@ namespace Talrovel.Studio.Tests
 {
 	/// <summary>Jobs of the waste-water trade (023 library, 026 views plug-in, 025 reports plug-in) through the start.</summary>
 	[Collection("Console")]
-	public class AbwasserJobs : IDisposable
+	public class AbwasserJobs : StartJobs
 	{
-		private readonly string _folder = Path.Combine(Path.GetTempPath(), "AbwasserJobs_" + Guid.NewGuid().ToString("N"));
-		private readonly StringWriter _output = new StringWriter();
 		private readonly StringWriter _console = new StringWriter();
-		private readonly TextWriter _stdout = Console.Out;
-		private readonly StudioHost _host;
 
 		public AbwasserJobs()
 		{
-			Directory.CreateDirectory(_folder);
 			Console.SetOut(_console);
-			_host = new StudioHost(_output);
-			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
-		}
-
-		public void Dispose()
-		{
-			Console.SetOut(_stdout);
-			Directory.Delete(_folder, true);
 		}
 
 		/// <summary>

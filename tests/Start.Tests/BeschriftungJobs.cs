@@ -33,26 +33,13 @@ namespace Talrovel.Studio.Tests
 {
 	/// <summary>Jobs of the labelling (the labelling UI plug-in 009, the 027 adapter with the label models 002-005, 050) through the start.</summary>
 	[Collection("Console")]
-	public class BeschriftungJobs : IDisposable
+	public class BeschriftungJobs : StartJobs
 	{
-		private readonly string _folder = Path.Combine(Path.GetTempPath(), "BeschriftungJobs_" + Guid.NewGuid().ToString("N"));
-		private readonly StringWriter _output = new StringWriter();
 		private readonly StringWriter _console = new StringWriter();
-		private readonly TextWriter _stdout = Console.Out;
-		private readonly StudioHost _host;
 
 		public BeschriftungJobs()
 		{
-			Directory.CreateDirectory(_folder);
 			Console.SetOut(_console);
-			_host = new StudioHost(_output);
-			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
-		}
-
-		public void Dispose()
-		{
-			Console.SetOut(_stdout);
-			Directory.Delete(_folder, true);
 		}
 
 		/// <summary>A waste-water stack 1 (0,3 down to 0,0) and the pipe 2 leaving its foot; one layer of each trade.</summary>

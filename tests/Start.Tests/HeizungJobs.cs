@@ -41,12 +41,9 @@ using Xunit;
 namespace Talrovel.Studio.Tests
 {
 	/// <summary>Jobs of the heating trade (028 library, 031 views plug-in, 030 reports plug-in) through the start.</summary>
-	public class HeizungJobs : IDisposable
+	public class HeizungJobs : StartJobs
 	{
-		private readonly string _folder = Path.Combine(Path.GetTempPath(), "HeizungJobs_" + Guid.NewGuid().ToString("N"));
-		private readonly StringWriter _output = new StringWriter();
 		private readonly LayoutManager _layoutManager = new LayoutManager();
-		private readonly StudioHost _host;
 		private readonly IDwgDocument _zeichnung;
 
 		/// <summary>
@@ -60,13 +57,11 @@ namespace Talrovel.Studio.Tests
 			+ "<Line Handle=\"A2\" Layer=\"VL\" Start=\"5,0,0\" End=\"5,3,0\" />"
 			+ "<BlockReference Handle=\"B1\" Layer=\"VL\" Block=\"HZ_UEBERGANG\" Position=\"5,3,0\"><Data Name=\"SymbolId\" Value=\"UEBERGANG_EINSPRITZLEITUNG\" /></BlockReference>";
 
+		// The report layout manager, which keeps the report model it is handed.
+		protected override void RegistriereVorDemLaden() => _host.UnityContainer.RegisterInstance<Talrovel.Common.Printing.UI.IPrintServiceUI>(_layoutManager);
+
 		public HeizungJobs()
 		{
-			Directory.CreateDirectory(_folder);
-			_host = new StudioHost(_output);
-			// The report layout manager, which keeps the report model it is handed.
-			_host.UnityContainer.RegisterInstance<Talrovel.Common.Printing.UI.IPrintServiceUI>(_layoutManager);
-			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
 			var fileName = Path.Combine(_folder, "heizung.xml");
 			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\">" + Heizungsnetz + "</Drawing>");
 			_zeichnung = (IDwgDocument)_host.OpenDrawing(fileName);
@@ -74,8 +69,6 @@ namespace Talrovel.Studio.Tests
 			// The trade the user chose on the toolbar.
 			_zeichnung.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerk = HeizungsGewerk.Gewerk;
 		}
-
-		public void Dispose() => Directory.Delete(_folder, true);
 
 		private IUnityContainer HeizungsContainer => _zeichnung.GetGewerkContainer(HeizungsGewerk.Gewerk);
 

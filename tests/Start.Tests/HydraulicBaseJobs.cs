@@ -27,18 +27,12 @@ namespace Talrovel.Studio.Tests
 	/// drawing has the layers of the three pipe-network trades; the trades' bootstrappers (026, 031, 047, built on 034)
 	/// make their containers when it opens and load their options through 037. Drinking water is the active trade.
 	/// </summary>
-	public class HydraulicBaseJobs : IDisposable
+	public class HydraulicBaseJobs : StartJobs
 	{
-		private readonly string _folder = Path.Combine(Path.GetTempPath(), "HydraulicBaseJobs_" + Guid.NewGuid().ToString("N"));
-		private readonly StringWriter _output = new StringWriter();
-		private readonly StudioHost _host;
 		private readonly string _drawing;
 
 		public HydraulicBaseJobs()
 		{
-			Directory.CreateDirectory(_folder);
-			_host = new StudioHost(_output);
-			_host.LoadPlugins(StartFolder);
 			_drawing = Path.Combine(_folder, "zeichnung.xml");
 			File.WriteAllText(_drawing, "<Drawing Type=\"Strangschema\"><Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" />" +
 				"<Layer Name=\"VL\" Gewerk=\"Heizung\" Rohr=\"true\" /><Layer Name=\"SW\" Gewerk=\"EntWaesserung\" Rohr=\"true\" />" +
@@ -57,10 +51,6 @@ namespace Talrovel.Studio.Tests
 		}
 
 		private IDwgDocument Document { get; }
-
-		private static string StartFolder => Path.GetDirectoryName(typeof(StudioHost).Assembly.Location);
-
-		public void Dispose() => Directory.Delete(_folder, true);
 
 		private string Run(string input)
 		{

@@ -12,25 +12,8 @@ namespace Talrovel.Studio.Tests
 {
 	/// <summary>Jobs of the UPW export (048), the schema generator (043), the XRef wizard (053) and the simulation (039) through the start.</summary>
 	[Collection("Console")]
-	public class SimulationJobs : IDisposable
+	public class SimulationJobs : StartJobs
 	{
-		private readonly string _folder = Path.Combine(Path.GetTempPath(), "SimulationJobs_" + Guid.NewGuid().ToString("N"));
-		private readonly StringWriter _output = new StringWriter();
-		private readonly StudioHost _host;
-		private readonly TextReader _stdin = Console.In;
-
-		public SimulationJobs()
-		{
-			Directory.CreateDirectory(_folder);
-			_host = new StudioHost(_output);
-			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
-		}
-
-		public void Dispose()
-		{
-			Console.SetIn(_stdin);
-			Directory.Delete(_folder, true);
-		}
 
 		private void Öffne(string inhalt)
 		{

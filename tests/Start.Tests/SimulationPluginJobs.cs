@@ -13,25 +13,8 @@ namespace Talrovel.Studio.Tests
 {
 	/// <summary>Jobs of the drinking-water simulation plug-in (039) through the start.</summary>
 	[Collection("Console")]
-	public class SimulationPluginJobs : IDisposable
+	public class SimulationPluginJobs : StartJobs
 	{
-		private readonly string _folder = Path.Combine(Path.GetTempPath(), "SimulationPluginJobs_" + Guid.NewGuid().ToString("N"));
-		private readonly StringWriter _output = new StringWriter();
-		private readonly StudioHost _host;
-		private readonly TextReader _stdin = Console.In;
-
-		public SimulationPluginJobs()
-		{
-			Directory.CreateDirectory(_folder);
-			_host = new StudioHost(_output);
-			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
-		}
-
-		public void Dispose()
-		{
-			Console.SetIn(_stdin);
-			Directory.Delete(_folder, true);
-		}
 
 		private IDwgDocument Öffne(string weitere = "")
 		{

@@ -10,20 +10,8 @@ using Xunit;
 namespace Talrovel.Studio.Tests
 {
 	/// <summary>The start's own loading, drawing open and command interpreter.</summary>
-	public class StartTests : IDisposable
+	public class StartTests : StartJobs
 	{
-		private readonly string _folder = Path.Combine(Path.GetTempPath(), "StartTests_" + Guid.NewGuid().ToString("N"));
-		private readonly StringWriter _output = new StringWriter();
-		private readonly StudioHost _host;
-
-		public StartTests()
-		{
-			Directory.CreateDirectory(_folder);
-			_host = new StudioHost(_output);
-			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
-		}
-
-		public void Dispose() => Directory.Delete(_folder, true);
 
 		private string WriteDrawing(string xml)
 		{

@@ -19,22 +19,11 @@ using Xunit;
 namespace Talrovel.Studio.Tests
 {
 	/// <summary>Jobs of the drinking-water trade (044 library, 047 views plug-in, 046 reports plug-in) through the start.</summary>
-	public class TrinkwasserJobs : IDisposable
+	public class TrinkwasserJobs : StartJobs
 	{
-		private readonly string _folder = Path.Combine(Path.GetTempPath(), "TrinkwasserJobs_" + Guid.NewGuid().ToString("N"));
-		private readonly StringWriter _output = new StringWriter();
-		private readonly StudioHost _host;
 		private readonly LayoutManager _layoutManager = new LayoutManager();
 
-		public TrinkwasserJobs()
-		{
-			Directory.CreateDirectory(_folder);
-			_host = new StudioHost(_output);
-			_host.UnityContainer.RegisterInstance<Talrovel.Common.Printing.UI.IPrintServiceUI>(_layoutManager);
-			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
-		}
-
-		public void Dispose() => Directory.Delete(_folder, true);
+		protected override void RegistriereVorDemLaden() => _host.UnityContainer.RegisterInstance<Talrovel.Common.Printing.UI.IPrintServiceUI>(_layoutManager);
 
 		/// <summary>A riser scheme with a cold-water pipe (0,0 to 3,0).</summary>
 		private const string Kaltwasserleitung =

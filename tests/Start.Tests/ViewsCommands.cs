@@ -22,18 +22,12 @@ namespace Talrovel.Studio.Tests
 	/// Jobs of the hydraulic view models (040), views (041) and quick fixes (057) through the start: loading, the
 	/// trade toolbar of an opened drawing, commands that run without a calculated network, quick fixes on a message.
 	/// </summary>
-	public class ViewsCommands : IDisposable
+	public class ViewsCommands : StartJobs
 	{
-		private readonly string _folder = Path.Combine(Path.GetTempPath(), "ViewsCommands_" + Guid.NewGuid().ToString("N"));
-		private readonly StringWriter _output = new StringWriter();
-		private readonly StudioHost _host;
 		private readonly IDwgDocument _document;
 
 		public ViewsCommands()
 		{
-			Directory.CreateDirectory(_folder);
-			_host = new StudioHost(_output);
-			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
 			var fileName = Path.Combine(_folder, "zeichnung.xml");
 			// A pipe layer of each trade: the toolbar selects the first trade's layer.
 			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\"><Layer Name=\"DEND_TW\" Gewerk=\"FrischWasser\" Rohr=\"true\" />" +
@@ -41,8 +35,6 @@ namespace Talrovel.Studio.Tests
 				"<Line Handle=\"1\" Layer=\"DEND_TW\" Start=\"0,0,0\" End=\"5,0,0\" /><Line Handle=\"2\" Layer=\"DEND_TW\" Start=\"5,0,0\" End=\"5,5,0\" /></Drawing>");
 			_document = (IDwgDocument)_host.OpenDrawing(fileName);
 		}
-
-		public void Dispose() => Directory.Delete(_folder, true);
 
 		[Fact]
 		public void PluginsLoadAndTheDrawingGetsTheTradeToolbar()

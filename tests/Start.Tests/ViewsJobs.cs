@@ -23,29 +23,21 @@ namespace Talrovel.Studio.Tests
 	/// The commands of the hydraulic views (041) and the all-trades parts (032/033) through the start, on a drinking-water
 	/// drawing with one cold-water pipe.
 	/// </summary>
-	public class ViewsJobs : IDisposable
+	public class ViewsJobs : StartJobs
 	{
-		private readonly string _folder = Path.Combine(Path.GetTempPath(), "ViewsJobs_" + Guid.NewGuid().ToString("N"));
-		private readonly StringWriter _output = new StringWriter();
-		private readonly StudioHost _host;
 		private readonly LayoutManager _layoutManager = new LayoutManager();
 
 		private const string Kaltwasserleitung =
 			"<Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" Berechnungsrelevant=\"true\" />"
 			+ "<Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"3,0,0\" />";
 
-		public ViewsJobs()
+		protected override void RegistriereVorDemLaden()
 		{
-			Directory.CreateDirectory(_folder);
-			_host = new StudioHost(_output);
 			// The layout manager of the report engine, the manufacturers of the article catalogue, the selection dialog.
 			_host.UnityContainer.RegisterInstance<Talrovel.Common.Printing.UI.IPrintServiceUI>(_layoutManager);
 			_host.UnityContainer.RegisterInstance<IManufacturerRepository>(new Hersteller());
 			_host.UnityContainer.RegisterInstance<ISelectionDialog>(new Auswahl());
-			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
 		}
-
-		public void Dispose() => Directory.Delete(_folder, true);
 
 		private IDwgDocument Öffne(string inhalt = Kaltwasserleitung)
 		{

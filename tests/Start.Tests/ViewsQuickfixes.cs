@@ -30,18 +30,12 @@ namespace Talrovel.Studio.Tests
 	/// The quick fixes of the hydraulic views (041) and of the quick-fix plug-in (057) on the entities of a drawing opened
 	/// at the start: pipes, a drawn component, a riser symbol, two storey frames and a radiator.
 	/// </summary>
-	public class ViewsQuickfixes : IDisposable
+	public class ViewsQuickfixes : StartJobs
 	{
-		private readonly string _folder = Path.Combine(Path.GetTempPath(), "ViewsQuickfixes_" + Guid.NewGuid().ToString("N"));
-		private readonly StringWriter _output = new StringWriter();
-		private readonly StudioHost _host;
 		private readonly IDwgDocument _document;
 
 		public ViewsQuickfixes()
 		{
-			Directory.CreateDirectory(_folder);
-			_host = new StudioHost(_output);
-			_host.LoadPlugins(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location));
 			// The legend service of a drawing comes from the labelling parts, which are not joined yet.
 			_host.UnityContainer.RegisterType<ILegendenService, LegendenService>();
 			// The highlighting of drawing objects is a service of the CAD host, one per drawing.
@@ -58,8 +52,6 @@ namespace Talrovel.Studio.Tests
 				"<Data Name=\"HeizflaechenZuordnung\" Value=\"R1\" /></BlockReference></Drawing>");
 			_document = (IDwgDocument)_host.OpenDrawing(fileName);
 		}
-
-		public void Dispose() => Directory.Delete(_folder, true);
 
 		private CadGraphicObject Objekt(string handle) => _document.CadDocument.CadObjects.Single(o => (string)o.Handle == handle);
 
