@@ -36,10 +36,6 @@ namespace Talrovel.Studio.Tests
 
 		public ViewsQuickfixes()
 		{
-			// The legend service of a drawing comes from the labelling parts, which are not joined yet.
-			_host.UnityContainer.RegisterType<ILegendenService, LegendenService>();
-			// The highlighting of drawing objects is a service of the CAD host, one per drawing.
-			_host.UnityContainer.RegisterType<ICadAccentuationService, CadAccentuationService>(new HierarchicalLifetimeManager());
 			var fileName = Path.Combine(_folder, "zeichnung.xml");
 			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\" ActiveLayer=\"DEND_TW\"><Layer Name=\"DEND_TW\" Gewerk=\"FrischWasser\" Rohr=\"true\" />" +
 				"<Line Handle=\"1\" Layer=\"DEND_TW\" Start=\"0,0,0\" End=\"5,0,0\" /><Line Handle=\"2\" Layer=\"DEND_TW\" Start=\"5,0,0\" End=\"5,5,0\" />" +
