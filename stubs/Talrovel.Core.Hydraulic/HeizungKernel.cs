@@ -347,7 +347,9 @@ namespace Talrovel.Core.Hydraulic.Services.Logger
 
 		public void CreateLogFile()
 		{
-			File.WriteAllLines(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory, Environment.SpecialFolderOption.Create), _fileName), _lines);
+			var desktop = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory, Environment.SpecialFolderOption.Create);
+			Directory.CreateDirectory(desktop);
+			File.WriteAllLines(Path.Combine(desktop, _fileName), _lines);
 			_lines.Clear();
 		}
 
