@@ -267,9 +267,7 @@ namespace Talrovel.Core.Datanorm.Converter
             items.Add("==============================================================");
             items.Add("");
 
-            // An article with no price read has Preis null and is left out of this list, because
-            // null == 0 is false.
-            var artikelOhnePreis = _artikel.Where(a => a.Value.Preis == 0);
+            var artikelOhnePreis = _artikel.Where(a => (a.Value.Preis ?? 0) == 0);
             if (artikelOhnePreis.Any())
             {
                 items.Add($"{artikelOhnePreis.Count()} Artikel ohne Preis verabeitet:");

@@ -41,6 +41,7 @@ public class DnConverterTests
 		var logText = File.ReadAllText(log);
 		Assert.Contains("5 Datensätze insgesamt verabeitet.", logText);
 		Assert.Contains("2 Artikel ohne Grafikanbindesatz verabeitet:", logText);
+		Assert.Contains("1 Artikel ohne Preis verabeitet:", logText);
 	}
 
 	[Fact]

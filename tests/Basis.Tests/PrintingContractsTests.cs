@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using Talrovel.Common.Printing.Contracts;
+using Talrovel.Common.Printing.Contracts.UniversalReportModel;
 using Talrovel.Common.Printing.Contracts.UniversalReportModel.Persistence;
 using Xunit;
 
@@ -32,6 +33,17 @@ public class PrintingContractsTests
 		Assert.Equal(1, record.Fields.Single().Value);
 		Assert.Equal("Ventil", record.Tables.Single().Records.Single().Fields.Single().Value);
 		Assert.Equal("Layout1", model.LayoutId);
+	}
+
+	[Fact]
+	public void LoadReportData_keeps_the_extra_variables_of_a_file_with_no_variable()
+	{
+		var file = Path.GetTempFileName();
+		File.WriteAllText(file, "<reportData><table name='T' /></reportData>");
+
+		var model = ReportDataModelPersitence.LoadReportData(file, "L", new ReportOptionen(), new[] { new Field("Projekt", typeof(string), "Haus A") });
+
+		Assert.Equal("Haus A", model.Variables.Single().Value);
 	}
 
 	[Fact]

@@ -46,6 +46,7 @@ namespace Datanorm.Tests
 					Assert.Equal("Kupferrohre", rohr.Warengruppe.Bezeichnung);
 					Assert.Equal("Erste Zeile\nZweite Zeile\nDritte Zeile", rohr.Langtext.LangText);
 					Assert.Equal(15, rohr.LeistungsSatz.ArbeitszeitInMinuten);
+					Assert.Null(repository.TryGetArtikel(new DatanormLink(Katalog.Hersteller, "M15")).Langtext);
 				}
 			}
 		}

@@ -62,6 +62,7 @@ namespace Datanorm.Tests
 				Datanorm4Kopf,
 				"A;N;R15;00;Kupferrohr;15 mm;1;1;M;12345;RG1;HG1;LT1",
 				"B;N;R15;;;;;;;;;WG1",
+				"A;N;M15;00;Muffe;15 mm;1;0;Stk;250;RG1;HG1;",
 				"C;N;ARBA;R15;X;2;15",
 				"T;N;LT1;;;;Erste Zeile;;;Zweite Zeile",
 				"T;N;LT1;;;;Dritte Zeile;;;"),

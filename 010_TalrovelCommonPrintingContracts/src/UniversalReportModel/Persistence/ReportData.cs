@@ -224,7 +224,7 @@ namespace Talrovel.Common.Printing.Contracts.UniversalReportModel.Persistence
                 aditionalPrintVariables = Enumerable.Empty<Field>();
             }
 
-            var variables = data.variable?.Select(GetPrintDocumentField).Concat(aditionalPrintVariables);
+            var variables = (data.variable?.Select(GetPrintDocumentField) ?? Enumerable.Empty<Field>()).Concat(aditionalPrintVariables);
             var tables = data.table?.Select(GetPrintDocumentTable);
 
             return new ReportDataModel(variables, tables, layoutId, optionen, true);

@@ -30,7 +30,7 @@ public class SatzartAProzessorVersion4 : Datanorm5.SatzartAProzessorVersion5
 			Preiseinheit = felder[7],
 			Mengeneinheit = felder[8],
 			Rabattgruppe = felder[10],
-			Langtextnummer = felder[12],
+			Langtextnummer = string.IsNullOrEmpty(felder[12]) ? null : felder[12],
 			HerstellerId = hersteller.HerstellerId
 		};
 
