@@ -3,7 +3,8 @@
 //     RecordName;field 1;field 2;...
 // RecordName is the record class name (e.g. Vorlaufdatensatz, Artikelnummern); the fields follow in the
 // order of the record class's [Feld(n)] properties; empty fields are "no value"; numbers use '.' or ','.
-// A record becomes a sub-record of the nearest record above it that its class allows as parent ([Unter]).
+// A record becomes a sub-record of the nearest record above it that its class allows as parent ([Unter]);
+// a record dropped for an error is dropped with its sub-records.
 // Empty lines and lines starting with '#' are skipped. Encrypted files (.vcr) are not readable here.
 using System;
 using System.Collections.Generic;
@@ -33,6 +34,7 @@ namespace Talrovel.VDI3805
 		{
 			if (!File.Exists(filename)) throw new Vdi3805Exception($"Die VDI-Datei '{filename}' wurde nicht gefunden.");
 			var offen = new List<Vdi3805Record>();
+			var verworfen = new HashSet<Vdi3805Record>();
 			var zeilenNummer = 0;
 			foreach (var zeile in File.ReadAllLines(filename, Encoding.UTF8))
 			{
@@ -45,30 +47,29 @@ namespace Talrovel.VDI3805
 					continue;
 				}
 				var record = (Vdi3805Record)Activator.CreateInstance(typ);
+				string fehler = null;
 				try
 				{
 					SetzeFelder(record, felder);
 				}
 				catch (FormatException e)
 				{
-					LoadingError?.Invoke(this, new Vdi3805RecordEventArgs($"Zeile {zeilenNummer}: {e.Message}"));
-					continue;
+					fehler = e.Message;
 				}
 				var eltern = typ.GetCustomAttribute<UnterAttribute>()?.Eltern ?? new Type[0];
-				while (offen.Count > 0 && !eltern.Any(e => e.IsInstanceOfType(offen[offen.Count - 1]))) offen.RemoveAt(offen.Count - 1);
-				if (offen.Count == 0)
+				var stelle = offen.FindLastIndex(o => eltern.Any(e => e.IsInstanceOfType(o)));
+				if (stelle >= 0) offen.RemoveRange(stelle + 1, offen.Count - stelle - 1);
+				else if (eltern.Length == 0) offen.Clear();
+				else fehler ??= $"Satzart '{felder[0]}' ohne übergeordneten Satz.";
+				if (fehler == null && stelle >= 0 && verworfen.Contains(offen[stelle])) fehler = $"Satzart '{felder[0]}' unter einem verworfenen Satz.";
+				if (fehler != null)
 				{
-					if (eltern.Length > 0)
-					{
-						LoadingError?.Invoke(this, new Vdi3805RecordEventArgs($"Zeile {zeilenNummer}: Satzart '{felder[0]}' ohne übergeordneten Satz."));
-						continue;
-					}
-					Records.Add(record);
+					// A dropped record stays open, so that its sub-records are dropped with it.
+					LoadingError?.Invoke(this, new Vdi3805RecordEventArgs($"Zeile {zeilenNummer}: {fehler}"));
+					verworfen.Add(record);
 				}
-				else
-				{
-					offen[offen.Count - 1].AddSubRecord(record);
-				}
+				else if (stelle < 0) Records.Add(record);
+				else offen[stelle].AddSubRecord(record);
 				offen.Add(record);
 			}
 		}

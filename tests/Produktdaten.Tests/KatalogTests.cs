@@ -106,4 +106,33 @@ Artikelnummern;T15
 		Assert.Null(tstück.VerzweigungAnschlussAbzweig);
 		Assert.Null(tstück.TryGetZetaWertFürVerzweigungsBauteile(EinzelwiderstandsKurzzeichen.TFormstück));
 	}
+
+	[Fact]
+	public void A_valve_dropped_for_a_format_error_takes_its_sub_records_with_it_and_a_record_without_parent_loses_no_later_ones()
+	{
+		var programData = Katalog.ProgramData();
+		var datei = Katalog.Datei(programData, "blatt17.vdi", "Vorlaufdatensatz;17;ACME;20240101;Armaturen\n" + Katalog.Vorlauf + @"
+VentilGrunddaten;Regulierventil;2.5;15
+Blatt17.TypspezifischeDatenA;1;0.5
+TgaNummer;17-001
+Artikelnummern;RV15
+VentilGrunddaten;Kugelhahn;9.5;fünfzehn
+Blatt17.TypspezifischeDatenA;1;9.5
+TgaNummer;17-002
+Artikelnummern;KH15
+VentilGrunddaten;Eckventil;1.2;15
+Artikelnummern;OHNE-TGA
+VentilGrunddaten;Absperrventil;3.5;15
+TgaNummer;17-003
+Artikelnummern;AV15
+");
+		var library = new Talrovel.VDI3805.Vdi3805Library();
+		var fehler = 0;
+		library.LoadingError += (s, e) => fehler++;
+		library.Load(datei);
+		var provider = new VdiDatenProvider(Katalog.HerstellerRepository(programData), library, new Katalog.KeineErweiterungen());
+
+		Assert.Equal(new[] { "acme-AV15", "acme-RV15" }, provider.GetAlleProdukte().Select(p => p.DatanormLink.ToString()).OrderBy(s => s));
+		Assert.Equal(5, fehler);
+	}
 }
