@@ -33,10 +33,16 @@ namespace Talrovel.Core.BauteilLibrary.Model.Produktfolgen
 namespace Talrovel.Core.Products
 {
 	using System;
+	using System.IO;
+	using System.Linq;
 	using Talrovel.Common.Installation;
 	using Talrovel.Common.UiServices.Progress;
 
-	/// <summary>The product data of all manufacturers in the program data folder for a product variant (none is read here).</summary>
+	/// <summary>
+	/// The product data of all manufacturers in the program data folder for a product variant: the VDI 3805 files
+	/// (*.vdi) of each manufacturer folder (Hersteller\&lt;id&gt;) read into one catalogue, whose products (020) and
+	/// catalogue entries (019) it gives.
+	/// </summary>
 	public partial class UnfilteredProductData : IUnfilteredProductData
 	{
 		public UnfilteredProductData(string programDataFolder, Derivat derivat)
@@ -44,10 +50,16 @@ namespace Talrovel.Core.Products
 			ProgramDataFolder = programDataFolder;
 			Derivat = derivat;
 			HerstellerRepository = new Talrovel.Core.HerstellerLibrary.Model.HerstellerRepository(programDataFolder);
-			// No VDI catalogue is read here: the technical data and catalogue entries of none.
+			var library = new Talrovel.VDI3805.Vdi3805Library();
+			foreach (var ordner in Directory.GetDirectories(Path.Combine(programDataFolder, "Hersteller")).OrderBy(o => o))
+			{
+				foreach (var datei in Directory.GetFiles(ordner, "*.vdi").OrderBy(d => d)) library.Load(datei);
+			}
+			var erweiterungen = new Talrovel.VDIErweiterungen.Repositories.VdiDatenProviderErweiterungsRepository(Path.Combine(programDataFolder, "Manufacturer"), true);
 			TechnischeDatenRepository = new Talrovel.Core.Produktdaten.Repository.Repositories.TechnischeDatenRepository(
-				new Talrovel.Core.Produktdaten.ITechnischeDatenProvider[0], new ProgressManager());
-			VdiRepository = new Talrovel.Core.Produktdaten.Repository.Repositories.VdiRepository(new Talrovel.VDI3805.Vdi3805Library(), HerstellerRepository);
+				new Talrovel.Core.Produktdaten.ITechnischeDatenProvider[] { new Talrovel.Core.Produktdaten.Vdi3805Provider.VdiDatenProvider(HerstellerRepository, library, erweiterungen) },
+				new ProgressManager());
+			VdiRepository = new Talrovel.Core.Produktdaten.Repository.Repositories.VdiRepository(library, HerstellerRepository);
 		}
 
 		public string ProgramDataFolder { get; }

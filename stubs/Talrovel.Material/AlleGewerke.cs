@@ -7,6 +7,8 @@ namespace Talrovel.Material.Articles.Contract.Model
 	public partial class Manufacturer
 	{
 		public string Id { get; set; }
+
+		public override string ToString() => Name;
 	}
 }
 

@@ -3,12 +3,9 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Microsoft.Practices.Unity;
-using Talrovel.Common.UiServices.Progress;
 using Talrovel.Common.WPF.Dialogs;
 using Talrovel.Core.Hydraulic.Services.GewerkModel;
 using Talrovel.Core.Products;
-using Talrovel.Core.Produktdaten;
-using Talrovel.Core.Produktdaten.Repository.Repositories;
 using Talrovel.Studio;
 using Talrovel.Studio.Engine.CommandModel;
 using Talrovel.Studio.Engine.DocumentModel;
@@ -120,9 +117,6 @@ namespace Printing.Tests
 		[Fact]
 		public void ValidateSetRules_reports_sets_whose_articles_are_missing()
 		{
-			((UnfilteredProductData)_host.UnityContainer.Resolve<IUnfilteredProductData>()).TechnischeDatenRepository =
-				new TechnischeDatenRepository(new ITechnischeDatenProvider[0], new ProgressManager());
-
 			var meldungen = Prüfe<Talrovel.Studio.Partslist.Commands.Hidden.ValidateSetRulesCommand>(_s.Schreibe("v.productSet", Stücklisten.ProduktSets));
 
 			Assert.Equal("v.productSet -->", meldungen[0]);

@@ -36,7 +36,14 @@ namespace Talrovel.Studio.Tests
 				File.Copy(datei, ziel);
 			}
 			_hersteller = Directory.CreateDirectory(Path.Combine(_programData, "Hersteller", "geb")).FullName;
-			File.WriteAllText(Path.Combine(_hersteller, "HerstellerInfo.xml"), "<Hersteller><Name>Geb GmbH</Name><Priorität>1</Priorität><Vdi3805Liste></Vdi3805Liste></Hersteller>");
+			File.WriteAllText(Path.Combine(_hersteller, "HerstellerInfo.xml"), "<Hersteller><Name>Geb GmbH</Name><Priorität>1</Priorität><Vdi3805Liste>"
+				+ "<Vdi3805Blatt><Blattnummer>17</Blattnummer><Hersteller>GEB</Hersteller></Vdi3805Blatt></Vdi3805Liste></Hersteller>");
+			// Its VDI 3805 file: the valve.
+			File.WriteAllLines(Path.Combine(_hersteller, "geb17.vdi"), new[]
+			{
+				"Vorlaufdatensatz;17;GEB;20240101;Armaturen", "ProduktHauptgruppeI;1;Trinkwasser", "ProduktHauptgruppeII;1;Ventile",
+				"VentilGrunddaten;Ventil;2.5;15", "TgaNummer;17-001", "Artikelnummern;VENTIL",
+			});
 			var datanorm = Path.Combine(_folder, "geb.001");
 			File.WriteAllLines(datanorm, new[]
 			{
@@ -153,14 +160,15 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
-		public void ValidateSetRules_saves_the_sets_whose_articles_are_missing()
+		public void ValidateSetRules_saves_the_sets_whose_parts_are_in_no_VDI_file_of_the_program_data()
 		{
 			Öffne(Zeichnung);
 			var sets = Path.Combine(_hersteller, "v.productSet");
 			File.WriteAllText(sets,
 				"<ArrayOfProduktSet xmlns='http://schemas.datacontract.org/2004/07/Talrovel.Core.Partslist.Services.Optimierung' xmlns:d='http://schemas.datacontract.org/2004/07/Talrovel.Common.Domaintypes'>"
 				+ "<ProduktSet><DatanormLink><d:HerstellerId>geb</d:HerstellerId><d:ArtikelId>SET</d:ArtikelId></DatanormLink><Name>Ventil-Set</Name><ProduktSetBestandteile>"
-				+ "<ProduktSetBestandteil><DatanormLink><d:HerstellerId>geb</d:HerstellerId><d:ArtikelId>FEHLT</d:ArtikelId></DatanormLink><Name>Ventil</Name></ProduktSetBestandteil>"
+				+ "<ProduktSetBestandteil><DatanormLink><d:HerstellerId>geb</d:HerstellerId><d:ArtikelId>VENTIL</d:ArtikelId></DatanormLink><Name>Ventil</Name></ProduktSetBestandteil>"
+				+ "<ProduktSetBestandteil><DatanormLink><d:HerstellerId>geb</d:HerstellerId><d:ArtikelId>FEHLT</d:ArtikelId></DatanormLink><Name>Griff</Name></ProduktSetBestandteil>"
 				+ "</ProduktSetBestandteile><ProduktSetConditions i:nil='true' xmlns:i='http://www.w3.org/2001/XMLSchema-instance' /></ProduktSet></ArrayOfProduktSet>");
 			var log = Path.Combine(_folder, "Errors.log");
 			var ausgabe = Führe("ValidateSetRules", sets, log);
@@ -169,7 +177,7 @@ namespace Talrovel.Studio.Tests
 			Assert.Equal(new[]
 			{
 				"v.productSet -->",
-				"Produktset 'Ventil-Set': Der DatanormLink geb-FEHLT des Bestandteils 'Ventil' verweis auf einen Artikel, der in keiner VDI-Datei existiert.",
+				"Produktset 'Ventil-Set': Der DatanormLink geb-FEHLT des Bestandteils 'Griff' verweis auf einen Artikel, der in keiner VDI-Datei existiert.",
 			}, File.ReadAllLines(log, Encoding.Default));
 		}
 
