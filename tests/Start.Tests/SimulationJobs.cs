@@ -52,14 +52,16 @@ namespace Talrovel.Studio.Tests
 		[Fact]
 		public void ExportUpwWritesTheCalculatedSectionsToAUpwFile()
 		{
-			Öffne("<Layer Name=\"HZ_Rohr\" Gewerk=\"Heizung\" Rohr=\"true\" />"
-				+ "<Line Handle=\"5\" Layer=\"HZ_Rohr\" Start=\"0,0,0\" End=\"5,0,0\" />");
+			// Two cold-water pipes of the active trade (drinking water).
+			Öffne("<Line Handle=\"5\" Layer=\"KW\" Start=\"0,0,0\" End=\"3,0,0\" /><Line Handle=\"6\" Layer=\"KW\" Start=\"3,0,0\" End=\"3,4,0\" />");
 			var datei = Path.Combine(_folder, "export.upw");
 
 			Befehl("ExportUpw", datei);
 
 			Assert.True(File.Exists(datei), _output.ToString());
-			Assert.NotNull(UpwXmlSerializer.LoadUpw(datei));
+			var upw = UpwXmlSerializer.LoadUpw(datei);
+			Assert.Equal(new[] { "5", "6" }, upw.Components.Select(c => c.Id).OrderBy(i => i));
+			Assert.All(upw.Components, c => Assert.Equal(("PipeSegment", UpwMedium.PWC, 2), (c.SymbolId, c.Medium, c.Connections.Count())));
 		}
 
 		[Fact]

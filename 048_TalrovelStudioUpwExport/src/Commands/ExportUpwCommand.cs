@@ -119,7 +119,22 @@ namespace Talrovel.Studio.UpwExport.Commands
             { Medium.Solar, UpwMedium.SOL },
             { Medium.UW, UpwMedium.USt },
             { Medium.RW, UpwMedium.RWW },
-            { Medium.Unbestimmt, UpwMedium.None }
+            { Medium.Unbestimmt, UpwMedium.None },
+            { Medium.Undefined, UpwMedium.None },
+            { Medium.Unbekannt, UpwMedium.None },
+            { Medium.Trinkwasser, UpwMedium.PWC },
+            { Medium.Kaltwasser, UpwMedium.PWC },
+            { Medium.Warmwasser8060, UpwMedium.PWH },
+            { Medium.Trinkwarmwasser, UpwMedium.PWH },
+            { Medium.Zirkulation, UpwMedium.PWH_C },
+            { Medium.TrinkwasserZirkulation, UpwMedium.PWH_C },
+            { Medium.HeizungswasserVorlauf, UpwMedium.VL },
+            { Medium.HeizungswasserRücklauf, UpwMedium.RL },
+            { Medium.Schmutzwasser, UpwMedium.SW },
+            { Medium.Abwasser, UpwMedium.SW },
+            { Medium.Regenwasser, UpwMedium.RW },
+            { Medium.Mischwasser, UpwMedium.AMW },
+            { Medium.Lüftung, UpwMedium.LT }
 
         };
 
