@@ -1,16 +1,23 @@
-// Stand-in for the maker's product-data report Talrovel.Core.Produktdaten.Reporting: the report models of the product
-// data and the services that build them and hand them to the print service (no report is built here: the models
-// hold what they were given).
+// Stand-in for the maker's product-data report Talrovel.Core.Produktdaten.Reporting: the report model of the product
+// data (a row per product of the manufacturers handed in), the services that build it, and the print service on the
+// project's List & Label print service (011) that previews it and manages its layouts.
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
 using Talrovel.Common.Installation;
 using Talrovel.Common.Printing.Contracts;
 using Talrovel.Common.Printing.Contracts.Variables;
+using Talrovel.Common.Printing.ListAndLabel.Services;
 using Talrovel.Common.Printing.UI;
+using Talrovel.Common.Services.Contracts.Configuration;
 using Talrovel.Common.Services.Contracts.Persistence;
 using Talrovel.Core.Material.Contracts;
 using Talrovel.Core.Produktdaten.Reporting.ReportModels;
 using Talrovel.Core.Produktdaten.Reporting.Services;
 using Talrovel.Core.Products;
+using Talrovel.Core.Printing.Reporting;
+using Talrovel.Core.ProjectAndApplicationData.ApplicationData;
 using Talrovel.Material.Articles.Contract.Repositories;
 
 namespace Talrovel.Core.Produktdaten.Reporting
@@ -53,19 +60,54 @@ namespace Talrovel.Core.Produktdaten.Reporting.Services
 
 namespace Talrovel.Core.Produktdaten.Reporting.ReportModels
 {
-	/// <summary>The report model of the product data.</summary>
-	public partial class ProduktdatenReportModel
+	/// <summary>The report model of the product data: a row per product of the manufacturers handed in (at most MaxOutput).</summary>
+	public partial class ProduktdatenReportModel : ReportModel
 	{
-		public ProduktdatenReportModel(ProduktdatenReportParameter parameter)
+		private readonly IUnfilteredProductData _productData;
+		private readonly IManufacturerRepository _manufacturerRepository;
+
+		public ProduktdatenReportModel(ProduktdatenReportParameter parameter, IUnfilteredProductData productData, IManufacturerRepository manufacturerRepository)
 		{
 			Parameter = parameter;
+			_productData = productData;
+			_manufacturerRepository = manufacturerRepository;
+			Optionen = new ReportOptionen();
 		}
 
+		// Not for the report engine (it reads the model's browsable properties).
+		[Browsable(false)]
 		public ProduktdatenReportParameter Parameter { get; }
+
+		public List<ProduktdatenReportProdukt> Produkte { get; } = new List<ProduktdatenReportProdukt>();
+
+		public override void Refresh()
+		{
+			var hersteller = _manufacturerRepository.GetManufacturers().ToDictionary(m => m.Id);
+			Produkte.Clear();
+			Produkte.AddRange(_productData.TechnischeDatenRepository.GetAlleProdukte<IProdukt>()
+				.Where(p => hersteller.ContainsKey(p.DatanormLink.HerstellerId))
+				.Take(Parameter.MaxOutput ?? int.MaxValue)
+				.Select(p => new ProduktdatenReportProdukt
+				{
+					Hersteller = hersteller[p.DatanormLink.HerstellerId].Name,
+					ArtikelNummer = p.DatanormLink.ArtikelId,
+					Produktname = p.Produktname,
+					Blatt = p.Blattnummer,
+				}));
+		}
+	}
+
+	/// <summary>One product of the report: its manufacturer, article, name and VDI 3805 sheet.</summary>
+	public partial class ProduktdatenReportProdukt
+	{
+		public string Hersteller { get; set; }
+		public string ArtikelNummer { get; set; }
+		public string Produktname { get; set; }
+		public int Blatt { get; set; }
 	}
 
 	/// <summary>The report model of the cover sheet of the product report.</summary>
-	public partial class DeckblattReportModelProdukte
+	public partial class DeckblattReportModelProdukte : ReportModel
 	{
 	}
 }
@@ -77,7 +119,11 @@ namespace Talrovel.Core.Produktdaten.Reporting.Services
 	{
 		public ReportModel CreateReportModel(ProduktdatenReportParameter parameter, IUnfilteredProductData productData,
 			IManufacturerRepository manufacturerRepository, string studioVersionName, string studioVersionNumber)
-			=> new MasterReportModel(null, new ReportModel[0]);
+			=> new MasterReportModel(new ReportOptionen(), new ReportModel[] { new ProduktdatenReportModel(parameter, productData, manufacturerRepository) });
+
+		public ProduktdatenReportModel CreateProduktdatenReportModel(ProduktdatenReportParameter parameter, IUnfilteredProductData productData,
+			IManufacturerRepository manufacturerRepository)
+			=> new ProduktdatenReportModel(parameter, productData, manufacturerRepository);
 	}
 
 	/// <summary>The product-data report with its print service: layouts, preview.</summary>
@@ -90,27 +136,39 @@ namespace Talrovel.Core.Produktdaten.Reporting.Services
 
 		public IPrintServiceUI PrintService { get; }
 
-		/// <summary>The print service for the report's templates (the stand-in's: it keeps the last model handed to it).</summary>
+		/// <summary>The print service for the report's templates: List &amp; Label's (011), its layouts in the user's configuration folder.</summary>
 		public static IPrintServiceUI CreatePrintService(string tempDirectory, IVariableEnvironmentProvider variableEnvironmentProvider,
 			string configDirectory, string userConfigDirectory, string studioConfigDirectory, IUserDataRepository userDataRepository, string studioVersionName)
-			=> new PrintServiceUI();
+			=> new PrintServiceUI(tempDirectory, userConfigDirectory, variableEnvironmentProvider);
 
-		public ProduktdatenReportModel CreateProduktdatenReportModel(ProduktdatenReportParameter parameter, IUnfilteredProductData productData,
-			IManufacturerRepository manufacturerRepository)
-			=> new ProduktdatenReportModel(parameter);
-
-		/// <summary>The preview of the report (no control here: null).</summary>
-		public IDisposable CreatePreviewControl(ReportModel reportModel, Func<bool> canClose, Func<string, bool> onExport) => null;
+		/// <summary>The preview of the report, rendered by List &amp; Label.</summary>
+		public IDisposable CreatePreviewControl(ReportModel reportModel, Func<bool> canClose, Func<string, bool> onExport)
+			=> ((PrintServiceUI)PrintService).ListLabelPrintService.CreatePrintPreviewControl(reportModel, null, null);
 	}
 
-	/// <summary>Print service that keeps the report model it was last handed.</summary>
+	/// <summary>The layout manager on a List &amp; Label print service (011); it keeps the report model it was last handed.</summary>
 	public partial class PrintServiceUI : IPrintServiceUI
 	{
+		/// <summary>The host's: its layouts in the user's configuration folder.</summary>
+		public PrintServiceUI(IApplicationFolders applicationFolders, IVariableEnvironmentProvider variableEnvironmentProvider)
+			: this(applicationFolders.TempDirectory, applicationFolders.UserConfigDirectory, variableEnvironmentProvider)
+		{
+		}
+
+		internal PrintServiceUI(string tempDirectory, string layoutDirectory, IVariableEnvironmentProvider variableEnvironmentProvider)
+		{
+			ListLabelPrintService = PrintServiceFactory.CreatePrintService(tempDirectory, layoutDirectory,
+				() => new ReportSeitenLayoutOptionen(new SeitenLayoutOptionen()), variableEnvironmentProvider, null, () => null);
+		}
+
+		internal IPrintService ListLabelPrintService { get; }
+
 		public object LetztesReportModel { get; private set; }
 
 		public void VerwalteReportLayouts(object reportModel)
 		{
 			LetztesReportModel = reportModel;
+			ListLabelPrintService.VerwalteReportLayouts(reportModel);
 		}
 	}
 }

@@ -15,7 +15,10 @@ using Xunit;
 
 namespace Talrovel.Studio.Tests
 {
-	/// <summary>The parts-list commands (042) and the trades' parts-list plug-ins (024, 029, 045, 060) through the start.</summary>
+	/// <summary>
+	/// The parts-list commands (042), the trades' parts-list plug-ins (024, 029, 045, 060) and the product-data reports (041)
+	/// through the start, on program data with a manufacturer's VDI file and Datanorm catalogue.
+	/// </summary>
 	public class PartsListJobs : IDisposable
 	{
 		private readonly string _folder = Path.Combine(Path.GetTempPath(), "PartsListJobs_" + Guid.NewGuid().ToString("N"));
@@ -179,6 +182,19 @@ namespace Talrovel.Studio.Tests
 				"v.productSet -->",
 				"Produktset 'Ventil-Set': Der DatanormLink geb-FEHLT des Bestandteils 'Griff' verweis auf einen Artikel, der in keiner VDI-Datei existiert.",
 			}, File.ReadAllLines(log, Encoding.Default));
+		}
+
+		[Fact]
+		public void PrintProduktdatenReport_previews_a_row_per_product_of_the_manufacturers()
+		{
+			Öffne(Zeichnung);
+			var vorschau = Path.Combine(Path.GetTempPath(), "MasterReportModel.preview.txt");
+			File.Delete(vorschau);
+
+			var ausgabe = Führe("PrintProduktdatenReport", "DesignProduktdatenReport");
+
+			Assert.Contains("Befehl DesignProduktdatenReport ausgeführt.", ausgabe);
+			Assert.Contains("record Hersteller=Geb GmbH; ArtikelNummer=VENTIL; Produktname=Ventil; Blatt=17", File.ReadAllText(vorschau));
 		}
 
 		[Fact]
