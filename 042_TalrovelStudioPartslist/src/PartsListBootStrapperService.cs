@@ -1,10 +1,17 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Microsoft.Practices.Unity;
 using Talrovel.Common.Services.Contracts.Configuration;
 using Talrovel.Core.Datanorm.Contracts;
 using Talrovel.Core.Datanorm.Model;
+using Talrovel.Core.Hydraulic.Services.GewerkModel;
+using Talrovel.Core.Partslist.Generator;
 using Talrovel.Studio.Engine.CommandModel;
+using Talrovel.Studio.Engine.DocumentModel;
+using Talrovel.Studio.Engine.Events.Document;
+using Talrovel.Studio.Hydraulic.Shared.Contracts;
+using Talrovel.Studio.Hydraulic.Shared.Extensions;
 using Talrovel.Studio.Partslist.Glue;
 
 namespace Talrovel.Studio.Partslist
@@ -42,6 +49,20 @@ namespace Talrovel.Studio.Partslist
         {
             // Berechnen und Speichern der Zeichnung vor dem Drucken des Materialauszugs
             gewerkUnityContainer.RegisterType<IPartsListUpdater, GewerkPartsListUpdater>(new ContainerControlledLifetimeManager());
+            // Nach dem Speichern über einen Updater (DocumentSavingEvent) schreiben die Generatoren des berechneten
+            // Gewerks dessen Stückliste der Zeichnung.
+            gewerkUnityContainer.Resolve<IDocumentEventAggregator>().Subscribe<DocumentSavingEvent>(e => SpeichereStückliste(gewerkUnityContainer));
+        }
+
+        private static void SpeichereStückliste(IUnityContainer gewerkUnityContainer)
+        {
+            var berechnungsController = gewerkUnityContainer.Resolve<IBerechnungsController>();
+            if (berechnungsController.AuslegungsStatus != AuslegungsStatus.Berechnet) return;
+
+            var document = gewerkUnityContainer.Resolve<IDocument>();
+            var gewerk = gewerkUnityContainer.ResolveAll<IGewerk>().First(g => document.TryGetGewerkContainer(g) == gewerkUnityContainer);
+            GewerkStücklistenGenerator.SpeichereStückliste(gewerkUnityContainer.ResolveAll<IGewerkStücklistenGenerator>(),
+                berechnungsController.TryGetZuletztBerechnetesAuslegungsErgebnis().Teilstrecken, gewerk.Id, document.FileName);
         }
     }
 }

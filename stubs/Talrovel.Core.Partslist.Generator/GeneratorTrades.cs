@@ -1,12 +1,12 @@
 // Stand-in for the maker's Talrovel.Core.Partslist.Generator (outside code): the generators and completion services of
-// the drinking-water and waste-water trades (registered by 045 and 024); nothing here generates.
+// the drinking-water and waste-water trades (registered by 045 and 024): they list the network as the general one does.
 
 namespace Talrovel.Core.Partslist.Generator.Trinkwasser
 {
 	using System;
 	using Talrovel.Core.Products;
 
-	public partial class TrinkwasserGewerkStücklistenGenerator : IGewerkStücklistenGenerator
+	public partial class TrinkwasserGewerkStücklistenGenerator : GewerkStücklistenGenerator
 	{
 	}
 
@@ -25,7 +25,7 @@ namespace Talrovel.Core.Partslist.Generator.Abwasser
 	using System;
 	using Talrovel.Core.Products;
 
-	public partial class AbwasserGewerkStücklistenGenerator : IGewerkStücklistenGenerator
+	public partial class AbwasserGewerkStücklistenGenerator : GewerkStücklistenGenerator
 	{
 		public AbwasserGewerkStücklistenGenerator(Func<Talrovel.Core.Hydraulic.Services.RohrFolgen.IRohrfolgeProvider> getRohrfolgeProvider, IUnfilteredProductData productData,
 			Func<Talrovel.Common.Data.IDefaultValueProvider> getDefaultValueProvider, Func<bool> istMaterialauszugMitÜbermessenenLängen)
