@@ -31,7 +31,7 @@ namespace Talrovel.VDIManager
 			textPath = new TextBox { Location = new Point(10, 32), Width = 420, Text = new Hzk_Base().VDIPath };
 			butBrowse = new Button { Text = "...", Location = new Point(436, 30), Width = 34 };
 			butOK = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(310, 72) };
-			butCancel = new Button { Text = Localization.Main_Cancel, DialogResult = DialogResult.Cancel, Location = new Point(395, 72) };
+			butCancel = new Button { Text = Localization.Main_Cancel, DialogResult = DialogResult.Cancel, Location = new Point(395, 72), AutoSize = true };
 			butBrowse.Click += butBrowse_Click;
 			butOK.Click += butOK_Click;
 			AcceptButton = butOK;

@@ -50,6 +50,8 @@ namespace VdiManager.Tests
 				{
 					case "tree":
 						Print(Tree(form).Nodes["Stamm_Node"].Text, Blatt6(form).Text, Tree(form).Visible);
+						// Window title and the captions of the menu bar and the toolbar
+						Print(form.Text, string.Join(",", Strips(form).SelectMany(s => s.Items.Cast<ToolStripItem>()).Select(i => i.Text).Where(c => c != "")));
 						break;
 					case "import":
 						Import(form, args[1]);
@@ -65,6 +67,11 @@ namespace VdiManager.Tests
 						Application.DoEvents();
 						Print(Field<TechDataView>(form, "techdataview").Visible);
 						Print(Field<VDIConfig>(form, "vdiconfig").VDIRecordPath == Path.GetDirectoryName(args[1]));
+						Print(Shown(form, "Bauhöhe"), Shown(form, "Norm_Wärmeleistung"), Shown(form, "Wasserinhalt"));
+						break;
+					case "badimport":
+						Import(form, args[1]);
+						Print(Field<RichTextBox>(form, "rtbMessage").Lines.Where(l => l != "").Skip(2).ToArray());
 						break;
 					case "badsave":
 						OnModal(PrintMessage);
@@ -162,9 +169,14 @@ namespace VdiManager.Tests
 			return null;
 		}
 
+		private static System.Collections.Generic.IEnumerable<ToolStrip> Strips(FormMain form)
+		{
+			return form.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<ToolStrip>());
+		}
+
 		private static void ClickTool(FormMain form, string key)
 		{
-			foreach (ToolStrip strip in form.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<ToolStrip>()))
+			foreach (ToolStrip strip in Strips(form))
 			{
 				ToolStripItem item = Find(strip.Items, key);
 				if (item != null) { item.PerformClick(); return; }
@@ -181,7 +193,16 @@ namespace VdiManager.Tests
 				Click(f, "Open");
 			});
 			ClickTool(form, "mnuImportVDI");
-			Pump(() => !Field<BackgroundWorker>(form, "worker").IsBusy && Blatt6(form).Nodes.Count > 0);
+			Pump(() => !Field<BackgroundWorker>(form, "worker").IsBusy);
+		}
+
+		/// <summary>The text that the technical-data grid shows in the row of that label.</summary>
+		private static string Shown(FormMain form, string label)
+		{
+			GridItem item = Field<PropertyGrid>(Field<TechDataView>(form, "techdataview"), "propertyGrid").SelectedGridItem;
+			while (item.Parent != null) item = item.Parent;
+			item = item.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).First(i => i.Label == label);
+			return (string)item.GetType().GetProperty("ValueText", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(item);
 		}
 	}
 }

@@ -52,19 +52,20 @@ namespace VdiManager.Tests
 			}
 		}
 
-		// A VDI 3805 Blatt 6 file: one manufacturer, one product group, one series with a pressure
-		// stage, surface and connection, two types with one length and its output data each.
-		private static string WriteVdi()
+		// A VDI 3805 Blatt 6 file (another sheet number is refused): one manufacturer, one product
+		// group, one series with a pressure stage, surface and connection, two types with one length
+		// and its output data each, the first given per metre.
+		private static string WriteVdi(int blatt = 6)
 		{
 			string file = Path.Combine(NewHome(), "muster.vdi");
 			File.WriteAllText(file,
-				"010;6;20230101;Musterwerk;20230115;www.musterwerk.example;;\r\n" +
+				"010;" + blatt + ";20230101;Musterwerk;20230115;www.musterwerk.example;;\r\n" +
 				"100;1;1;Flachheizkörper;;;20230101;;\r\n" +
 				"110;1;1;Planheizkörper P;;;20230101;;\r\n" +
 				"200;1;PN10;\r\n" +
 				"300;1;weiß;\r\n" +
 				"400;1;rechts;\r\n" +
-				"700;1;1;600;100;Typ 22;;;0;0;0;0;0;\r\n" +
+				"700;1;1;600;100;Typ 22;;M;0;0;0;0;0;\r\n" +
 				"710.01;1;1000;\r\n" +
 				"710.02;1;1500;1.3;1;5;0;30;0;1;\r\n" +
 				"700;2;2;600;70;Typ 11;;;0;0;0;0;0;\r\n" +
@@ -77,14 +78,21 @@ namespace VdiManager.Tests
 		[Fact]
 		public void MainWindowOpensWithTheTree()
 		{
-			Assert.Equal(new[] { "Main_Stamm", "Main_Heizkörper", "True" }, Drive("tree"));
+			Assert.Equal(new[] { "Main_Stamm", "Main_Heizkörper", "True", "FormMain", "mnuImportVDI,mnuDeleteVDI,mnuRefresh,mnuFile,mnuHelp" }, Drive("tree"));
 		}
 
 		[Fact]
 		public void ImportedFileShowsInTheTree()
 		{
-			Assert.Equal(new[] { "Musterwerk", "Flachheizkörper", "Planheizkörper P", "Typ 22,Typ 11", "Musterwerk_20230115.mdb", "True", "True" },
+			Assert.Equal(new[] { "Musterwerk", "Flachheizkörper", "Planheizkörper P", "Typ 22,Typ 11", "Musterwerk_20230115.mdb", "True", "True", "600", "1500", "5" },
 				Drive("import", WriteVdi()));
+		}
+
+		[Fact]
+		public void FaultyFileTellsWhyItFailed()
+		{
+			Assert.Equal(new[] { "Main_VDIImportFailedMsg: Musterwerk 20230115", "ImportFehlgeschlagenUrsache: DatensatzKannNichtImportiertWerdenZurZeitNurBlatt6: 2" },
+				Drive("badimport", WriteVdi(2)));
 		}
 
 		[Fact]
