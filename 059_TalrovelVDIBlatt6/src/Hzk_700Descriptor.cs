@@ -38,7 +38,7 @@ namespace Talrovel.VDI_Blatt6
 			pdType = t;
 			pdIsExpandable = isEx;
 			pdIsReadOny = isRo;
-			pdTypeConverter = typeConverter;
+			pdTypeConverter = typeConverter ?? TypeDescriptor.GetConverter(t);
 		}
 
 		public override string DisplayName
