@@ -319,9 +319,18 @@ namespace Talrovel.Core.EntityModel.Pipework.Layermodel
 	/// <summary>The registered program layers.</summary>
 	public partial class LogicalLayers
 	{
+		/// <summary>The program's pipe layers of the trades (those the capture knows); the drawings' own layers are added to them.</summary>
+		public static IEnumerable<LogicalLayer> ProgrammLayer { get; } = new[] { "KW", "WW", "ZK" }.Select(id => Rohrlayer(id, GewerkId.FrischWasser))
+			.Concat(new[] { "VL", "RL" }.Select(id => Rohrlayer(id, GewerkId.Heizung)))
+			.Concat(new[] { "SW", "RW", "MW", "DEND_LT" }.Select(id => Rohrlayer(id, GewerkId.EntWaesserung))).ToArray();
+
+		private static LogicalLayer Rohrlayer(string id, GewerkId gewerkId)
+			=> new LogicalLayer { TalrovelID = id, CadLayerID = id, GewerkId = gewerkId, IsPipeLayer = true, Berechnungsrelevant = true };
+
+		// After the program's layers, which its constructor takes.
 		public static LogicalLayers Instance { get; } = new LogicalLayers();
 
-		public List<LogicalLayer> RegisteredLayers { get; } = new List<LogicalLayer>();
+		public List<LogicalLayer> RegisteredLayers { get; } = new List<LogicalLayer>(ProgrammLayer);
 
 		/// <summary>The layer registered for the CAD layer (and trade, when given), else null.</summary>
 		public LogicalLayer TryGetLogicalLayerByCadLayerId(string cadLayerId, GewerkId? gewerkId)

@@ -142,26 +142,20 @@ namespace Talrovel.Core.Hydraulic.Abwasser.Kernel
 		/// <summary>The sections of the network: one waste-water section per component, joined to the sections sharing its nodes.</summary>
 		TeilstreckenModell IAuslegungsService<AbwasserCapturingOptions, AbwasserBerechnungsOptions>.BerechneTeilstreckenModell(IMutablePipeNetwork network, IDictionary<string, TeilstreckenMerkmale> importierteTeilstreckenMerkmale, AbwasserCapturingOptions capturingOptions)
 		{
-			var modell = new TeilstreckenModell();
-			foreach (var bauteil in network.Bauteile)
+			var modell = TeilstreckenModellErmittlung.Ermittle(network, importierteTeilstreckenMerkmale, bauteil =>
 			{
 				var teilstrecke = new AbwasserTeilstrecke
 				{
-					TeilstreckenId = bauteil.ObjectId,
 					Medium = (bauteil as Talrovel.Core.PipeNetwork.Model.Bauteile.PipeSegment)?.Medium ?? bauteil.Anschlüsse.FirstOrDefault()?.Medium ?? Medium.Undefined,
 				};
 				teilstrecke.Einbauteile.Add(bauteil as Einbauteil ?? new Einbauteil { HauptBauteil = bauteil, ObjectId = bauteil.ObjectId, Name = bauteil.Name });
-				if (importierteTeilstreckenMerkmale.TryGetValue(bauteil.ObjectId, out var merkmale))
-				{
-					teilstrecke.SetMerkmale(merkmale);
-				}
 				teilstrecke.StartNode = new AbwasserKnoten(bauteil.Anschlüsse.FirstOrDefault()?.Node);
 				teilstrecke.EndNode = new AbwasserKnoten(bauteil.Anschlüsse.Skip(1).FirstOrDefault()?.Node ?? teilstrecke.StartNode.Node);
 				teilstrecke.EingangsPosition = teilstrecke.StartNode.Node?.Position ?? new Point3D();
 				teilstrecke.AusgangsPosition = teilstrecke.EndNode.Node?.Position ?? new Point3D();
 				CreateTeilstrecke?.Invoke(this, new Talrovel.Core.Hydraulic.Shared.Events.CreateTeilstreckeEvent { Teilstrecke = teilstrecke });
-				modell.AlleTeilstrecken.Add(teilstrecke);
-			}
+				return teilstrecke;
+			});
 			AbwasserKnoten.Verbinde(modell.AlleTeilstrecken.OfType<AbwasserTeilstrecke>().ToArray());
 			return modell;
 		}
@@ -359,15 +353,16 @@ namespace Talrovel.Core.Hydraulic.Services.Rohrnetz
 
 namespace Talrovel.Core.Hydraulic.Abwasser.Services.NetzwerkAnalyse
 {
-	/// <summary>The waste-water analysis rules (the kernel's rules are not here: none).</summary>
+	/// <summary>The waste-water analysis rules (the kernel's rules are not here: the section-length rule of the stand-in).</summary>
 	public partial class AbwasserAnalyseRuleRepository : IAnalyseRuleRepository
 	{
 		public AbwasserAnalyseRuleRepository(Func<IEnumerable<Teilstrecke>> teilstreckenFactory, Func<IAuslegungsErgebnis> auslegungsErgebnisFactory,
 			Func<IImmutableOptions> optionsFactory, Func<IRohrfolgeProvider> rohrfolgeProviderFactory)
 		{
+			Rules = new IAnalyseRule[] { new TeilstreckenLängenRegel(teilstreckenFactory) };
 		}
 
-		public IEnumerable<IAnalyseRule> Rules => new IAnalyseRule[0];
+		public IEnumerable<IAnalyseRule> Rules { get; }
 	}
 }
 

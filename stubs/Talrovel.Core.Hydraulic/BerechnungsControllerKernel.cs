@@ -48,3 +48,19 @@ namespace Talrovel.Core.Hydraulic.UI.Common.Contracts
 	{
 	}
 }
+
+namespace Talrovel.Core.Hydraulic.Fließwege
+{
+	using System.Linq;
+	using Talrovel.Core.PipeNetwork.Model.Bauteile;
+
+	/// <summary>The flow paths of a network: one per consumer, the component a flow path ends at.</summary>
+	public static partial class FließwegErmittlung
+	{
+		public static IEnumerable<IRohrnetzBauteil> GetEndBauteile(IPipeNetwork network) => network.Bauteile
+			.Where(b => b is Trinkwasser.Bauteile.Einbauteile.Verbraucher.IEinzelVerbraucher || b is Trinkwasser.Bauteile.KomplexeBauteile.IMischVerbraucher
+				|| b is Heizung.Bauteile.Verbraucher.Heizflächen.Heizfläche || b is Heizung.Bauteile.Verbraucher.TrinkwasserErwärmerHeizung
+				|| b is Abwasser.Bauteile.Einbauteile.EntwässerungsObjekt)
+			.ToArray();
+	}
+}

@@ -15,24 +15,45 @@ using Talrovel.Core.PipeNetwork.Model.Bauteile;
 
 namespace Talrovel.Core.Hydraulic.Model
 {
-	/// <summary>Builds the section model of a network: one section per component, with the medium of its first connection.</summary>
+	/// <summary>
+	/// Builds the section model of a network: one section per component (as the trade's kernel makes it, by default with
+	/// the medium of its first connection), numbered in order, with the attributes imported for its id and the length
+	/// given, else that of the drawn pipe, else the distance between the component's outer nodes.
+	/// </summary>
 	public static partial class TeilstreckenModellErmittlung
 	{
-		public static TeilstreckenModell Ermittle(IPipeNetwork network, IDictionary<string, TeilstreckenMerkmale> importierteTeilstreckenMerkmale)
+		public static TeilstreckenModell Ermittle(IPipeNetwork network, IDictionary<string, TeilstreckenMerkmale> importierteTeilstreckenMerkmale, System.Func<RohrnetzBauteil, Teilstrecke> neueTeilstrecke = null)
 		{
 			var modell = new TeilstreckenModell();
 			foreach (var bauteil in network.Bauteile)
 			{
-				var teilstrecke = new Teilstrecke { TeilstreckenId = bauteil.ObjectId, Medium = bauteil.Anschlüsse.FirstOrDefault()?.Medium ?? Medium.Undefined };
-				teilstrecke.Einbauteile.Add(new Einbauteil { HauptBauteil = bauteil, ObjectId = bauteil.ObjectId, Name = bauteil.Name });
+				var teilstrecke = neueTeilstrecke?.Invoke(bauteil) ?? new Teilstrecke
+				{
+					Medium = bauteil.Anschlüsse.FirstOrDefault()?.Medium ?? Medium.Undefined,
+					Einbauteile = { new Einbauteil { HauptBauteil = bauteil, ObjectId = bauteil.ObjectId, Name = bauteil.Name } },
+				};
+				teilstrecke.TeilstreckenId = bauteil.ObjectId;
+				teilstrecke.Name = (modell.AlleTeilstrecken.Count + 1).ToString();
 				if (importierteTeilstreckenMerkmale.TryGetValue(bauteil.ObjectId, out var merkmale))
 				{
 					teilstrecke.SetMerkmale(merkmale);
 				}
-				teilstrecke.Länge = teilstrecke.Merkmale.FestgelegteLänge ?? (bauteil as PipeSegment)?.Länge ?? Länge.Zero;
+				teilstrecke.Merkmale.TeilstreckenId = teilstrecke.TeilstreckenId;
+				teilstrecke.Länge = teilstrecke.Merkmale.FestgelegteLänge ?? GetLänge(bauteil);
 				modell.AlleTeilstrecken.Add(teilstrecke);
 			}
 			return modell;
+		}
+
+		private static Länge GetLänge(IRohrnetzBauteil bauteil)
+		{
+			if (bauteil is PipeSegment rohr && rohr.Länge.InMeter > 0)
+			{
+				return rohr.Länge;
+			}
+			var punkte = bauteil.Anschlüsse.Where(a => a.Node != null).Select(a => a.Node.Position).ToArray();
+			return punkte.Length < 2 ? Länge.Zero : new Länge(System.Math.Sqrt(System.Math.Pow(punkte[punkte.Length - 1].X - punkte[0].X, 2)
+				+ System.Math.Pow(punkte[punkte.Length - 1].Y - punkte[0].Y, 2) + System.Math.Pow(punkte[punkte.Length - 1].Z - punkte[0].Z, 2)));
 		}
 	}
 

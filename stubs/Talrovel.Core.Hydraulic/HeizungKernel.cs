@@ -365,15 +365,16 @@ namespace Talrovel.Core.Hydraulic.Heizung.Services.NetzwerkAnalyse
 	using Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse;
 	using Talrovel.Core.Hydraulic.Services.RohrFolgen;
 
-	/// <summary>The heating analysis rules (the kernel's rules are not here: none).</summary>
+	/// <summary>The heating analysis rules (the kernel's rules are not here: the section-length rule of the stand-in).</summary>
 	public partial class HeizungsAnalyseRuleRepository : IAnalyseRuleRepository
 	{
 		public HeizungsAnalyseRuleRepository(Func<IEnumerable<Teilstrecke>> teilstreckenFactory, Func<IHeizungsAuslegungsErgebnis> auslegungsErgebnisFactory,
 			Func<IImmutableOptions> optionsFactory, Func<IRohrfolgeProvider> rohrfolgeProviderFactory)
 		{
+			Rules = new IAnalyseRule[] { new TeilstreckenLängenRegel(teilstreckenFactory) };
 		}
 
-		public IEnumerable<IAnalyseRule> Rules => new IAnalyseRule[0];
+		public IEnumerable<IAnalyseRule> Rules { get; }
 	}
 }
 

@@ -141,4 +141,31 @@ namespace Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse
 	{
 		IEnumerable<IAnalyseRule> Rules { get; }
 	}
+
+	/// <summary>The rule each trade's repository holds: it classifies the captured sections by their length.</summary>
+	public partial class TeilstreckenLängenRegel : IAnalyseRule
+	{
+		private static readonly (double BisMeter, string Name, System.Drawing.Color Farbe)[] Klassen =
+		{
+			(1, "< 1 m", System.Drawing.Color.Green), (5, "1 m bis < 5 m", System.Drawing.Color.Orange), (double.MaxValue, ">= 5 m", System.Drawing.Color.Red),
+		};
+
+		private readonly Func<IEnumerable<Teilstrecke>> _teilstreckenFactory;
+
+		public TeilstreckenLängenRegel(Func<IEnumerable<Teilstrecke>> teilstreckenFactory)
+		{
+			_teilstreckenFactory = teilstreckenFactory;
+		}
+
+		public string Name => "Teilstreckenlänge";
+
+		public bool CanExecute => _teilstreckenFactory().Any();
+
+		/// <summary>One item per length class the sections fall in, with the number of its sections.</summary>
+		public AnalyseErgebnis Execute() => new AnalyseErgebnis
+		{
+			Items = _teilstreckenFactory().GroupBy(t => Klassen.First(k => t.Länge.InMeter < k.BisMeter)).OrderBy(g => g.Key.BisMeter)
+				.Select(g => new AnalyseErgebnisItem { Name = $"{g.Key.Name}: {g.Count()}", Color = g.Key.Farbe }).ToArray(),
+		};
+	}
 }

@@ -26,15 +26,20 @@ namespace Talrovel.Core.Hydraulic.Services
 
 		public IMessageCollection MessageCollection { get; }
 
-		/// <summary>Reports the exception as an error message.</summary>
+		/// <summary>Reports the exception as an error message, one that leaves the result usable as a warning.</summary>
 		protected void HandleException(TalrovelException exception)
 		{
-			MessageCollection.Add(exception, MessageLevel.Error);
+			MessageCollection.Add(exception, exception is Exceptions.NonFatalServiceException ? MessageLevel.Warning : MessageLevel.Error);
 		}
 
-		/// <summary>Throws when the service's run reported a fatal error (the message list here knows no fatal level).</summary>
+		/// <summary>Throws when the service's run reported an error (the message list here knows no fatal level).</summary>
 		protected void AbortIfServiceCreatedAnyFatalErrorMessage()
 		{
+			var fehler = MessageCollection.Messages.Where(m => m.Level == MessageLevel.Error).ToArray();
+			if (fehler.Any())
+			{
+				throw new Exceptions.FatalServiceException((fehler[0] as Message)?.DitaText ?? new DitaText(fehler[0].Text), fehler.Select(m => new Exception(m.Text)));
+			}
 		}
 	}
 
@@ -54,10 +59,25 @@ namespace Talrovel.Core.Hydraulic.Services
 		public Type BauteilTyp { get; set; }
 	}
 
-	/// <summary>The component classes the trades register (none are registered here).</summary>
+	/// <summary>
+	/// The component classes the trades register for the kinds of library components; a component is made of the class
+	/// registered for its symbol's kind (NOT_SPECIFIED for a symbol the library lacks), else it is a plain component.
+	/// </summary>
 	public partial class BauteilFactory : IBauteilFactory
 	{
 		private readonly List<Tuple<string, RegistrierteBauteilKlasse>> _klassen = new List<Tuple<string, RegistrierteBauteilKlasse>>();
+
+		public BauteilFactory()
+		{
+			// The kernel's trades register their component classes.
+			Register("Trinkwasser", componentKind.Zapfstelle, typeof(Trinkwasser.Bauteile.Einbauteile.Verbraucher.AuslaufVentilPwc));
+			Register("Trinkwasser", componentKind.Wasserzaehler, typeof(Trinkwasser.Bauteile.Einbauteile.Apparate.Wasserzähler));
+			Register("Trinkwasser", componentKind.Trinkwassererwaermer, typeof(Trinkwasser.Bauteile.KomplexeBauteile.Pwh.SpeicherTrinkwasserErwärmerMitZirkulation));
+			Register("Heizung", componentKind.Heizkoerper, typeof(Heizung.Bauteile.Verbraucher.Heizflächen.VentilHeizkörper));
+			Register("Heizung", componentKind.Waermeerzeuger, typeof(Heizung.Bauteile.Erzeuger.WärmeErzeuger));
+			Register("Heizung", componentKind.Trinkwassererwaermer, typeof(Heizung.Bauteile.Verbraucher.TrinkwasserErwärmerHeizung));
+			Register("Abwasser", componentKind.Entwaesserungsgegenstand, typeof(Abwasser.Bauteile.Einbauteile.EntwässerungsObjekt));
+		}
 
 		public void Register(string gewerkId, componentKind componentKind, Type bauteilTyp)
 			=> _klassen.Add(Tuple.Create(gewerkId, new RegistrierteBauteilKlasse { ComponentKind = componentKind, BauteilTyp = bauteilTyp, Trade = gewerkId }));
@@ -66,7 +86,8 @@ namespace Talrovel.Core.Hydraulic.Services
 
 		public RohrnetzBauteil CreateBauteil(string symbolId, string displayName, string objectId, int? anzahlAnschlüsse, string gewerkId)
 		{
-			var klasse = GetRegisteredBauteilKlassen(gewerkId).FirstOrDefault();
+			var art = BauteilLibrary.Repositories.ComponentRepository.DefaultInstance.GetComponent(new ComponentId(symbolId))?.ComponentKind ?? componentKind.NOT_SPECIFIED;
+			var klasse = GetRegisteredBauteilKlassen(gewerkId).FirstOrDefault(k => k.ComponentKind == art);
 			var bauteil = klasse == null ? new RohrnetzBauteil() : (RohrnetzBauteil)Activator.CreateInstance(klasse.BauteilTyp);
 			bauteil.BauteilSymbolId = symbolId;
 			bauteil.DisplayName = displayName;
@@ -129,4 +150,47 @@ namespace Talrovel.Core.Hydraulic.Services.Exceptions
 
 		public Exception[] InnerExceptions { get; }
 	}
+}
+
+// The component classes the trades register with the component factory, with their label categories.
+namespace Talrovel.Core.Hydraulic.Trinkwasser.Bauteile.Einbauteile.Verbraucher
+{
+	[BauteilLibrary.Attributes.BauteilRegistration(BeschriftungsId = "Verbraucher;Zapfstelle;Trinkwasser")]
+	public partial class AuslaufVentilPwc { }
+}
+
+namespace Talrovel.Core.Hydraulic.Trinkwasser.Bauteile.Einbauteile.Apparate
+{
+	[BauteilLibrary.Attributes.BauteilRegistration(BeschriftungsId = "Armatur;Wasserzähler;Trinkwasser")]
+	public partial class Wasserzähler { }
+}
+
+namespace Talrovel.Core.Hydraulic.Trinkwasser.Bauteile.KomplexeBauteile.Pwh
+{
+	[BauteilLibrary.Attributes.BauteilRegistration(BeschriftungsId = "Trinkwassererwärmer;Trinkwasser")]
+	public partial class SpeicherTrinkwasserErwärmerMitZirkulation { }
+}
+
+namespace Talrovel.Core.Hydraulic.Heizung.Bauteile.Verbraucher.Heizflächen
+{
+	[BauteilLibrary.Attributes.BauteilRegistration(BeschriftungsId = "Verbraucher;Heizkörper;Heizung")]
+	public partial class VentilHeizkörper { }
+}
+
+namespace Talrovel.Core.Hydraulic.Heizung.Bauteile.Erzeuger
+{
+	[BauteilLibrary.Attributes.BauteilRegistration(BeschriftungsId = "Wärmeerzeuger;Heizung")]
+	public partial class WärmeErzeuger { }
+}
+
+namespace Talrovel.Core.Hydraulic.Heizung.Bauteile.Verbraucher
+{
+	[BauteilLibrary.Attributes.BauteilRegistration(BeschriftungsId = "Verbraucher;Trinkwassererwärmer;Heizung")]
+	public partial class TrinkwasserErwärmerHeizung { }
+}
+
+namespace Talrovel.Core.Hydraulic.Abwasser.Bauteile.Einbauteile
+{
+	[BauteilLibrary.Attributes.BauteilRegistration(BeschriftungsId = "Verbraucher;Entwässerungsgegenstand;Abwasser")]
+	public partial class EntwässerungsObjekt { }
 }

@@ -147,7 +147,7 @@ namespace Talrovel.Core.Hydraulic.Trinkwasser.Services.NetzwerkAnalyse
 	using Talrovel.Core.Produktdaten.Services.Contracts;
 	using Talrovel.Core.Products;
 
-	/// <summary>The drinking-water analysis rules (the kernel's rules are not here: none).</summary>
+	/// <summary>The drinking-water analysis rules (the kernel's rules are not here: the section-length rule of the stand-in).</summary>
 	public partial class TrinkwasserAnalyseRuleRepository : IAnalyseRuleRepository
 	{
 		public TrinkwasserAnalyseRuleRepository(Func<IEnumerable<Teilstrecke>> teilstreckenFactory, Func<IAuslegungsErgebnis> auslegungsErgebnisFactory,
@@ -155,9 +155,10 @@ namespace Talrovel.Core.Hydraulic.Trinkwasser.Services.NetzwerkAnalyse
 			Func<IGefiltertesPickerDataRepository> pickerDataRepositoryFactory, Func<IDefaultValueProvider> defaultValueProviderFactory,
 			Func<IProductData> productDataFactory, INormVolumenstromRepository normVolumenstromRepository)
 		{
+			Rules = new IAnalyseRule[] { new TeilstreckenLängenRegel(teilstreckenFactory) };
 		}
 
-		public IEnumerable<IAnalyseRule> Rules => new IAnalyseRule[0];
+		public IEnumerable<IAnalyseRule> Rules { get; }
 	}
 }
 

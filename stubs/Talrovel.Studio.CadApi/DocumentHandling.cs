@@ -153,9 +153,13 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 			RegisterLogicalLayers(drawing);
 		}
 
-		/// <summary>Layers the file gives a trade (attribute Gewerk) become program layers, unless one is registered for them already.</summary>
+		/// <summary>
+		/// Layers the file gives a trade (attribute Gewerk) become program layers, unless one is registered for them already;
+		/// the drawing gets the program's layers, as a drawing of the program's template has them.
+		/// </summary>
 		private static void RegisterLogicalLayers(CadDrawing drawing)
 		{
+			foreach (var layer in LogicalLayers.ProgrammLayer) drawing.Layers.GetOrCreateLayer(layer.CadLayerID);
 			foreach (var layer in drawing.Layers.Where(l => l.Attributes.ContainsKey("Gewerk")))
 			{
 				if (LogicalLayers.Instance.RegisteredLayers.Any(l => string.Equals(l.CadLayerID, layer.Name, StringComparison.OrdinalIgnoreCase))) continue;

@@ -76,7 +76,8 @@ public class ConsolenToolsTests : IDisposable
 
 		Assert.Equal(0, exitCode);
 		Assert.Contains("Teilstrecke R1: Nr. 7, Typ Steigleitung, Medium Trinkwasser, Länge 4.5 m, Bauteile R1", output);
-		Assert.Contains("Teilstrecke R2: Nr. 0, Typ -, Medium Trinkwasser, Länge 0 m, Bauteile R2", output);
+		// Without a length given, the section is as long as its nodes are apart.
+		Assert.Contains("Teilstrecke R2: Nr. 0, Typ -, Medium Trinkwasser, Länge 1 m, Bauteile R2", output);
 	}
 
 	[Fact]
@@ -104,6 +105,26 @@ public class ConsolenToolsTests : IDisposable
 		// The shipped rainfall table knows no postcode.
 		Assert.Contains("Regenspende: -", output);
 		Assert.Contains("Teilstrecke S1: Nr. 1, Typ -, Medium Schmutzwasser, Länge 2 m, Bauteile S1", output);
+	}
+
+	[Fact]
+	public void Abwasser_network_is_calculated_with_the_rainfall_of_the_postcode_given()
+	{
+		// The program with program data whose rainfall table knows the postcode.
+		var bin = Path.Combine(_folder, "bin");
+		var quelle = AppContext.BaseDirectory.TrimEnd('/', '\\');
+		foreach (var datei in Directory.GetFiles(quelle, "*", SearchOption.AllDirectories).Where(f => f.EndsWith(".dll") || f.EndsWith(".exe") || f.Contains("ProgramData")))
+		{
+			var ziel = bin + datei.Substring(quelle.Length);
+			Directory.CreateDirectory(Path.GetDirectoryName(ziel));
+			File.Copy(datei, ziel);
+		}
+		File.WriteAllText(Path.Combine(bin, "ProgramData", "Abwasser", "Regenspenden.xml"), "<Regenspenden><Regenspende Plz=\"10115\" Wert=\"300\" /></Regenspenden>");
+
+		var (exitCode, output) = Run(bin, "abwasser", Projekt(Netzwerk("Schmutzwasser", new[] { "S1" })), "10115");
+
+		Assert.Equal(0, exitCode);
+		Assert.Contains("Regenspende: 300", output);
 	}
 
 	[Theory]

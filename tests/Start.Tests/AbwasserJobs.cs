@@ -118,16 +118,20 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
-		public void RecalculateResultsCalculatesTheWasteWaterSections()
+		public void RecalculateResultsCapturesTheDrawnWcAndCalculatesTheWasteWaterSections()
 		{
-			Öffne();
+			// A WC of the symbol library at the end of pipe 2.
+			Öffne(Netz + "<BlockReference Handle=\"W\" Layer=\"SW\" Block=\"WC\" Position=\"3,0,0\"><Data Name=\"SymbolId\" Value=\"AW_WC\" /><Data Name=\"Connection.A1\" Value=\"3,0,0\" /></BlockReference>");
 
 			Befehl("RecalculateResults");
 
 			Assert.Contains("Befehl RecalculateResults ausgeführt.", _output.ToString());
 			Assert.Equal(AuslegungsStatus.Berechnet, Controller.AuslegungsStatus);
 			var ergebnis = Assert.IsAssignableFrom<IAbwasserAuslegungsErgebnis>(Controller.TryGetZuletztBerechnetesAuslegungsErgebnis());
-			Assert.Equal(7, ergebnis.Teilstrecken.OfType<AbwasserTeilstrecke>().Count());
+			Assert.Equal(8, ergebnis.Teilstrecken.OfType<AbwasserTeilstrecke>().Count());
+			Assert.IsType<Talrovel.Core.Hydraulic.Abwasser.Bauteile.Einbauteile.EntwässerungsObjekt>(ergebnis.Teilstrecken.Single(t => t.TeilstreckenId == "W").Bauteile.Single());
+			// The sections of the pipes are as long as the pipes.
+			Assert.Equal(3, ergebnis.Teilstrecken.Single(t => t.TeilstreckenId == "2").Länge.InMeter);
 			// The flow-split tool view's view model reads the drawing's calculation options.
 			var adapter = Gewerk.Resolve<AbwasserStudioToCoreUiViewModelAdapter>();
 			Assert.Equal(1, adapter.AbwasserOptionenFactory().DimensioningOptions.NutzungsArtenFaktor.Wert);

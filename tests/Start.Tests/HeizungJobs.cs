@@ -128,11 +128,12 @@ namespace Talrovel.Studio.Tests
 		[Fact]
 		public void ShowdptsLogsThePressureLossOfThePickedSectionsAndSelectsThem()
 		{
-			var teilstrecken = Berechne().Teilstrecken.Where(t => t.TeilstreckenId != "B1").OrderBy(t => t.TeilstreckenId).ToArray();
-			// What the kernel calculated for the two pipes (the kernel stand-in sizes nothing).
+			// The kernel numbers the sections of the two pipes.
+			var teilstrecken = Berechne().Teilstrecken.OrderBy(t => t.TeilstreckenId).ToArray();
+			Assert.Equal(new[] { "1", "2" }, teilstrecken.Select(t => t.Name));
+			// What the kernel calculated for them (the kernel stand-in sizes nothing).
 			for (var i = 0; i < teilstrecken.Length; i++)
 			{
-				teilstrecken[i].Name = (i + 9).ToString();
 				teilstrecken[i].AuslegungsFall.TeilstreckenDaten = new HeizungsTeilstreckenDaten { DruckVerlust = DruckVerlust.FromPa(100 * (i + 1)), Volumenstrom = Volumenstrom.FromM3ProH(0.25) };
 			}
 			var cadDocument = (CadDocument)_zeichnung.CadDocument;
@@ -143,11 +144,10 @@ namespace Talrovel.Studio.Tests
 			_host.RunCommand("Showdpts");
 
 			Assert.Contains("Befehl Showdpts ausgeführt.", _output.ToString());
-			// Sections in numeric order ("9" before "10").
 			Assert.Equal(new[]
 			{
-				$"id: 9\tdp: {1.0:F3} hPa\tV: {0.25:F5} m³/h",
-				$"id: 10\tdp: {2.0:F3} hPa\tV: {0.25:F5} m³/h",
+				$"id: 1\tdp: {1.0:F3} hPa\tV: {0.25:F5} m³/h",
+				$"id: 2\tdp: {2.0:F3} hPa\tV: {0.25:F5} m³/h",
 				$"Summe: dp: {3.0:F3} hPa",
 			}, File.ReadAllLines(logDatei));
 			Assert.Equal(new[] { "A1", "A2" }, cadDocument.GetSelectedHandles().OrderBy(h => h));
@@ -252,10 +252,6 @@ namespace Talrovel.Studio.Tests
 		[Fact]
 		public void RecalculateResultsTakesTheHeatLoadDataOfARadiatorOverIntoTheCapturedNetwork()
 		{
-			// The library's radiator symbol and the kernel's radiator class for it.
-			_host.UnityContainer.RegisterInstance<Talrovel.Core.BauteilLibrary.Contracts.IComponentRepository>(new Symbolbibliothek());
-			((Talrovel.Core.Hydraulic.Services.BauteilFactory)_host.UnityContainer.Resolve<Talrovel.Core.Hydraulic.Services.IBauteilFactory>()).Register(
-				"Heizung", Talrovel.Core.BauteilLibrary.Model.componentKind.NOT_SPECIFIED, typeof(VentilHeizkörper));
 			// A radiator at the start of the flow pipe with the values the heat-load calculation assigned to it.
 			var fileName = Path.Combine(_folder, "heizkoerper.xml");
 			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\">" + Heizungsnetz
@@ -273,21 +269,6 @@ namespace Talrovel.Studio.Tests
 			Assert.Equal(50, heizkörper.Merkmale.FestgelegteRücklaufTemperatur.Value.InGradC);
 			Assert.Equal("EG.1.03.2", heizkörper.Merkmale.HeizflächenNummer);
 		}
-
-		/// <summary>The component library with a radiator symbol.</summary>
-		private class Symbolbibliothek : Talrovel.Core.BauteilLibrary.Contracts.IComponentRepository, Talrovel.Core.BauteilLibrary.Contracts.IComponent
-		{
-			public System.Collections.Generic.IEnumerable<Talrovel.Core.BauteilLibrary.Contracts.IComponent> Components => new[] { this };
-			public Talrovel.Core.BauteilLibrary.Contracts.IComponent GetComponent(Talrovel.Core.BauteilLibrary.Model.ComponentId id) => id == Id ? this : null;
-			public void CopySymbolPropertiesToMerkmale(Talrovel.Core.PipeNetwork.Model.Bauteile.BauteilMerkmale merkmale, Talrovel.Core.BauteilLibrary.Model.ComponentId id, string handle) { }
-			public Talrovel.Core.BauteilLibrary.Model.ComponentId Id { get; } = new Talrovel.Core.BauteilLibrary.Model.ComponentId("VENTILHEIZKOERPER");
-			public string Name => "Ventilheizkörper";
-			public Talrovel.Core.BauteilLibrary.Model.componentKind ComponentKind => Talrovel.Core.BauteilLibrary.Model.componentKind.NOT_SPECIFIED;
-			public Talrovel.Core.BauteilLibrary.Contracts.ComponentSymbol Symbol { get; } = new Talrovel.Core.BauteilLibrary.Contracts.ComponentSymbol();
-			public Talrovel.Core.BauteilLibrary.Contracts.ComponentProductInformation ComponentProductInformation { get; } = new Talrovel.Core.BauteilLibrary.Contracts.ComponentProductInformation();
-			public Talrovel.Core.BauteilLibrary.Contracts.ComponentData ComponentData { get; } = new Talrovel.Core.BauteilLibrary.Contracts.ComponentData();
-		}
-
 
 		/// <summary>The layout manager of the report engine: keeps the report model it was handed.</summary>
 		private class LayoutManager : Talrovel.Common.Printing.UI.IPrintServiceUI

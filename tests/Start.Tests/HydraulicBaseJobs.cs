@@ -104,13 +104,15 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
-		public void SaveNetworkXmlWritesTheCapturedNetworkToTheFileGiven()
+		public void SaveNetworkXmlWritesTheCalculatedNetworkWithItsSectionsThatLoadNetworkXmlReadsBack()
 		{
 			var file = Path.Combine(_folder, "netz.network");
 
-			Run("SaveNetworkXml\n" + file + "\n");
+			var output = Run("RecalculateResults\nSaveNetworkXml\n" + file + "\nLoadNetworkXml\n" + file + "\n");
 
-			Assert.Equal("Network", XElement.Load(file).Name.LocalName);
+			// The kernel's section of the pipe is stored by its id, under which the load makes it the calculation's input.
+			Assert.Contains(XElement.Load(file).Elements("Teilstrecke").Descendants(), e => e.Name.LocalName.Contains("TeilstreckenId") && e.Value == "1");
+			Assert.Contains("Befehl LoadNetworkXml ausgeführt.", output);
 		}
 
 		[Fact]

@@ -117,10 +117,6 @@ namespace Talrovel.Studio.Tests
 		[Fact]
 		public void SimulatePipeNetwork2SimulatesTheCalculatedNetworkAndSelectsItsWaterHeater()
 		{
-			// The library's water-heater symbol and the kernel's heater class for it.
-			_host.UnityContainer.RegisterInstance<Talrovel.Core.BauteilLibrary.Contracts.IComponentRepository>(new Symbolbibliothek());
-			((Talrovel.Core.Hydraulic.Services.BauteilFactory)_host.UnityContainer.Resolve<Talrovel.Core.Hydraulic.Services.IBauteilFactory>()).Register(
-				"Trinkwasser", Talrovel.Core.BauteilLibrary.Model.componentKind.NOT_SPECIFIED, typeof(Talrovel.Core.Hydraulic.Trinkwasser.Bauteile.KomplexeBauteile.Pwh.SpeicherTrinkwasserErwärmerMitZirkulation));
 			var document = Öffne("<BlockReference Handle=\"7\" Layer=\"KW\" Block=\"TWE\" Position=\"3,0,0\"><Data Name=\"SymbolId\" Value=\"TWE\" /><Data Name=\"Connection.A1\" Value=\"3,0,0\" /></BlockReference>");
 			Führe("RecalculateResults");
 			SimulierenPanel(document);
@@ -132,21 +128,6 @@ namespace Talrovel.Studio.Tests
 			Assert.True(simulation.SimulationCore.IsSimulated, output);
 			Assert.Equal("7", simulation.SelectedBoiler.Handle);
 		}
-
-		/// <summary>The component library with a water-heater symbol.</summary>
-		private class Symbolbibliothek : Talrovel.Core.BauteilLibrary.Contracts.IComponentRepository, Talrovel.Core.BauteilLibrary.Contracts.IComponent
-		{
-			public System.Collections.Generic.IEnumerable<Talrovel.Core.BauteilLibrary.Contracts.IComponent> Components => new[] { this };
-			public Talrovel.Core.BauteilLibrary.Contracts.IComponent GetComponent(Talrovel.Core.BauteilLibrary.Model.ComponentId id) => id == Id ? this : null;
-			public void CopySymbolPropertiesToMerkmale(Talrovel.Core.PipeNetwork.Model.Bauteile.BauteilMerkmale merkmale, Talrovel.Core.BauteilLibrary.Model.ComponentId id, string handle) { }
-			public Talrovel.Core.BauteilLibrary.Model.ComponentId Id { get; } = new Talrovel.Core.BauteilLibrary.Model.ComponentId("TWE");
-			public string Name => "Trinkwassererwärmer";
-			public Talrovel.Core.BauteilLibrary.Model.componentKind ComponentKind => Talrovel.Core.BauteilLibrary.Model.componentKind.NOT_SPECIFIED;
-			public Talrovel.Core.BauteilLibrary.Contracts.ComponentSymbol Symbol { get; } = new Talrovel.Core.BauteilLibrary.Contracts.ComponentSymbol();
-			public Talrovel.Core.BauteilLibrary.Contracts.ComponentProductInformation ComponentProductInformation { get; } = new Talrovel.Core.BauteilLibrary.Contracts.ComponentProductInformation();
-			public Talrovel.Core.BauteilLibrary.Contracts.ComponentData ComponentData { get; } = new Talrovel.Core.BauteilLibrary.Contracts.ComponentData();
-		}
-
 
 		private class Hersteller : Talrovel.Material.Articles.Contract.Repositories.IManufacturerRepository
 		{

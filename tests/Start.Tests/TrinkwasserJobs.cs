@@ -69,15 +69,42 @@ namespace Talrovel.Studio.Tests
 			Assert.Contains("Befehl StartPotableWaterDimensioningOptionsWizard ausgeführt.", ausgabe);
 		}
 
+		/// <summary>A tap of the symbol library at the point (its one connection).</summary>
+		private static string Zapfstelle(string handle, string punkt) =>
+			$"<BlockReference Handle=\"{handle}\" Layer=\"KW\" Block=\"TW_ZAPF\" Position=\"{punkt}\"><Data Name=\"SymbolId\" Value=\"TW_ZAPF\" /><Data Name=\"Connection.A1\" Value=\"{punkt}\" /></BlockReference>";
+
 		[Fact]
-		public void RecalculateResultsCalculatesTheCapturedNetwork()
+		public void RecalculateResultsCapturesTheDrawnTapAndCalculatesTheNumberedSections()
 		{
-			var document = Öffne(Kaltwasserleitung);
+			var document = Öffne(Kaltwasserleitung + Zapfstelle("2", "3,0,0"));
 
 			Assert.Contains("Befehl RecalculateResults ausgeführt.", Führe("RecalculateResults"));
 			var controller = document.GetGewerkContainer(TrinkwasserGewerk.Gewerk).Resolve<IBerechnungsController>();
 			Assert.Equal(AuslegungsStatus.Berechnet, controller.AuslegungsStatus);
-			Assert.Equal(new[] { "1" }, controller.TryGetZuletztBerechnetesAuslegungsErgebnis().Teilstrecken.Select(t => t.TeilstreckenId));
+			var teilstrecken = controller.TryGetZuletztBerechnetesAuslegungsErgebnis().Teilstrecken.OrderBy(t => t.TeilstreckenId).ToArray();
+			Assert.Equal(new[] { ("1", "1", 3.0), ("2", "2", 0.0) }, teilstrecken.Select(t => (t.TeilstreckenId, t.Name, t.Länge.InMeter)));
+			Assert.Equal(new[] { "1", "2" }, teilstrecken.Select(t => t.Merkmale.TeilstreckenId));
+			Assert.IsType<Talrovel.Core.Hydraulic.Trinkwasser.Bauteile.Einbauteile.Verbraucher.AuslaufVentilPwc>(teilstrecken[1].Bauteile.Single());
+		}
+
+		[Fact]
+		public void WithoutALicenceTheCalculationRefusesASecondConsumer()
+		{
+			var document = Öffne(Kaltwasserleitung + Zapfstelle("2", "3,0,0") + "<Line Handle=\"3\" Layer=\"KW\" Start=\"0,0,0\" End=\"0,2,0\" />" + Zapfstelle("4", "0,2,0"));
+
+			Assert.Contains("Befehl RecalculateResults abgebrochen: AuslegungAbgebrochenException: FließwegAnzahlÜberschreitetLizenz: 2, 1", Führe("RecalculateResults"));
+			var controller = document.GetGewerkContainer(TrinkwasserGewerk.Gewerk).Resolve<IBerechnungsController>();
+			Assert.Equal(AuslegungsStatus.UnBerechnet, controller.AuslegungsStatus);
+		}
+
+		[Fact]
+		public void ADrawingThatCannotBeCapturedIsNotCalculated()
+		{
+			// A block whose symbol the library lacks.
+			var document = Öffne(Kaltwasserleitung + "<BlockReference Handle=\"2\" Layer=\"KW\" Block=\"X\" Position=\"3,0,0\"><Data Name=\"SymbolId\" Value=\"UNBEKANNT\" /><Data Name=\"Connection.A1\" Value=\"3,0,0\" /></BlockReference>");
+
+			Assert.Contains("Befehl RecalculateResults abgebrochen: FatalServiceException: ZeichnungKonnteNichtErfasstWerden", Führe("RecalculateResults"));
+			Assert.Equal(AuslegungsStatus.UnBerechnet, document.GetGewerkContainer(TrinkwasserGewerk.Gewerk).Resolve<IBerechnungsController>().AuslegungsStatus);
 		}
 
 		[Fact]

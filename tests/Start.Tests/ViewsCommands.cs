@@ -59,7 +59,7 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
-		public void ComponentInfoHeaderHasItsFourColumns()
+		public void ShowComponentInfoListsTheComponentsOfTheSymbolLibrary()
 		{
 			var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), "SymbolInfo.txt");
 			Directory.CreateDirectory(Path.GetDirectoryName(path));
@@ -67,7 +67,10 @@ namespace Talrovel.Studio.Tests
 			// Notepad is not there: the command ends after writing the file.
 			_host.Run(new StringReader("ShowComponentInfo\n"));
 
-			Assert.Equal("SymbolId\tObjektModelTyp\tProduktKategorie\tVDI Art/Typ", File.ReadAllLines(path)[0]);
+			// Four columns, then one per property of the library's symbols.
+			var zeilen = File.ReadAllLines(path);
+			Assert.Equal("SymbolId\tObjektModelTyp\tProduktKategorie\tVDI Art/Typ\tDN\tHeizflächenTyp", zeilen[0]);
+			Assert.Contains("TW_ZAPF\t\tArmatur\t\t15\t", zeilen);
 			File.Delete(path);
 		}
 

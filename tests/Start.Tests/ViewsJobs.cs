@@ -201,33 +201,25 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
-		public void CreateAnalysisLegendDrawsTheLegendOfTheSelectedRuleInThePickedFrame()
+		public void CreateAnalysisLegendDrawsTheLegendOfTheTradesRuleForTheCalculatedSectionsInThePickedFrame()
 		{
-			var document = Öffne();
+			var document = Öffne(Kaltwasserleitung + "<Line Handle=\"2\" Layer=\"KW\" Start=\"3,0,0\" End=\"3,0.5,0\" />");
+			Führe("RecalculateResults");
 			_host.UnityContainer.Resolve<Talrovel.Studio.Engine.Perspectives.IPerspectiveController>().ActivatePerspective("AnalysierenPerspective");
 			var toolbar = document.UnityContainer.Resolve<Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar.HaustechnikToolBarViewModel2>();
-			toolbar.SelectedGewerkViewModel.Panels.OfType<Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar.AnalysePanelViewModel>().Single().AnalyseViewModel.SelectedRule = new Regel();
+			// The rule the user picks in the panel: the one of the trade's rule repository.
+			var analyse = toolbar.SelectedGewerkViewModel.Panels.OfType<Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar.AnalysePanelViewModel>().Single().AnalyseViewModel;
+			analyse.SelectedRule = analyse.Rules.Single();
 			((Talrovel.Studio.CadApi.DocumentHandling.CadDocument)document.CadDocument).UserActions = new Rahmen();
-			var vorher = document.CadDocument.CadObjects.Count();
 
 			Assert.Contains("Befehl CreateAnalysisLegend ausgeführt.", Führe("CreateAnalysisLegend"));
-			Assert.True(document.CadDocument.CadObjects.Count() > vorher);
 			Assert.True(document.UnityContainer.Resolve<ILegendenService>().LegendeExists<Talrovel.Beschriftung.Shared.Model.AnalyseLegendeEntity>());
-		}
-
-		/// <summary>An analysis rule of the kernel with two result classes.</summary>
-		private class Regel : Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse.IAnalyseRule
-		{
-			public string Name => "Fließgeschwindigkeit";
-			public bool CanExecute => true;
-			public Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse.AnalyseErgebnis Execute() => new Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse.AnalyseErgebnis
-			{
-				Items = new[]
-				{
-					new Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse.AnalyseErgebnisItem { Name = "< 1 m/s", Color = System.Drawing.Color.Green },
-					new Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse.AnalyseErgebnisItem { Name = ">= 1 m/s", Color = System.Drawing.Color.Red },
-				},
-			};
+			// The sections of the 3 m and the 0.5 m pipe fall in two length classes.
+			var texte = document.CadDocument.CadObjects.OfType<Talrovel.Core.CadApi.GraphicPrimitives.CadBlockReference>()
+				.SelectMany(b => b.ReferencedBlock.GraphicObjects.OfType<Talrovel.Core.CadApi.GraphicPrimitives.CadText>()).Select(t => t.Text).ToArray();
+			Assert.Contains("Teilstreckenlänge", texte);
+			Assert.Contains("< 1 m: 1", texte);
+			Assert.Contains("1 m bis < 5 m: 1", texte);
 		}
 
 		/// <summary>The user draws the legend's frame.</summary>

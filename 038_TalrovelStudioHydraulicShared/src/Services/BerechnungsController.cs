@@ -4,10 +4,13 @@ using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
+using Talrovel.Common.Exceptions;
 using Talrovel.Common.UiServices.MessageBox;
 using Talrovel.Common.UiServices.Messages;
 using Talrovel.Common.UiServices.Progress;
+using Talrovel.Core.Hydraulic.Fließwege;
 using Talrovel.Core.Hydraulic.Model;
+using Talrovel.Core.Hydraulic.Services;
 using Talrovel.Core.Hydraulic.Services.Auslegung;
 using Talrovel.Core.Hydraulic.Services.Events;
 using Talrovel.Core.Hydraulic.Services.GewerkModel;
@@ -156,6 +159,7 @@ namespace Talrovel.Studio.Hydraulic.Shared.Services
 		public Task<IAuslegungsErgebnis> GetAuslegungsErgebnisAsync()
 		{
 			var teilstreckenModell = ErmittleTeilstreckenModell();
+			PrüfeFließwegAnzahl();
 			_auslegungsErgebnis = _auslegungsServiceFactory().BerechneAuslegungsErgebnis(teilstreckenModell, _auslegungsOptionenController.BerechnungOptions);
 			_ergebnisTeilstreckenModell = teilstreckenModell;
 			AuslegungsStatus = AuslegungsStatus.Berechnet;
@@ -200,6 +204,18 @@ namespace Talrovel.Studio.Hydraulic.Shared.Services
 			}
 
 			return _teilstreckenModell;
+		}
+
+		/// <summary>The licence allows MaxFlowpathCount flow paths (one per consumer of the network): a larger network is not calculated.</summary>
+		private void PrüfeFließwegAnzahl()
+		{
+			var anzahl = FließwegErmittlung.GetEndBauteile(_netzwerkErfassungsController.GetNetzwerkMitErfasstenBauteilen()).Count();
+			if (anzahl > MaxFlowpathCount)
+			{
+				var text = new DitaText("FließwegAnzahlÜberschreitetLizenz", anzahl, MaxFlowpathCount);
+				_messageCollection.Add(text, MessageLevel.Error);
+				throw new AuslegungAbgebrochenException(text.ToString());
+			}
 		}
 
 		private void SetzeErgebnisZurück()

@@ -12,17 +12,17 @@ using Microsoft.Practices.Unity;
 namespace Talrovel.Hydraulic.ConsolenTools
 {
   /// <summary>
-  /// Talrovel.Hydraulic.ConsolenTools.exe trinkwasser|heizung|abwasser &lt;Datei&gt;: loads the project archive and
-  /// its .network file and prints the calculated sections.
+  /// Talrovel.Hydraulic.ConsolenTools.exe trinkwasser|heizung|abwasser &lt;Datei&gt; [PLZ]: loads the project archive and
+  /// its .network file and prints the calculated sections; the postcode of a waste-water project gives its rainfall.
   /// </summary>
   public static class Program
   {
     public static int Main(string[] args)
     {
-      var gewerk = args.Length == 2 ? args[0].ToLowerInvariant() : null;
-      if (gewerk != "trinkwasser" && gewerk != "heizung" && gewerk != "abwasser")
+      var gewerk = args.Length == 2 || args.Length == 3 ? args[0].ToLowerInvariant() : null;
+      if (gewerk != "trinkwasser" && gewerk != "heizung" && gewerk != "abwasser" || args.Length == 3 && gewerk != "abwasser")
       {
-        Console.WriteLine("Aufruf: Talrovel.Hydraulic.ConsolenTools.exe trinkwasser|heizung|abwasser <Datei>");
+        Console.WriteLine("Aufruf: Talrovel.Hydraulic.ConsolenTools.exe trinkwasser|heizung|abwasser <Datei> | abwasser <Datei> <PLZ>");
         return 1;
       }
 
@@ -61,7 +61,7 @@ namespace Talrovel.Hydraulic.ConsolenTools
           {
             var service = new AbwasserLadenUndBerechnungsService(unityContainer);
             service.LoadNetwork(args[1], out var network, out var merkmale);
-            ergebnis = service.DimensioniereNetzwerk(network, merkmale);
+            ergebnis = args.Length == 3 ? service.DimensioniereNetzwerk(network, merkmale, args[2]) : service.DimensioniereNetzwerk(network, merkmale);
             Console.WriteLine($"Regenspende: {((IAbwasserAuslegungsErgebnis)ergebnis).Regenspende?.ToString() ?? "-"}");
             break;
           }
