@@ -110,7 +110,7 @@ namespace Talrovel.Studio.Tests
 
 			Assert.Contains("Befehl RecalculateResults ausgeführt.", _output.ToString());
 			Assert.Equal(AuslegungsStatus.Berechnet, Controller.AuslegungsStatus);
-			// The transition block carries no connections (the component library stand-in holds no symbols): it is no part
+			// The transition block carries no connections: it is no part
 			// of the captured network.
 			Assert.Equal(new[] { "A1", "A2" }, ergebnis.Teilstrecken.Select(t => t.TeilstreckenId).OrderBy(id => id));
 			// A current result is not calculated again.
