@@ -52,16 +52,17 @@ namespace Talrovel.Studio.Tests
 		[Fact]
 		public void ExportUpwWritesTheCalculatedSectionsToAUpwFile()
 		{
-			// Two cold-water pipes of the active trade (drinking water).
-			Öffne("<Line Handle=\"5\" Layer=\"KW\" Start=\"0,0,0\" End=\"3,0,0\" /><Line Handle=\"6\" Layer=\"KW\" Start=\"3,0,0\" End=\"3,4,0\" />");
+			// A cold-water pipe of the active trade (drinking water) with a tap at its end.
+			Öffne("<Line Handle=\"5\" Layer=\"KW\" Start=\"0,0,0\" End=\"3,0,0\" /><BlockReference Handle=\"6\" Layer=\"KW\" Block=\"TW_ZAPF\" Position=\"3,0,0\">"
+				+ "<Data Name=\"SymbolId\" Value=\"TW_ZAPF\" /><Data Name=\"Connection.A1\" Value=\"3,0,0\" /></BlockReference>");
 			var datei = Path.Combine(_folder, "export.upw");
 
 			Befehl("ExportUpw", datei);
 
 			Assert.True(File.Exists(datei), _output.ToString());
 			var upw = UpwXmlSerializer.LoadUpw(datei);
-			Assert.Equal(new[] { "5", "6" }, upw.Components.Select(c => c.Id).OrderBy(i => i));
-			Assert.All(upw.Components, c => Assert.Equal(("PipeSegment", UpwMedium.PWC, 2), (c.SymbolId, c.Medium, c.Connections.Count())));
+			Assert.Equal(new[] { ("5", "PipeSegment", UpwMedium.PWC, 2), ("6", "TW_ZAPF", UpwMedium.PWC, 1) },
+				upw.Components.Select(c => (c.Id, c.SymbolId, c.Medium, c.Connections.Count())).OrderBy(c => c.Id));
 		}
 
 		[Fact]
