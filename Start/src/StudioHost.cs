@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -15,6 +16,7 @@ using Talrovel.Core.Material.Contracts;
 using Talrovel.Common.UiServices.MessageBox;
 using Talrovel.Common.UiServices.Messages;
 using Talrovel.Common.UiServices.Progress;
+using Talrovel.Core.Hydraulic.Services.Exceptions;
 using Talrovel.Studio.CadApi.DocumentHandling;
 using Talrovel.Studio.Engine.CommandModel;
 using Talrovel.Studio.Engine.DocumentModel;
@@ -26,6 +28,7 @@ using Talrovel.Studio.Engine.Resolver;
 using Talrovel.Studio.Engine.Services.Application;
 using Talrovel.Studio.Engine.Services.Licensing;
 using Talrovel.Studio.Hydraulic.Cad.SymbolLibrary;
+using Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar;
 using Talrovel.Studio.Services;
 using Talrovel.Studio.UI.WPF.Services.Docking;
 
@@ -70,6 +73,10 @@ namespace Talrovel.Studio
 			UnityContainer.RegisterType<IExceptionHandler, DefaultExceptionHandler>();
 			UnityContainer.RegisterType<ITalrovelFileDialog, ConsoleFileDialog>();
 			UnityContainer.RegisterType<Talrovel.Common.UiServices.StandardDialogs.ISelectionDialog, ConsoleSelectionDialog>();
+			UnityContainer.RegisterType<Talrovel.Common.UiServices.StandardDialogs.IInputBoxDialog, ConsoleInputBox>();
+			// The application's data (the labels' options), the values kept with the project.
+			UnityContainer.RegisterInstance<IApplicationDataRepository>(new ApplicationDataRepository());
+			UnityContainer.RegisterType(typeof(Talrovel.Studio.Engine.Properties.IProjectProperty<>), typeof(Talrovel.Studio.Engine.Properties.ProjectProperty<>), new ContainerControlledLifetimeManager());
 			// What the application's own parts not in the repo register: the symbol library, the optimisation and
 			// check of the drawn network, the installed variant, the manufacturer choice and the choice lists of the options
 			// (from ProgramData), the article repository.
@@ -101,6 +108,7 @@ namespace Talrovel.Studio
 
 			CommandInterpreter = UnityContainer.Resolve<ICommandInterpreter>();
 			CommandInterpreter.Report += (s, e) => _output.WriteLine(e.Message);
+			((CommandInterpreter)CommandInterpreter).AwaitCommand = task => (System.Threading.SynchronizationContext.Current as CommandSynchronizationContext)?.Wait(task);
 			CadCommandLine.Executor = line => CommandInterpreter.ExecuteCommand(line);
 			PluginService = UnityContainer.Resolve<IPluginService>();
 			PluginService.PluginLoaded += OnPluginLoaded;
@@ -153,28 +161,21 @@ namespace Talrovel.Studio
 		public bool RunCommand(string commandLine)
 		{
 			var previousContext = System.Threading.SynchronizationContext.Current;
-			System.Threading.SynchronizationContext.SetSynchronizationContext(new CommandSynchronizationContext(
-				e => _output.WriteLine($"Befehl {commandLine.Split(' ')[0]} abgebrochen: {Describe(e)}")));
+			System.Threading.SynchronizationContext.SetSynchronizationContext(new CommandSynchronizationContext());
+			var previous = Console.In;
+			if (!_reading)
+			{
+				Console.SetIn(TextReader.Null);
+			}
 			try
 			{
-				if (_reading)
-				{
-					return CommandInterpreter.ExecuteCommand(commandLine);
-				}
-				var previous = Console.In;
-				Console.SetIn(TextReader.Null);
-				try
-				{
-					return CommandInterpreter.ExecuteCommand(commandLine);
-				}
-				finally
-				{
-					Console.SetIn(previous);
-				}
+				return CommandInterpreter.ExecuteCommand(commandLine);
 			}
 			finally
 			{
+				Console.SetIn(previous);
 				System.Threading.SynchronizationContext.SetSynchronizationContext(previousContext);
+				WriteNewMessages();
 			}
 		}
 
@@ -195,7 +196,10 @@ namespace Talrovel.Studio
 					line = line.Trim();
 					if (line.Length == 0) continue;
 					if (line.Equals("quit", StringComparison.OrdinalIgnoreCase)) break;
-					RunCommand(line);
+					if (!RunToolbarLine(line))
+					{
+						RunCommand(line);
+					}
 				}
 			}
 			finally
@@ -204,6 +208,78 @@ namespace Talrovel.Studio
 				Console.SetIn(previous);
 			}
 		}
+
+		/// <summary>
+		/// A line of the trade toolbar (040's view model of the open drawing), as its clicks: "Gewerk name" chooses the
+		/// trade, "Panel name" the selected trade's panel (and with it the perspective), "Regel name" the rule of its
+		/// analysis panel. False when the line is no such line.
+		/// </summary>
+		private bool RunToolbarLine(string line)
+		{
+			var parts = line.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+			var was = new[] { "Gewerk", "Panel", "Regel" }.FirstOrDefault(w => w.Equals(parts[0], StringComparison.OrdinalIgnoreCase));
+			if (was == null)
+			{
+				return false;
+			}
+			var toolbar = ActiveDocumentEventAggregator.ActiveDocument?.UnityContainer.Resolve<HaustechnikToolBarViewModel2>();
+			var name = parts.Length > 1 ? parts[1].Trim() : string.Empty;
+			if (toolbar == null)
+			{
+				_output.WriteLine("Keine Zeichnung geöffnet.");
+			}
+			else if (was == "Gewerk")
+			{
+				Choose(was, toolbar.AvailableGewerkeViewModels.Select(g => g.Gewerk), g => g.Id, name, g => toolbar.SelectedGewerk = g);
+			}
+			else if (was == "Panel")
+			{
+				Choose(was, toolbar.SelectedGewerkViewModel.Panels, p => p.Name, name, p => toolbar.SelectedGewerkViewModel.ActivePanel = p);
+			}
+			else
+			{
+				var analyse = toolbar.SelectedGewerkViewModel.Panels.OfType<AnalysePanelViewModel>().FirstOrDefault()?.AnalyseViewModel;
+				Choose(was, analyse?.Rules ?? Enumerable.Empty<Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse.IAnalyseRule>(), r => r.Name, name, r => analyse.SelectedRule = r);
+			}
+			WriteNewMessages();
+			return true;
+		}
+
+		private void Choose<T>(string was, IEnumerable<T> items, Func<T, string> nameOf, string name, Action<T> select)
+		{
+			var item = items.FirstOrDefault(i => nameOf(i).Equals(name, StringComparison.OrdinalIgnoreCase));
+			if (item == null)
+			{
+				_output.WriteLine($"{was} \"{name}\" gibt es nicht; es gibt: {string.Join(", ", items.Select(nameOf))}");
+				return;
+			}
+			select(item);
+			_output.WriteLine($"{was}: {nameOf(item)}");
+		}
+
+		/// <summary>Writes the messages added to the open drawing's message list and to its trades' since the last call.</summary>
+		private void WriteNewMessages()
+		{
+			var container = ActiveDocumentEventAggregator.ActiveDocument?.UnityContainer;
+			if (container == null)
+			{
+				return;
+			}
+			// The trades' containers are registered in the drawing's by the trade's id.
+			foreach (var messages in new[] { container }.Concat(container.ResolveAll<IUnityContainer>()).Select(c => c.Resolve<IMessageCollection>()).Distinct())
+			{
+				foreach (var message in messages.Messages.Where(_written.Add))
+				{
+					var error = (message as Message)?.Exception;
+					var inner = error is FatalServiceException fatal ? fatal.InnerExceptions
+						: error is NonFatalServiceException nonFatal ? nonFatal.InnerExceptions
+						: new[] { error?.InnerException }.Where(e => e != null).ToArray();
+					_output.WriteLine($"Meldung {message.Level}: {message.Text}{(inner.Length == 0 ? "" : " (" + string.Join("; ", inner.Select(e => e.Message)) + ")")}");
+				}
+			}
+		}
+
+		private readonly HashSet<IMessage> _written = new HashSet<IMessage>();
 
 		private static string Describe(Exception e)
 		{

@@ -1,6 +1,7 @@
 // Stand-in for WPF's PresentationCore under Mono: the 3D point (System.Windows.Media.Media3D.Point3D) that the
 // pipe-network model and the hydraulic parts keep node positions in, the keyboard state (no key is held: there is no
-// keyboard in the console host), and the colour type the CAD part's highlighting keeps (empty, so its classes load).
+// keyboard in the console host) with the key event the property grids name, and the colour type the CAD part's
+// highlighting keeps (empty, so its classes load).
 using System.Globalization;
 using System.Windows.Input;
 
@@ -67,4 +68,12 @@ namespace System.Windows.Input
 	{
 		public static ModifierKeys Modifiers => ModifierKeys.None;
 	}
+
+	/// <summary>A key pressed or released (none on the console; the property grids name the handler's type).</summary>
+	public partial class KeyEventArgs : EventArgs
+	{
+		public Key Key { get; set; }
+	}
+
+	public delegate void KeyEventHandler(object sender, KeyEventArgs e);
 }

@@ -23,6 +23,9 @@ namespace Talrovel.Common.UiServices.Messages
 
 		public DitaText DitaText { get; }
 
+		/// <summary>The error the message was made of, if any.</summary>
+		public Exception Exception { get; set; }
+
 		public string Id => Key;
 
 		public override string ToString() => $"{Level}: {Text}";
@@ -56,9 +59,11 @@ namespace Talrovel.Common.UiServices.Messages
 
 		public void Add(Exception exception, MessageLevel level = MessageLevel.Error)
 		{
-			InternalAdd(exception is TalrovelException talrovelException
+			var message = exception is TalrovelException talrovelException
 				? new Message(talrovelException.DitaText, level)
-				: new Message(exception.Message, exception.GetType().Name, level));
+				: new Message(exception.Message, exception.GetType().Name, level);
+			message.Exception = exception;
+			InternalAdd(message);
 		}
 
 		public void Add(IEnumerable<IMessage> messages, MessageLevel level)

@@ -20,9 +20,13 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 		Teigha.Geometry.Point3d? StartPointInput(string prompt);
 	}
 
-	public partial class NoUserActions
+	public partial class ConsoleUserActions
 	{
-		public virtual Teigha.Geometry.Point3d? StartPointInput(string prompt) => null;
+		public Teigha.Geometry.Point3d? StartPointInput(string prompt)
+		{
+			var zahlen = Read(prompt, "x,y,z", 3);
+			return zahlen == null ? (Teigha.Geometry.Point3d?)null : new Teigha.Geometry.Point3d(zahlen[0], zahlen[1], zahlen[2]);
+		}
 	}
 }
 

@@ -1,6 +1,6 @@
 // Stand-in for the CAD part Talrovel.Studio.CadApi: what the labelling shared parts (007, 008) and the hydraulic
 // view parts (040, 041) call on a CAD document: blocks, selection and zoom, undo blocks, user input in the drawing
-// (none in the console host: every pick is cancelled), highlighting of objects, perspectives with layer settings.
+// (on the console: each answer is the next input line), highlighting of objects, perspectives with layer settings.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,8 +34,10 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 
 		public DocumentProperties Properties { get; } = new DocumentProperties();
 
-		/// <summary>What the user is asked in the drawing (set by the host; the console host answers nothing).</summary>
-		public IUserActions UserActions { get; set; } = new NoUserActions();
+		/// <summary>What the user is asked in the drawing (the console host reads each answer from the next input line).</summary>
+		public IUserActions UserActions { get => _userActions ??= new ConsoleUserActions(this); set => _userActions = value; }
+
+		private IUserActions _userActions;
 
 		/// <summary>Objects stored with the drawing, by key.</summary>
 		public ObjectRepository ObjectRepository { get; } = new ObjectRepository();
@@ -111,12 +113,62 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 		Services.PickBoxSelectionResult StartPickBoxSelection(string prompt);
 	}
 
-	/// <summary>No user in the drawing: every input is cancelled.</summary>
-	public partial class NoUserActions : IUserActions
+	/// <summary>
+	/// The user's input in the drawing on the console: each prompt is written to standard output and answered by the
+	/// next line of standard input: an object by its handle, a point as x,y,z, a frame as x1,y1,x2,y2 (an empty line,
+	/// the end of the input or an unreadable answer cancels).
+	/// </summary>
+	public partial class ConsoleUserActions : IUserActions
 	{
-		public virtual BoundingBox StartFrameCreation(string promptFirstCorner, string promptSecondCorner) => null;
-		public CadHandleCollection StartCrossingBoxSelection(string promptFirstPoint, string promptSecondPoint) => null;
-		public virtual Services.PickBoxSelectionResult StartPickBoxSelection(string prompt) => null;
+		private readonly ICadDocument _document;
+
+		public ConsoleUserActions(ICadDocument document)
+		{
+			_document = document;
+		}
+
+		public BoundingBox StartFrameCreation(string promptFirstCorner, string promptSecondCorner)
+		{
+			var zahlen = Read($"{promptFirstCorner} {promptSecondCorner}", "x1,y1,x2,y2", 4);
+			return zahlen == null ? null : new BoundingBox(new Teigha.Geometry.Point3d(zahlen[0], zahlen[1], 0), new Teigha.Geometry.Point3d(zahlen[2], zahlen[3], 0));
+		}
+
+		/// <summary>The objects the frame touches.</summary>
+		public CadHandleCollection StartCrossingBoxSelection(string promptFirstPoint, string promptSecondPoint)
+		{
+			var rahmen = StartFrameCreation(promptFirstPoint, promptSecondPoint);
+			if (rahmen == null) return null;
+			return _document.CreateHandleCollection(_document.Drawing.CadObjects.Where(o => o.GetBoundingBox() is BoundingBox b
+				&& b.Min.X <= rahmen.Max.X && b.Max.X >= rahmen.Min.X && b.Min.Y <= rahmen.Max.Y && b.Max.Y >= rahmen.Min.Y).Select(o => o.Handle.Value).ToArray());
+		}
+
+		public Services.PickBoxSelectionResult StartPickBoxSelection(string prompt)
+		{
+			var handle = ReadLine(prompt, "Handle");
+			return string.IsNullOrEmpty(handle) ? null : new Services.PickBoxSelectionResult { SelectionHandle = handle, SelectedObject = _document.Drawing.CadObjects.TryGetCadObject(handle) };
+		}
+
+		/// <summary>Writes the prompt with the form of the answer and reads the answer (null when the input ends).</summary>
+		private static string ReadLine(string prompt, string form)
+		{
+			Console.Out.WriteLine($"{prompt} ({form})");
+			return Console.In.ReadLine()?.Trim();
+		}
+
+		/// <summary>The given count of numbers, separated by commas; null when cancelled or not readable.</summary>
+		private static double[] Read(string prompt, string form, int count)
+		{
+			var teile = (ReadLine(prompt, form) ?? string.Empty).Split(',');
+			var zahlen = new double[count];
+			for (var i = 0; i < count; i++)
+			{
+				if (teile.Length != count || !double.TryParse(teile[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out zahlen[i]))
+				{
+					return null;
+				}
+			}
+			return zahlen;
+		}
 	}
 
 }

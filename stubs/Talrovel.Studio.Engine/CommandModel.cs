@@ -73,10 +73,14 @@ namespace Talrovel.Studio.Engine.CommandModel
 		{
 		}
 
+		/// <summary>Whether the user refused the input of the last run (GetUserInput returned false).</summary>
+		public bool InputCancelled { get; private set; }
+
 		/// <summary>Asks for the input, runs the command and shows its results; a refused input ends the command.</summary>
 		public virtual void Execute()
 		{
-			if (!GetUserInput())
+			InputCancelled = !GetUserInput();
+			if (InputCancelled)
 			{
 				return;
 			}
@@ -156,6 +160,12 @@ namespace Talrovel.Studio.Engine.CommandModel
 		}
 
 		public Task ActiveTask { get; set; }
+
+		/// <summary>
+		/// Set by the host: waits until what a command left running (its async methods, the active task) has ended and
+		/// returns what it threw.
+		/// </summary>
+		public Func<Task, Exception> AwaitCommand { get; set; }
 
 		public event EventHandler<CommandReportEventArgs> Report;
 
@@ -263,7 +273,17 @@ namespace Talrovel.Studio.Engine.CommandModel
 				}
 				command.OnStartingCommand();
 				command.Execute(command.Arguments);
+				var error = wasRunning ? null : AwaitCommand?.Invoke(ActiveTask);
+				if (error != null)
+				{
+					System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
+				}
 				ActiveTask?.Wait();
+				if (command.InputCancelled)
+				{
+					OnReport($"Befehl {name} abgebrochen.");
+					return false;
+				}
 				OnReport($"Befehl {name} ausgeführt.");
 				return true;
 			}

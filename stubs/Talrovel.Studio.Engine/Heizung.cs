@@ -46,3 +46,12 @@ namespace Talrovel.Studio
 		public T Get<T>() => _objects.TryGetValue(typeof(T), out var value) ? (T)value : default(T);
 	}
 }
+
+namespace Talrovel.Studio.Engine.Properties
+{
+	/// <summary>A value kept with the project (the start has one project: the value is kept as long as the host runs).</summary>
+	public partial class ProjectProperty<T> : IProjectProperty<T>
+	{
+		public T Value { get; set; }
+	}
+}

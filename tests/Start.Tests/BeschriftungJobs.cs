@@ -53,7 +53,7 @@ namespace Talrovel.Studio.Tests
 			var fileName = Path.Combine(_folder, "zeichnung.xml");
 			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\">" + Netz + "</Drawing>");
 			var document = (IDwgDocument)_host.ProjectServices.OpenDocument(fileName);
-			document.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerk = AbwasserGewerk.Gewerk;
+			_host.Run(new StringReader("Gewerk Abwasser\n"));
 			return document;
 		}
 
@@ -82,54 +82,28 @@ namespace Talrovel.Studio.Tests
 			Assert.Matches(@"^TS \d+$", provider.GetBeschriftungsText(rohr, "Teilstreckennummer", "TS {0}"));
 			Assert.Contains(provider.GetAvailableBeschriftungsMerkmale(rohr), v => v.Description == "Anzahl WCs");
 		}
-			/// <summary>What the user picks and gives in the drawing, in order.</summary>
-		private class Eingaben : NoUserActions
-		{
-			public IDrawing Zeichnung;
-			public readonly Queue<string> Objekte = new Queue<string>();
-			public readonly Queue<Point3d> Punkte = new Queue<Point3d>();
-			public readonly Queue<BoundingBox> Rahmen = new Queue<BoundingBox>();
-
-			public override PickBoxSelectionResult StartPickBoxSelection(string prompt)
-			{
-				if (Objekte.Count == 0) return null;
-				var handle = Objekte.Dequeue();
-				return new PickBoxSelectionResult { SelectionHandle = handle, SelectedObject = Zeichnung.CadObjects.TryGetCadObject(handle) };
-			}
-
-			public override Point3d? StartPointInput(string prompt) => Punkte.Count == 0 ? (Point3d?)null : Punkte.Dequeue();
-
-			public override BoundingBox StartFrameCreation(string promptFirstCorner, string promptSecondCorner) => Rahmen.Count == 0 ? null : Rahmen.Dequeue();
-		}
-
-		/// <summary>Opens the drawing with a label above pipe 2; the user's input comes from the returned queues.</summary>
-		private (IDrawing zeichnung, Eingaben eingaben, BeschriftungsEntity beschriftung) ÖffneMitBeschriftung()
+		/// <summary>Opens the drawing with a label above pipe 2.</summary>
+		private (IDrawing zeichnung, BeschriftungsEntity beschriftung) ÖffneMitBeschriftung()
 		{
 			var document = Öffne();
 			var zeichnung = document.CadDocument.Drawing;
-			var eingaben = new Eingaben { Zeichnung = zeichnung };
-			((CadDocument)document.CadDocument).UserActions = eingaben;
 			var rohr = (IBeschriftbareEntity)zeichnung.GetEntityRepository().GetEntity("2");
 			rohr.Beschriftung.Settings = new BeschriftungsSetting { TextStyle = BeschriftungsTextStyles.Normal, TextOrientation = TextOrientation.Horizontal };
 			new BeschriftungsSymbol(new Point3d(1, 1, 0), new Point3d(1, 0, 0), rohr, rohr.Beschriftung.Settings, "DN 100").AddToDrawing(zeichnung);
-			return (zeichnung, eingaben, zeichnung.GetEntityRepository().GetEntities<BeschriftungsEntity>().Single());
+			return (zeichnung, zeichnung.GetEntityRepository().GetEntities<BeschriftungsEntity>().Single());
 		}
 
 		[Fact]
 		public void LabelsAreMovedAndAllDeletedAsTypedAtTheStart()
 		{
-			var (zeichnung, eingaben, beschriftung) = ÖffneMitBeschriftung();
+			var (zeichnung, beschriftung) = ÖffneMitBeschriftung();
 			var alt = ((CadBlockReference)beschriftung.GetCadObject()).Position;
 
 			// only labels are moved: the pipe is refused
-			eingaben.Objekte.Enqueue("2");
-			_host.Run(new StringReader("MoveLabelling\n"));
+			_host.Run(new StringReader("MoveLabelling\n2\n"));
 			Assert.Contains("Dieser Befehl darf nur auf Beschriftungen angewendet werden.", _console.ToString());
 
-			eingaben.Objekte.Enqueue(beschriftung.Handle);
-			eingaben.Punkte.Enqueue(new Point3d(0, 0, 0));
-			eingaben.Punkte.Enqueue(new Point3d(1, 2, 0));
-			_host.Run(new StringReader("MoveLabelling\n"));
+			_host.Run(new StringReader($"MoveLabelling\n{beschriftung.Handle}\n0,0,0\n1,2,0\n"));
 
 			var verschoben = zeichnung.GetEntityRepository().GetEntities<BeschriftungsEntity>().Single();
 			Assert.NotEqual(beschriftung.Handle, verschoben.Handle);
@@ -145,30 +119,24 @@ namespace Talrovel.Studio.Tests
 		[Fact]
 		public void HiddenCommandsPlaceALabelAtTheFreeSpotAndShowBoundingBoxAndLine()
 		{
-			var (zeichnung, eingaben, beschriftung) = ÖffneMitBeschriftung();
+			var (zeichnung, beschriftung) = ÖffneMitBeschriftung();
 
 			// OptiPos: the label goes to the free spot of the search region nearest the origin
-			eingaben.Objekte.Enqueue(beschriftung.Handle);
-			eingaben.Rahmen.Enqueue(new BoundingBox(new Point3d(5, 15, 0), new Point3d(9, 19, 0)));
-			_host.Run(new StringReader("OptiPos\n"));
+			_host.Run(new StringReader($"OptiPos\n{beschriftung.Handle}\n5,15,9,19\n"));
 			var box = beschriftung.GetCadObject().GetBoundingBox();
 			Assert.Equal(5, box.BottomLeft.X, 3);
 			Assert.Equal(15, box.BottomLeft.Y, 3);
 
 			// a region smaller than the label has no position
-			eingaben.Objekte.Enqueue(beschriftung.Handle);
-			eingaben.Rahmen.Enqueue(new BoundingBox(new Point3d(0, 0, 0), new Point3d(0.01, 0.01, 0)));
-			_host.Run(new StringReader("OptiPos\n"));
+			_host.Run(new StringReader($"OptiPos\n{beschriftung.Handle}\n0,0,0.01,0.01\n"));
 			Assert.Contains("Keine optimale Position gefunden", _console.ToString());
 
-			eingaben.Objekte.Enqueue("2");
-			_host.Run(new StringReader("ShowBoundingBox\n"));
+			_host.Run(new StringReader("ShowBoundingBox\n2\n"));
 			var rahmen = zeichnung.CadObjects.OfType<CadPolyLine>().Single(p => p.LayerID == zeichnung.Layers.GetTemporaryLayer().Name);
 			Assert.Equal(new Point3d(0, 0, 0), rahmen.GetBoundingBox().BottomLeft);
 			Assert.Equal(new Point3d(3, 0, 0), rahmen.GetBoundingBox().TopRight);
 
-			eingaben.Objekte.Enqueue("2");
-			_host.Run(new StringReader("ShowBoundingLine\n"));
+			_host.Run(new StringReader("ShowBoundingLine\n2\n"));
 			Assert.Contains(zeichnung.GetEntityRepository().GetEntity("2").Markers, m => m is BoundingLine2dMarkerEntity);
 		}
 
@@ -231,12 +199,6 @@ namespace Talrovel.Studio.Tests
 			Assert.Matches(@"^TS \d+$", zeichnung.GetEntityRepository().GetEntities<BeschriftungsEntity>().Single().BeschriftungsText);
 		}
 
-		/// <summary>The user types this name into the input box.</summary>
-		private class Eingabe : Talrovel.Common.UiServices.StandardDialogs.IInputBoxDialog
-		{
-			public string GetString(string caption, string text, string defaultValue, string description) => "Kopie";
-		}
-
 		/// <summary>The dialog's OK button.</summary>
 		private static void Ok(Talrovel.Common.ViewModels.TalrovelDialogViewModel viewModel) =>
 			viewModel.GetType().GetMethod("Ok", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(viewModel, null);
@@ -247,13 +209,14 @@ namespace Talrovel.Studio.Tests
 			var document = Öffne();
 			var datei = Path.Combine(_folder, "Projekt" + BeschriftungsVorlage.FileExtension);
 			new BeschriftungsVorlageDataSet().WriteXml(datei);
-			_host.UnityContainer.RegisterInstance<Talrovel.Common.UiServices.StandardDialogs.IInputBoxDialog>(new Eingabe());
 			var gewerk = document.GetGewerkContainer(AbwasserGewerk.Gewerk);
 			var selector = gewerk.Resolve<IBeschriftungsVorlagenSelectorViewModel>();
 			selector.ResetVorlagen();
 
 			var manager = gewerk.Resolve<Talrovel.Common.UiServices.ViewModels.IDialogViewer<BeschriftungsVorlagenManagerViewModel>>().ViewModel;
 			Assert.Equal(datei, manager.ActivePage.SelectedVorlage.FileName);
+			// the name of the copy is typed into the input box
+			Console.SetIn(new StringReader("Kopie\n"));
 			manager.CreateNewVorlageFromCopyCommand.Execute(null);
 
 			var kopie = Path.Combine(_folder, "Kopie" + BeschriftungsVorlage.FileExtension);
@@ -325,19 +288,16 @@ namespace Talrovel.Studio.Tests
 		public void TheAnalysisLegendIsReplacedByANewOneAndUpdatedWhenTheRuleIsShown()
 		{
 			var document = Öffne();
-			var eingaben = new Eingaben { Zeichnung = document.CadDocument.Drawing };
-			((CadDocument)document.CadDocument).UserActions = eingaben;
-			_host.UnityContainer.Resolve<Talrovel.Studio.Engine.Perspectives.IPerspectiveController>().ActivatePerspective("AnalysierenPerspective");
+			_host.Run(new StringReader("Panel Analysieren\n"));
+			// the kernel stand-in's rule repositories hold no rules: the panel is given the rules it shows
 			var analyse = document.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerkViewModel.Panels.OfType<AnalysePanelViewModel>().Single().AnalyseViewModel;
 			string[] Legendentexte() => document.CadDocument.CadObjects.OfType<CadBlockReference>()
 				.Select(b => string.Join("|", b.ReferencedBlock.GraphicObjects.OfType<CadText>().Select(t => t.Text).OrderBy(t => t))).Where(t => t.Contains("m/s")).ToArray();
 
 			analyse.SelectedRule = new Regel("Fließgeschwindigkeit");
-			eingaben.Rahmen.Enqueue(new BoundingBox(new Point3d(10, 10, 0), new Point3d(14, 13, 0)));
-			_host.Run(new StringReader("CreateAnalysisLegend\n"));
+			_host.Run(new StringReader("CreateAnalysisLegend\n10,10,14,13\n"));
 			analyse.SelectedRule = new Regel("Füllungsgrad");
-			eingaben.Rahmen.Enqueue(new BoundingBox(new Point3d(20, 10, 0), new Point3d(24, 13, 0)));
-			_host.Run(new StringReader("CreateAnalysisLegend\n"));
+			_host.Run(new StringReader("CreateAnalysisLegend\n20,10,24,13\n"));
 
 			Assert.Equal(new[] { "< 1 m/s|Füllungsgrad" }, Legendentexte());
 

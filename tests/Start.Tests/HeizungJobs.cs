@@ -67,7 +67,7 @@ namespace Talrovel.Studio.Tests
 			_zeichnung = (IDwgDocument)_host.OpenDrawing(fileName);
 			Assert.True(_zeichnung != null, _output.ToString());
 			// The trade the user chose on the toolbar.
-			_zeichnung.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerk = HeizungsGewerk.Gewerk;
+			_host.Run(new StringReader("Gewerk Heizung\n"));
 		}
 
 		private IUnityContainer HeizungsContainer => _zeichnung.GetGewerkContainer(HeizungsGewerk.Gewerk);
@@ -118,13 +118,6 @@ namespace Talrovel.Studio.Tests
 			Assert.Contains("Befehl RecalculateResults ist zur Zeit nicht verfügbar.", _output.ToString());
 		}
 
-		private class Auswahl : NoUserActions
-		{
-			public override CadHandleCollection StartMultipleSelection(string prompt) => Dokument.CreateHandleCollection(new[] { "A2", "A1" });
-
-			public ICadDocument Dokument { get; set; }
-		}
-
 		[Fact]
 		public void ShowdptsLogsThePressureLossOfThePickedSectionsAndSelectsThem()
 		{
@@ -136,11 +129,10 @@ namespace Talrovel.Studio.Tests
 				teilstrecken[i].AuslegungsFall.TeilstreckenDaten = new HeizungsTeilstreckenDaten { DruckVerlust = DruckVerlust.FromPa(100 * (i + 1)), Volumenstrom = Volumenstrom.FromM3ProH(0.25) };
 			}
 			var cadDocument = (CadDocument)_zeichnung.CadDocument;
-			cadDocument.UserActions = new Auswahl { Dokument = cadDocument };
 			var logDatei = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory, Environment.SpecialFolderOption.Create), "teilstreckendp.txt");
 			File.Delete(logDatei);
 
-			_host.RunCommand("Showdpts");
+			_host.Run(new StringReader("Showdpts\nA2 A1\n"));
 
 			Assert.Contains("Befehl Showdpts ausgeführt.", _output.ToString());
 			// Sections in numeric order ("9" before "10").
@@ -158,12 +150,12 @@ namespace Talrovel.Studio.Tests
 		{
 			// In the drawing perspective.
 			var perspektiven = _host.UnityContainer.Resolve<IPerspectiveController>();
-			Assert.True(perspektiven.ActivatePerspective("HeizungZeichnenPerspective"));
+			_host.Run(new StringReader("Panel Zeichnen\n"));
 			_host.RunCommand("DesignHeizungsReport");
 			Assert.Contains("Befehl DesignHeizungsReport ist zur Zeit nicht verfügbar.", _output.ToString());
 
 			// Switching to the calculation perspective calculates the result.
-			Assert.True(perspektiven.ActivatePerspective("HeizungBerechnenPerspective"));
+			_host.Run(new StringReader("Panel Berechnen\n"));
 			_host.RunCommand("DesignHeizungsReport");
 
 			var report = Assert.IsType<HeizungsReportModel>(_layoutManager.ReportModel);
@@ -238,7 +230,7 @@ namespace Talrovel.Studio.Tests
 		public void MassFlowToolViewShowsInTheCalculationPerspectiveWithTheHeatingOptions()
 		{
 			Assert.Contains(typeof(MassenstromToolView).GetCustomAttributes<ToolViewBehaviorAttribute>(), b => b.PerspectiveId == "HeizungBerechnenPerspective");
-			_host.UnityContainer.Resolve<IPerspectiveController>().ActivatePerspective("HeizungBerechnenPerspective");
+			_host.Run(new StringReader("Panel Berechnen\n"));
 			// The view's data context, as the view resolves it.
 			var viewModel = ServiceLocator.Resolve<MassenstromViewModelAdapter>();
 			Assert.Null(viewModel.HeizungsOptionen);
@@ -263,7 +255,7 @@ namespace Talrovel.Studio.Tests
 				+ "<Data Name=\"HeizflaechenTyp\" Value=\"Heizkoerper\" /><Data Name=\"Zugeordnet\" Value=\"true\" /><Data Name=\"Vorlauftemperatur\" Value=\"70\" /><Data Name=\"Spreizung\" Value=\"20\" />"
 				+ "<Data Name=\"Leistung\" Value=\"1200\" /><Data Name=\"HeizflaechenNummer\" Value=\"EG.1.03.2\" /></BlockReference></Drawing>");
 			var zeichnung = (IDwgDocument)_host.OpenDrawing(fileName);
-			zeichnung.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerk = HeizungsGewerk.Gewerk;
+			_host.Run(new StringReader("Gewerk Heizung\n"));
 
 			_host.RunCommand("RecalculateResults");
 
