@@ -78,7 +78,7 @@ namespace Talrovel.Studio.Tests
 			{
 				Assert.True(false, e.ToString());
 			}
-			_document.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerk = AbwasserGewerk.Gewerk;
+			Befehl("Gewerk Abwasser");
 		}
 
 		private void Befehl(string befehl) => _host.Run(new StringReader(befehl + "\n"));
@@ -192,14 +192,13 @@ namespace Talrovel.Studio.Tests
 			Öffne();
 			var quickfix = Gewerk.Resolve<UmgehungsleitungsQuickfix>();
 			quickfix.SetTargetFromObject(new FehlendeUmgehungsLeitungException(Fallleitung(), new DitaText("FehlendeUmgehungsLeitung")));
-			var perspektiven = _host.UnityContainer.Resolve<IPerspectiveController>();
-			Assert.True(perspektiven.ActivatePerspective("AbwasserZeichnenPerspective"));
+			Befehl("Panel Zeichnen");
 
 			quickfix.Execute(null);
 			Assert.Contains("Dieser Quickfix ist nur in der Berechnenperspektive möglich", _console.ToString());
 			Assert.Empty(Lüftungsleitungen());
 
-			Assert.True(perspektiven.ActivatePerspective("AbwasserBerechnenPerspective"));
+			Befehl("Panel Berechnen");
 			quickfix.Execute(null);
 
 			// From the stack 2 m above its outlet, beside it, down to the collector 1.5 m from the stack.
@@ -214,7 +213,7 @@ namespace Talrovel.Studio.Tests
 		public void AStackWithoutCollectorGetsNoBypassVent()
 		{
 			Öffne();
-			Assert.True(_host.UnityContainer.Resolve<IPerspectiveController>().ActivatePerspective("AbwasserBerechnenPerspective"));
+			Befehl("Panel Berechnen");
 			var quickfix = Gewerk.Resolve<UmgehungsleitungsQuickfix>();
 			quickfix.SetTargetFromObject(new AnschlussfreieZone100CmException(Fallleitung(mitSammelleitung: false), new DitaText("AnschlussfreieZone100Cm")));
 
@@ -251,7 +250,7 @@ namespace Talrovel.Studio.Tests
 			_host.UnityContainer.RegisterInstance<Talrovel.Common.Printing.UI.IPrintServiceUI>(layoutManager);
 			Öffne();
 			Befehl("RecalculateResults");
-			Assert.True(_host.UnityContainer.Resolve<IPerspectiveController>().ActivatePerspective("AbwasserBerechnenPerspective"));
+			Befehl("Panel Berechnen");
 			var vorschau = Path.Combine(Path.GetTempPath(), "WasteWaterReportModel.preview.txt");
 			File.Delete(vorschau);
 
@@ -280,7 +279,7 @@ namespace Talrovel.Studio.Tests
 		{
 			Öffne();
 
-			Assert.True(_host.UnityContainer.Resolve<IPerspectiveController>().ActivatePerspective("AbwasserBerechnenPerspective"));
+			Befehl("Panel Berechnen");
 			var views = typeof(UmgehungsleitungsQuickfix).Assembly.GetTypes()
 				.Where(t => t.GetCustomAttributes(typeof(Talrovel.Studio.UI.WPF.Views.ToolViewBehaviorAttribute), false)
 					.Cast<Talrovel.Studio.UI.WPF.Views.ToolViewBehaviorAttribute>().Any(a => a.PerspectiveId == "AbwasserBerechnenPerspective"))

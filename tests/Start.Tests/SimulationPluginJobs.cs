@@ -32,11 +32,7 @@ namespace Talrovel.Studio.Tests
 		}
 
 		/// <summary>The trade toolbar's "Simulieren" panel, picked as the user picks it.</summary>
-		private static void SimulierenPanel(IDwgDocument document)
-		{
-			var gewerk = document.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerkViewModel;
-			gewerk.ActivePanel = gewerk.Panels.Single(p => p.Id == "SimulierenPanel");
-		}
+		private void SimulierenPanel() => _host.Run(new StringReader("Panel Simulieren\n"));
 
 		[Fact]
 		public void TheSimulationCommandsWaitForASimulationPerspective()
@@ -55,7 +51,7 @@ namespace Talrovel.Studio.Tests
 		{
 			var document = Öffne();
 			Führe("RecalculateResults");
-			SimulierenPanel(document);
+			SimulierenPanel();
 			var datei = Path.Combine(_folder, "netz.dcs");
 
 			// The perspective's activation has turned the result into the simulation model.
@@ -81,7 +77,7 @@ namespace Talrovel.Studio.Tests
 		{
 			var document = Öffne();
 			Führe("RecalculateResults");
-			SimulierenPanel(document);
+			SimulierenPanel();
 
 			var output = Führe("SimulationFullFlushing", "SimulationStopFlushing", "SimulationGlobalValveAdjustment", "SimulationShowDiff",
 				"SimulationShowProjectStatistic", "EditSimulationProjectSettings");
@@ -100,7 +96,7 @@ namespace Talrovel.Studio.Tests
 			_host.UnityContainer.RegisterInstance<Talrovel.Material.Articles.Contract.Repositories.IManufacturerRepository>(new Hersteller());
 			var document = Öffne();
 			Führe("RecalculateResults");
-			SimulierenPanel(document);
+			SimulierenPanel();
 			var datei = Path.Combine(_folder, "netz.dcs");
 
 			// Without a heater or flushing system there is nothing to report.
@@ -123,7 +119,7 @@ namespace Talrovel.Studio.Tests
 				"Trinkwasser", Talrovel.Core.BauteilLibrary.Model.componentKind.NOT_SPECIFIED, typeof(Talrovel.Core.Hydraulic.Trinkwasser.Bauteile.KomplexeBauteile.Pwh.SpeicherTrinkwasserErwärmerMitZirkulation));
 			var document = Öffne("<BlockReference Handle=\"7\" Layer=\"KW\" Block=\"TWE\" Position=\"3,0,0\"><Data Name=\"SymbolId\" Value=\"TWE\" /><Data Name=\"Connection.A1\" Value=\"3,0,0\" /></BlockReference>");
 			Führe("RecalculateResults");
-			SimulierenPanel(document);
+			SimulierenPanel();
 
 			var output = Führe("SimulatePipeNetwork2");
 

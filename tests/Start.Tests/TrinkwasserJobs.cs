@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Microsoft.Practices.Unity;
-using Talrovel.Common.UiServices.StandardDialogs;
 using Talrovel.Core.Hydraulic.Trinkwasser.Contracts.Options.Nutzungseinheiten;
 using Talrovel.Core.Hydraulic.Trinkwasser.Zirkulation.Services.Physik.HydraulischerAbgleich;
 using Talrovel.Studio.Trinkwasser.ViewModels.Dialoge.Nutzungseinheiten;
@@ -56,8 +55,7 @@ namespace Talrovel.Studio.Tests
 			return _output.ToString();
 		}
 
-		private void BerechnenPerspektive() =>
-			_host.UnityContainer.Resolve<Talrovel.Studio.Engine.Perspectives.IPerspectiveController>().ActivatePerspective("TrinkwasserBerechnenPerspective");
+		private void BerechnenPerspektive() => Führe("Panel Berechnen");
 
 		[Fact]
 		public void EditPotableWaterOptionsOpensTheOptionsEditorAndStartPotableWaterDimensioningOptionsWizardRunsTheWizard()
@@ -106,16 +104,15 @@ namespace Talrovel.Studio.Tests
 		public void SetFirstSetStatAndSetThermSetTheBalancingDefaults()
 		{
 			Öffne(Kaltwasserleitung);
-			_host.UnityContainer.RegisterInstance<IInputBoxDialog>(new Eingabe("75"));
 
-			Führe("SetFirst", "SetStat", "SetTherm");
+			// Each input box takes the next typed line.
+			Führe("SetFirst", "75", "SetStat", "75", "SetTherm", "75");
 			Assert.Equal(0.75, HydraulischerAbgleichRegel.MaximalerDruckVerlustProVentilProzentualerAnteilVersuch1);
 			Assert.Equal(75, HydraulischerAbgleichRegel.DefaultMaximalerDruckverlustProVentilStatisch.InHPa, 6);
 			Assert.Equal(75, HydraulischerAbgleichRegel.DefaultMaximalerDruckverlustProVentilThermisch.InHPa, 6);
 
 			// An entry that is not a whole number leaves the defaults as they are.
-			_host.UnityContainer.RegisterInstance<IInputBoxDialog>(new Eingabe("viel"));
-			Führe("SetFirst", "SetStat", "SetTherm");
+			Führe("SetFirst", "viel", "SetStat", "viel", "SetTherm", "viel");
 			Assert.Equal(0.75, HydraulischerAbgleichRegel.MaximalerDruckVerlustProVentilProzentualerAnteilVersuch1);
 			Assert.Equal(75, HydraulischerAbgleichRegel.DefaultMaximalerDruckverlustProVentilStatisch.InHPa, 6);
 			Assert.Equal(75, HydraulischerAbgleichRegel.DefaultMaximalerDruckverlustProVentilThermisch.InHPa, 6);
@@ -158,13 +155,6 @@ namespace Talrovel.Studio.Tests
 		{
 			public object ReportModel { get; private set; }
 			public void VerwalteReportLayouts(object reportModel) => ReportModel = reportModel;
-		}
-
-		private class Eingabe : IInputBoxDialog
-		{
-			private readonly string _antwort;
-			public Eingabe(string antwort) => _antwort = antwort;
-			public string GetString(string caption, string text, string defaultValue, string description) => _antwort;
 		}
 
 		private class NeueNutzungseinheit : INutzungseinheitenDialog

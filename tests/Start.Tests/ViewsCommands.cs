@@ -48,6 +48,13 @@ namespace Talrovel.Studio.Tests
 
 			Assert.Same(gewerkController.AktivesGewerk, toolbar.SelectedGewerk);
 			Assert.Equal(gewerkController.VerfügbareGewerke.Count(), toolbar.AvailableGewerkeViewModels.Length);
+
+			// The toolbar's clicks as typed lines: an unknown name lists the names there are.
+			_host.Run(new StringReader("Gewerk Lüftung\nGewerk heizung\nPanel Berechnen\nRegel Keine\n"));
+			Assert.Contains("Gewerk \"Lüftung\" gibt es nicht; es gibt: Trinkwasser, Heizung, Abwasser, HeizUndKühlLast", _output.ToString());
+			Assert.Equal("Heizung", gewerkController.AktivesGewerk.Id);
+			Assert.Equal("HeizungBerechnenPerspective", _host.UnityContainer.Resolve<Talrovel.Studio.Engine.Perspectives.IPerspectiveController>().ActivePerspective.Id);
+			Assert.Contains("Regel \"Keine\" gibt es nicht; es gibt: ", _output.ToString());
 		}
 
 		[Fact]

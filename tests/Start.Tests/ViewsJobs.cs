@@ -140,9 +140,9 @@ namespace Talrovel.Studio.Tests
 
 			var teilstrecke = Controller(document).GetTeilstreckenAsync().Result.Single();
 			teilstrecke.Merkmale.FestgelegteNennweite = teilstrecke.Rohr.Nennweite;
-			_host.UnityContainer.RegisterInstance<Talrovel.Common.UiServices.MessageBox.IMessageBox>(new Bestätigung());
 
-			Assert.Contains("Befehl ClearNetwork ausgeführt.", Führe("ClearNetwork"));
+			// The question is answered "ok".
+			Assert.Contains("Befehl ClearNetwork ausgeführt.", Führe("ClearNetwork", "ok"));
 			Assert.Empty(meldungen.Messages);
 			// The sections are captured anew, without the fixed size.
 			Assert.Null(Controller(document).GetTeilstreckenAsync().Result.Single().Merkmale.FestgelegteNennweite);
@@ -249,15 +249,15 @@ namespace Talrovel.Studio.Tests
 			Console.SetOut(TextWriter.Synchronized(console));
 			try
 			{
-				Assert.Contains("Befehl ValidateVdi ausgeführt.", Führe("ValidateVdi", datei));
-				// The validation runs on a worker thread; its answer comes after the command.
-				for (var i = 0; i < 100 && !console.ToString().Contains("hat den Test"); i++) Thread.Sleep(100);
+				// The validation runs on a worker thread: the host waits for its answer before it reads on.
+				Führe("ValidateVdi", datei, "quit");
 			}
 			finally
 			{
 				Console.SetOut(previous);
 			}
 			Assert.Contains($"Der VDI-Datensatz '{datei}' hat den Test bestanden.", console.ToString());
+			Assert.Contains("Befehl ValidateVdi ausgeführt.", _output.ToString());
 		}
 
 		private class Ordner : IApplicationFolders
@@ -291,12 +291,6 @@ namespace Talrovel.Studio.Tests
 			public Manufacturer TryGetManufacturer(string herstellerId) => GetManufacturers().FirstOrDefault(m => m.Id == herstellerId);
 		}
 
-		private class Bestätigung : Talrovel.Common.UiServices.MessageBox.IMessageBox
-		{
-			public Talrovel.Common.UiServices.MessageBox.StudioMessageBoxResult Show(string messageBoxText, string caption, Talrovel.Common.UiServices.MessageBox.StudioMessageBoxButton button,
-				Talrovel.Common.UiServices.MessageBox.StudioMessageBoxImage icon, Talrovel.Common.UiServices.MessageBox.StudioMessageBoxResult defaultResult)
-				=> Talrovel.Common.UiServices.MessageBox.StudioMessageBoxResult.OK;
-		}
 
 		private class Auswahl : ISelectionDialog
 		{

@@ -120,7 +120,7 @@ namespace Talrovel.Studio.Tests
 				typeof(Talrovel.Studio.Hydraulic.Views.Commands.LockDimensionsCommand).Assembly.GetType("Talrovel.Studio.Hydraulic.Views.Quickfixes.BauteilProduktZuweisenQuickfix", true));
 			quickFix.SetTargetFromObject(new Talrovel.Core.PipeNetwork.Model.Bauteile.Exceptions.UngültigesBauteilProduktException(new[] { bauteil }, new DitaText("Fehler")));
 
-			_host.UnityContainer.Resolve<IPerspectiveController>().ActivatePerspective("TrinkwasserZeichnenPerspective");
+			_host.Run(new StringReader("Panel Zeichnen\n"));
 
 			// The product dialog (WPF) is not there: nothing is chosen, the product stays.
 			quickFix.Execute(null);
