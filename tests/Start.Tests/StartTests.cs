@@ -60,5 +60,40 @@ namespace Talrovel.Studio.Tests
 			Assert.Contains("Unbekannter Befehl: \"GibtEsNicht\"", _output.ToString());
 			Assert.DoesNotContain("GibtEsAuchNicht", _output.ToString());
 		}
+
+		[Fact]
+		public void AFailedCaptureIsPrintedWithTheErrorsOfItsObjects()
+		{
+			_host.OpenDrawing(WriteDrawing("<Drawing Type=\"Grundriss\"><Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" Berechnungsrelevant=\"true\" />" +
+				"<Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"5,0,0\" /></Drawing>"));
+
+			_host.Run(new StringReader("RecalculateResults\n"));
+
+			Assert.Contains("Meldung Error: ZeichnungKonnteNichtErfasstWerden (Eine Grundrisszeichnung muss mindestens einen Etagenrahmen haben", _output.ToString());
+		}
+
+		/// <summary>An asynchronous command as the plug-ins write them (async void): it goes on after a worker thread, then fails.</summary>
+		[Talrovel.Studio.Engine.CommandModel.CommandRegistration("AsyncFehler")]
+		public class AsyncFehlerCommand : Talrovel.Studio.Engine.CommandModel.StudioCommand
+		{
+			public override async void ExecuteNonInteractive()
+			{
+				await System.Threading.Tasks.Task.Run(() => System.Threading.Thread.Sleep(100));
+				throw new InvalidOperationException("nach dem Warten");
+			}
+		}
+
+		[Fact]
+		public void AnAsyncCommandEndsBeforeTheNextLineIsReadAndItsErrorIsItsOnlyReport()
+		{
+			((Talrovel.Studio.Engine.CommandModel.CommandInterpreter)_host.CommandInterpreter).RegisterCommands(typeof(StartTests).Assembly);
+
+			_host.Run(new StringReader("AsyncFehler\nGibtEsNicht\n"));
+
+			var text = _output.ToString();
+			Assert.Contains("Befehl AsyncFehler abgebrochen: InvalidOperationException: nach dem Warten", text);
+			Assert.DoesNotContain("Befehl AsyncFehler ausgeführt.", text);
+			Assert.True(text.IndexOf("AsyncFehler abgebrochen") < text.IndexOf("Unbekannter Befehl"), text);
+		}
 	}
 }
