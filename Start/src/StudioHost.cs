@@ -257,16 +257,13 @@ namespace Talrovel.Studio
 			_output.WriteLine($"{was}: {nameOf(item)}");
 		}
 
-		/// <summary>Writes the messages added to the open drawing's message list and to its trades' since the last call.</summary>
+		/// <summary>Writes the messages added to the host's message list, the open drawing's and its trades' since the last call.</summary>
 		private void WriteNewMessages()
 		{
 			var container = ActiveDocumentEventAggregator.ActiveDocument?.UnityContainer;
-			if (container == null)
-			{
-				return;
-			}
 			// The trades' containers are registered in the drawing's by the trade's id.
-			foreach (var messages in new[] { container }.Concat(container.ResolveAll<IUnityContainer>()).Select(c => c.Resolve<IMessageCollection>()).Distinct())
+			var containers = container == null ? new[] { UnityContainer } : new[] { UnityContainer, container }.Concat(container.ResolveAll<IUnityContainer>());
+			foreach (var messages in containers.Select(c => c.Resolve<IMessageCollection>()).Distinct())
 			{
 				foreach (var message in messages.Messages.Where(_written.Add))
 				{

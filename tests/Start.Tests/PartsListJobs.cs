@@ -115,6 +115,19 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
+		public void PrintPartsList_asks_to_save_the_drawings_unsaved_list()
+		{
+			Öffne("<Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" Berechnungsrelevant=\"true\" /><Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"3,0,0\" />");
+
+			var ausgabe = Führe("RecalculateResults", "PrintPartsList", "j");
+
+			// Answered "j": the drawing's list is made and the parts list printed.
+			Assert.Contains("Zeichnung jetzt speichern?", ausgabe);
+			Assert.Contains("Material berechnen...", ausgabe);
+			Assert.Contains("Befehl PrintPartsList ausgeführt.", ausgabe);
+		}
+
+		[Fact]
 		public void Each_trade_of_the_drawing_gets_its_parts_list_generators_and_updater()
 		{
 			Öffne(Zeichnung);
@@ -178,12 +191,14 @@ namespace Talrovel.Studio.Tests
 		{
 			Öffne(Zeichnung);
 			var preise = Path.Combine(_folder, "preise.001");
-			File.WriteAllLines(preise, new[] { "V;050;Geb Preise", "P;A;ROHR;1;12345" });
+			File.WriteAllLines(preise, new[] { "V;050;Geb Preise", "P;A;ROHR;1;12345", "P;A;VENTIL;1;teuer" });
 
 			var ausgabe = Führe("UpdateDatanormPrices", preise, "1");
 
 			Assert.Contains("1: ", ausgabe);
 			Assert.Contains("1 Preise des Herstellers Geb GmbH erfolgreich aktualisiert.", ausgabe);
+			// The faulty line is reported in the drawing's message list, which the start prints.
+			Assert.Contains("Meldung Error: Fehler in Zeile 2: ", ausgabe);
 			using (var datanorm = new Talrovel.Core.Datanorm.Model.DatanormRepository(Path.Combine(_programData, "Hersteller", "Hersteller.db")))
 			{
 				Assert.Equal(123.45m, datanorm.TryGetArtikel(new DatanormLink("geb", "ROHR")).Preis);
