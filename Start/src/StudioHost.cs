@@ -253,8 +253,24 @@ namespace Talrovel.Studio
 				_output.WriteLine($"{was} \"{name}\" gibt es nicht; es gibt: {string.Join(", ", items.Select(nameOf))}");
 				return;
 			}
-			select(item);
-			_output.WriteLine($"{was}: {nameOf(item)}");
+			// As a command: what the click starts (the perspective's calculation) ends before the next line; an error is reported.
+			var previousContext = System.Threading.SynchronizationContext.Current;
+			var context = new CommandSynchronizationContext();
+			System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+			try
+			{
+				select(item);
+				var error = context.Wait(null);
+				_output.WriteLine(error == null ? $"{was}: {nameOf(item)}" : $"{was} {nameOf(item)}: {Describe(error)}");
+			}
+			catch (Exception e)
+			{
+				_output.WriteLine($"{was} {nameOf(item)}: {Describe(e)}");
+			}
+			finally
+			{
+				System.Threading.SynchronizationContext.SetSynchronizationContext(previousContext);
+			}
 		}
 
 		/// <summary>Writes the messages added to the host's message list, the open drawing's and its trades' since the last call.</summary>

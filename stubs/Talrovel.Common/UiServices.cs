@@ -41,9 +41,6 @@ namespace Talrovel.Common.UiServices.MessageBox
 	{
 		StudioMessageBoxResult Show(string messageBoxText, string caption = "Hinweis", StudioMessageBoxButton button = StudioMessageBoxButton.OK,
 			StudioMessageBoxImage icon = StudioMessageBoxImage.Information, StudioMessageBoxResult defaultResult = StudioMessageBoxResult.Cancel);
-
-		/// <summary>A question answered yes, no or cancel (the parts-list commands' "Zeichnung jetzt speichern?").</summary>
-		StudioMessageBoxResult Show(string messageBoxText);
 	}
 
 	/// <summary>
@@ -69,8 +66,6 @@ namespace Talrovel.Common.UiServices.MessageBox
 			var line = Console.In.ReadLine()?.Trim();
 			return answers.Where(a => a.Item1.Equals(line, StringComparison.OrdinalIgnoreCase)).Select(a => a.Item2).DefaultIfEmpty(defaultResult).First();
 		}
-
-		public StudioMessageBoxResult Show(string messageBoxText) => Show(messageBoxText, "Frage", StudioMessageBoxButton.YesNoCancel, StudioMessageBoxImage.Question);
 	}
 }
 

@@ -61,7 +61,7 @@ namespace Talrovel.Studio.Partslist.Commands
 
                 var actionType = StücklistenUpdateLogic.UpdateDokumentStückliste(stücklistenCalculated, modified, stücklistenExist);
 
-                var interpreter = new StücklistenActionInterpreter(msg => MapDialogResult(_messageBox.Show(msg)), () => CreateTask(_partsListUpdater.Calculate), () => CreateTask(_partsListUpdater.Save));
+                var interpreter = new StücklistenActionInterpreter(msg => MapDialogResult(_messageBox.Show(msg, "Frage", StudioMessageBoxButton.YesNoCancel, StudioMessageBoxImage.Question)), () => CreateTask(_partsListUpdater.Calculate), () => CreateTask(_partsListUpdater.Save));
                 var result = interpreter.Ask(actionType);
                 if (result == StücklistenActionInterpreter.Result.Cancel)
                 {
