@@ -201,33 +201,20 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
-		public void CreateAnalysisLegendDrawsTheLegendOfTheSelectedRuleInThePickedFrame()
+		public void CreateAnalysisLegendDrawsTheLegendOfTheTradesRuleForTheCalculatedSectionsInThePickedFrame()
 		{
-			var document = Öffne();
-			Führe("Panel Analysieren");
-			// the kernel stand-in's rule repositories hold no rules: the panel is given the rule it shows
-			var toolbar = document.UnityContainer.Resolve<Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar.HaustechnikToolBarViewModel2>();
-			toolbar.SelectedGewerkViewModel.Panels.OfType<Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar.AnalysePanelViewModel>().Single().AnalyseViewModel.SelectedRule = new Regel();
-			var vorher = document.CadDocument.CadObjects.Count();
+			var document = Öffne(Kaltwasserleitung + "<Line Handle=\"2\" Layer=\"KW\" Start=\"3,0,0\" End=\"3,0.5,0\" />");
+			Führe("RecalculateResults");
 
-			Assert.Contains("Befehl CreateAnalysisLegend ausgeführt.", Führe("CreateAnalysisLegend", "10,10,14,13"));
-			Assert.True(document.CadDocument.CadObjects.Count() > vorher);
+			// The rule the user picks in the analysis panel: the one of the trade's rule repository; then the frame.
+			Assert.Contains("Befehl CreateAnalysisLegend ausgeführt.", Führe("Panel Analysieren", "Regel Teilstreckenlänge", "CreateAnalysisLegend", "10,10,14,13"));
 			Assert.True(document.UnityContainer.Resolve<ILegendenService>().LegendeExists<Talrovel.Beschriftung.Shared.Model.AnalyseLegendeEntity>());
-		}
-
-		/// <summary>An analysis rule of the kernel with two result classes.</summary>
-		private class Regel : Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse.IAnalyseRule
-		{
-			public string Name => "Fließgeschwindigkeit";
-			public bool CanExecute => true;
-			public Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse.AnalyseErgebnis Execute() => new Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse.AnalyseErgebnis
-			{
-				Items = new[]
-				{
-					new Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse.AnalyseErgebnisItem { Name = "< 1 m/s", Color = System.Drawing.Color.Green },
-					new Talrovel.Core.Hydraulic.Services.NetzwerkAnalyse.AnalyseErgebnisItem { Name = ">= 1 m/s", Color = System.Drawing.Color.Red },
-				},
-			};
+			// The sections of the 3 m and the 0.5 m pipe fall in two length classes.
+			var texte = document.CadDocument.CadObjects.OfType<Talrovel.Core.CadApi.GraphicPrimitives.CadBlockReference>()
+				.SelectMany(b => b.ReferencedBlock.GraphicObjects.OfType<Talrovel.Core.CadApi.GraphicPrimitives.CadText>()).Select(t => t.Text).ToArray();
+			Assert.Contains("Teilstreckenlänge", texte);
+			Assert.Contains("< 1 m: 1", texte);
+			Assert.Contains("1 m bis < 5 m: 1", texte);
 		}
 
 		[Fact]
