@@ -1,6 +1,6 @@
 // Stand-in for the maker's hydraulic kernel Talrovel.Core.Hydraulic (heating kernel, as the console calculation tools
 // (022) call it): the kernel, its result, the options controller over the trade's options. The kernel builds the section model of the loaded network and a result holding its sections (see
-// ConsolenTools.cs); it sizes nothing.
+// ConsolenTools.cs); it sizes nothing (its sections' heating data say no flow and no pressure loss).
 using System;
 using System.Collections.Generic;
 using Talrovel.Core.Hydraulic.Heizung.Model;
@@ -24,6 +24,12 @@ namespace Talrovel.Core.Hydraulic.Heizung.Kernel
 	{
 		public HeizungsAuslegungsErgebnis(TeilstreckenModell teilstreckenModell) : base(teilstreckenModell)
 		{
+			// The stand-in sizes nothing: each section has the heating data of no flow and no pressure loss.
+			foreach (var teilstrecke in Teilstrecken)
+			{
+				teilstrecke.AuslegungsFall.TeilstreckenDaten = teilstrecke.AuslegungsFall.TeilstreckenDaten
+					?? new Talrovel.Core.Hydraulic.Heizung.Ergebnisse.HeizungsTeilstreckenDaten { Volumenstrom = Talrovel.Common.Domaintypes.Hydraulik.Volumenstrom.Zero, DruckVerlust = Talrovel.Common.Domaintypes.Thermodynamik.DruckVerlust.Zero };
+			}
 		}
 	}
 
