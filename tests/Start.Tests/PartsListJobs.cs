@@ -125,15 +125,20 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
-		public void PrintPartsList_asks_to_save_the_drawings_unsaved_list()
+		public void PrintPartsList_asks_to_save_the_drawing_and_the_save_writes_the_list_of_the_calculated_network()
 		{
-			Öffne("<Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" Berechnungsrelevant=\"true\" /><Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"3,0,0\" />");
+			// A cold-water pipe with a tap at its end, drawn and calculated.
+			var zeichnung = Öffne("<Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" Berechnungsrelevant=\"true\" /><Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"3,0,0\" />"
+				+ "<BlockReference Handle=\"2\" Layer=\"KW\" Block=\"TW_ZAPF\" Position=\"3,0,0\"><Data Name=\"SymbolId\" Value=\"TW_ZAPF\" /><Data Name=\"Connection.A1\" Value=\"3,0,0\" /></BlockReference>");
 
 			var ausgabe = Führe("RecalculateResults", "PrintPartsList", "j");
 
-			// Answered "j": the drawing's list is made and the parts list printed.
+			// Answered "j": the drawing is saved, which writes the trade's list; the parts list is made from it and printed.
 			Assert.Contains("Zeichnung jetzt speichern?", ausgabe);
-			Assert.Contains("Material berechnen...", ausgabe);
+			var liste = StücklistenPersistor.Load(zeichnung + ".Trinkwasser.stl");
+			Assert.Equal(new[] { ("PipeSegment", 3.0, "Meter", "1"), ("TW_ZAPF", 1.0, "Stück", "2") },
+				liste.Select(s => (s.TryGetProperty("Symbol"), s.Menge, s.MengenEinheit, s.CadHandles.Single())));
+			Assert.Equal(2, StücklistenPersistor.Load(Path.Combine(_folder, "Projektstückliste.stl")).Count());
 			Assert.Contains("Befehl PrintPartsList ausgeführt.", ausgabe);
 		}
 
