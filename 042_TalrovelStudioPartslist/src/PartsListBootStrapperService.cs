@@ -1,17 +1,15 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using Microsoft.Practices.Unity;
 using Talrovel.Common.Services.Contracts.Configuration;
 using Talrovel.Core.Datanorm.Contracts;
 using Talrovel.Core.Datanorm.Model;
-using Talrovel.Core.Hydraulic.Services.GewerkModel;
 using Talrovel.Core.Partslist.Generator;
 using Talrovel.Studio.Engine.CommandModel;
 using Talrovel.Studio.Engine.DocumentModel;
 using Talrovel.Studio.Engine.Events.Document;
 using Talrovel.Studio.Hydraulic.Shared.Contracts;
-using Talrovel.Studio.Hydraulic.Shared.Extensions;
+using Talrovel.Studio.Hydraulic.Shared.Services;
 using Talrovel.Studio.Partslist.Glue;
 
 namespace Talrovel.Studio.Partslist
@@ -56,13 +54,11 @@ namespace Talrovel.Studio.Partslist
 
         private static void SpeichereStückliste(IUnityContainer gewerkUnityContainer)
         {
-            var berechnungsController = gewerkUnityContainer.Resolve<IBerechnungsController>();
-            if (berechnungsController.AuslegungsStatus != AuslegungsStatus.Berechnet) return;
+            if (gewerkUnityContainer.Resolve<IBerechnungsController>().AuslegungsStatus != AuslegungsStatus.Berechnet) return;
 
-            var document = gewerkUnityContainer.Resolve<IDocument>();
-            var gewerk = gewerkUnityContainer.ResolveAll<IGewerk>().First(g => document.TryGetGewerkContainer(g) == gewerkUnityContainer);
+            var erfassungsController = gewerkUnityContainer.Resolve<INetzwerkErfassungsController>();
             GewerkStücklistenGenerator.SpeichereStückliste(gewerkUnityContainer.ResolveAll<IGewerkStücklistenGenerator>(),
-                berechnungsController.TryGetZuletztBerechnetesAuslegungsErgebnis().Teilstrecken, gewerk.Id, document.FileName);
+                erfassungsController.TryGetZuletztErfasstesNetzwerk().Bauteile, erfassungsController.Gewerk.Id, gewerkUnityContainer.Resolve<IDocument>().FileName);
         }
     }
 }

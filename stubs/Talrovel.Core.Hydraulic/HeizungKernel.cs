@@ -249,9 +249,6 @@ namespace Talrovel.Core.Hydraulic.Heizung.Bauteile.Verbraucher.Heizflächen
 			get => (HeizflächenMerkmale)base.Merkmale;
 			set => base.Merkmale = value;
 		}
-
-		/// <summary>The product the heating surface was designed with.</summary>
-		public DatanormLink AusgelegterArtikel { get; set; }
 	}
 
 	/// <summary>A radiator with a thermostatic valve insert.</summary>

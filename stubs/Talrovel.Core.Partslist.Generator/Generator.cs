@@ -1,12 +1,11 @@
 // Stand-in for the maker's Talrovel.Core.Partslist.Generator (outside code): the parts-list generators the trade
 // plug-ins (029, 045, 024) register in their trade containers, and what their completion services are built with.
-// A generator lists the calculated network of its trade: a row per component and pipe (symbol, the product's Datanorm
+// A generator lists the captured network of its calculated trade: a row per component and pipe (symbol, the product's Datanorm
 // link where one is assigned, count or length); the list is saved as the drawing's list of the trade.
 using System.Collections.Generic;
 using System.Linq;
 using Talrovel.Common.Partslist.Model;
 using Talrovel.Common.Partslist.Persistence;
-using Talrovel.Core.Hydraulic.Teilstrecken;
 using Talrovel.Core.PipeNetwork.Model.Bauteile;
 using Talrovel.Core.Products;
 
@@ -14,8 +13,8 @@ namespace Talrovel.Core.Partslist.Generator
 {
 	public partial interface IGewerkStücklistenGenerator
 	{
-		/// <summary>The items this generator lists for the calculated sections of the trade.</summary>
-		IEnumerable<Stück> ErzeugeStücke(IEnumerable<Teilstrecke> teilstrecken, string gewerkId);
+		/// <summary>The items this generator lists for the captured network of the trade.</summary>
+		IEnumerable<Stück> ErzeugeStücke(IEnumerable<RohrnetzBauteil> bauteile, string gewerkId);
 	}
 
 	/// <summary>The generator of a trade's parts list from its calculated network.</summary>
@@ -24,34 +23,29 @@ namespace Talrovel.Core.Partslist.Generator
 		public const string SymbolProperty = "Symbol";
 
 		/// <summary>Saves the list of the trade's generators as the drawing's list of the trade ("&lt;drawing&gt;.&lt;trade&gt;.stl").</summary>
-		public static void SpeichereStückliste(IEnumerable<IGewerkStücklistenGenerator> generatoren, IEnumerable<Teilstrecke> teilstrecken, string gewerkId, string documentFileName)
+		public static void SpeichereStückliste(IEnumerable<IGewerkStücklistenGenerator> generatoren, IEnumerable<RohrnetzBauteil> bauteile, string gewerkId, string documentFileName)
 		{
-			var abschnitte = teilstrecken.ToArray();
-			StücklistenPersistor.Save(new Stückliste(generatoren.SelectMany(g => g.ErzeugeStücke(abschnitte, gewerkId))),
+			var netzwerk = bauteile.ToArray();
+			StücklistenPersistor.Save(new Stückliste(generatoren.SelectMany(g => g.ErzeugeStücke(netzwerk, gewerkId))),
 				StücklistenPersistor.BerechneStücklistenDateiName(documentFileName, gewerkId, true));
 		}
 
-		/// <summary>A row per component (count 1) and per pipe (its length in metres), each listed once.</summary>
-		public virtual IEnumerable<Stück> ErzeugeStücke(IEnumerable<Teilstrecke> teilstrecken, string gewerkId)
+		/// <summary>A row per component (count 1) and per pipe (its length in metres); the parts of a component are listed with it.</summary>
+		public virtual IEnumerable<Stück> ErzeugeStücke(IEnumerable<RohrnetzBauteil> bauteile, string gewerkId)
 		{
-			var gelistet = new HashSet<IRohrnetzBauteil>();
-			foreach (var teilstrecke in teilstrecken)
+			foreach (var bauteil in bauteile.Where(b => ((IRohrnetzBauteil)b).HauptBauteil == b))
 			{
-				foreach (var bauteil in teilstrecke.Bauteile.Where(gelistet.Add))
+				var rohr = bauteil as PipeSegment;
+				var stück = new Stück
 				{
-					var rohr = bauteil as PipeSegment;
-					var stück = new Stück
-					{
-						DatanormLink = bauteil.Merkmale?.FestgelegterDatanormLink ?? bauteil.AusgelegterArtikel ?? (rohr != null ? teilstrecke.Rohr?.DatanormLink : null),
-						Menge = rohr != null ? rohr.Länge.InMeter : 1,
-						MengenEinheit = rohr != null ? "Meter" : "Stück",
-						Gewerk = gewerkId,
-						Medium = (rohr?.Medium ?? teilstrecke.Medium).ToString(),
-						CadHandles = { bauteil.ObjectId },
-					};
-					stück.SetProperty(SymbolProperty, bauteil.BauteilSymbolId ?? "PipeSegment");
-					yield return stück;
-				}
+					DatanormLink = bauteil.Merkmale?.FestgelegterDatanormLink ?? bauteil.AusgelegterArtikel,
+					Menge = rohr != null ? rohr.Länge.InMeter : 1,
+					MengenEinheit = rohr != null ? "Meter" : "Stück",
+					Gewerk = gewerkId,
+					CadHandles = { bauteil.ObjectId },
+				};
+				stück.SetProperty(SymbolProperty, bauteil.BauteilSymbolId ?? "PipeSegment");
+				yield return stück;
 			}
 		}
 	}
@@ -68,7 +62,7 @@ namespace Talrovel.Core.Partslist.Generator
 		public System.Func<PartslistCompletionDependencies> GetDependencies { get; }
 
 		/// <summary>What the completion adds (the sanitary fittings of the other trade's product data): nothing is read here.</summary>
-		public IEnumerable<Stück> ErzeugeStücke(IEnumerable<Teilstrecke> teilstrecken, string gewerkId) => Enumerable.Empty<Stück>();
+		public IEnumerable<Stück> ErzeugeStücke(IEnumerable<RohrnetzBauteil> bauteile, string gewerkId) => Enumerable.Empty<Stück>();
 	}
 
 	public partial class PartslistCompletionDependencies

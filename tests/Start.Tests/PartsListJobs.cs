@@ -125,19 +125,20 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
-		public void PrintPartsList_asks_to_save_the_drawing_and_the_save_writes_the_list_of_the_calculated_network()
+		public void PrintPartsList_asks_to_save_the_drawing_and_the_save_writes_the_list_of_the_calculated_network_with_its_articles()
 		{
-			// A cold-water pipe with a tap at its end, drawn and calculated.
-			var zeichnung = Öffne("<Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" Berechnungsrelevant=\"true\" /><Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"3,0,0\" />"
-				+ "<BlockReference Handle=\"2\" Layer=\"KW\" Block=\"TW_ZAPF\" Position=\"3,0,0\"><Data Name=\"SymbolId\" Value=\"TW_ZAPF\" /><Data Name=\"Connection.A1\" Value=\"3,0,0\" /></BlockReference>");
+			// A heating flow pipe with a radiator at its end, whose heat-load data name its article; drawn and calculated.
+			var zeichnung = Öffne("<Line Handle=\"1\" Layer=\"VL\" Start=\"0,0,0\" End=\"5,0,0\" /><BlockReference Handle=\"2\" Layer=\"VL\" Block=\"HK\" Position=\"5,0,0\">"
+				+ "<Data Name=\"SymbolId\" Value=\"VENTILHEIZKOERPER\" /><Data Name=\"Connection.A1\" Value=\"5,0,0\" /><Data Name=\"HeizflaechenTyp\" Value=\"Heizkoerper\" />"
+				+ "<Data Name=\"Zugeordnet\" Value=\"true\" /><Data Name=\"HeizflaechenNummer\" Value=\"EG.1.03.2\" /><Data Name=\"BDHArtikelnummer\" Value=\"HK22\" /></BlockReference>");
 
-			var ausgabe = Führe("RecalculateResults", "PrintPartsList", "j");
+			var ausgabe = Führe("Gewerk Heizung", "RecalculateResults", "PrintPartsList", "j");
 
 			// Answered "j": the drawing is saved, which writes the trade's list; the parts list is made from it and printed.
 			Assert.Contains("Zeichnung jetzt speichern?", ausgabe);
-			var liste = StücklistenPersistor.Load(zeichnung + ".Trinkwasser.stl");
-			Assert.Equal(new[] { ("PipeSegment", 3.0, "Meter", "1"), ("TW_ZAPF", 1.0, "Stück", "2") },
-				liste.Select(s => (s.TryGetProperty("Symbol"), s.Menge, s.MengenEinheit, s.CadHandles.Single())));
+			var liste = StücklistenPersistor.Load(zeichnung + ".Heizung.stl");
+			Assert.Equal(new[] { ("PipeSegment", null, 5.0, "Meter", "1"), ("VENTILHEIZKOERPER", "HK22", 1.0, "Stück", "2") },
+				liste.Select(s => (s.TryGetProperty("Symbol"), s.DatanormLink.ArtikelId, s.Menge, s.MengenEinheit, s.CadHandles.Single())));
 			Assert.Equal(2, StücklistenPersistor.Load(Path.Combine(_folder, "Projektstückliste.stl")).Count());
 			Assert.Contains("Befehl PrintPartsList ausgeführt.", ausgabe);
 		}
