@@ -85,6 +85,8 @@ namespace Talrovel.Studio
 			// The variables report headers and footers name, the user's data the print options keep.
 			UnityContainer.RegisterType<Talrovel.Common.Printing.Contracts.Variables.IVariableEnvironmentProvider, VariableEnvironmentProvider>();
 			UnityContainer.RegisterType<IUserDataRepository, UserDataRepository>(new ContainerControlledLifetimeManager());
+			// The application's data store (the label positioning's options).
+			UnityContainer.RegisterType<IApplicationDataRepository, ApplicationDataRepository>(new ContainerControlledLifetimeManager());
 			// The display formats of the value types the labelling offers.
 			UnityContainer.RegisterInstance<Talrovel.Common.Domaintypes.Contracts.IFormatableTypesRepository>(Talrovel.Common.Domaintypes.FormatableTypesRepository.Instance);
 			// The host's UI services, the highlighting of drawing objects (one per drawing).

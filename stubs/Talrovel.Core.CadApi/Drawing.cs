@@ -4,8 +4,10 @@
 //     <Layer Name="TW_Rohr" />
 //     <Line Handle="1" Layer="TW_Rohr" Start="0,0,0" End="5,0,0"><Data Name="..." Value="..." /></Line>
 //     <BlockReference Handle="2" Layer="TW_Bauteil" Block="TW_ZAPF" Position="5,0,0"><Attribute Tag="..." Value="..." /></BlockReference>
-//     <Text Handle="3" Layer="0" Value="..." Position="0,1,0" Height="0.2" />
+//     <Text Handle="3" Layer="0" Value="..." Position="0,1,0" Height="0.2" Rotation="90" />
+//     <Block Name="*U1"><Text Value="..." Position="0,0,0" Height="0.2" /></Block>
 //   </Drawing>
+// A block's objects are given relative to its insertion point; a block reference takes the block of its name.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -208,12 +210,19 @@ namespace Talrovel.Core.CadApi
 						layer.Attributes[attribute.Name.LocalName] = attribute.Value;
 					}
 				}
+				else if (element.Name.LocalName == "Block")
+				{
+					var block = new CadBlock { Name = (string)element.Attribute("Name") };
+					foreach (var child in element.Elements()) block.Add(CadGraphicObject.FromXml(child));
+					drawing.Blocks.Add(block);
+				}
 				else
 				{
 					var graphicObject = CadGraphicObject.FromXml(element);
 					drawing.CadObjects.Insert(graphicObject);
 				}
 			}
+			foreach (var reference in drawing.CadObjects.OfType<CadBlockReference>()) reference.ReferencedBlock = drawing.Blocks[reference.BlockName];
 			var active = (string)root.Attribute("ActiveLayer");
 			if (active != null) drawing.Layers.ActiveLayer = drawing.Layers.GetOrCreateLayer(active);
 			return drawing;
@@ -230,6 +239,7 @@ namespace Talrovel.Core.CadApi
 				foreach (var attribute in layer.Attributes) element.Add(new XAttribute(attribute.Key, attribute.Value));
 				root.Add(element);
 			}
+			foreach (var block in Blocks) root.Add(new XElement("Block", new XAttribute("Name", block.Name), block.GraphicObjects.Select(o => o.ToXml())));
 			foreach (var graphicObject in CadObjects) root.Add(graphicObject.ToXml());
 			new XDocument(root).Save(fileName);
 		}

@@ -32,7 +32,7 @@ namespace Talrovel.Core.CadApi.GraphicPrimitives
 
 		public virtual XElement ToXml()
 		{
-			var element = new XElement(Kind, new XAttribute("Handle", (string)Handle), new XAttribute("Layer", LayerID ?? "0"));
+			var element = new XElement(Kind, new XAttribute("Handle", (string)Handle ?? string.Empty), new XAttribute("Layer", LayerID ?? "0"));
 			if (!Color.Equals(CadColors.ByLayer)) element.Add(new XAttribute("Color", Color.ToString()));
 			WriteXml(element);
 			foreach (var data in Data) element.Add(new XElement("Data", new XAttribute("Name", data.Key), new XAttribute("Value", data.Value ?? string.Empty)));
@@ -161,6 +161,7 @@ namespace Talrovel.Core.CadApi.GraphicPrimitives
 		protected override void WriteXml(XElement element)
 		{
 			element.Add(new XAttribute("Value", Text ?? string.Empty), new XAttribute("Position", Format(Position)), new XAttribute("Height", Height.ToString(CultureInfo.InvariantCulture)));
+			if (Rotation != 0) element.Add(new XAttribute("Rotation", Rotation.ToString(CultureInfo.InvariantCulture)));
 		}
 
 		protected override void ReadXml(XElement element)
@@ -168,6 +169,7 @@ namespace Talrovel.Core.CadApi.GraphicPrimitives
 			Text = (string)element.Attribute("Value");
 			Position = ParsePoint((string)element.Attribute("Position"));
 			Height = ParseDouble(element.Attribute("Height"));
+			Rotation = ParseDouble(element.Attribute("Rotation"));
 		}
 	}
 

@@ -1,9 +1,15 @@
 // Stand-in for the entity model Talrovel.Core.EntityModel: what the labelling parts (001, 009, 027, 055) call: label
 // settings and the label provider of labellable entities, text orientation, entity moves and erases, symbols added to
 // a drawing with their entity (its string data kept in the graphic object's data, read back when a drawing is loaded).
+// An entity's label state (Beschriften, its settings and offset) is kept in its object's entity data the same way.
 using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Xml;
+using System.Xml.Serialization;
 using Talrovel.Core.BauteilLibrary.Contracts;
 using Talrovel.Core.CadApi;
 using Talrovel.Core.CadApi.GraphicPrimitives;
@@ -64,6 +70,36 @@ namespace Talrovel.Core.EntityModel.Beschriftung
 		public Enities.CadEntity BeschrifteteEntity { get; set; }
 		public Vector3d RelativePosition { get; set; }
 		public BeschriftungsSetting Settings { get; set; }
+
+		private const string BeschriftenData = "Beschriften";
+		private const string SettingsData = "BeschriftungsSetting";
+		private const string RelativePositionData = "BeschriftungRelativePosition";
+		private static readonly XmlSerializer SettingsSerializer = new XmlSerializer(typeof(BeschriftungsSetting));
+
+		/// <summary>Reads the label state from an object's entity data (what it does not carry stays as it is).</summary>
+		internal void ReadEntityData(IDictionary<string, string> data)
+		{
+			if (data.TryGetValue(BeschriftenData, out var beschriften)) Beschriften = (Beschriften)Enum.Parse(typeof(Beschriften), beschriften, true);
+			if (data.TryGetValue(SettingsData, out var settings)) Settings = (BeschriftungsSetting)SettingsSerializer.Deserialize(new StringReader(settings));
+			if (data.TryGetValue(RelativePositionData, out var position)) RelativePosition = new Vector3d(position.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray());
+		}
+
+		/// <summary>Writes the label state into an object's entity data.</summary>
+		internal void WriteEntityData(IDictionary<string, string> data)
+		{
+			data[BeschriftenData] = Beschriften.ToString();
+			data.Remove(SettingsData);
+			if (Settings != null)
+			{
+				var xml = new StringWriter();
+				using (var writer = XmlWriter.Create(xml, new XmlWriterSettings { OmitXmlDeclaration = true }))
+				{
+					SettingsSerializer.Serialize(writer, Settings, new XmlSerializerNamespaces(new[] { XmlQualifiedName.Empty }));
+				}
+				data[SettingsData] = xml.ToString();
+			}
+			data[RelativePositionData] = string.Join(",", RelativePosition.ToArray().Select(v => v.ToString(CultureInfo.InvariantCulture)));
+		}
 	}
 
 	/// <summary>An entity that can carry a label.</summary>

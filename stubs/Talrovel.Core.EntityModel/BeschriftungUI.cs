@@ -43,12 +43,22 @@ namespace Talrovel.Core.EntityModel
 
 namespace Talrovel.Core.EntityModel.Pipework.Entities
 {
-	/// <summary>The entities of the pipe network (pipes and components) can carry a label.</summary>
+	/// <summary>The entities of the pipe network (pipes and components) can carry a label; its state is read from the object's entity data and saved with the entity.</summary>
 	public abstract partial class RohrnetzBaseEntity : Talrovel.Core.EntityModel.Beschriftung.IBeschriftbareEntity
 	{
 		private Talrovel.Core.EntityModel.Beschriftung.BeschriftungsProvider _beschriftung;
 
-		public Talrovel.Core.EntityModel.Beschriftung.BeschriftungsProvider Beschriftung =>
-			_beschriftung ?? (_beschriftung = new Talrovel.Core.EntityModel.Beschriftung.BeschriftungsProvider { BeschrifteteEntity = this });
+		public Talrovel.Core.EntityModel.Beschriftung.BeschriftungsProvider Beschriftung
+		{
+			get
+			{
+				if (_beschriftung == null)
+				{
+					_beschriftung = new Talrovel.Core.EntityModel.Beschriftung.BeschriftungsProvider { BeschrifteteEntity = this };
+					_beschriftung.ReadEntityData(GetCadObject().Data);
+				}
+				return _beschriftung;
+			}
+		}
 	}
 }

@@ -230,6 +230,7 @@ namespace Talrovel.Core.EntityModel.Pipework.Entities
 		public override void Save()
 		{
 			GetCadObject().Data[TeilstreckendatenData] = Teilstreckendaten.UebernehmeTeilstreckenDaten ? "true" : "false";
+			_beschriftung?.WriteEntityData(GetCadObject().Data);
 		}
 
 		private static CadEntityConnection ParseConnection(string name, string value)

@@ -30,7 +30,8 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 
 	public partial class CadDocument
 	{
-		public CadBlocks Blocks { get; } = new CadBlocks();
+		/// <summary>The block definitions of the drawing (written to its file with it).</summary>
+		public CadBlocks Blocks => Drawing.Blocks;
 
 		public DocumentProperties Properties { get; } = new DocumentProperties();
 

@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Linq;
+using Microsoft.Practices.Unity;
+using Talrovel.Beschriftung.Alt.Contracts;
+using Talrovel.Beschriftung.Alt.Contracts.Entities;
+using Talrovel.Beschriftung.Alt.Contracts.Services;
+using Talrovel.Beschriftung.UI;
+using Talrovel.Beschriftung.UI.Daten;
+using Talrovel.Core.EntityModel;
+using Talrovel.Core.EntityModel.Beschriftung;
+using Talrovel.Core.EntityModel.Enities;
+using Talrovel.Core.CadApi.GraphicPrimitives;
+using Talrovel.Beschriftung.UI.ViewModels;
+using Talrovel.Core.Hydraulic.Services.GewerkModel;
+using Talrovel.Studio.CadApi.DocumentHandling;
+using Talrovel.Studio.Hydraulic.Shared.Extensions;
+using Talrovel.Core.Hydraulic.Trinkwasser.Contracts;
+using Xunit;
+
+namespace Talrovel.Studio.Tests
+{
+	/// <summary>
+	/// Labels kept in the drawing file, through the start: the objects set to be labelled (Beschriften Auto) get labels
+	/// from the trade's labelling service (IBeschriftungsService, which the kernel's labelling panel calls); saved and
+	/// opened again, a new calculation refreshes their texts.
+	/// </summary>
+	[Collection("Console")]
+	public class BeschriftungInDerZeichnungJobs : StartJobs
+	{
+		private readonly StringWriter _console = new StringWriter();
+
+		public BeschriftungInDerZeichnungJobs()
+		{
+			Console.SetOut(_console);
+		}
+
+		/// <summary>The project's label template: each section type labelled with its number and length.</summary>
+		private void Vorlage(params string[] typen)
+		{
+			var vorlage = new BeschriftungsVorlageDataSet();
+			foreach (var typ in typen)
+			{
+				var zeile = vorlage.BeschriftungsSettings.NewBeschriftungsSettingsRow();
+				zeile.ObjectTypeId = typ;
+				zeile.Beschriften = true;
+				zeile.Merkmale = "Teilstreckennummer;Gesamtlänge";
+				zeile.MerkmalFormat = "TS {0} L={1}";
+				zeile.Positionierung = 0;
+				zeile.TextStyleId = BeschriftungsTextStyles.Normal;
+				zeile.TextOrientation = 0;
+				zeile.UseLayerColor = true;
+				vorlage.BeschriftungsSettings.Rows.Add(zeile);
+			}
+			vorlage.WriteXml(Path.Combine(_folder, "Projekt" + BeschriftungsVorlage.FileExtension));
+		}
+
+		private string Führe(params string[] befehle)
+		{
+			_host.Run(new StringReader(string.Join("\n", befehle) + "\n"));
+			return _output.ToString();
+		}
+
+		private string Beschriftungen(IDwgDocument document) =>
+			string.Join("|", document.CadDocument.GetEntityRepository().GetEntities<BeschriftungsEntity>().Select(b => b.BeschrifteteEntityHandle + ":" + b.BeschriftungsText));
+
+		/// <summary>Waits until the refresh the new results start in the background is done.</summary>
+		private void WarteAufAktualisierung(int mal)
+		{
+			var anwendung = (Talrovel.Studio.Engine.Services.Application.ApplicationController)_host.UnityContainer.Resolve<Talrovel.Studio.Engine.Services.Application.IApplicationController>();
+			var bis = DateTime.Now.AddSeconds(20);
+			while ((_console.ToString().Split('\n').Count(z => z.Trim() == "Beschriften...") < mal || anwendung.ApplicationWindowDisabled > 0) && DateTime.Now < bis)
+			{
+				System.Threading.Thread.Sleep(50);
+			}
+		}
+
+		/// <summary>
+		/// The drawing's pipes of the trade's layer are set to Auto; after the calculation the trade's labelling service
+		/// labels them, the drawing is saved, its pipes lengthened in the file and the drawing opened again: the labels
+		/// are there, and the next calculation writes the new length into them and, saved, into the file.
+		/// </summary>
+		private void BeschrifteSpeichereUndAktualisiere(IGewerk gewerk, string layer, string rohre, string altePunkt, string neuerPunkt)
+		{
+			var datei = Path.Combine(_folder, "zeichnung.xml");
+			File.WriteAllText(datei, "<Drawing Type=\"Strangschema\">" + layer + rohre + "</Drawing>");
+			var document = (IDwgDocument)_host.OpenDrawing(datei);
+			Führe("RecalculateResults");
+			WarteAufAktualisierung(1);
+			var container = document.GetGewerkContainer(gewerk);
+			var repository = document.CadDocument.GetEntityRepository();
+			var zuBeschriften = repository.GetEntities().OfType<IBeschriftbareEntity>().Where(e => e.Beschriftung.Beschriften == Beschriften.Auto).ToArray();
+			Assert.NotEmpty(zuBeschriften);
+			Vorlage(zuBeschriften.Select(e => container.Resolve<IBeschriftungsDatenProviderAlt>().TryGetBeschriftungsObjectTyp((CadEntity)e)).Distinct().ToArray());
+			container.Resolve<IBeschriftungsVorlagenSelectorViewModel>().ResetVorlagen();
+
+			container.Resolve<IBeschriftungsService>().ErstelleBeschriftung(document.CadDocument, zuBeschriften, false);
+			var beschriftet = Beschriftungen(document);
+			Assert.Contains(" L=" + altePunkt.Split(',')[0], beschriftet);
+			document.Save();
+			_host.ProjectServices.CloseDocument(document);
+			File.WriteAllText(datei, File.ReadAllText(datei).Replace("End=\"" + altePunkt + "\"", "End=\"" + neuerPunkt + "\""));
+
+			document = (IDwgDocument)_host.OpenDrawing(datei);
+			Assert.Equal(beschriftet, Beschriftungen(document));
+			Assert.All(document.CadDocument.GetEntityRepository().GetEntities<BeschriftungsEntity>(), b => Assert.NotNull(((CadBlockReference)b.GetCadObject()).ReferencedBlock));
+			Führe("RecalculateResults");
+			WarteAufAktualisierung(2);
+			document.Save();
+			Assert.Contains(" L=" + neuerPunkt.Split(',')[0], File.ReadAllText(datei));
+			Assert.DoesNotContain(" L=" + altePunkt.Split(',')[0], File.ReadAllText(datei));
+		}
+
+		[Fact]
+		public void DrinkingWaterPipesSetToAutoAreLabelledKeptInTheFileAndRefreshedByTheNextCalculation()
+		{
+			BeschrifteSpeichereUndAktualisiere(TrinkwasserGewerk.Gewerk, "<Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" Berechnungsrelevant=\"true\" />",
+				"<Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"3,0,0\"><Data Name=\"Beschriften\" Value=\"Auto\" /></Line>", "3,0,0", "5,0,0");
+		}
+	}
+}
