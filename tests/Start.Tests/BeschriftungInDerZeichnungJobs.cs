@@ -16,6 +16,7 @@ using Talrovel.Core.Hydraulic.Services.GewerkModel;
 using Talrovel.Studio.CadApi.DocumentHandling;
 using Talrovel.Studio.Hydraulic.Shared.Extensions;
 using Talrovel.Core.Hydraulic.Trinkwasser.Contracts;
+using Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar;
 using Xunit;
 
 namespace Talrovel.Studio.Tests
@@ -25,16 +26,8 @@ namespace Talrovel.Studio.Tests
 	/// from the trade's labelling service (IBeschriftungsService, which the kernel's labelling panel calls); saved and
 	/// opened again, a new calculation refreshes their texts.
 	/// </summary>
-	[Collection("Console")]
-	public class BeschriftungInDerZeichnungJobs : StartJobs
+	public partial class BeschriftungJobs
 	{
-		private readonly StringWriter _console = new StringWriter();
-
-		public BeschriftungInDerZeichnungJobs()
-		{
-			Console.SetOut(_console);
-		}
-
 		/// <summary>The project's label template: each section type labelled with its number and length.</summary>
 		private void Vorlage(params string[] typen)
 		{
@@ -85,6 +78,7 @@ namespace Talrovel.Studio.Tests
 			var datei = Path.Combine(_folder, "zeichnung.xml");
 			File.WriteAllText(datei, "<Drawing Type=\"Strangschema\">" + layer + rohre + "</Drawing>");
 			var document = (IDwgDocument)_host.OpenDrawing(datei);
+			document.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerk = gewerk;
 			Führe("RecalculateResults");
 			WarteAufAktualisierung(1);
 			var container = document.GetGewerkContainer(gewerk);
@@ -102,6 +96,7 @@ namespace Talrovel.Studio.Tests
 			File.WriteAllText(datei, File.ReadAllText(datei).Replace("End=\"" + altePunkt + "\"", "End=\"" + neuerPunkt + "\""));
 
 			document = (IDwgDocument)_host.OpenDrawing(datei);
+			document.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerk = gewerk;
 			Assert.Equal(beschriftet, Beschriftungen(document));
 			Assert.All(document.CadDocument.GetEntityRepository().GetEntities<BeschriftungsEntity>(), b => Assert.NotNull(((CadBlockReference)b.GetCadObject()).ReferencedBlock));
 			Führe("RecalculateResults");

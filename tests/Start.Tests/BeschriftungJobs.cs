@@ -33,7 +33,7 @@ namespace Talrovel.Studio.Tests
 {
 	/// <summary>Jobs of the labelling (the labelling UI plug-in 009, the 027 adapter with the label models 002-005, 050) through the start.</summary>
 	[Collection("Console")]
-	public class BeschriftungJobs : StartJobs
+	public partial class BeschriftungJobs : StartJobs
 	{
 		private readonly StringWriter _console = new StringWriter();
 
