@@ -15,6 +15,7 @@ using Talrovel.Beschriftung.UI.ViewModels;
 using Talrovel.Core.Hydraulic.Services.GewerkModel;
 using Talrovel.Studio.CadApi.DocumentHandling;
 using Talrovel.Studio.Hydraulic.Shared.Extensions;
+using Talrovel.Core.Hydraulic.Abwasser;
 using Talrovel.Core.Hydraulic.Trinkwasser.Contracts;
 using Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar;
 using Xunit;
@@ -111,6 +112,14 @@ namespace Talrovel.Studio.Tests
 		{
 			BeschrifteSpeichereUndAktualisiere(TrinkwasserGewerk.Gewerk, "<Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" Berechnungsrelevant=\"true\" />",
 				"<Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"3,0,0\"><Data Name=\"Beschriften\" Value=\"Auto\" /></Line>", "3,0,0", "5,0,0");
+		}
+
+		[Fact]
+		public void WasteWaterPipesSetToAutoAreLabelledKeptInTheFileAndRefreshedByTheNextCalculation()
+		{
+			BeschrifteSpeichereUndAktualisiere(AbwasserGewerk.Gewerk, "<Layer Name=\"SW\" Gewerk=\"EntWaesserung\" Rohr=\"true\" Berechnungsrelevant=\"true\" />",
+				"<Line Handle=\"1\" Layer=\"SW\" Start=\"0,3,0\" End=\"0,0,0\"><Data Name=\"Beschriften\" Value=\"Auto\" /></Line>"
+				+ "<Line Handle=\"2\" Layer=\"SW\" Start=\"0,0,0\" End=\"3,0,0\"><Data Name=\"Beschriften\" Value=\"Auto\" /></Line>", "3,0,0", "4,0,0");
 		}
 	}
 }
