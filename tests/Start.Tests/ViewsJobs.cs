@@ -54,8 +54,7 @@ namespace Talrovel.Studio.Tests
 			return _output.ToString();
 		}
 
-		private void BerechnenPerspektive() =>
-			_host.UnityContainer.Resolve<Talrovel.Studio.Engine.Perspectives.IPerspectiveController>().ActivatePerspective("TrinkwasserBerechnenPerspective");
+		private void BerechnenPerspektive() => Führe("Panel Berechnen");
 
 		private static IBerechnungsController Controller(IDwgDocument document) =>
 			document.GetGewerkContainer(TrinkwasserGewerk.Gewerk).Resolve<IBerechnungsController>();
@@ -141,9 +140,9 @@ namespace Talrovel.Studio.Tests
 
 			var teilstrecke = Controller(document).GetTeilstreckenAsync().Result.Single();
 			teilstrecke.Merkmale.FestgelegteNennweite = teilstrecke.Rohr.Nennweite;
-			_host.UnityContainer.RegisterInstance<Talrovel.Common.UiServices.MessageBox.IMessageBox>(new Bestätigung());
 
-			Assert.Contains("Befehl ClearNetwork ausgeführt.", Führe("ClearNetwork"));
+			// The question is answered "ok".
+			Assert.Contains("Befehl ClearNetwork ausgeführt.", Führe("ClearNetwork", "ok"));
 			Assert.Empty(meldungen.Messages);
 			// The sections are captured anew, without the fixed size.
 			Assert.Null(Controller(document).GetTeilstreckenAsync().Result.Single().Merkmale.FestgelegteNennweite);
@@ -184,7 +183,8 @@ namespace Talrovel.Studio.Tests
 			Öffne();
 			BerechnenPerspektive();
 
-			Assert.Contains("Befehl WähleFließwege ausgeführt.", Führe("WähleFließwege"));
+			// The flow-path dialog is WPF: on the console it is closed without a choice, which cancels the command.
+			Assert.Contains("Befehl WähleFließwege abgebrochen.", Führe("WähleFließwege"));
 		}
 
 		[Fact]
@@ -205,14 +205,9 @@ namespace Talrovel.Studio.Tests
 		{
 			var document = Öffne(Kaltwasserleitung + "<Line Handle=\"2\" Layer=\"KW\" Start=\"3,0,0\" End=\"3,0.5,0\" />");
 			Führe("RecalculateResults");
-			_host.UnityContainer.Resolve<Talrovel.Studio.Engine.Perspectives.IPerspectiveController>().ActivatePerspective("AnalysierenPerspective");
-			var toolbar = document.UnityContainer.Resolve<Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar.HaustechnikToolBarViewModel2>();
-			// The rule the user picks in the panel: the one of the trade's rule repository.
-			var analyse = toolbar.SelectedGewerkViewModel.Panels.OfType<Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar.AnalysePanelViewModel>().Single().AnalyseViewModel;
-			analyse.SelectedRule = analyse.Rules.Single();
-			((Talrovel.Studio.CadApi.DocumentHandling.CadDocument)document.CadDocument).UserActions = new Rahmen();
 
-			Assert.Contains("Befehl CreateAnalysisLegend ausgeführt.", Führe("CreateAnalysisLegend"));
+			// The rule the user picks in the analysis panel: the one of the trade's rule repository; then the frame.
+			Assert.Contains("Befehl CreateAnalysisLegend ausgeführt.", Führe("Panel Analysieren", "Regel Teilstreckenlänge", "CreateAnalysisLegend", "10,10,14,13"));
 			Assert.True(document.UnityContainer.Resolve<ILegendenService>().LegendeExists<Talrovel.Beschriftung.Shared.Model.AnalyseLegendeEntity>());
 			// The sections of the 3 m and the 0.5 m pipe fall in two length classes.
 			var texte = document.CadDocument.CadObjects.OfType<Talrovel.Core.CadApi.GraphicPrimitives.CadBlockReference>()
@@ -220,13 +215,6 @@ namespace Talrovel.Studio.Tests
 			Assert.Contains("Teilstreckenlänge", texte);
 			Assert.Contains("< 1 m: 1", texte);
 			Assert.Contains("1 m bis < 5 m: 1", texte);
-		}
-
-		/// <summary>The user draws the legend's frame.</summary>
-		private class Rahmen : Talrovel.Studio.CadApi.DocumentHandling.NoUserActions
-		{
-			public override Talrovel.Core.CadApi.GraphicPrimitives.BoundingBox StartFrameCreation(string promptFirstCorner, string promptSecondCorner) =>
-				new Talrovel.Core.CadApi.GraphicPrimitives.BoundingBox(new Teigha.Geometry.Point3d(10, 10, 0), new Teigha.Geometry.Point3d(14, 13, 0));
 		}
 
 		[Fact]
@@ -248,15 +236,15 @@ namespace Talrovel.Studio.Tests
 			Console.SetOut(TextWriter.Synchronized(console));
 			try
 			{
-				Assert.Contains("Befehl ValidateVdi ausgeführt.", Führe("ValidateVdi", datei));
-				// The validation runs on a worker thread; its answer comes after the command.
-				for (var i = 0; i < 100 && !console.ToString().Contains("hat den Test"); i++) Thread.Sleep(100);
+				// The validation runs on a worker thread: the host waits for its answer before it reads on.
+				Führe("ValidateVdi", datei, "quit");
 			}
 			finally
 			{
 				Console.SetOut(previous);
 			}
 			Assert.Contains($"Der VDI-Datensatz '{datei}' hat den Test bestanden.", console.ToString());
+			Assert.Contains("Befehl ValidateVdi ausgeführt.", _output.ToString());
 		}
 
 		private class Ordner : IApplicationFolders
@@ -290,12 +278,6 @@ namespace Talrovel.Studio.Tests
 			public Manufacturer TryGetManufacturer(string herstellerId) => GetManufacturers().FirstOrDefault(m => m.Id == herstellerId);
 		}
 
-		private class Bestätigung : Talrovel.Common.UiServices.MessageBox.IMessageBox
-		{
-			public Talrovel.Common.UiServices.MessageBox.StudioMessageBoxResult Show(string messageBoxText, string caption, Talrovel.Common.UiServices.MessageBox.StudioMessageBoxButton button,
-				Talrovel.Common.UiServices.MessageBox.StudioMessageBoxImage icon, Talrovel.Common.UiServices.MessageBox.StudioMessageBoxResult defaultResult)
-				=> Talrovel.Common.UiServices.MessageBox.StudioMessageBoxResult.OK;
-		}
 
 		private class Auswahl : ISelectionDialog
 		{
