@@ -1,5 +1,6 @@
 // Stand-in for the CAD interface Talrovel.Core.CadApi: what the converter part (035) calls: a code section that
-// stops redraws and actions while open (the stand-in draws nothing), and a data block read as text.
+// stops redraws and actions while open (the stand-in draws nothing; the drawing raises no object events, so the
+// program does not react to each change), and a data block read as text.
 using System;
 using System.Text;
 
@@ -7,12 +8,17 @@ namespace Talrovel.Core.CadApi.CodeSections
 {
 	public partial class DisableRedrawAndActionsSection : IDisposable
 	{
+		private readonly CadDrawing _drawing;
+
 		public DisableRedrawAndActionsSection(IDrawing drawing)
 		{
+			_drawing = drawing.Drawing;
+			_drawing.ActionsDisabled++;
 		}
 
 		public void Dispose()
 		{
+			_drawing.ActionsDisabled--;
 		}
 	}
 }

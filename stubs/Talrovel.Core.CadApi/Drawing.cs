@@ -179,9 +179,12 @@ namespace Talrovel.Core.CadApi
 		public event EventHandler<CadObjectEventArgs> ObjectModified;
 		public event EventHandler<CadObjectEventArgs> ObjectErased;
 
-		internal void OnObjectAdded(CadGraphicObject o) => ObjectAdded?.Invoke(this, new CadObjectEventArgs(o));
-		internal void OnObjectModified(CadGraphicObject o) => ObjectModified?.Invoke(this, new CadObjectEventArgs(o));
-		internal void OnObjectErased(CadGraphicObject o) => ObjectErased?.Invoke(this, new CadObjectEventArgs(o));
+		/// <summary>How many open sections have the drawing's actions (its object events) switched off.</summary>
+		internal int ActionsDisabled;
+
+		internal void OnObjectAdded(CadGraphicObject o) { if (ActionsDisabled == 0) ObjectAdded?.Invoke(this, new CadObjectEventArgs(o)); }
+		internal void OnObjectModified(CadGraphicObject o) { if (ActionsDisabled == 0) ObjectModified?.Invoke(this, new CadObjectEventArgs(o)); }
+		internal void OnObjectErased(CadGraphicObject o) { if (ActionsDisabled == 0) ObjectErased?.Invoke(this, new CadObjectEventArgs(o)); }
 
 		CadDrawing IDrawing.Drawing => this;
 

@@ -16,8 +16,8 @@ using Talrovel.Core.Hydraulic.Services.GewerkModel;
 using Talrovel.Studio.CadApi.DocumentHandling;
 using Talrovel.Studio.Hydraulic.Shared.Extensions;
 using Talrovel.Core.Hydraulic.Abwasser;
+using Talrovel.Core.Hydraulic.Heizung;
 using Talrovel.Core.Hydraulic.Trinkwasser.Contracts;
-using Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar;
 using Xunit;
 
 namespace Talrovel.Studio.Tests
@@ -74,13 +74,12 @@ namespace Talrovel.Studio.Tests
 		/// labels them, the drawing is saved, its pipes lengthened in the file and the drawing opened again: the labels
 		/// are there, and the next calculation writes the new length into them and, saved, into the file.
 		/// </summary>
-		private void BeschrifteSpeichereUndAktualisiere(IGewerk gewerk, string layer, string rohre, string altePunkt, string neuerPunkt)
+		private void BeschrifteSpeichereUndAktualisiere(IGewerk gewerk, string gewerkName, string layer, string rohre, string altesEnde, string neuesEnde, string alteLänge, string neueLänge)
 		{
 			var datei = Path.Combine(_folder, "zeichnung.xml");
 			File.WriteAllText(datei, "<Drawing Type=\"Strangschema\">" + layer + rohre + "</Drawing>");
 			var document = (IDwgDocument)_host.OpenDrawing(datei);
-			document.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerk = gewerk;
-			Führe("RecalculateResults");
+			Führe("Gewerk " + gewerkName, "RecalculateResults");
 			WarteAufAktualisierung(1);
 			var container = document.GetGewerkContainer(gewerk);
 			var repository = document.CadDocument.GetEntityRepository();
@@ -91,35 +90,42 @@ namespace Talrovel.Studio.Tests
 
 			container.Resolve<IBeschriftungsService>().ErstelleBeschriftung(document.CadDocument, zuBeschriften, false);
 			var beschriftet = Beschriftungen(document);
-			Assert.Contains(" L=" + altePunkt.Split(',')[0], beschriftet);
+			Assert.Contains(" L=" + alteLänge + " m", beschriftet);
 			document.Save();
 			_host.ProjectServices.CloseDocument(document);
-			File.WriteAllText(datei, File.ReadAllText(datei).Replace("End=\"" + altePunkt + "\"", "End=\"" + neuerPunkt + "\""));
+			File.WriteAllText(datei, File.ReadAllText(datei).Replace("End=\"" + altesEnde + "\"", "End=\"" + neuesEnde + "\""));
 
 			document = (IDwgDocument)_host.OpenDrawing(datei);
-			document.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerk = gewerk;
 			Assert.Equal(beschriftet, Beschriftungen(document));
 			Assert.All(document.CadDocument.GetEntityRepository().GetEntities<BeschriftungsEntity>(), b => Assert.NotNull(((CadBlockReference)b.GetCadObject()).ReferencedBlock));
-			Führe("RecalculateResults");
+			Führe("Gewerk " + gewerkName, "RecalculateResults");
 			WarteAufAktualisierung(2);
 			document.Save();
-			Assert.Contains(" L=" + neuerPunkt.Split(',')[0], File.ReadAllText(datei));
-			Assert.DoesNotContain(" L=" + altePunkt.Split(',')[0], File.ReadAllText(datei));
+			Assert.Contains(" L=" + neueLänge + " m", File.ReadAllText(datei));
+			Assert.DoesNotContain(" L=" + alteLänge + " m", File.ReadAllText(datei));
 		}
 
 		[Fact]
 		public void DrinkingWaterPipesSetToAutoAreLabelledKeptInTheFileAndRefreshedByTheNextCalculation()
 		{
-			BeschrifteSpeichereUndAktualisiere(TrinkwasserGewerk.Gewerk, "<Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" Berechnungsrelevant=\"true\" />",
-				"<Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"3,0,0\"><Data Name=\"Beschriften\" Value=\"Auto\" /></Line>", "3,0,0", "5,0,0");
+			BeschrifteSpeichereUndAktualisiere(TrinkwasserGewerk.Gewerk, "Trinkwasser", "<Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" Berechnungsrelevant=\"true\" />",
+				"<Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"3,0,0\"><Data Name=\"Beschriften\" Value=\"Auto\" /></Line>", "3,0,0", "5,0,0", "3", "5");
+		}
+
+		[Fact]
+		public void HeatingPipesSetToAutoAreLabelledKeptInTheFileAndRefreshedByTheNextCalculation()
+		{
+			BeschrifteSpeichereUndAktualisiere(HeizungsGewerk.Gewerk, "Heizung", "<Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" /><Layer Name=\"VL\" Gewerk=\"Heizung\" Rohr=\"true\" Berechnungsrelevant=\"true\" />",
+				"<Line Handle=\"A1\" Layer=\"VL\" Start=\"0,0,0\" End=\"5,0,0\"><Data Name=\"Beschriften\" Value=\"Auto\" /></Line>"
+				+ "<Line Handle=\"A2\" Layer=\"VL\" Start=\"5,0,0\" End=\"5,3,0\"><Data Name=\"Beschriften\" Value=\"Auto\" /></Line>", "5,3,0", "5,4,0", "3", "4");
 		}
 
 		[Fact]
 		public void WasteWaterPipesSetToAutoAreLabelledKeptInTheFileAndRefreshedByTheNextCalculation()
 		{
-			BeschrifteSpeichereUndAktualisiere(AbwasserGewerk.Gewerk, "<Layer Name=\"SW\" Gewerk=\"EntWaesserung\" Rohr=\"true\" Berechnungsrelevant=\"true\" />",
-				"<Line Handle=\"1\" Layer=\"SW\" Start=\"0,3,0\" End=\"0,0,0\"><Data Name=\"Beschriften\" Value=\"Auto\" /></Line>"
-				+ "<Line Handle=\"2\" Layer=\"SW\" Start=\"0,0,0\" End=\"3,0,0\"><Data Name=\"Beschriften\" Value=\"Auto\" /></Line>", "3,0,0", "4,0,0");
+			BeschrifteSpeichereUndAktualisiere(AbwasserGewerk.Gewerk, "Abwasser", "<Layer Name=\"SW\" Gewerk=\"EntWaesserung\" Rohr=\"true\" Berechnungsrelevant=\"true\" />",
+				"<Line Handle=\"1\" Layer=\"SW\" Start=\"0,2,0\" End=\"0,0,0\"><Data Name=\"Beschriften\" Value=\"Auto\" /></Line>"
+				+ "<Line Handle=\"2\" Layer=\"SW\" Start=\"0,0,0\" End=\"3,0,0\"><Data Name=\"Beschriften\" Value=\"Auto\" /></Line>", "3,0,0", "4,0,0", "3", "4");
 		}
 	}
 }
