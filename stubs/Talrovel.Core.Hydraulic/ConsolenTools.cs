@@ -17,7 +17,7 @@ namespace Talrovel.Core.Hydraulic.Model
 {
 	/// <summary>
 	/// Builds the section model of a network: one section per component (as the trade's kernel makes it, by default with
-	/// the medium of its first connection), numbered in order, with the attributes imported for its id and the length
+	/// the medium of its first connection), numbered in order (unless the user fixed its number), with the attributes imported for its id and the length
 	/// given, else that of the drawn pipe, else the distance between the component's outer nodes.
 	/// </summary>
 	public static partial class TeilstreckenModellErmittlung
@@ -33,12 +33,16 @@ namespace Talrovel.Core.Hydraulic.Model
 					Einbauteile = { new Einbauteil { HauptBauteil = bauteil, ObjectId = bauteil.ObjectId, Name = bauteil.Name } },
 				};
 				teilstrecke.TeilstreckenId = bauteil.ObjectId;
-				teilstrecke.Name = (modell.AlleTeilstrecken.Count + 1).ToString();
 				if (importierteTeilstreckenMerkmale.TryGetValue(bauteil.ObjectId, out var merkmale))
 				{
 					teilstrecke.SetMerkmale(merkmale);
 				}
 				teilstrecke.Merkmale.TeilstreckenId = teilstrecke.TeilstreckenId;
+				if (!teilstrecke.Merkmale.IstFestgelegteTeilstreckenNummer)
+				{
+					teilstrecke.Merkmale.TeilstreckenNummer = modell.AlleTeilstrecken.Count + 1;
+				}
+				teilstrecke.Name = teilstrecke.Merkmale.TeilstreckenNummer.ToString();
 				teilstrecke.Länge = teilstrecke.Merkmale.FestgelegteLänge ?? GetLänge(bauteil);
 				modell.AlleTeilstrecken.Add(teilstrecke);
 			}

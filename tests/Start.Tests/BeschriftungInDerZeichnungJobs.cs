@@ -91,6 +91,7 @@ namespace Talrovel.Studio.Tests
 			container.Resolve<IBeschriftungsService>().ErstelleBeschriftung(document.CadDocument, zuBeschriften, false);
 			var beschriftet = Beschriftungen(document);
 			Assert.Contains(" L=" + alteLänge + " m", beschriftet);
+			Assert.DoesNotContain("TS 0", beschriftet);
 			document.Save();
 			_host.ProjectServices.CloseDocument(document);
 			File.WriteAllText(datei, File.ReadAllText(datei).Replace("End=\"" + altesEnde + "\"", "End=\"" + neuesEnde + "\""));

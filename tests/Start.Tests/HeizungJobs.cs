@@ -115,7 +115,7 @@ namespace Talrovel.Studio.Tests
 			Assert.Equal(new[] { "A1", "A2" }, ergebnis.Teilstrecken.Select(t => t.TeilstreckenId).OrderBy(id => id));
 			// A pipe's label reads its section (through the heating property dependencies, which take a project property).
 			var rohr = _zeichnung.CadDocument.GetEntityRepository().TryGetEntity(new Talrovel.Core.CadApi.CadHandle("A1"));
-			Assert.Matches(@"^TS \d+$", HeizungsContainer.Resolve<Talrovel.Beschriftung.Alt.Contracts.Services.IBeschriftungsDatenProviderAlt>().GetBeschriftungsText(rohr, "Teilstreckennummer", "TS {0}"));
+			Assert.Matches(@"^TS [12]$", HeizungsContainer.Resolve<Talrovel.Beschriftung.Alt.Contracts.Services.IBeschriftungsDatenProviderAlt>().GetBeschriftungsText(rohr, "Teilstreckennummer", "TS {0}"));
 			// A current result is not calculated again.
 			_host.RunCommand("RecalculateResults");
 			Assert.Contains("Befehl RecalculateResults ist zur Zeit nicht verfügbar.", _output.ToString());
