@@ -70,14 +70,14 @@ public class ConsolenToolsTests : IDisposable
 	public void Trinkwasser_network_is_calculated_with_its_section_attributes()
 	{
 		var archiv = Projekt(Netzwerk("Trinkwasser", new[] { "R1", "R2" },
-			new TeilstreckenMerkmale { TeilstreckenId = "R1", TeilstreckenNummer = 7, FestgelegterTeilstreckenTyp = TeilstreckenTyp.Steigleitung, FestgelegteLänge = Länge.FromMeter(4.5) }));
+			new TeilstreckenMerkmale { TeilstreckenId = "R1", TeilstreckenNummer = 7, IstFestgelegteTeilstreckenNummer = true, FestgelegterTeilstreckenTyp = TeilstreckenTyp.Steigleitung, FestgelegteLänge = Länge.FromMeter(4.5) }));
 
 		var (exitCode, output) = Run(null, "trinkwasser", archiv);
 
 		Assert.Equal(0, exitCode);
 		Assert.Contains("Teilstrecke R1: Nr. 7, Typ Steigleitung, Medium Trinkwasser, Länge 4.5 m, Bauteile R1", output);
-		// Without a length given, the section is as long as its nodes are apart.
-		Assert.Contains("Teilstrecke R2: Nr. 0, Typ -, Medium Trinkwasser, Länge 1 m, Bauteile R2", output);
+		// Without a number or length given, the section is numbered in order and as long as its nodes are apart.
+		Assert.Contains("Teilstrecke R2: Nr. 2, Typ -, Medium Trinkwasser, Länge 1 m, Bauteile R2", output);
 	}
 
 	[Fact]
