@@ -56,8 +56,12 @@ namespace Talrovel.Core.Hydraulic.Model
 				return rohr.Länge;
 			}
 			var punkte = bauteil.Anschlüsse.Where(a => a.Node != null).Select(a => a.Node.Position).ToArray();
-			return punkte.Length < 2 ? Länge.Zero : new Länge(System.Math.Sqrt(System.Math.Pow(punkte[punkte.Length - 1].X - punkte[0].X, 2)
-				+ System.Math.Pow(punkte[punkte.Length - 1].Y - punkte[0].Y, 2) + System.Math.Pow(punkte[punkte.Length - 1].Z - punkte[0].Z, 2)));
+			if (punkte.Length < 2)
+			{
+				return Länge.Zero;
+			}
+			var (a, b) = (punkte[0], punkte[punkte.Length - 1]);
+			return new Länge(System.Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y) + (b.Z - a.Z) * (b.Z - a.Z)));
 		}
 	}
 

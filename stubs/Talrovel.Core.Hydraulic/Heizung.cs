@@ -27,8 +27,7 @@ namespace Talrovel.Core.Hydraulic.Heizung.Kernel
 			// The stand-in sizes nothing: each section has the heating data of no flow and no pressure loss.
 			foreach (var teilstrecke in Teilstrecken)
 			{
-				teilstrecke.AuslegungsFall.TeilstreckenDaten = teilstrecke.AuslegungsFall.TeilstreckenDaten
-					?? new Talrovel.Core.Hydraulic.Heizung.Ergebnisse.HeizungsTeilstreckenDaten { Volumenstrom = Talrovel.Common.Domaintypes.Hydraulik.Volumenstrom.Zero, DruckVerlust = Talrovel.Common.Domaintypes.Thermodynamik.DruckVerlust.Zero };
+				teilstrecke.AuslegungsFall.TeilstreckenDaten ??= new Talrovel.Core.Hydraulic.Heizung.Ergebnisse.HeizungsTeilstreckenDaten { Volumenstrom = Talrovel.Common.Domaintypes.Hydraulik.Volumenstrom.Zero, DruckVerlust = Talrovel.Common.Domaintypes.Thermodynamik.DruckVerlust.Zero };
 			}
 		}
 	}

@@ -209,7 +209,7 @@ namespace Talrovel.Studio.Hydraulic.Shared.Services
 		/// <summary>The licence allows MaxFlowpathCount flow paths (one per consumer of the network): a larger network is not calculated.</summary>
 		private void PrüfeFließwegAnzahl()
 		{
-			var anzahl = FließwegErmittlung.GetEndBauteile(_netzwerkErfassungsController.GetNetzwerkMitErfasstenBauteilen()).Count();
+			var anzahl = FließwegErmittlung.GetEndBauteile(GetNetzwerk()).Count();
 			if (anzahl > MaxFlowpathCount)
 			{
 				var text = new DitaText("FließwegAnzahlÜberschreitetLizenz", anzahl, MaxFlowpathCount);
