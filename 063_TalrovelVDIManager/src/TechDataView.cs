@@ -19,7 +19,20 @@ namespace Talrovel.VDIManager
 			propertyGrid = new PropertyGrid();
 			propertyGrid.Dock = DockStyle.Fill;
 			propertyGrid.ToolbarVisible = false;
+			propertyGrid.PropertyValueChanged += new PropertyValueChangedEventHandler(propertyGrid_PropertyValueChanged);
 			Controls.Add(propertyGrid);
+		}
+
+		/// <summary>
+		/// A changed value (a type's other length) gives the type the length row, the choices and the
+		/// technical data that go with it, as IF_AttributeChoise does; the grid then shows the new values.
+		/// </summary>
+		private void propertyGrid_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
+		{
+			hzk_700.SetBaulänge();
+			hzk_700.SetAuswahl();
+			hzk_700.SetTechnischeDaten();
+			propertyGrid.Refresh();
 		}
 
 		public Manufacturers Manufacturers

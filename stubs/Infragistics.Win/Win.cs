@@ -72,7 +72,8 @@ namespace Infragistics.Win.UltraWinToolTip
 				return;
 			toolTip.ToolTipTitle = info.ToolTipTitle ?? "";
 			Point p = control.PointToClient(Control.MousePosition);
-			toolTip.Show(info.ToolTipText, control, p.X + 16, p.Y + 16);
+			// Shown for the tool tip's delay, then hidden, so it covers the control only for that long.
+			toolTip.Show(info.ToolTipText, control, p.X + 16, p.Y + 16, toolTip.AutoPopDelay);
 			shownOn = control;
 		}
 

@@ -69,6 +69,19 @@ namespace VdiManager.Tests
 						Print(Field<VDIConfig>(form, "vdiconfig").VDIRecordPath == Path.GetDirectoryName(args[1]));
 						Print(Shown(form, "Bauhöhe"), Shown(form, "Norm_Wärmeleistung"), Shown(form, "Wasserinhalt"));
 						break;
+					case "length":
+						Import(form, args[1]);
+						ExpandBlatt6(form);
+						Blatt6(form).Nodes[0].Expand();
+						Application.DoEvents();
+						Tree(form).ActiveNode = Blatt6(form).Nodes[0].Nodes[0].Nodes[0].Nodes[0];
+						Application.DoEvents();
+						// The type's other length, picked in the grid's list (the grid entry's own setter).
+						GridItem length = Row(form, "Baulänge");
+						object[] value = { "2000", null };
+						length.GetType().GetMethod("SetValue", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof(object), typeof(string).MakeByRefType() }, null).Invoke(length, value);
+						Print(Shown(form, "Baulänge"), Shown(form, "Norm_Wärmeleistung"), Shown(form, "Wasserinhalt"));
+						break;
 					case "badimport":
 						Import(form, args[1]);
 						Print(Field<RichTextBox>(form, "rtbMessage").Lines.Where(l => l != "").Skip(2).ToArray());
@@ -199,10 +212,16 @@ namespace VdiManager.Tests
 		/// <summary>The text that the technical-data grid shows in the row of that label.</summary>
 		private static string Shown(FormMain form, string label)
 		{
+			GridItem item = Row(form, label);
+			return (string)item.GetType().GetProperty("ValueText", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(item);
+		}
+
+		/// <summary>The technical-data grid's row of that label.</summary>
+		private static GridItem Row(FormMain form, string label)
+		{
 			GridItem item = Field<PropertyGrid>(Field<TechDataView>(form, "techdataview"), "propertyGrid").SelectedGridItem;
 			while (item.Parent != null) item = item.Parent;
-			item = item.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).First(i => i.Label == label);
-			return (string)item.GetType().GetProperty("ValueText", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(item);
+			return item.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).First(i => i.Label == label);
 		}
 	}
 }

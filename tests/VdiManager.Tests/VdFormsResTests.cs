@@ -20,6 +20,7 @@ namespace VdiManager.Tests
 					.GetField("butClose", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dlg);
 				Assert.True(dlg.Visible);
 				Assert.Equal("butClose.ToolTip", tip.GetToolTip(butClose));
+				Assert.Equal("butClose", butClose.Text);
 				dlg.Close();
 			}
 		}

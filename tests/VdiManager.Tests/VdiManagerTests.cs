@@ -53,8 +53,8 @@ namespace VdiManager.Tests
 		}
 
 		// A VDI 3805 Blatt 6 file (another sheet number is refused): one manufacturer, one product
-		// group, one series with a pressure stage, surface and connection, two types with one length
-		// and its output data each, the first given per metre.
+		// group, one series with a pressure stage, surface and connection, two types with their lengths
+		// (the first two, the second one) and output data, the first given per metre.
 		private static string WriteVdi(int blatt = 6)
 		{
 			string file = Path.Combine(NewHome(), "muster.vdi");
@@ -67,6 +67,7 @@ namespace VdiManager.Tests
 				"400;1;rechts;\r\n" +
 				"700;1;1;600;100;Typ 22;;M;0;0;0;0;0;\r\n" +
 				"710.01;1;1000;\r\n" +
+				"710.01;2;2000;\r\n" +
 				"710.02;1;1500;1.3;1;5;0;30;0;1;\r\n" +
 				"700;2;2;600;70;Typ 11;;;0;0;0;0;0;\r\n" +
 				"710.01;1;1000;\r\n" +
@@ -86,6 +87,12 @@ namespace VdiManager.Tests
 		{
 			Assert.Equal(new[] { "Musterwerk", "Flachheizkörper", "Planheizkörper P", "Typ 22,Typ 11", "Musterwerk_20230115.mdb", "True", "True", "600", "1500", "5" },
 				Drive("import", WriteVdi()));
+		}
+
+		[Fact]
+		public void TechnicalDataFollowTheChangedLength()
+		{
+			Assert.Equal(new[] { "2000", "3000", "10" }, Drive("length", WriteVdi()));
 		}
 
 		[Fact]
