@@ -172,14 +172,15 @@ namespace Talrovel.Beschriftung.UI
         /// </summary>
         private void ExecuteUpdateBeschriftungsTexteCommand(IEnumerable<string> handles = null)
         {
+            // The handlers run on the UI thread: the window is disabled there before the task starts (on the worker,
+            // Dispatcher.CurrentDispatcher is the worker's own, and input could come in before the refresh).
+            IDisposable disabledBlock = null;
+            Dispatcher.CurrentDispatcher.ExecuteInUiThread(() => disabledBlock = _applicationController.CreateApplicationWindowDisabledBlock());
             _ = Task.Run(() =>
             {
-                IDisposable disabledBlock = null;
                 IDisposable progressBlock = null;
                 try
                 {
-                    Dispatcher.CurrentDispatcher.ExecuteInUiThread(() => disabledBlock = _applicationController.CreateApplicationWindowDisabledBlock());
-
                     var command = _commandInterpreter.ResolveCommand<AktualisiereBeschriftungsTexteCommand>();
                     command.Handles = handles?.ToArray();
 

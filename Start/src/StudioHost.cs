@@ -10,6 +10,12 @@ using Talrovel.Common.Services.Contracts.Configuration;
 using Talrovel.Common.Services.Contracts.Persistence;
 using Talrovel.Common.Services.Persistence;
 using Talrovel.Common.WPF.Dialogs;
+using Talrovel.Beschriftung.Alt.Contracts.Entities;
+using Talrovel.Beschriftung.Alt.Contracts.Services;
+using Talrovel.Core.EntityModel;
+using Talrovel.Core.EntityModel.Beschriftung;
+using Talrovel.Core.EntityModel.Enities;
+using Talrovel.Studio.Hydraulic.Shared.Extensions;
 using Talrovel.Core.EntityModel.Pipework.RohrnetzOptimierung;
 using Talrovel.Core.Manufacturer.HerstellerAuswahl;
 using Talrovel.Core.Material.Contracts;
@@ -191,14 +197,19 @@ namespace Talrovel.Studio
 			try
 			{
 				string line;
-				while ((line = input.ReadLine()) != null)
+				while ((line = ReadLineWhenEnabled(input)) != null)
 				{
 					line = line.Trim();
 					if (line.Length == 0) continue;
 					if (line.Equals("quit", StringComparison.OrdinalIgnoreCase)) break;
-					if (!RunToolbarLine(line))
+					// While it runs the line the host holds the interpreter: a plug-in's background work that takes a
+					// command starts after it (ResolveCommand), with what the line's handlers have left.
+					lock (CommandInterpreter)
 					{
-						RunCommand(line);
+						if (!RunToolbarLine(line) && !RunBeschriftenLine(line))
+						{
+							RunCommand(line);
+						}
 					}
 				}
 			}
@@ -207,6 +218,68 @@ namespace Talrovel.Studio
 				_reading = false;
 				Console.SetIn(previous);
 			}
+		}
+
+		/// <summary>
+		/// The next line, read once no application-window-disabled block is open: the window takes no input while a
+		/// plug-in's background work (the labels' refresh after a calculation) holds it disabled.
+		/// </summary>
+		private string ReadLineWhenEnabled(TextReader input)
+		{
+			var anwendung = (ApplicationController)UnityContainer.Resolve<IApplicationController>();
+			while (anwendung.ApplicationWindowDisabled > 0)
+			{
+				System.Threading.Thread.Sleep(10);
+			}
+			return input.ReadLine();
+		}
+
+		/// <summary>
+		/// The labelling tool panel of the labelling perspective (after "Panel Beschriften"), as its clicks:
+		/// "Beschriften" labels the objects of a pick (their handles on the next line) through the selected trade's
+		/// labelling service with the template of its template selector; "Beschriften anpassen" also adapts their
+		/// labels to the template. False when the line is no such line or another perspective is active.
+		/// </summary>
+		private bool RunBeschriftenLine(string line)
+		{
+			var parts = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			var document = ActiveDocumentEventAggregator.ActiveDocument as IDwgDocument;
+			if (!parts[0].Equals("Beschriften", StringComparison.OrdinalIgnoreCase) || parts.Length > 2
+				|| (parts.Length == 2 && !parts[1].Equals("anpassen", StringComparison.OrdinalIgnoreCase)) || document == null
+				|| UnityContainer.Resolve<IPerspectiveController>().ActivePerspective?.Id != Talrovel.Beschriftung.Models.Perspectives.BeschriftenNeuPerspective.Id)
+			{
+				return false;
+			}
+			try
+			{
+				var gewerk = document.GetGewerkContainer(document.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerk);
+				var handles = document.CadDocument.UserActions.StartMultipleSelection("Zu beschriftende Objekte wählen");
+				if (handles == null)
+				{
+					_output.WriteLine("Beschriften abgebrochen.");
+				}
+				else
+				{
+					var repository = document.CadDocument.GetEntityRepository();
+					var objekte = handles.Select(repository.TryGetEntity).OfType<IBeschriftbareEntity>().ToArray();
+					var service = gewerk.Resolve<IBeschriftungsService>();
+					// An object labelled anew loses its old label (one kept where it is, JaAberNichtNeuPositionieren, is not labelled anew).
+					var neu = new HashSet<string>(objekte.Where(o => o.Beschriftung.Beschriften != Beschriften.JaAberNichtNeuPositionieren).Select(o => ((CadEntity)o).Handle.ToString()));
+					service.LöscheBeschriftungsFelder(document.CadDocument, repository.GetEntities<BeschriftungsEntity>().Where(b => neu.Contains(b.BeschrifteteEntityHandle)).ToArray());
+					service.ErstelleBeschriftung(document.CadDocument, objekte, parts.Length == 2);
+					var beschriftet = new HashSet<string>(objekte.Select(o => ((CadEntity)o).Handle.ToString()));
+					foreach (var beschriftung in repository.GetEntities<BeschriftungsEntity>().Where(b => beschriftet.Contains(b.BeschrifteteEntityHandle)))
+					{
+						_output.WriteLine($"Beschriftung {beschriftung.BeschrifteteEntityHandle}: {beschriftung.BeschriftungsText}");
+					}
+				}
+			}
+			catch (Exception e)
+			{
+				_output.WriteLine($"Beschriften: {Describe(e)}");
+			}
+			WriteNewMessages();
+			return true;
 		}
 
 		/// <summary>

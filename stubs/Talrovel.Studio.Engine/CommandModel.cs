@@ -227,7 +227,17 @@ namespace Talrovel.Studio.Engine.CommandModel
 			return command;
 		}
 
-		public TCommand ResolveCommand<TCommand>() where TCommand : StudioCommand => CurrentContainer().Resolve<TCommand>();
+		/// <summary>
+		/// The command of the type. The application runs one thing at a time: on another thread (a plug-in's background
+		/// work) the command is had once the host, which holds the interpreter while it runs a typed line, is done.
+		/// </summary>
+		public TCommand ResolveCommand<TCommand>() where TCommand : StudioCommand
+		{
+			lock (this)
+			{
+				return CurrentContainer().Resolve<TCommand>();
+			}
+		}
 
 		public void AddToCommandQueue(StudioCommand command)
 		{

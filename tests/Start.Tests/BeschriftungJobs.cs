@@ -144,7 +144,7 @@ namespace Talrovel.Studio.Tests
 		public void LabelTemplatesOfTheProjectAreReadWrittenAndCopied()
 		{
 			var document = Öffne();
-			var datei = Path.Combine(_folder, "Projekt" + BeschriftungsVorlage.FileExtension);
+			var datei = Path.Combine(_folder, "Standard" + BeschriftungsVorlage.FileExtension);
 			new BeschriftungsVorlageDataSet().WriteXml(datei);
 			var selector = document.GetGewerkContainer(AbwasserGewerk.Gewerk).Resolve<IBeschriftungsVorlagenSelectorViewModel>();
 			selector.ResetVorlagen();
@@ -207,7 +207,7 @@ namespace Talrovel.Studio.Tests
 		public void TheTemplateManagerCopiesTheSelectedTemplateAndTheTemplateEditorSavesIt()
 		{
 			var document = Öffne();
-			var datei = Path.Combine(_folder, "Projekt" + BeschriftungsVorlage.FileExtension);
+			var datei = Path.Combine(_folder, "Standard" + BeschriftungsVorlage.FileExtension);
 			new BeschriftungsVorlageDataSet().WriteXml(datei);
 			var gewerk = document.GetGewerkContainer(AbwasserGewerk.Gewerk);
 			var selector = gewerk.Resolve<IBeschriftungsVorlagenSelectorViewModel>();
@@ -242,7 +242,7 @@ namespace Talrovel.Studio.Tests
 		{
 			var document = Öffne();
 			_host.Run(new StringReader("RecalculateResults\n"));
-			var datei = Path.Combine(_folder, "Projekt" + BeschriftungsVorlage.FileExtension);
+			var datei = Path.Combine(_folder, "Standard" + BeschriftungsVorlage.FileExtension);
 			new BeschriftungsVorlageDataSet().WriteXml(datei);
 			var gewerk = document.GetGewerkContainer(AbwasserGewerk.Gewerk);
 			gewerk.Resolve<IBeschriftungsVorlagenSelectorViewModel>().ResetVorlagen();

@@ -50,8 +50,17 @@ namespace Talrovel.Beschriftung.UI.Commands
                         continue;
                     }
 
-                    var setting = beschrifteteEntity.Beschriftung.Settings
-                                  ?? gewerkContainer.Resolve<IBeschriftungsVorlagenSelectorViewModel>().SelectedVorlage?.GetBeschriftungsSetting(beschrifteteEntity, beschriftungsTyp);
+                    // As ErstelleBeschriftung: an object without settings takes a copy of the template's row first (the
+                    // rebuilt label is drawn from the object's settings).
+                    if (beschrifteteEntity.Beschriftung.Settings == null
+                        && gewerkContainer.Resolve<IBeschriftungsVorlagenSelectorViewModel>().SelectedVorlage?.GetBeschriftungsSetting(beschrifteteEntity, beschriftungsTyp) is BeschriftungsSetting vorlagenSetting)
+                    {
+                        beschrifteteEntity.Beschriftung.Settings = vorlagenSetting;
+                        beschrifteteEntity.Beschriftung.Settings.IsIndividualLabel = false;
+                        beschrifteteEntity.Beschriftung.Beschriften = Beschriften.Ja;
+                    }
+
+                    var setting = beschrifteteEntity.Beschriftung.Settings;
                     if (setting != null)
                     {
                         var text = datenProvider.GetBeschriftungsText(zielEntity, setting.Merkmale, setting.MerkmalFormat);
