@@ -172,10 +172,11 @@ namespace Talrovel.Beschriftung.UI
         /// </summary>
         private void ExecuteUpdateBeschriftungsTexteCommand(IEnumerable<string> handles = null)
         {
-            // The handlers run on the UI thread: the window is disabled there before the task starts (on the worker,
-            // Dispatcher.CurrentDispatcher is the worker's own, and input could come in before the refresh).
+            // The handlers run on the UI thread: its dispatcher is taken here (on the worker, Dispatcher.CurrentDispatcher
+            // is the worker's own), and the window is disabled before the task starts, so no input comes in before the refresh.
+            var dispatcher = Dispatcher.CurrentDispatcher;
             IDisposable disabledBlock = null;
-            Dispatcher.CurrentDispatcher.ExecuteInUiThread(() => disabledBlock = _applicationController.CreateApplicationWindowDisabledBlock());
+            dispatcher.ExecuteInUiThread(() => disabledBlock = _applicationController.CreateApplicationWindowDisabledBlock());
             _ = Task.Run(() =>
             {
                 IDisposable progressBlock = null;
@@ -202,7 +203,7 @@ namespace Talrovel.Beschriftung.UI
                     // whether or not the command throws. Progress is closed first, then the
                     // disable block, the reverse of creation.
                     progressBlock?.Dispose();
-                    Dispatcher.CurrentDispatcher.ExecuteInUiThread(() => disabledBlock?.Dispose());
+                    dispatcher.ExecuteInUiThread(() => disabledBlock?.Dispose());
                 }
             });
         }
