@@ -172,14 +172,16 @@ namespace Talrovel.Beschriftung.UI
         /// </summary>
         private void ExecuteUpdateBeschriftungsTexteCommand(IEnumerable<string> handles = null)
         {
+            // The handlers run on the UI thread: its dispatcher is taken here (on the worker, Dispatcher.CurrentDispatcher
+            // is the worker's own), and the window is disabled before the task starts, so no input comes in before the refresh.
+            var dispatcher = Dispatcher.CurrentDispatcher;
+            IDisposable disabledBlock = null;
+            dispatcher.ExecuteInUiThread(() => disabledBlock = _applicationController.CreateApplicationWindowDisabledBlock());
             _ = Task.Run(() =>
             {
-                IDisposable disabledBlock = null;
                 IDisposable progressBlock = null;
                 try
                 {
-                    Dispatcher.CurrentDispatcher.ExecuteInUiThread(() => disabledBlock = _applicationController.CreateApplicationWindowDisabledBlock());
-
                     var command = _commandInterpreter.ResolveCommand<AktualisiereBeschriftungsTexteCommand>();
                     command.Handles = handles?.ToArray();
 
@@ -201,7 +203,7 @@ namespace Talrovel.Beschriftung.UI
                     // whether or not the command throws. Progress is closed first, then the
                     // disable block, the reverse of creation.
                     progressBlock?.Dispose();
-                    Dispatcher.CurrentDispatcher.ExecuteInUiThread(() => disabledBlock?.Dispose());
+                    dispatcher.ExecuteInUiThread(() => disabledBlock?.Dispose());
                 }
             });
         }
