@@ -58,10 +58,11 @@ namespace Talrovel.Core.Hydraulic.Reporting
 
 		public event EventHandler<ProgressEvent> Progress;
 
-		/// <summary>The List &amp; Label print service of the report (the kernel's own options are not read here).</summary>
-		protected static IPrintService CreateListLabelPrintService(string tempDirectory, string privateDocumentsDirectory,
+		/// <summary>The List &amp; Label print service of the report (the kernel's own options are not read here); its layouts in the
+		/// user's configuration folder, where the host's layout manager keeps them.</summary>
+		protected static IPrintService CreateListLabelPrintService(string tempDirectory, string userConfigDirectory,
 			Func<SeitenLayoutOptionen> seitenLayoutOptionenFactory, IVariableEnvironmentProvider variableEnvironmentProvider, IProgressVisualizer progressVisualizer)
-			=> PrintServiceFactory.CreatePrintService(tempDirectory, privateDocumentsDirectory, () => new ReportSeitenLayoutOptionen(seitenLayoutOptionenFactory()),
+			=> PrintServiceFactory.CreatePrintService(tempDirectory, userConfigDirectory, () => new ReportSeitenLayoutOptionen(seitenLayoutOptionenFactory()),
 				variableEnvironmentProvider, progressVisualizer, () => null);
 
 		public IDisposable CreatePreviewControl(ReportModel reportModel, EditProjectDataHandler editProjectData, EditApplicationDataHandler editApplicationData)

@@ -76,7 +76,7 @@ namespace Talrovel.Core.Hydraulic.Reporting.Heating
 			string privateDocumentsDirectory, Func<SeitenLayoutOptionen> seitenLayoutOptionenFactory, IVariableEnvironmentProvider variableEnvironmentProvider,
 			IProgressVisualizer progressVisualizer, IUserDataRepository userDataRepository, IHeizungsAuslegungsErgebnis auslegungsErgebnis,
 			IFließwegCadSelectionControllerFactory fließwegCadSelectionControllerFactory)
-			=> CreateListLabelPrintService(tempDirectory, privateDocumentsDirectory, seitenLayoutOptionenFactory, variableEnvironmentProvider, progressVisualizer);
+			=> CreateListLabelPrintService(tempDirectory, userConfigDirectory, seitenLayoutOptionenFactory, variableEnvironmentProvider, progressVisualizer);
 
 		/// <summary>The report of the result (null without a result).</summary>
 		public HeizungsReportModel CreateHeizungsReportModel(IHeizungsAuslegungsErgebnis auslegungsErgebnis, ProgressManager progressManager)

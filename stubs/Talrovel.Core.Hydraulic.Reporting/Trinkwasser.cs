@@ -89,7 +89,7 @@ namespace Talrovel.Core.Hydraulic.Reporting.PotableWater
 			string privateDocumentsDirectory, Func<SeitenLayoutOptionen> seitenLayoutOptionenFactory, IVariableEnvironmentProvider variableEnvironmentProvider,
 			IProgressVisualizer progressVisualizer, IUserDataRepository userDataRepository, ITrinkwasserAuslegungsErgebnis auslegungsErgebnis,
 			IFließwegCadSelectionControllerFactory fließwegCadSelectionControllerFactory)
-			=> CreateListLabelPrintService(tempDirectory, privateDocumentsDirectory, seitenLayoutOptionenFactory, variableEnvironmentProvider, progressVisualizer);
+			=> CreateListLabelPrintService(tempDirectory, userConfigDirectory, seitenLayoutOptionenFactory, variableEnvironmentProvider, progressVisualizer);
 
 		/// <summary>The report of the result (null without a result).</summary>
 		public TrinkwasserReportModel CreateTrinkwasserReportModel(ITrinkwasserAuslegungsErgebnis auslegungsErgebnis, ProgressManager progressManager)

@@ -1,5 +1,5 @@
 // Stand-in for the maker's Talrovel.Core.Partslist.UI (small working replacement): the filter of the material
-// report (all drawings taken) that sums up the items per article (and medium).
+// report (all drawings taken) that sums up the items per article (and medium), those without an article per symbol and unit.
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -12,7 +12,8 @@ namespace Talrovel.Core.Partslist.UI.ViewModels
 {
     /// <summary>
     /// Wählt die Zeichnungen, deren Stücke in den Materialauszug kommen (anfangs alle), und fasst die
-    /// Stücke je Artikel (und auf Wunsch je Medium) zusammen. Stücke ohne Zeichnung sind manuell erfasst.
+    /// Stücke je Artikel (und auf Wunsch je Medium) zusammen, Stücke ohne Artikel je Symbol und Einheit. Stücke ohne
+    /// Zeichnung sind manuell erfasst.
     /// </summary>
     public class PartsListFilterViewModel : INotifyPropertyChanged
     {
@@ -40,7 +41,8 @@ namespace Talrovel.Core.Partslist.UI.ViewModels
         public IEnumerable<KumulierteStücke> ErzeugeGefilterteStückliste(bool berücksichtigeMedium)
         {
             return _stückliste.Where(s => s.DocumentName != null && _ausgewählteDokumente.Contains(s.DocumentName))
-                              .GroupBy(s => s.DatanormLink + (berücksichtigeMedium ? "|" + s.Medium : string.Empty))
+                              .GroupBy(s => (string.IsNullOrEmpty(s.DatanormLink?.ArtikelId) ? "|" + s.TryGetProperty("Symbol") + "|" + s.MengenEinheit : s.DatanormLink.ToString())
+                                            + (berücksichtigeMedium ? "|" + s.Medium : string.Empty))
                               .Select(g => new KumulierteStücke(g))
                               .ToArray();
         }

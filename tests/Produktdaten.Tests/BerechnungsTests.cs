@@ -27,8 +27,7 @@ public class BerechnungsTests
 	[Fact]
 	public void Connections_are_compatible_by_the_form_pairs_of_the_shipped_file_and_of_the_default_table()
 	{
-		var service = new AnschlussKompatibilitätsService(AppDomain.CurrentDomain.BaseDirectory);
-		Assert.True(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AnschlussFormKombinationen.xml")));
+		var service = new AnschlussKompatibilitätsService(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProgramData"));
 
 		Assert.True(service.IsCompatibleTo(Anschluss("B"), Anschluss("C")));
 		Assert.False(service.IsCompatibleTo(Anschluss("B"), Anschluss("B")));

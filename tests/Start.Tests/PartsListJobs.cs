@@ -144,6 +144,22 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
+		public void PrintPartsList_previews_the_pipes_and_components_without_an_article_apart()
+		{
+			Öffne("<Line Handle=\"1\" Layer=\"VL\" Start=\"0,0,0\" End=\"5,0,0\" /><Line Handle=\"3\" Layer=\"VL\" Start=\"5,0,0\" End=\"5,15,0\" />"
+				+ "<BlockReference Handle=\"2\" Layer=\"VL\" Block=\"HK\" Position=\"5,15,0\"><Data Name=\"SymbolId\" Value=\"VENTILHEIZKOERPER\" /><Data Name=\"Connection.A1\" Value=\"5,15,0\" /></BlockReference>");
+			var vorschau = Path.Combine(Path.GetTempPath(), "MasterReportModel.preview.txt");
+			File.Delete(vorschau);
+
+			var ausgabe = Führe("Gewerk Heizung", "RecalculateResults", "PrintPartsList", "j");
+
+			Assert.Contains("Befehl PrintPartsList ausgeführt.", ausgabe);
+			var zeilen = File.ReadAllLines(vorschau).Where(l => l.TrimStart().StartsWith("record Menge=")).ToArray();
+			Assert.Contains(zeilen, l => l.Contains("record Menge=20; ") && l.Contains("Stück.MengenEinheit=Meter;"));
+			Assert.Contains(zeilen, l => l.Contains("record Menge=1; ") && l.Contains("Stück.MengenEinheit=Stück;"));
+		}
+
+		[Fact]
 		public void Each_trade_of_the_drawing_gets_its_parts_list_generators_and_updater()
 		{
 			Öffne(Zeichnung);

@@ -176,6 +176,22 @@ namespace Talrovel.Studio.Tests
 			Assert.Equal(new[] { "1" }, reportModel.Teilstrecken.Select(t => t.TeilstreckenId));
 		}
 
+		[Fact]
+		public void PrintTrinkwasserReportPreviewsTheLayoutDesignTrinkwasserReportKeeps()
+		{
+			// The host's layout manager: its layouts in the user's configuration folder.
+			_host.UnityContainer.RegisterType<Talrovel.Common.Printing.UI.IPrintServiceUI, Talrovel.Core.Produktdaten.Reporting.Services.PrintServiceUI>(new ContainerControlledLifetimeManager());
+			Öffne(Kaltwasserleitung);
+			BerechnenPerspektive();
+			var layout = Path.Combine(_host.UnityContainer.Resolve<Talrovel.Common.Services.Contracts.Configuration.IApplicationFolders>().UserConfigDirectory, "Reports", "TrinkwasserReportModel.lst");
+			File.Delete(layout + ".design.txt");
+
+			var ausgabe = Führe("RecalculateResults", "DesignTrinkwasserReport", "PrintTrinkwasserReport");
+
+			Assert.True(File.Exists(layout + ".design.txt"), ausgabe);
+			Assert.StartsWith("[export Preview] project=" + layout + " ", File.ReadAllText(Path.Combine(Path.GetTempPath(), "TrinkwasserReportModel.preview.txt")));
+		}
+
 
 		/// <summary>The layout manager of the report engine: keeps the report model it was handed.</summary>
 		private class LayoutManager : Talrovel.Common.Printing.UI.IPrintServiceUI
