@@ -107,7 +107,7 @@ Artikelnummern;W16
 		};
 		var productServices = new ProductServices(productData, ProgramData)
 		{
-			AnschlussKompatibilitätsService = new AnschlussKompatibilitätsService(AppDomain.CurrentDomain.BaseDirectory)
+			AnschlussKompatibilitätsService = new AnschlussKompatibilitätsService(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProgramData"))
 		};
 		var kupferrohr = Fake.Of<IComponent>(
 			("get_Id", a => new ComponentId(Rohrsymbol)),
