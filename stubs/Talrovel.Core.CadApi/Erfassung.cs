@@ -1,5 +1,5 @@
 // Stand-in for the CAD interface Talrovel.Core.CadApi: what the capture part (036) calls: code sections that unlock
-// all layers or ignore modifications of the drawing while they are open, and Teigha geometry helpers.
+// all layers or ignore modifications of the drawing while they are open (no object events), and Teigha geometry helpers.
 using System;
 using Teigha.Geometry;
 
@@ -17,15 +17,20 @@ namespace Talrovel.Core.CadApi.CodeSections
 		}
 	}
 
-	/// <summary>While open, changes of the drawing do not mark it modified (the stand-in keeps no such flag).</summary>
+	/// <summary>While open, changes of the drawing are not reported (the drawing raises no object events).</summary>
 	public partial class IgnoreCadDocumentModificationsSection : IDisposable
 	{
+		private readonly CadDrawing _drawing;
+
 		public IgnoreCadDocumentModificationsSection(IDrawing drawing, bool addToUndoStack = false)
 		{
+			_drawing = drawing.Drawing;
+			_drawing.ActionsDisabled++;
 		}
 
 		public void Dispose()
 		{
+			_drawing.ActionsDisabled--;
 		}
 	}
 }

@@ -85,7 +85,11 @@ namespace Talrovel.Core.Hydraulic.LayerColors
 			{ "ZK", Medium.Zirkulation },
 			// The capture layers of the heating trade: flow, return.
 			{ "VL", Medium.HeizungswasserVorlauf },
-			{ "RL", Medium.HeizungswasserRücklauf }
+			{ "RL", Medium.HeizungswasserRücklauf },
+			// The connection layers of the waste-water components (after the pipe layers of their media).
+			{ "DEND_SW", Medium.Schmutzwasser },
+			{ "DEND_RW", Medium.Regenwasser },
+			{ "DEND_AMW", Medium.Mischwasser }
 		};
 
 		/// <summary>The medium of the layer, null for a layer that carries none.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for the maker's hydraulic kernel Talrovel.Core.Hydraulic (trade model): the trades the program knows
-// (drinking water, heating, waste water, heat/cooling load), their ids and capture layers, and the base of the
+// (drinking water, heating, waste water, heat/cooling load), their ids and capture layers (pipes and connections), and the base of the
 // events of one drawing and trade.
 using System.Collections.Generic;
 using System.Linq;
@@ -52,9 +52,10 @@ namespace Talrovel.Core.Hydraulic.Services.GewerkModel
 
 		public override string ToString() => Id;
 
-		public static readonly Gewerk Trinkwasser = new Gewerk("Trinkwasser", "TW", 1, new[] { "KW", "WW", "ZK" }, new[] { "KW", "WW", "ZK" });
-		public static readonly Gewerk Heizung = new Gewerk("Heizung", "HZ", 2, new[] { "VL", "RL" }, new[] { "VL", "RL" });
-		public static readonly Gewerk Abwasser = new Gewerk("Abwasser", "AW", 3, new[] { "SW", "RW", "MW", "DEND_LT" }, new[] { "SW", "RW", "MW", "DEND_LT" });
+		// A trade captures its pipe layers and the layers its components' connections lie on (DEND_*).
+		public static readonly Gewerk Trinkwasser = new Gewerk("Trinkwasser", "TW", 1, new[] { "KW", "WW", "ZK", "DEND_TW", "DEND_TWW", "DEND_TWZ" }, new[] { "KW", "WW", "ZK" });
+		public static readonly Gewerk Heizung = new Gewerk("Heizung", "HZ", 2, new[] { "VL", "RL", "DEND_VL", "DEND_RL" }, new[] { "VL", "RL" });
+		public static readonly Gewerk Abwasser = new Gewerk("Abwasser", "AW", 3, new[] { "SW", "RW", "MW", "DEND_LT", "DEND_SW", "DEND_RW", "DEND_AMW" }, new[] { "SW", "RW", "MW", "DEND_LT" });
 		/// <summary>The trade of the older heat/cooling-load part; it has no pipe network of its own.</summary>
 		public static readonly Gewerk HeizUndKühlLast = new Gewerk("HeizUndKühlLast", "Heizung", 10, new string[0], new string[0]);
 

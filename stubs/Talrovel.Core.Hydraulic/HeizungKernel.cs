@@ -116,7 +116,7 @@ namespace Talrovel.Core.Hydraulic.Heizung.Kernel
 		public event EventHandler<Talrovel.Core.Hydraulic.Shared.Events.CreateTeilstreckeEvent> CreateTeilstrecke;
 
 		TeilstreckenModell IAuslegungsService<HeizungCapturingOptions, HeizungBerechnungsOptions>.BerechneTeilstreckenModell(IMutablePipeNetwork network, IDictionary<string, TeilstreckenMerkmale> importierteTeilstreckenMerkmale, HeizungCapturingOptions capturingOptions)
-			=> TeilstreckenModellErmittlung.Ermittle(network, importierteTeilstreckenMerkmale);
+			=> TeilstreckenModellErmittlung.Ermittle(network, importierteTeilstreckenMerkmale, Talrovel.Core.Hydraulic.Shared.Events.CreateTeilstreckeEvent.NeueTeilstrecke(this, CreateTeilstrecke));
 
 		IAuslegungsErgebnis IAuslegungsService<HeizungCapturingOptions, HeizungBerechnungsOptions>.BerechneAuslegungsErgebnis(TeilstreckenModell teilstreckenModell, HeizungBerechnungsOptions berechnungOptions)
 			=> new HeizungsAuslegungsErgebnis(teilstreckenModell);
@@ -135,6 +135,18 @@ namespace Talrovel.Core.Hydraulic.Shared.Events
 	public partial class CreateTeilstreckeEvent : EventArgs
 	{
 		public Teilstrecke Teilstrecke { get; set; }
+
+		/// <summary>
+		/// A kernel's new section of a component (its medium, the component as its part), raised as the kernel's
+		/// CreateTeilstrecke before the section model gives it its id, imported attributes and number.
+		/// </summary>
+		internal static Func<RohrnetzBauteil, Teilstrecke> NeueTeilstrecke(object kernel, EventHandler<CreateTeilstreckeEvent> createTeilstrecke) => bauteil =>
+		{
+			var teilstrecke = new Teilstrecke { Medium = bauteil.Anschlüsse.FirstOrDefault()?.Medium ?? Medium.Undefined };
+			teilstrecke.Einbauteile.Add(new Einbauteil { HauptBauteil = bauteil, ObjectId = bauteil.ObjectId, Name = bauteil.Name });
+			createTeilstrecke?.Invoke(kernel, new CreateTeilstreckeEvent { Teilstrecke = teilstrecke });
+			return teilstrecke;
+		};
 	}
 }
 

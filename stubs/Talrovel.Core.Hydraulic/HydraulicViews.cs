@@ -84,7 +84,18 @@ namespace Talrovel.Core.Hydraulic.Teilstrecken
 
 		public Talrovel.Common.Domaintypes.Geometrie.Länge Länge { get; set; }
 
-		public Rohr Rohr { get; set; } = new Rohr();
+		private Rohr _rohr = new Rohr();
+
+		/// <summary>The section's pipe. The stand-in sizes nothing: the pipe has the nominal size fixed for the section.</summary>
+		public Rohr Rohr
+		{
+			get
+			{
+				_rohr.Nennweite = _rohr.Nennweite ?? Merkmale?.FestgelegteNennweite;
+				return _rohr;
+			}
+			set => _rohr = value;
+		}
 	}
 
 	public partial class TeilstreckenMerkmale

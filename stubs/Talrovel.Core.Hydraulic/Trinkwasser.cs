@@ -50,7 +50,7 @@ namespace Talrovel.Core.Hydraulic.Trinkwasser.Kernel
 	public partial class TrinkwasserRechenkern
 	{
 		public TeilstreckenModell BerechneTeilstreckenModell(IMutablePipeNetwork network, IDictionary<string, TeilstreckenMerkmale> importierteTeilstreckenMerkmale, TrinkwasserErfassungOptions erfassungOptions)
-			=> TeilstreckenModellErmittlung.Ermittle(network, importierteTeilstreckenMerkmale);
+			=> TeilstreckenModellErmittlung.Ermittle(network, importierteTeilstreckenMerkmale, Talrovel.Core.Hydraulic.Shared.Events.CreateTeilstreckeEvent.NeueTeilstrecke(this, CreateTeilstrecke));
 
 		public IAuslegungsErgebnis BerechneAuslegungsErgebnis(TeilstreckenModell teilstreckenModell, TrinkwasserOptionen berechnungOptions)
 			=> new TrinkwasserAuslegungsErgebnis(teilstreckenModell);

@@ -110,10 +110,14 @@ namespace Talrovel.Studio.Engine.DocumentModel
 			_globalEventAggregator.Unsubscribe(subscription);
 		}
 
-		/// <summary>A sender counts for a document when it is the document or names it as its engine document.</summary>
+		/// <summary>
+		/// A sender counts for a document when it is the document or names it as its engine document; an event
+		/// published with no sender is one of the active document.
+		/// </summary>
 		private static bool IsFor(object sender, IDocument document)
 		{
-			return ReferenceEquals(sender, document) || (sender is IHasEngineDocument owner && ReferenceEquals(owner.EngineDocument, document));
+			return ReferenceEquals(sender, document) || (sender is IHasEngineDocument owner && ReferenceEquals(owner.EngineDocument, document))
+				|| (sender == null && document != null && ReferenceEquals(document, ActiveDocument));
 		}
 	}
 

@@ -136,6 +136,7 @@ namespace Talrovel.Studio.Hydraulic.Shared.Services
 		public void ClearNetwork()
 		{
 			_netzwerkErfassungsController.ClearNetwork();
+			_eingabenModell = new Dictionary<string, TeilstreckenMerkmale>();
 			_teilstreckenModell = null;
 			TeilstreckenErfassungsStatus = TeilstreckenErfassungsStatus.NichtErfasst;
 			SetzeErgebnisZurück();
