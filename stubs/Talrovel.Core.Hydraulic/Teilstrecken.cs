@@ -88,7 +88,7 @@ namespace Talrovel.Core.Hydraulic.Teilstrecken
 
 		/// <summary>Whether the user set any value.</summary>
 		public bool HasUserValues => IstFestgelegteTeilstreckenNummer || FestgelegterTeilstreckenTyp != null || FestgelegteLänge != null
-			|| FestgelegteAnzahlWinkel90Grad != null || FestgelegteAnzahlWinkel45Grad != null;
+			|| FestgelegteAnzahlWinkel90Grad != null || FestgelegteAnzahlWinkel45Grad != null || FestgelegteNennweite != null;
 	}
 
 	public static partial class TeilstreckenTypMediumValidator

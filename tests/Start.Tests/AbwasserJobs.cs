@@ -126,6 +126,8 @@ namespace Talrovel.Studio.Tests
 			Befehl("RecalculateResults");
 
 			Assert.Contains("Befehl RecalculateResults ausgeführt.", _output.ToString());
+			// The toolbar's choice of the trade switched the service locator to the trade's container.
+			Assert.Same(Gewerk, Talrovel.Studio.Engine.Resolver.ServiceLocator.UnityContainer);
 			Assert.Equal(AuslegungsStatus.Berechnet, Controller.AuslegungsStatus);
 			var ergebnis = Assert.IsAssignableFrom<IAbwasserAuslegungsErgebnis>(Controller.TryGetZuletztBerechnetesAuslegungsErgebnis());
 			Assert.Equal(8, ergebnis.Teilstrecken.OfType<AbwasserTeilstrecke>().Count());

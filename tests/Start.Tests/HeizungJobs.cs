@@ -122,6 +122,25 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
+		public void ARadiatorWhoseConnectionsLieOnTheFlowAndReturnConnectionLayersIsCapturedWithBothMedia()
+		{
+			var fileName = Path.Combine(_folder, "heizkoerper.xml");
+			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\"><Layer Name=\"VL\" Gewerk=\"Heizung\" Rohr=\"true\" Berechnungsrelevant=\"true\" />"
+				+ "<Layer Name=\"RL\" Gewerk=\"Heizung\" Rohr=\"true\" Berechnungsrelevant=\"true\" />"
+				+ "<Line Handle=\"A1\" Layer=\"VL\" Start=\"0,0,0\" End=\"5,0,0\" /><Line Handle=\"A2\" Layer=\"RL\" Start=\"5,1,0\" End=\"0,1,0\" />"
+				+ "<BlockReference Handle=\"H1\" Layer=\"VL\" Block=\"VENTILHEIZKOERPER\" Position=\"5,0,0\"><Data Name=\"SymbolId\" Value=\"VENTILHEIZKOERPER\" />"
+				+ "<Data Name=\"Connection.A1\" Value=\"5,0,0;DEND_VL\" /><Data Name=\"Connection.A2\" Value=\"5,1,0;DEND_RL\" /></BlockReference></Drawing>");
+			var zeichnung = (IDwgDocument)_host.OpenDrawing(fileName);
+
+			_host.Run(new StringReader("Gewerk Heizung\nRecalculateResults\n"));
+
+			var container = zeichnung.GetGewerkContainer(HeizungsGewerk.Gewerk);
+			Assert.Equal(AuslegungsStatus.Berechnet, container.Resolve<IBerechnungsController>().AuslegungsStatus);
+			var heizkörper = container.Resolve<INetzwerkErfassungsController>().Netzwerk.Bauteile.Single(b => b.ObjectId == "H1");
+			Assert.Equal(new[] { "HeizungswasserVorlauf", "HeizungswasserRücklauf" }, heizkörper.Anschlüsse.Select(a => a.Medium.ToString()));
+		}
+
+		[Fact]
 		public void ShowdptsLogsThePressureLossOfThePickedSectionsAndSelectsThem()
 		{
 			// The kernel numbers the sections of the two pipes.

@@ -16,6 +16,7 @@ using Talrovel.Core.PinkPersistence.Archiv;
 using Talrovel.Core.PinkPersistence.Utils;
 using Talrovel.Studio.CadApi.DocumentHandling;
 using Talrovel.Studio.Engine.DocumentModel;
+using Talrovel.Studio.Hydraulic.Shared.Contracts;
 using Talrovel.Studio.Hydraulic.Shared.Extensions;
 using Talrovel.Studio.Hydraulic.Shared.Services;
 using Xunit;
@@ -36,7 +37,8 @@ namespace Talrovel.Studio.Tests
 			_drawing = Path.Combine(_folder, "zeichnung.xml");
 			File.WriteAllText(_drawing, "<Drawing Type=\"Strangschema\"><Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" />" +
 				"<Layer Name=\"VL\" Gewerk=\"Heizung\" Rohr=\"true\" /><Layer Name=\"SW\" Gewerk=\"EntWaesserung\" Rohr=\"true\" />" +
-				"<Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"5,0,0\" /></Drawing>");
+				"<Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"5,0,0\" /><Line Handle=\"2\" Layer=\"VL\" Start=\"0,0,0\" End=\"5,0,0\" />" +
+				"<Line Handle=\"3\" Layer=\"SW\" Start=\"0,0,0\" End=\"5,0,0\" /></Drawing>");
 			// A parts file of version 2.0 beside the drawing, and drinking-water options (with a usage type) stored in its
 			// project archive. The manufacturer is the one ProgramData beside the start knows.
 			File.WriteAllText(_drawing + ".partsXml", "");
@@ -101,6 +103,32 @@ namespace Talrovel.Studio.Tests
 		public void CommandRunsOnTheOpenDrawing(string command)
 		{
 			Assert.Contains($"Befehl {command} ausgeführt.", Run(command + "\n"));
+		}
+
+		/// <summary>
+		/// A size the user fixed for a section (as the property editor sets it) is written into the drawing by
+		/// WriteEntityData, which leaves the result; saved and opened again, the drawing's section data are taken over
+		/// by the capture of the sections the trade's kernel makes.
+		/// </summary>
+		[Theory]
+		[InlineData("Trinkwasser", "1")]
+		[InlineData("Heizung", "2")]
+		[InlineData("Abwasser", "3")]
+		public void SectionDataWrittenIntoTheDrawingAreTakenOverWhenItIsOpenedAgain(string gewerk, string handle)
+		{
+			IBerechnungsController Controller(IDwgDocument document) =>
+				document.GetGewerkContainer(Talrovel.Core.Hydraulic.Services.GewerkModel.Gewerk.Gewerke.Single(g => g.Id == gewerk)).Resolve<IBerechnungsController>();
+			Run($"Gewerk {gewerk}\nRecalculateResults\n");
+			Controller(Document).GetZuletztErfassteTeilstrecken().Single(t => t.TeilstreckenId == handle).Merkmale.FestgelegteNennweite = 25;
+
+			Run("WriteEntityData\n");
+			Assert.Equal(AuslegungsStatus.Berechnet, Controller(Document).AuslegungsStatus);
+			Document.Save();
+			_host.ProjectServices.CloseDocument(Document);
+			var document = (IDwgDocument)_host.OpenDrawing(_drawing);
+			Run($"Gewerk {gewerk}\nRecalculateResults\n");
+
+			Assert.Equal(25, Controller(document).GetZuletztErfassteTeilstrecken().Single(t => t.TeilstreckenId == handle).Merkmale.FestgelegteNennweite);
 		}
 
 		[Fact]

@@ -106,13 +106,13 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
-		public void LockDimensionsFixesTheCalculatedNominalSizes()
+		public void LockDimensionsKeepsTheNominalSizeFixedForASection()
 		{
 			var document = Öffne();
 			BerechnenPerspektive();
-			// The kernel stand-in sizes no pipe: the size the calculation would have chosen.
+			// The size the user fixed for the section: its pipe has it (the kernel stand-in sizes no pipe).
 			var teilstrecke = Controller(document).GetTeilstreckenAsync().Result.Single();
-			teilstrecke.Rohr.Nennweite = 20;
+			teilstrecke.Merkmale.FestgelegteNennweite = 20;
 
 			Assert.Contains("Befehl LockDimensions ausgeführt.", Führe("LockDimensions"));
 			Assert.Equal(20, teilstrecke.Merkmale.FestgelegteNennweite);
@@ -138,8 +138,9 @@ namespace Talrovel.Studio.Tests
 			BerechnenPerspektive();
 			meldungen.Add(new Talrovel.Common.Exceptions.DitaText("Fehler"), Talrovel.Common.UiServices.Messages.MessageLevel.Error);
 
-			var teilstrecke = Controller(document).GetTeilstreckenAsync().Result.Single();
-			teilstrecke.Merkmale.FestgelegteNennweite = teilstrecke.Rohr.Nennweite;
+			// A size the user fixed; the drawing changes, so the next capture keeps it as the calculation's input.
+			Controller(document).GetTeilstreckenAsync().Result.Single().Merkmale.FestgelegteNennweite = 20;
+			document.CadDocument.CadObjects.Update(document.CadDocument.CadObjects.GetCadObject("1"));
 
 			// The question is answered "ok".
 			Assert.Contains("Befehl ClearNetwork ausgeführt.", Führe("ClearNetwork", "ok"));
