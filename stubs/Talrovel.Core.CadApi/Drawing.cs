@@ -3,7 +3,7 @@
 //   <Drawing Type="Grundriss">
 //     <Layer Name="TW_Rohr" />
 //     <Line Handle="1" Layer="TW_Rohr" Start="0,0,0" End="5,0,0"><Data Name="..." Value="..." /></Line>
-//     <BlockReference Handle="2" Layer="TW_Bauteil" Block="TW_ZAPF" Position="5,0,0"><Attribute Tag="..." Value="..." /></BlockReference>
+//     <BlockReference Handle="2" Layer="TW_Bauteil" Block="TW_ZAPF" Position="5,0,0" Scale="0.5"><Attribute Tag="..." Value="..." /></BlockReference>
 //     <Text Handle="3" Layer="0" Value="..." Position="0,1,0" Height="0.2" Rotation="90" />
 //     <Block Name="*U1"><Text Value="..." Position="0,0,0" Height="0.2" /></Block>
 //   </Drawing>

@@ -136,6 +136,7 @@ namespace Talrovel.Core.CadApi.GraphicPrimitives
 		{
 			element.Add(new XAttribute("Block", BlockName ?? string.Empty), new XAttribute("Position", Format(Position)));
 			if (Rotation != 0) element.Add(new XAttribute("Rotation", Rotation.ToString(CultureInfo.InvariantCulture)));
+			if (Scale != 1) element.Add(new XAttribute("Scale", Scale.ToString("R", CultureInfo.InvariantCulture)));
 			foreach (var attribute in Attributes) element.Add(new XElement("Attribute", new XAttribute("Tag", attribute.Key), new XAttribute("Value", attribute.Value ?? string.Empty)));
 		}
 
@@ -144,6 +145,7 @@ namespace Talrovel.Core.CadApi.GraphicPrimitives
 			BlockName = (string)element.Attribute("Block");
 			Position = ParsePoint((string)element.Attribute("Position"));
 			Rotation = ParseDouble(element.Attribute("Rotation"));
+			Scale = element.Attribute("Scale") == null ? 1 : ParseDouble(element.Attribute("Scale"));
 			foreach (var attribute in element.Elements("Attribute")) Attributes[(string)attribute.Attribute("Tag")] = (string)attribute.Attribute("Value");
 		}
 	}

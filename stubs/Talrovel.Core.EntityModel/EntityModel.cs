@@ -223,14 +223,30 @@ namespace Talrovel.Core.EntityModel.Pipework.Entities
 
 		public TeilstreckenInfo Teilstreckendaten { get; }
 
-		public virtual IEnumerable<CadEntityConnection> Connections => GetCadObject().Data
+		// The connections as read from the entity data, each with the key it was read under.
+		private KeyValuePair<string, CadEntityConnection>[] _connections;
+
+		/// <summary>The connections, read from the entity data once (Save writes a renamed one back under its new name).</summary>
+		public virtual IEnumerable<CadEntityConnection> Connections => (_connections ??= GetCadObject().Data
 			.Where(d => d.Key.StartsWith(ConnectionData, StringComparison.Ordinal))
-			.Select(d => ParseConnection(d.Key.Substring(ConnectionData.Length), d.Value)).ToArray();
+			.Select(d => new KeyValuePair<string, CadEntityConnection>(d.Key, ParseConnection(d.Key.Substring(ConnectionData.Length), d.Value))).ToArray())
+			.Select(c => c.Value).ToArray();
 
 		public override void Save()
 		{
 			GetCadObject().Data[TeilstreckendatenData] = Teilstreckendaten.UebernehmeTeilstreckenDaten ? "true" : "false";
 			_beschriftung?.WriteEntityData(GetCadObject().Data);
+			for (var i = 0; i < (_connections?.Length ?? 0); i++)
+			{
+				var (key, connection) = (_connections[i].Key, _connections[i].Value);
+				if (key != ConnectionData + connection.ConnectionName && GetCadObject().Data.TryGetValue(key, out var value))
+				{
+					// Removed and added at once, the renamed connection keeps its place among the data.
+					GetCadObject().Data.Remove(key);
+					GetCadObject().Data[ConnectionData + connection.ConnectionName] = value;
+					_connections[i] = new KeyValuePair<string, CadEntityConnection>(ConnectionData + connection.ConnectionName, connection);
+				}
+			}
 		}
 
 		private static CadEntityConnection ParseConnection(string name, string value)

@@ -59,7 +59,7 @@ namespace Talrovel.Core.EntityModel.Pipework.Entities
 			{
 				var key = ConnectionData + anschluss.ConnectionName;
 				var rest = block.Data[key].IndexOf(';');
-				var p = Drehe(anschluss.VerbindungsPunkt);
+				var p = anschluss.VerbindungsPunkt = Drehe(anschluss.VerbindungsPunkt);
 				block.Data[key] = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", p.X, p.Y, p.Z) + (rest < 0 ? string.Empty : block.Data[key].Substring(rest));
 			}
 			block.Position = Drehe(block.Position);

@@ -1,7 +1,7 @@
 // Stand-in for the maker's hydraulic kernel Talrovel.Core.Hydraulic (calculation kernels, as the console calculation
 // tools (022) call them): the part the three trade kernels share. The section model of a loaded network holds one
 // section per component, with the attributes imported for the component's id; the design result holds those sections with
-// what they carry (the kernel's sizing is not here: nothing is calculated). Also the data block type mapping, the pipe-sequence finder,
+// what they carry and each consumer's flow path (the kernel's sizing is not here: nothing is calculated). Also the data block type mapping, the pipe-sequence finder,
 // the option-change handlers of a document and the component classes whose type constructors the tools run.
 using System.Collections.Generic;
 using System.Linq;
@@ -17,14 +17,16 @@ namespace Talrovel.Core.Hydraulic.Model
 {
 	/// <summary>
 	/// Builds the section model of a network: one section per component (as the trade's kernel makes it, by default with
-	/// the medium of its first connection), numbered in order (unless the user fixed its number), with the attributes imported for its id and the length
-	/// given, else that of the drawn pipe, else the distance between the component's outer nodes.
+	/// the medium of its first connection), numbered in order with the numbers no other section has (unless the user fixed its number), with the
+	/// attributes imported for its id and the length given, else that of the drawn pipe, else the distance between a pipe's outer nodes (a
+	/// component that is no pipe has no length).
 	/// </summary>
 	public static partial class TeilstreckenModellErmittlung
 	{
 		public static TeilstreckenModell Ermittle(IPipeNetwork network, IDictionary<string, TeilstreckenMerkmale> importierteTeilstreckenMerkmale, System.Func<RohrnetzBauteil, Teilstrecke> neueTeilstrecke = null)
 		{
 			var modell = new TeilstreckenModell();
+			var vergebeneNummern = new HashSet<int>(network.Bauteile.Select(b => importierteTeilstreckenMerkmale.TryGetValue(b.ObjectId, out var m) && m.IstFestgelegteTeilstreckenNummer ? m.TeilstreckenNummer : 0));
 			foreach (var bauteil in network.Bauteile)
 			{
 				var teilstrecke = neueTeilstrecke?.Invoke(bauteil) ?? new Teilstrecke
@@ -40,7 +42,12 @@ namespace Talrovel.Core.Hydraulic.Model
 				teilstrecke.Merkmale.TeilstreckenId = teilstrecke.TeilstreckenId;
 				if (!teilstrecke.Merkmale.IstFestgelegteTeilstreckenNummer)
 				{
-					teilstrecke.Merkmale.TeilstreckenNummer = modell.AlleTeilstrecken.Count + 1;
+					var nummer = modell.AlleTeilstrecken.Count + 1;
+					while (!vergebeneNummern.Add(nummer))
+					{
+						nummer++;
+					}
+					teilstrecke.Merkmale.TeilstreckenNummer = nummer;
 				}
 				teilstrecke.Name = teilstrecke.Merkmale.TeilstreckenNummer.ToString();
 				teilstrecke.Länge = teilstrecke.Merkmale.FestgelegteLänge ?? GetLänge(bauteil);
@@ -54,6 +61,11 @@ namespace Talrovel.Core.Hydraulic.Model
 			if (bauteil is PipeSegment rohr && rohr.Länge.InMeter > 0)
 			{
 				return rohr.Länge;
+			}
+			// A pipe of the drawing, or of a network file (its pipe symbol or none).
+			if (!(bauteil is PipeSegment) && bauteil.BauteilSymbolId != null && bauteil.BauteilSymbolId != nameof(PipeSegment))
+			{
+				return Länge.Zero;
 			}
 			var punkte = bauteil.Anschlüsse.Where(a => a.Node != null).Select(a => a.Node.Position).ToArray();
 			if (punkte.Length < 2)
@@ -77,7 +89,10 @@ namespace Talrovel.Core.Hydraulic.Model
 
 		public IEnumerable<IRohrnetzBauteil> Bauteile => Teilstrecken.SelectMany(t => t.Bauteile).Distinct().ToArray();
 
-		public IEnumerable<ITeilstreckenFolge> TeilstreckenFolgen => new ITeilstreckenFolge[0];
+		private IEnumerable<ITeilstreckenFolge> _teilstreckenFolgen;
+
+		/// <summary>For each consumer its sections from the network's start.</summary>
+		public IEnumerable<ITeilstreckenFolge> TeilstreckenFolgen => _teilstreckenFolgen ??= FließwegErmittlung.GetTeilstreckenFolgen(Teilstrecken);
 	}
 }
 

@@ -1,6 +1,6 @@
 // Stand-in for the maker's Talrovel.Studio.Hydraulic.Cad (symbol library): the drawing library's symbols, one
-// instance for the application. No symbol library is installed here, so it holds no symbols. And the drawing check
-// before a capture (finds nothing).
+// instance for the application: the symbols of the program's symbol library (ProgramData/Bauteile.xml, as the kernel's
+// component repository reads it). And the drawing check before a capture (finds nothing).
 using System.Collections.Generic;
 using System.Linq;
 using Talrovel.Core.BauteilLibrary.Contracts;
@@ -10,14 +10,12 @@ namespace Talrovel.Studio.Hydraulic.Cad.SymbolLibrary
 {
 	public partial class BauteilLibrary : IBauteilLibrary
 	{
-		private readonly List<IComponent> _bauteile = new List<IComponent>();
-
 		public static BauteilLibrary Instance { get; } = new BauteilLibrary();
 
-		public IEnumerable<IComponent> Bauteile => _bauteile;
+		public IEnumerable<IComponent> Bauteile => Talrovel.Core.BauteilLibrary.Repositories.ComponentRepository.DefaultInstance.Components;
 
 		/// <summary>The symbol with the id, null when the library has none.</summary>
-		public IComponent TryGetSymbol(ComponentId id) => _bauteile.FirstOrDefault(b => b.Id == id);
+		public IComponent TryGetSymbol(ComponentId id) => Bauteile.FirstOrDefault(b => b.Id == id);
 	}
 }
 

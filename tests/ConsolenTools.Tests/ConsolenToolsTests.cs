@@ -81,6 +81,20 @@ public class ConsolenToolsTests : IDisposable
 	}
 
 	[Fact]
+	public void A_section_without_a_fixed_number_gets_one_no_other_has_and_only_pipes_have_a_length()
+	{
+		var archiv = Projekt(Netzwerk("Trinkwasser", new[] { "WZ", "R1" },
+			new TeilstreckenMerkmale { TeilstreckenId = "R1", TeilstreckenNummer = 1, IstFestgelegteTeilstreckenNummer = true })
+			.Replace("<Bauteil Id=\"WZ\"", "<Bauteil Id=\"WZ\" SymbolId=\"TW_WASSERZAEHLER\""));
+
+		var (exitCode, output) = Run(null, "trinkwasser", archiv);
+
+		Assert.Equal(0, exitCode);
+		Assert.Contains("Teilstrecke WZ: Nr. 2, Typ -, Medium Trinkwasser, Länge 0 m, Bauteile WZ", output);
+		Assert.Contains("Teilstrecke R1: Nr. 1, Typ -, Medium Trinkwasser, Länge 1 m, Bauteile R1", output);
+	}
+
+	[Fact]
 	public void Heizung_network_is_calculated()
 	{
 		var archiv = Projekt(Netzwerk("HeizungswasserVorlauf", new[] { "VL1", "VL2", "VL3" },

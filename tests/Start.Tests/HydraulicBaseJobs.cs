@@ -104,6 +104,22 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
+		public void UpdateConnectionsRenamesTheConnectionsOfAnOldRadiatorKeptInTheSavedDrawing()
+		{
+			var datei = Path.Combine(_folder, "heizung.xml");
+			File.WriteAllText(datei, "<Drawing Type=\"Strangschema\"><BlockReference Handle=\"H1\" Layer=\"VL\" Block=\"HK\" Position=\"5,0,0\">"
+				+ "<Data Name=\"SymbolId\" Value=\"VENTILHEIZKOERPER\" /><Data Name=\"OriginalSymbolId\" Value=\"VENTILHEIZKOERPER\" /><Data Name=\"HeizflaechenTyp\" Value=\"Heizkoerper\" />"
+				+ "<Data Name=\"Connection.Vor\" Value=\"5,0,0;VL;InToOutOfNetwork\" /><Data Name=\"Connection.Rueckl\" Value=\"5,1,0;RL;OutOfNetworkToIn\" /></BlockReference></Drawing>");
+			var document = (IDwgDocument)_host.OpenDrawing(datei);
+
+			Assert.Contains("Befehl UpdateConnections ausgeführt.", Run("UpdateConnections\n"));
+			document.Save();
+
+			var daten = XElement.Load(datei).Element("BlockReference").Elements("Data").Select(d => (string)d.Attribute("Name") + "=" + (string)d.Attribute("Value")).ToArray();
+			Assert.Equal(new[] { "Connection.Vorlauf=5,0,0;VL;InToOutOfNetwork", "Connection.Rücklauf=5,1,0;RL;OutOfNetworkToIn" }, daten.Where(d => d.StartsWith("Connection.")));
+		}
+
+		[Fact]
 		public void SaveNetworkXmlWritesTheCalculatedNetworkWithItsSectionsThatLoadNetworkXmlReadsBack()
 		{
 			var file = Path.Combine(_folder, "netz.network");
@@ -169,7 +185,7 @@ namespace Talrovel.Studio.Tests
 			{
 				Run("CheckSymbolMappingsCommand\n");
 
-				// No symbol library is installed here, so no symbol is listed.
+				// Each drinking-water symbol of the symbol library has its component in the repository: none is listed.
 				Assert.Equal(new[] { "Fehlende SymbolMappings:", "", "", "Fehlende Produktfolgen:", "" }, File.ReadAllLines(result));
 			}
 			finally

@@ -151,16 +151,17 @@ namespace Talrovel.Studio.Tests
 		[Fact]
 		public void NextAndPreviousFlowPathSelectTheFlowPathOfTheResult()
 		{
-			Öffne();
+			// A tap at the end of the pipe: its flow path runs from the pipe's open end to the tap.
+			Öffne(Kaltwasserleitung + "<BlockReference Handle=\"2\" Layer=\"KW\" Block=\"TW_ZAPF\" Position=\"3,0,0\">"
+				+ "<Data Name=\"SymbolId\" Value=\"TW_ZAPF\" /><Data Name=\"Connection.A1\" Value=\"3,0,0\" /></BlockReference>");
 			BerechnenPerspektive();
 			var ergebnis = _host.UnityContainer.Resolve<IAktivesSelectionViewModel>().ErgebnisSelectionViewModel;
 
-			// Without a flow path selected both take the first flow path of the result (none in the kernel stand-in's
-			// result of a single pipe).
+			// Without a flow path selected both take the first flow path of the result; the only one stays selected.
 			Assert.Contains("Befehl SelektiereNächstenFließweg ausgeführt.", Führe("SelektiereNächstenFließweg"));
-			Assert.Same(ergebnis.FließwegeViewModels.FirstOrDefault(), ergebnis.SelectedFließwegViewModel);
+			Assert.Equal(new[] { "1", "2" }, ergebnis.SelectedFließwegViewModel.Teilstrecken.Select(t => t.TeilstreckenId));
 			Assert.Contains("Befehl SelektiereVorherigenFließweg ausgeführt.", Führe("SelektiereVorherigenFließweg"));
-			Assert.Same(ergebnis.FließwegeViewModels.FirstOrDefault(), ergebnis.SelectedFließwegViewModel);
+			Assert.Same(ergebnis.FließwegeViewModels.Single(), ergebnis.SelectedFließwegViewModel);
 		}
 
 		[Fact]
@@ -215,6 +216,14 @@ namespace Talrovel.Studio.Tests
 			Assert.Contains("Teilstreckenlänge", texte);
 			Assert.Contains("< 1 m: 1", texte);
 			Assert.Contains("1 m bis < 5 m: 1", texte);
+
+			// Saved and opened again, the legend keeps the scale it was drawn with.
+			double Maßstab(IDwgDocument d) => d.CadDocument.CadObjects.OfType<Talrovel.Core.CadApi.GraphicPrimitives.CadBlockReference>().Single().Scale;
+			var maßstab = Maßstab(document);
+			Assert.NotEqual(1, maßstab);
+			document.Save();
+			_host.ProjectServices.CloseDocument(document);
+			Assert.Equal(maßstab, Maßstab((IDwgDocument)_host.OpenDrawing(Path.Combine(_folder, "zeichnung.xml"))));
 		}
 
 		[Fact]
