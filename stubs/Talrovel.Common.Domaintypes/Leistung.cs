@@ -4,6 +4,7 @@ using System;
 
 namespace Talrovel.Common.Domaintypes
 {
+	[Serializable]
 	public partial struct Leistung : IEquatable<Leistung>, IComparable<Leistung>, IComparable, IGröße<Leistung>
 	{
 		private readonly double _wert;

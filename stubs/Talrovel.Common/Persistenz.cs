@@ -1,6 +1,6 @@
 // Stand-in for the maker's Talrovel.Common: what the persistence part (037) names in its persistence maps: a
-// counter of created objects, further exceptions, the serializable links of messages to objects, and the logging
-// block and id of a message.
+// counter of created objects, further exceptions, the serializable links of messages to objects, the logging
+// block and id of a message, and the message and its text stored with a result (without the error it was made of).
 using System;
 
 namespace Talrovel.Common
@@ -13,6 +13,7 @@ namespace Talrovel.Common.Exceptions
 	[Serializable] public partial class FeatureNotAvailableException : TalrovelException { public FeatureNotAvailableException(DitaText ditaText) : base(ditaText) { } }
 	[Serializable] public partial class InvalidConfigurationException : TalrovelException { public InvalidConfigurationException(DitaText ditaText) : base(ditaText) { } }
 	[Serializable] public partial class InvalidFileOperationException : TalrovelException { public InvalidFileOperationException(DitaText ditaText) : base(ditaText) { } }
+	[Serializable] public partial class DitaText { }
 }
 
 namespace Talrovel.Common.UiServices.Messages
@@ -23,6 +24,7 @@ namespace Talrovel.Common.UiServices.Messages
 
 namespace Talrovel.Common.UiServices.Messages
 {
+	[Serializable]
 	public partial class Message
 	{
 		/// <summary>Id of the logging block the message was added in.</summary>

@@ -23,7 +23,8 @@ namespace Talrovel.Common.UiServices.Messages
 
 		public DitaText DitaText { get; }
 
-		/// <summary>The error the message was made of, if any.</summary>
+		/// <summary>The error the message was made of, if any (not stored with a result).</summary>
+		[field: NonSerialized]
 		public Exception Exception { get; set; }
 
 		public string Id => Key;

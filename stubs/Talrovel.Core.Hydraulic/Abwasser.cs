@@ -32,6 +32,7 @@ namespace Talrovel.Core.Hydraulic.Abwasser.Model
 		double? Regenspende { get; }
 	}
 
+	[Serializable]
 	public partial class AbwasserAuslegungsErgebnis : KernelAuslegungsErgebnis, IAbwasserAuslegungsErgebnis
 	{
 		public AbwasserAuslegungsErgebnis(TeilstreckenModell teilstreckenModell, double? regenspende) : base(teilstreckenModell)

@@ -66,7 +66,8 @@ namespace Talrovel.Core.Hydraulic.Model
 	}
 
 	/// <summary>The design result of a network: its sections and the components they run through.</summary>
-	public abstract partial class KernelAuslegungsErgebnis : IAuslegungsErgebnis
+	[System.Serializable]
+	public abstract partial class KernelAuslegungsErgebnis : AuslegungsErgebnis, IAuslegungsErgebnis
 	{
 		protected KernelAuslegungsErgebnis(TeilstreckenModell teilstreckenModell)
 		{

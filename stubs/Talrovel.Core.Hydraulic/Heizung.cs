@@ -20,6 +20,7 @@ namespace Talrovel.Core.Hydraulic.Heizung.Model
 
 namespace Talrovel.Core.Hydraulic.Heizung.Kernel
 {
+	[Serializable]
 	public partial class HeizungsAuslegungsErgebnis : KernelAuslegungsErgebnis, IHeizungsAuslegungsErgebnis
 	{
 		public HeizungsAuslegungsErgebnis(TeilstreckenModell teilstreckenModell) : base(teilstreckenModell)

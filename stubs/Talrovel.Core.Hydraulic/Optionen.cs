@@ -322,7 +322,8 @@ namespace Talrovel.Core.Hydraulic.Abwasser.Optionen
 	}
 
 	[Serializable] public partial class AbwasserDimensionierungsOptionen : OptionenGruppe, IAbwasserDimensionierungsOptionen { }
-	[Serializable] public partial class AbwasserBauteilEigenschaftenOptionen : OptionenGruppe { }
+	/// <summary>The component properties of the waste-water options (with the front-wall system, as the drinking-water ones).</summary>
+	[Serializable] public partial class AbwasserBauteilEigenschaftenOptionen : Ui.Trinkwasser.OptionViewModels.BauteilEigenschaftenOptionen { }
 	[Serializable] public partial class MaterialOptionen : OptionenGruppe { }
 	[Serializable] public partial class GleichzeitigkeitsOptionen : OptionenGruppe { }
 	[Serializable] public partial class RegenwasserOptionen : OptionenGruppe { }

@@ -142,9 +142,13 @@ namespace Talrovel.Core.Hydraulic.Extensions
 		/// <summary>Sets the front-wall system of the trade's options (kept in the component properties options).</summary>
 		public static void SetVorwandsystem(this OptionenModel optionen, string gewerk, string vorwandSystemId, IComponentRepository bauteilRepository)
 		{
-			if (optionen is Ui.Trinkwasser.OptionViewModels.TrinkwasserOptionen || optionen is Abwasser.Optionen.AbwasserOptionen)
+			if (optionen is Ui.Trinkwasser.OptionViewModels.TrinkwasserOptionen)
 			{
 				optionen.LoadObject<Ui.Trinkwasser.OptionViewModels.BauteilEigenschaftenOptionen>().VorwandSystemId = vorwandSystemId;
+			}
+			else if (optionen is Abwasser.Optionen.AbwasserOptionen)
+			{
+				optionen.LoadObject<Abwasser.Optionen.AbwasserBauteilEigenschaftenOptionen>().VorwandSystemId = vorwandSystemId;
 			}
 		}
 	}
@@ -183,6 +187,11 @@ namespace Talrovel.Core.Hydraulic.Services.Auslegung
 {
 	[Serializable] public partial class TeilstreckenErgebnis { }
 	[Serializable] public partial class TeilstreckenDatenDesBetriebsFalls { }
+}
+namespace Talrovel.Core.Hydraulic.Teilstrecken
+{
+	/// <summary>A section's data of an operating case are stored as the result map's section data.</summary>
+	public partial class TeilstreckenDaten : Talrovel.Core.Hydraulic.Services.Auslegung.TeilstreckenDatenDesBetriebsFalls { }
 }
 namespace Talrovel.Core.Hydraulic.Services.Validation.BauteilValidierung.Regeln { [Serializable] public partial class OpenConnectionsValidationOptions : Talrovel.Core.Hydraulic.Model.OptionenGruppe { } }
 namespace Talrovel.Core.Hydraulic.Trinkwasser.Bauteile.Anschlüsse { [Serializable] public partial class TrinkwasserAnschluss : Talrovel.Core.Hydraulic.Anschlüsse.HydraulikAnschluss { } }

@@ -35,6 +35,7 @@ namespace Talrovel.Core.Hydraulic.Trinkwasser.Contracts.Options
 
 namespace Talrovel.Core.Hydraulic.Trinkwasser.Services.Auslegung
 {
+	[Serializable]
 	public partial class TrinkwasserAuslegungsErgebnis : KernelAuslegungsErgebnis, ITrinkwasserAuslegungsErgebnis
 	{
 		public TrinkwasserAuslegungsErgebnis(TeilstreckenModell teilstreckenModell) : base(teilstreckenModell)

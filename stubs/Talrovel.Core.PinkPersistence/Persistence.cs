@@ -1,7 +1,8 @@
 // Stand-in for the maker's object persistence Talrovel.Core.PinkPersistence (working replacement): objects are
 // written to and read from XML files (DataContractSerializer, object references kept). A "map" names the types a
 // kind of file may hold and its version; the maps lie as <map>.pinkmap files in the application's Persistence
-// folder (written by the CreatePersistenceMaps command). A file records the map and version it was written with.
+// folder (written by the CreatePersistenceMaps command). A file records the map and version it was written with; a
+// type of the map that the serializer can't handle is left out.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -70,9 +71,22 @@ namespace Talrovel.Core.PinkPersistence
 		{
 			return new DataContractSerializer(typeof(object), new DataContractSerializerSettings
 			{
-				KnownTypes = Map.Types.Concat(new[] { rootType }).Distinct(),
+				KnownTypes = Map.Types.Where(CanSerialize).Concat(new[] { rootType }).Distinct(),
 				PreserveObjectReferences = true
 			});
+		}
+
+		/// <summary>Whether the serializer can handle the type; a map's type it can't handle is left out, so it does not stop the whole file.</summary>
+		private static bool CanSerialize(Type type)
+		{
+			try
+			{
+				return new XsdDataContractExporter().CanExport(type);
+			}
+			catch (Exception)
+			{
+				return false;
+			}
 		}
 
 		public void Serialize(object model, Stream stream)

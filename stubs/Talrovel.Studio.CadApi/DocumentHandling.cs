@@ -1,6 +1,6 @@
 // Stand-in for the CAD side of the application Talrovel.Studio.CadApi (document handling): a drawing document
 // (DwgDocument) is an engine document whose CAD document holds the drawing read from the CAD stand-in's XML file
-// (Talrovel.Core.CadApi.CadDrawing); saving writes it back. The CAD document passes the drawing's object events
+// (Talrovel.Core.CadApi.CadDrawing); saving writes it back and saves the document's project archive beside it. The CAD document passes the drawing's object events
 // on with the layer of the object. Layers the file gives a trade (<Layer Name=".." Gewerk="FrischWasser" Rohr="true"
 // Berechnungsrelevant="true" TalrovelID=".." />) are registered as program layers (LogicalLayers).
 using System;
@@ -182,6 +182,7 @@ namespace Talrovel.Studio.CadApi.DocumentHandling
 		protected override void WriteFile()
 		{
 			CadDocument.Drawing.Save(FileName);
+			Archive.Save();
 			((CadDocument)CadDocument).OnDrawingSaved(FileName);
 		}
 

@@ -6,9 +6,13 @@ using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
 using Microsoft.Practices.Unity;
+using Talrovel.Common.Domaintypes;
 using Talrovel.Common.Services.Contracts.Configuration;
+using Talrovel.Core.Hydraulic.Abwasser;
+using Talrovel.Core.Hydraulic.Abwasser.Optionen;
 using Talrovel.Core.Hydraulic.Heizung;
 using Talrovel.Core.Hydraulic.Services;
+using Talrovel.Core.Hydraulic.Services.GewerkModel;
 using Talrovel.Core.Hydraulic.Trinkwasser.Contracts;
 using Talrovel.Core.Hydraulic.Trinkwasser.Contracts.Options.Nutzungsarten;
 using Talrovel.Core.Hydraulic.Ui.Trinkwasser.OptionViewModels;
@@ -18,6 +22,7 @@ using Talrovel.Studio.CadApi.DocumentHandling;
 using Talrovel.Studio.Engine.DocumentModel;
 using Talrovel.Studio.Hydraulic.Shared.Extensions;
 using Talrovel.Studio.Hydraulic.Shared.Services;
+using Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar;
 using Xunit;
 
 namespace Talrovel.Studio.Tests
@@ -36,7 +41,8 @@ namespace Talrovel.Studio.Tests
 			_drawing = Path.Combine(_folder, "zeichnung.xml");
 			File.WriteAllText(_drawing, "<Drawing Type=\"Strangschema\"><Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" />" +
 				"<Layer Name=\"VL\" Gewerk=\"Heizung\" Rohr=\"true\" /><Layer Name=\"SW\" Gewerk=\"EntWaesserung\" Rohr=\"true\" />" +
-				"<Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"5,0,0\" /></Drawing>");
+				"<Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"5,0,0\" /><Line Handle=\"A1\" Layer=\"VL\" Start=\"0,0,0\" End=\"4,0,0\" />" +
+				"<Line Handle=\"S1\" Layer=\"SW\" Start=\"0,0,0\" End=\"3,0,0\" /></Drawing>");
 			// A parts file of version 2.0 beside the drawing, and drinking-water options (with a usage type) stored in its
 			// project archive. The manufacturer is the one ProgramData beside the start knows.
 			File.WriteAllText(_drawing + ".partsXml", "");
@@ -77,6 +83,26 @@ namespace Talrovel.Studio.Tests
 			Assert.Equal(new[] { "NA1" }, trinkwasser.Nutzungsarten.Select(n => n.Id));
 			// No heating options are stored: the defaults are those of the manufacturer older drawings had.
 			Assert.Equal("telviro", Document.GetGewerkContainer(HeizungsGewerk.Gewerk).Resolve<IHydraulicOptionen>().HerstellerId);
+		}
+
+		[Fact]
+		public void SavingTheCalculatedDrawingStoresItsArchiveWhoseTradeOptionsAndResultsComeBackOnOpening()
+		{
+			// A waste-water option changed as its editor does, each trade calculated, the drawing saved as the parts list asks.
+			var abwasser = (AbwasserOptionen)Document.GetGewerkContainer(AbwasserGewerk.Gewerk).Resolve<IHydraulicOptionen>();
+			abwasser.LoadObject<AbwasserDimensionierungsOptionen>().NutzungsArtenFaktor = new Verhältnis(0.7);
+			var output = Run("Gewerk Heizung\nRecalculateResults\nGewerk Trinkwasser\nRecalculateResults\nGewerk Abwasser\nRecalculateResults\nPrintPartsList\nj\n");
+			_host.ProjectServices.CloseDocument(Document);
+
+			var document = (IDwgDocument)_host.OpenDrawing(_drawing);
+
+			Assert.DoesNotContain("ErgebnisKonnteNichtGespeichertWerden", output);
+			Assert.Equal("Abwasser", document.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerk.Id);
+			abwasser = (AbwasserOptionen)document.GetGewerkContainer(AbwasserGewerk.Gewerk).Resolve<IHydraulicOptionen>();
+			Assert.Equal(0.7, abwasser.LoadObject<AbwasserDimensionierungsOptionen>().NutzungsArtenFaktor.Wert);
+			var ergebnisse = new IGewerk[] { TrinkwasserGewerk.Gewerk, HeizungsGewerk.Gewerk, AbwasserGewerk.Gewerk }
+				.Select(g => document.GetGewerkContainer(g).Resolve<IBerechnungsControllerExtensions>().TryGetZuletztBerechnetesAuslegungsErgebnis());
+			Assert.Equal(new[] { "1", "A1", "S1" }, ergebnisse.Select(e => e.Teilstrecken.Single().TeilstreckenId));
 		}
 
 		[Fact]

@@ -4,6 +4,7 @@ using System;
 
 namespace Talrovel.Common.Domaintypes.Geometrie
 {
+	[Serializable]
 	public partial struct Volumen : IEquatable<Volumen>, IComparable<Volumen>, IComparable, IGröße<Volumen>
 	{
 		private readonly double _wert;

@@ -4,6 +4,7 @@ using System;
 
 namespace Talrovel.Common.Domaintypes.Thermodynamik
 {
+	[Serializable]
 	public partial struct Temperatur : IEquatable<Temperatur>, IComparable<Temperatur>, IComparable, IGröße<Temperatur>
 	{
 		private readonly double _wert;
