@@ -71,8 +71,9 @@ namespace Talrovel.Studio.Tests
 
 		/// <summary>
 		/// The drawing's pipes of the trade's layer are set to Auto; after the calculation the trade's labelling service
-		/// labels them, the drawing is saved, its pipes lengthened in the file and the drawing opened again: the labels
-		/// are there, and the next calculation writes the new length into them and, saved, into the file.
+		/// labels them, the drawing is saved, its pipes lengthened in the file (without its project archive, whose stored
+		/// result would be the older one) and the drawing opened again: the labels are there, and the next calculation
+		/// writes the new length into them and, saved, into the file.
 		/// </summary>
 		private void BeschrifteSpeichereUndAktualisiere(IGewerk gewerk, string gewerkName, string layer, string rohre, string altesEnde, string neuesEnde, string alteLänge, string neueLänge)
 		{
@@ -95,6 +96,7 @@ namespace Talrovel.Studio.Tests
 			document.Save();
 			_host.ProjectServices.CloseDocument(document);
 			File.WriteAllText(datei, File.ReadAllText(datei).Replace("End=\"" + altesEnde + "\"", "End=\"" + neuesEnde + "\""));
+			File.Delete(Path.ChangeExtension(datei, ".dpa"));
 
 			document = (IDwgDocument)_host.OpenDrawing(datei);
 			Assert.Equal(beschriftet, Beschriftungen(document));
