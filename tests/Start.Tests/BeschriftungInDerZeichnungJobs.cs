@@ -40,7 +40,8 @@ namespace Talrovel.Studio.Tests
 
 		/// <summary>
 		/// The drawing's pipes of the trade's layer are set to Auto; after the calculation they are picked in the labelling
-		/// panel and labelled with the template the project copied, the drawing is saved, its pipes lengthened in the file
+		/// panel and labelled with the template the project copied, the drawing is saved, its pipes lengthened in the file (without
+		/// its project archive, whose stored result would be the older one)
 		/// and the drawing opened again: the labels are there, and the next calculation writes the new length into them
 		/// and, saved, into the file; a label whose pipe has no settings of its own takes the template's.
 		/// </summary>
@@ -60,6 +61,7 @@ namespace Talrovel.Studio.Tests
 			document.Save();
 			_host.ProjectServices.CloseDocument(document);
 			File.WriteAllText(datei, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(datei).Replace("End=\"" + altesEnde + "\"", "End=\"" + neuesEnde + "\""), "<Data Name=\"BeschriftungsSetting\"[^>]*>", ""));
+			File.Delete(Path.ChangeExtension(datei, ".dpa"));
 
 			document = (IDwgDocument)_host.OpenDrawing(datei);
 			Assert.Equal(beschriftet, Beschriftungen(document));

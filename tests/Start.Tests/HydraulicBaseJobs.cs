@@ -6,9 +6,13 @@ using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
 using Microsoft.Practices.Unity;
+using Talrovel.Common.Domaintypes;
 using Talrovel.Common.Services.Contracts.Configuration;
+using Talrovel.Core.Hydraulic.Abwasser;
+using Talrovel.Core.Hydraulic.Abwasser.Optionen;
 using Talrovel.Core.Hydraulic.Heizung;
 using Talrovel.Core.Hydraulic.Services;
+using Talrovel.Core.Hydraulic.Services.GewerkModel;
 using Talrovel.Core.Hydraulic.Trinkwasser.Contracts;
 using Talrovel.Core.Hydraulic.Trinkwasser.Contracts.Options.Nutzungsarten;
 using Talrovel.Core.Hydraulic.Ui.Trinkwasser.OptionViewModels;
@@ -19,6 +23,7 @@ using Talrovel.Studio.Engine.DocumentModel;
 using Talrovel.Studio.Hydraulic.Shared.Contracts;
 using Talrovel.Studio.Hydraulic.Shared.Extensions;
 using Talrovel.Studio.Hydraulic.Shared.Services;
+using Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar;
 using Xunit;
 
 namespace Talrovel.Studio.Tests
@@ -37,8 +42,8 @@ namespace Talrovel.Studio.Tests
 			_drawing = Path.Combine(_folder, "zeichnung.xml");
 			File.WriteAllText(_drawing, "<Drawing Type=\"Strangschema\"><Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" />" +
 				"<Layer Name=\"VL\" Gewerk=\"Heizung\" Rohr=\"true\" /><Layer Name=\"SW\" Gewerk=\"EntWaesserung\" Rohr=\"true\" />" +
-				"<Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"5,0,0\" /><Line Handle=\"2\" Layer=\"VL\" Start=\"0,0,0\" End=\"5,0,0\" />" +
-				"<Line Handle=\"3\" Layer=\"SW\" Start=\"0,0,0\" End=\"5,0,0\" /></Drawing>");
+				"<Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"5,0,0\" /><Line Handle=\"A1\" Layer=\"VL\" Start=\"0,0,0\" End=\"4,0,0\" />" +
+				"<Line Handle=\"S1\" Layer=\"SW\" Start=\"0,0,0\" End=\"3,0,0\" /></Drawing>");
 			// A parts file of version 2.0 beside the drawing, and drinking-water options (with a usage type) stored in its
 			// project archive. The manufacturer is the one ProgramData beside the start knows.
 			File.WriteAllText(_drawing + ".partsXml", "");
@@ -82,6 +87,26 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
+		public void SavingTheCalculatedDrawingStoresItsArchiveWhoseTradeOptionsAndResultsComeBackOnOpening()
+		{
+			// A waste-water option changed as its editor does, each trade calculated, the drawing saved as the parts list asks.
+			var abwasser = (AbwasserOptionen)Document.GetGewerkContainer(AbwasserGewerk.Gewerk).Resolve<IHydraulicOptionen>();
+			abwasser.LoadObject<AbwasserDimensionierungsOptionen>().NutzungsArtenFaktor = new Verhältnis(0.7);
+			var output = Run("Gewerk Heizung\nRecalculateResults\nGewerk Trinkwasser\nRecalculateResults\nGewerk Abwasser\nRecalculateResults\nPrintPartsList\nj\n");
+			_host.ProjectServices.CloseDocument(Document);
+
+			var document = (IDwgDocument)_host.OpenDrawing(_drawing);
+
+			Assert.DoesNotContain("ErgebnisKonnteNichtGespeichertWerden", output);
+			Assert.Equal("Abwasser", document.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerk.Id);
+			abwasser = (AbwasserOptionen)document.GetGewerkContainer(AbwasserGewerk.Gewerk).Resolve<IHydraulicOptionen>();
+			Assert.Equal(0.7, abwasser.LoadObject<AbwasserDimensionierungsOptionen>().NutzungsArtenFaktor.Wert);
+			var ergebnisse = new IGewerk[] { TrinkwasserGewerk.Gewerk, HeizungsGewerk.Gewerk, AbwasserGewerk.Gewerk }
+				.Select(g => document.GetGewerkContainer(g).Resolve<IBerechnungsControllerExtensions>().TryGetZuletztBerechnetesAuslegungsErgebnis());
+			Assert.Equal(new[] { "1", "A1", "S1" }, ergebnisse.Select(e => e.Teilstrecken.Single().TeilstreckenId));
+		}
+
+		[Fact]
 		public void ConvertDrawingDeletesTheOldPartsFile()
 		{
 			// The converter plug-in queues the command when a drawing has opened; typed, it runs the same way.
@@ -112,8 +137,8 @@ namespace Talrovel.Studio.Tests
 		/// </summary>
 		[Theory]
 		[InlineData("Trinkwasser", "1")]
-		[InlineData("Heizung", "2")]
-		[InlineData("Abwasser", "3")]
+		[InlineData("Heizung", "A1")]
+		[InlineData("Abwasser", "S1")]
 		public void SectionDataWrittenIntoTheDrawingAreTakenOverWhenItIsOpenedAgain(string gewerk, string handle)
 		{
 			IBerechnungsController Controller(IDwgDocument document) =>
@@ -125,6 +150,8 @@ namespace Talrovel.Studio.Tests
 			Assert.Equal(AuslegungsStatus.Berechnet, Controller(Document).AuslegungsStatus);
 			Document.Save();
 			_host.ProjectServices.CloseDocument(Document);
+			// Opened without its project archive (whose stored network would come back), so the sections are captured anew.
+			File.Delete(Path.ChangeExtension(_drawing, ".dpa"));
 			var document = (IDwgDocument)_host.OpenDrawing(_drawing);
 			Run($"Gewerk {gewerk}\nRecalculateResults\n");
 
