@@ -119,6 +119,12 @@ namespace Talrovel.Studio.Tests
 			// A current result is not calculated again.
 			_host.RunCommand("RecalculateResults");
 			Assert.Contains("Befehl RecalculateResults ist zur Zeit nicht verfügbar.", _output.ToString());
+			// A pipe changed on the heating layer makes the heating network to be captured and calculated again.
+			var a2 = (CadLine)_zeichnung.CadDocument.Drawing.CadObjects.GetCadObject(new Talrovel.Core.CadApi.CadHandle("A2"));
+			a2.EndPoint = new Teigha.Geometry.Point3d(5, 7, 0);
+			_zeichnung.CadDocument.Drawing.CadObjects.Update(a2);
+			_host.RunCommand("RecalculateResults");
+			Assert.Equal(7, Controller.GetZuletztErfassteTeilstrecken().Single(t => t.TeilstreckenId == "A2").Länge.InMeter);
 		}
 
 		[Fact]

@@ -143,9 +143,9 @@ namespace Talrovel.Studio.Hydraulic.Erfassung.Services
         NetzwerkErfassungsStatus = NetzwerkErfassungsStatus.NichtBereit;
         return;
       }
-      // A given old id resets only the controller whose Gewerk.OldId matches; null resets this one
-      // unconditionally.
-      if (Gewerk.OldId != oldGewerkId && oldGewerkId!=null)
+      // A given old id resets only the controller whose Gewerk.OldId names the same GewerkId (a layer's trade comes as
+      // its GewerkId's name, "Heizung" for "HZ"); null resets this one unconditionally.
+      if (oldGewerkId!=null && !Enum.Parse(typeof(Talrovel.Core.EntityModel.Pipework.GewerkModel.GewerkId), Gewerk.OldId, true).Equals(Enum.Parse(typeof(Talrovel.Core.EntityModel.Pipework.GewerkModel.GewerkId), oldGewerkId, true)))
       {
         return;   // nur weil ein Gewerk an einen bestimmten oldGewerk freigegeben wird, bedeutet dieses aber auch nicht das diese Änderung auch automatisch für alle passenden Gewerke gemacht werden muß muß !! Solange vom Taskverwalter diese Freigabe nicht an alle passenden Gewerke geht  
       }
