@@ -75,8 +75,9 @@ namespace VectorDraw.Professional.Dialogs
 
 	public partial class GetLineTypeDialog : Form
 	{
-		protected Button bCancel = new Button();
-		protected Button bOK = new Button();
+		// The subclass gives these two tool tips only: their captions are the base dialog's (the names the code handles them by).
+		protected Button bCancel = new Button { Text = "bCancel" };
+		protected Button bOK = new Button { Text = "bOK" };
 		protected ToolTip formToolTip = new ToolTip();
 		protected UserControl lnTps = new UserControl();
 
