@@ -23,17 +23,20 @@ namespace Talrovel.Core.Hydraulic.Model
 	/// </summary>
 	public static partial class TeilstreckenModellErmittlung
 	{
+		/// <summary>The plain section of a component: the medium of its first connection, the component as its part.</summary>
+		internal static Teilstrecke NeueTeilstrecke(RohrnetzBauteil bauteil) => new Teilstrecke
+		{
+			Medium = bauteil.Anschlüsse.FirstOrDefault()?.Medium ?? Medium.Undefined,
+			Einbauteile = { new Einbauteil { HauptBauteil = bauteil, ObjectId = bauteil.ObjectId, Name = bauteil.Name } },
+		};
+
 		public static TeilstreckenModell Ermittle(IPipeNetwork network, IDictionary<string, TeilstreckenMerkmale> importierteTeilstreckenMerkmale, System.Func<RohrnetzBauteil, Teilstrecke> neueTeilstrecke = null)
 		{
 			var modell = new TeilstreckenModell();
 			var vergebeneNummern = new HashSet<int>(network.Bauteile.Select(b => importierteTeilstreckenMerkmale.TryGetValue(b.ObjectId, out var m) && m.IstFestgelegteTeilstreckenNummer ? m.TeilstreckenNummer : 0));
 			foreach (var bauteil in network.Bauteile)
 			{
-				var teilstrecke = neueTeilstrecke?.Invoke(bauteil) ?? new Teilstrecke
-				{
-					Medium = bauteil.Anschlüsse.FirstOrDefault()?.Medium ?? Medium.Undefined,
-					Einbauteile = { new Einbauteil { HauptBauteil = bauteil, ObjectId = bauteil.ObjectId, Name = bauteil.Name } },
-				};
+				var teilstrecke = neueTeilstrecke?.Invoke(bauteil) ?? NeueTeilstrecke(bauteil);
 				teilstrecke.TeilstreckenId = bauteil.ObjectId;
 				if (importierteTeilstreckenMerkmale.TryGetValue(bauteil.ObjectId, out var merkmale))
 				{

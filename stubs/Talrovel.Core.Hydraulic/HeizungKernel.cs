@@ -142,8 +142,7 @@ namespace Talrovel.Core.Hydraulic.Shared.Events
 		/// </summary>
 		internal static Func<RohrnetzBauteil, Teilstrecke> NeueTeilstrecke(object kernel, EventHandler<CreateTeilstreckeEvent> createTeilstrecke) => bauteil =>
 		{
-			var teilstrecke = new Teilstrecke { Medium = bauteil.Anschlüsse.FirstOrDefault()?.Medium ?? Medium.Undefined };
-			teilstrecke.Einbauteile.Add(new Einbauteil { HauptBauteil = bauteil, ObjectId = bauteil.ObjectId, Name = bauteil.Name });
+			var teilstrecke = Talrovel.Core.Hydraulic.Model.TeilstreckenModellErmittlung.NeueTeilstrecke(bauteil);
 			createTeilstrecke?.Invoke(kernel, new CreateTeilstreckeEvent { Teilstrecke = teilstrecke });
 			return teilstrecke;
 		};
