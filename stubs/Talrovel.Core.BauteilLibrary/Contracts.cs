@@ -26,10 +26,12 @@ namespace Talrovel.Core.BauteilLibrary.Contracts
 		ComponentSymbol Symbol { get; }
 	}
 
-	/// <summary>The drawing symbol of a component: the layers it is drawn on.</summary>
+	/// <summary>The drawing symbol of a component: the layers it is drawn on, the names of its connections.</summary>
 	public partial class ComponentSymbol
 	{
 		public IEnumerable<string> Layers { get; set; } = new string[0];
+
+		public IEnumerable<string> Anschlüsse { get; set; } = new string[0];
 	}
 }
 
@@ -79,7 +81,7 @@ namespace Talrovel.Core.BauteilLibrary.Repositories
 	/// <summary>
 	/// The components of the library, read from the library file installed with the program (ProgramData\Bauteile.xml
 	/// beside its assemblies; none when there is no such file): &lt;Bauteil Id="symbol id" Name=".." Art="componentKind"
-	/// Layer="layers;.." Kategorien="..;.."&gt; &lt;Eigenschaft Name=".." Wert=".."/&gt; ... &lt;/Bauteil&gt;.
+	/// Layer="layers;.." Kategorien="..;.." Anschlüsse="connection names;.."&gt; &lt;Eigenschaft Name=".." Wert=".."/&gt; ... &lt;/Bauteil&gt;.
 	/// </summary>
 	public partial class ComponentRepository : IComponentRepository, IBauteilGruppenRepository
 	{
@@ -131,6 +133,7 @@ namespace Talrovel.Core.BauteilLibrary.Repositories
 					ComponentKind = (componentKind)Enum.Parse(typeof(componentKind), (string)element.Attribute("Art") ?? nameof(componentKind.NOT_SPECIFIED)),
 				};
 				component.Symbol.Layers = Liste("Layer");
+				component.Symbol.Anschlüsse = Liste("Anschlüsse");
 				component.ComponentProductInformation.Kategorien.AddRange(Liste("Kategorien"));
 				component.ComponentData.Properties.AddRange(element.Elements("Eigenschaft").Select(e => new ComponentProperty { Name = (string)e.Attribute("Name"), Value = (string)e.Attribute("Wert") }));
 				return component;

@@ -86,16 +86,18 @@ namespace Talrovel.Core.Hydraulic.Services
 
 		public RohrnetzBauteil CreateBauteil(string symbolId, string displayName, string objectId, int? anzahlAnschlüsse, string gewerkId)
 		{
-			var art = BauteilLibrary.Repositories.ComponentRepository.DefaultInstance.GetComponent(new ComponentId(symbolId))?.ComponentKind ?? componentKind.NOT_SPECIFIED;
+			var symbol = BauteilLibrary.Repositories.ComponentRepository.DefaultInstance.GetComponent(new ComponentId(symbolId));
+			var art = symbol?.ComponentKind ?? componentKind.NOT_SPECIFIED;
 			var klasse = GetRegisteredBauteilKlassen(gewerkId).FirstOrDefault(k => k.ComponentKind == art);
 			var bauteil = klasse == null ? new RohrnetzBauteil() : (RohrnetzBauteil)Activator.CreateInstance(klasse.BauteilTyp);
 			bauteil.BauteilSymbolId = symbolId;
 			bauteil.DisplayName = displayName;
 			bauteil.ObjectId = objectId;
-			// Components made for a symbol get its number of connections (medium still undefined).
+			// Components made for a symbol get its number of connections (medium still undefined), named as the symbol names them, else A1, A2, ...
+			var namen = symbol?.Symbol.Anschlüsse.ToArray() ?? new string[0];
 			while (bauteil.Anschlüsse.Count < (anzahlAnschlüsse ?? 0))
 			{
-				bauteil.Anschlüsse.Add(new Anschluss { Name = "A" + (bauteil.Anschlüsse.Count + 1), Einbauteil = bauteil });
+				bauteil.Anschlüsse.Add(new Anschluss { Name = namen.ElementAtOrDefault(bauteil.Anschlüsse.Count) ?? "A" + (bauteil.Anschlüsse.Count + 1), Einbauteil = bauteil });
 			}
 			return bauteil;
 		}

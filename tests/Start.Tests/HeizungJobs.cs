@@ -135,7 +135,7 @@ namespace Talrovel.Studio.Tests
 				+ "<Layer Name=\"RL\" Gewerk=\"Heizung\" Rohr=\"true\" Berechnungsrelevant=\"true\" />"
 				+ "<Line Handle=\"A1\" Layer=\"VL\" Start=\"0,0,0\" End=\"5,0,0\" /><Line Handle=\"A2\" Layer=\"RL\" Start=\"5,1,0\" End=\"0,1,0\" />"
 				+ "<BlockReference Handle=\"H1\" Layer=\"VL\" Block=\"VENTILHEIZKOERPER\" Position=\"5,0,0\"><Data Name=\"SymbolId\" Value=\"VENTILHEIZKOERPER\" />"
-				+ "<Data Name=\"Connection.A1\" Value=\"5,0,0;DEND_VL\" /><Data Name=\"Connection.A2\" Value=\"5,1,0;DEND_RL\" /></BlockReference></Drawing>");
+				+ "<Data Name=\"Connection.Vorlauf\" Value=\"5,0,0;DEND_VL\" /><Data Name=\"Connection.Rücklauf\" Value=\"5,1,0;DEND_RL\" /></BlockReference></Drawing>");
 			var zeichnung = (IDwgDocument)_host.OpenDrawing(fileName);
 
 			_host.Run(new StringReader("Gewerk Heizung\nRecalculateResults\n"));
@@ -144,6 +144,40 @@ namespace Talrovel.Studio.Tests
 			Assert.Equal(AuslegungsStatus.Berechnet, container.Resolve<IBerechnungsController>().AuslegungsStatus);
 			var heizkörper = container.Resolve<INetzwerkErfassungsController>().Netzwerk.Bauteile.Single(b => b.ObjectId == "H1");
 			Assert.Equal(new[] { "HeizungswasserVorlauf", "HeizungswasserRücklauf" }, heizkörper.Anschlüsse.Select(a => a.Medium.ToString()));
+		}
+
+		/// <summary>
+		/// An old radiator, whose connections the command names Vorlauf and Rücklauf as the symbol library does, is captured
+		/// with both media and calculated, also when the saved drawing is opened again.
+		/// </summary>
+		[Theory]
+		[InlineData("UpdateConnections")]
+		[InlineData("UpdateTo30")]
+		public void AnOldRadiatorConvertedToVersion30IsCapturedWithBothMediaAndCalculatedAlsoWhenOpenedAgain(string befehl)
+		{
+			var fileName = Path.Combine(_folder, "alt.xml");
+			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\"><Layer Name=\"VL\" Gewerk=\"Heizung\" Rohr=\"true\" Berechnungsrelevant=\"true\" />"
+				+ "<Layer Name=\"RL\" Gewerk=\"Heizung\" Rohr=\"true\" Berechnungsrelevant=\"true\" />"
+				+ "<Line Handle=\"A1\" Layer=\"VL\" Start=\"0,0,0\" End=\"5,0,0\" /><Line Handle=\"A2\" Layer=\"RL\" Start=\"5,1,0\" End=\"0,1,0\" />"
+				+ "<BlockReference Handle=\"H1\" Layer=\"VL\" Block=\"VENTILHEIZKOERPER\" Position=\"5,0,0\"><Data Name=\"SymbolId\" Value=\"VENTILHEIZKOERPER\" />"
+				+ "<Data Name=\"OriginalSymbolId\" Value=\"VENTILHEIZKOERPER\" /><Data Name=\"HeizflaechenTyp\" Value=\"Heizkoerper\" />"
+				+ "<Data Name=\"Connection.Vor\" Value=\"5,0,0;DEND_VL;InToOutOfNetwork\" /><Data Name=\"Connection.Rueckl\" Value=\"5,1,0;DEND_RL;OutOfNetworkToIn\" /></BlockReference></Drawing>");
+			void BerechneUndPrüfe(IDwgDocument zeichnung, string zeilen)
+			{
+				_host.Run(new StringReader(zeilen + "Gewerk Heizung\nRecalculateResults\n"));
+				var container = zeichnung.GetGewerkContainer(HeizungsGewerk.Gewerk);
+				Assert.True(AuslegungsStatus.Berechnet == container.Resolve<IBerechnungsController>().AuslegungsStatus, _output.ToString());
+				var heizkörper = container.Resolve<INetzwerkErfassungsController>().Netzwerk.Bauteile.Single(b => b.ObjectId == "H1");
+				Assert.Equal(new[] { "Vorlauf:HeizungswasserVorlauf", "Rücklauf:HeizungswasserRücklauf" }, heizkörper.Anschlüsse.Select(a => a.Name + ":" + a.Medium));
+			}
+			var alt = (IDwgDocument)_host.OpenDrawing(fileName);
+
+			BerechneUndPrüfe(alt, befehl + "\n");
+			alt.Save();
+			_host.ProjectServices.CloseDocument(alt);
+			// Opened without its project archive (whose stored result would come back), so the saved drawing is captured anew.
+			File.Delete(Path.ChangeExtension(fileName, ".dpa"));
+			BerechneUndPrüfe((IDwgDocument)_host.OpenDrawing(fileName), "");
 		}
 
 		[Fact]
@@ -275,7 +309,7 @@ namespace Talrovel.Studio.Tests
 			// A radiator at the start of the flow pipe with the values the heat-load calculation assigned to it.
 			var fileName = Path.Combine(_folder, "heizkoerper.xml");
 			File.WriteAllText(fileName, "<Drawing Type=\"Strangschema\">" + Heizungsnetz
-				+ "<BlockReference Handle=\"H1\" Layer=\"VL\" Block=\"HK\" Position=\"0,0,0\"><Data Name=\"SymbolId\" Value=\"VENTILHEIZKOERPER\" /><Data Name=\"Connection.A1\" Value=\"0,0,0\" />"
+				+ "<BlockReference Handle=\"H1\" Layer=\"VL\" Block=\"HK\" Position=\"0,0,0\"><Data Name=\"SymbolId\" Value=\"VENTILHEIZKOERPER\" /><Data Name=\"Connection.Vorlauf\" Value=\"0,0,0\" />"
 				+ "<Data Name=\"HeizflaechenTyp\" Value=\"Heizkoerper\" /><Data Name=\"Zugeordnet\" Value=\"true\" /><Data Name=\"Vorlauftemperatur\" Value=\"70\" /><Data Name=\"Spreizung\" Value=\"20\" />"
 				+ "<Data Name=\"Leistung\" Value=\"1200\" /><Data Name=\"HeizflaechenNummer\" Value=\"EG.1.03.2\" /></BlockReference></Drawing>");
 			var zeichnung = (IDwgDocument)_host.OpenDrawing(fileName);

@@ -129,7 +129,7 @@ namespace Talrovel.Studio.Tests
 		{
 			// A heating flow pipe with a radiator at its end, whose heat-load data name its article; drawn and calculated.
 			var zeichnung = Öffne("<Line Handle=\"1\" Layer=\"VL\" Start=\"0,0,0\" End=\"5,0,0\" /><BlockReference Handle=\"2\" Layer=\"VL\" Block=\"HK\" Position=\"5,0,0\">"
-				+ "<Data Name=\"SymbolId\" Value=\"VENTILHEIZKOERPER\" /><Data Name=\"Connection.A1\" Value=\"5,0,0\" /><Data Name=\"HeizflaechenTyp\" Value=\"Heizkoerper\" />"
+				+ "<Data Name=\"SymbolId\" Value=\"VENTILHEIZKOERPER\" /><Data Name=\"Connection.Vorlauf\" Value=\"5,0,0\" /><Data Name=\"HeizflaechenTyp\" Value=\"Heizkoerper\" />"
 				+ "<Data Name=\"Zugeordnet\" Value=\"true\" /><Data Name=\"HeizflaechenNummer\" Value=\"EG.1.03.2\" /><Data Name=\"BDHArtikelnummer\" Value=\"HK22\" /></BlockReference>");
 
 			var ausgabe = Führe("Gewerk Heizung", "RecalculateResults", "PrintPartsList", "j");
@@ -147,7 +147,7 @@ namespace Talrovel.Studio.Tests
 		public void PrintPartsList_previews_the_pipes_and_components_without_an_article_apart()
 		{
 			Öffne("<Line Handle=\"1\" Layer=\"VL\" Start=\"0,0,0\" End=\"5,0,0\" /><Line Handle=\"3\" Layer=\"VL\" Start=\"5,0,0\" End=\"5,15,0\" />"
-				+ "<BlockReference Handle=\"2\" Layer=\"VL\" Block=\"HK\" Position=\"5,15,0\"><Data Name=\"SymbolId\" Value=\"VENTILHEIZKOERPER\" /><Data Name=\"Connection.A1\" Value=\"5,15,0\" /></BlockReference>");
+				+ "<BlockReference Handle=\"2\" Layer=\"VL\" Block=\"HK\" Position=\"5,15,0\"><Data Name=\"SymbolId\" Value=\"VENTILHEIZKOERPER\" /><Data Name=\"Connection.Vorlauf\" Value=\"5,15,0\" /></BlockReference>");
 			var vorschau = Path.Combine(Path.GetTempPath(), "MasterReportModel.preview.txt");
 			File.Delete(vorschau);
 
