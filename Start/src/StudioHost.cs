@@ -263,8 +263,10 @@ namespace Talrovel.Studio
 					var repository = document.CadDocument.GetEntityRepository();
 					var objekte = handles.Select(repository.TryGetEntity).OfType<IBeschriftbareEntity>().ToArray();
 					var service = gewerk.Resolve<IBeschriftungsService>();
-					// An object labelled anew loses its old label (one kept where it is, JaAberNichtNeuPositionieren, is not labelled anew).
-					var neu = new HashSet<string>(objekte.Where(o => o.Beschriftung.Beschriften != Beschriften.JaAberNichtNeuPositionieren).Select(o => ((CadEntity)o).Handle.ToString()));
+					// An object the trade labels anew loses its old label (one of another trade, or one kept where it is,
+					// JaAberNichtNeuPositionieren, is not labelled anew).
+					var provider = gewerk.Resolve<IBeschriftungsDatenProviderAlt>();
+					var neu = new HashSet<string>(objekte.Where(o => o.Beschriftung.Beschriften != Beschriften.JaAberNichtNeuPositionieren && provider.TryGetBeschriftungsObjectTyp((CadEntity)o) != null).Select(o => ((CadEntity)o).Handle.ToString()));
 					service.LöscheBeschriftungsFelder(document.CadDocument, repository.GetEntities<BeschriftungsEntity>().Where(b => neu.Contains(b.BeschrifteteEntityHandle)).ToArray());
 					service.ErstelleBeschriftung(document.CadDocument, objekte, parts.Length == 2);
 					var beschriftet = new HashSet<string>(objekte.Select(o => ((CadEntity)o).Handle.ToString()));

@@ -86,8 +86,13 @@ namespace Talrovel.Studio.Services
 				var applicationFolders = _unityContainer.Resolve<Talrovel.Common.Services.Contracts.Configuration.IApplicationFolders>();
 				applicationFolders.ProjectDirectory = _activeProject.ProjectPath;
 				_activeProject.ProjectConfiguration = new ProjectConfiguration(applicationFolders.ProjectConfigDirectory, applicationFolders);
+				// A project whose configuration folder is there exists: it is opened, not created.
+				var neu = !Directory.Exists(applicationFolders.ProjectConfigDirectory);
 				StudioEngine.Projects.ActiveProject = _activeProject;
-				ProjectCreated?.Invoke(this, new ProjectEventArgs(_activeProject));
+				if (neu)
+				{
+					ProjectCreated?.Invoke(this, new ProjectEventArgs(_activeProject));
+				}
 			}
 			var document = new DwgDocument(fileName, _unityContainer);
 			_activeProject.Documents.Add(document);

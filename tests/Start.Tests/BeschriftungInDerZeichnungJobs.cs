@@ -95,5 +95,40 @@ namespace Talrovel.Studio.Tests
 				"<Line Handle=\"1\" Layer=\"SW\" Start=\"0,2,0\" End=\"0,0,0\"><Data Name=\"Beschriften\" Value=\"Auto\" /></Line>"
 				+ "<Line Handle=\"2\" Layer=\"SW\" Start=\"0,0,0\" End=\"3,0,0\"><Data Name=\"Beschriften\" Value=\"Auto\" /></Line>", "3,0,0", "4,0,0", "3", "4");
 		}
+
+		/// <summary>A drawing of a cold-water pipe 1 and a heating flow pipe A1, both set to Auto.</summary>
+		private IDwgDocument ÖffneZweiGewerke()
+		{
+			var datei = Path.Combine(_folder, "zeichnung.xml");
+			File.WriteAllText(datei, "<Drawing Type=\"Strangschema\"><Layer Name=\"KW\" Gewerk=\"FrischWasser\" Rohr=\"true\" Berechnungsrelevant=\"true\" /><Layer Name=\"VL\" Gewerk=\"Heizung\" Rohr=\"true\" Berechnungsrelevant=\"true\" />"
+				+ "<Line Handle=\"1\" Layer=\"KW\" Start=\"0,0,0\" End=\"3,0,0\"><Data Name=\"Beschriften\" Value=\"Auto\" /></Line>"
+				+ "<Line Handle=\"A1\" Layer=\"VL\" Start=\"0,0,0\" End=\"5,0,0\"><Data Name=\"Beschriften\" Value=\"Auto\" /></Line></Drawing>");
+			return (IDwgDocument)_host.OpenDrawing(datei);
+		}
+
+		[Fact]
+		public void AProjectKeepsItsOwnTemplateWhenItsDrawingIsOpenedAndItsLabelsTakeItsText()
+		{
+			var vorlage = Path.Combine(_folder, "Standard" + BeschriftungsVorlage.FileExtension);
+			File.WriteAllText(vorlage, File.ReadAllText(Path.Combine(StartFolder, "ProgramData", "Configuration", "Standard" + BeschriftungsVorlage.FileExtension)).Replace("{0};{1}", "TS {0} L={1}"));
+			var document = ÖffneZweiGewerke();
+			Führe("Gewerk Trinkwasser", "RecalculateResults", "Panel Beschriften", "Beschriften", "1");
+
+			Assert.Contains("TS {0} L={1}", File.ReadAllText(vorlage));
+			Assert.Equal("1:TS 1 L=3 m", Beschriftungen(document));
+		}
+
+		[Fact]
+		public void APickOfTwoTradesLabelsTheSelectedTradesObjectsAndKeepsTheOtherTradesLabels()
+		{
+			var document = ÖffneZweiGewerke();
+			Führe("Gewerk Trinkwasser", "RecalculateResults", "Panel Beschriften", "Beschriften", "1",
+				"Gewerk Heizung", "RecalculateResults", "Panel Beschriften", "Beschriften", "A1 1");
+
+			var beschriftet = Beschriftungen(document).Split('|');
+			Assert.Equal(2, beschriftet.Length);
+			Assert.Contains("1:1;3 m", beschriftet);
+			Assert.Contains(beschriftet, b => b.StartsWith("A1:"));
+		}
 	}
 }
