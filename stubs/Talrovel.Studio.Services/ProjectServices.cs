@@ -100,8 +100,9 @@ namespace Talrovel.Studio.Services
 				_globalEventAggregator.Publish(new ActiveDocumentChangedEvent { Sender = document });
 				((CadDocument)document.CadDocument).OnDocumentInitialized();
 			}
-			catch (Engine.DocumentModel.Exceptions.AbortDocumentOpenException)
+			catch
 			{
+				// Not only a plug-in's AbortDocumentOpenException: a drawing that fails to open (a broken project archive...) is closed again.
 				CloseDocument(document);
 				throw;
 			}

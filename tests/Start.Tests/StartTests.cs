@@ -53,6 +53,19 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
+		public void DrawingWhoseProjectArchiveIsNoZipIsClosedAgain()
+		{
+			var fileName = WriteDrawing("<Drawing Type=\"Strangschema\"><Layer Name=\"VL\" Gewerk=\"Heizung\" Rohr=\"true\" /></Drawing>");
+			File.WriteAllText(Path.ChangeExtension(fileName, ".dpa"), "kein Archiv");
+
+			Assert.Null(_host.OpenDrawing(fileName));
+			_host.Run(new StringReader("Gewerk Heizung\n"));
+
+			Assert.Contains("Zeichnung nicht geöffnet: " + fileName + ": InvalidDataException", _output.ToString());
+			Assert.Contains("Keine Zeichnung geöffnet.", _output.ToString());
+		}
+
+		[Fact]
 		public void UnknownCommandGivesTheInterpretersMessage()
 		{
 			_host.Run(new StringReader("GibtEsNicht\nquit\nGibtEsAuchNicht\n"));
