@@ -119,7 +119,7 @@ namespace Talrovel.Core.Produktdaten.Reporting.Services
 	{
 		public ReportModel CreateReportModel(ProduktdatenReportParameter parameter, IUnfilteredProductData productData,
 			IManufacturerRepository manufacturerRepository, string studioVersionName, string studioVersionNumber)
-			=> new MasterReportModel(new ReportOptionen(), new ReportModel[] { new ProduktdatenReportModel(parameter, productData, manufacturerRepository) });
+			=> new MasterReportModel(new ReportOptionen(), new ReportModel[] { new DeckblattReportModelProdukte(), new ProduktdatenReportModel(parameter, productData, manufacturerRepository) });
 
 		public ProduktdatenReportModel CreateProduktdatenReportModel(ProduktdatenReportParameter parameter, IUnfilteredProductData productData,
 			IManufacturerRepository manufacturerRepository)
@@ -141,9 +141,27 @@ namespace Talrovel.Core.Produktdaten.Reporting.Services
 			string configDirectory, string userConfigDirectory, string studioConfigDirectory, IUserDataRepository userDataRepository, string studioVersionName)
 			=> new PrintServiceUI(tempDirectory, userConfigDirectory, variableEnvironmentProvider);
 
-		/// <summary>The preview of the report, rendered by List &amp; Label.</summary>
+		/// <summary>The preview of the report, rendered by List &amp; Label: each report of a master report (the cover sheet, the
+		/// products) with its own layout, the one its Design command keeps.</summary>
 		public IDisposable CreatePreviewControl(ReportModel reportModel, Func<bool> canClose, Func<string, bool> onExport)
-			=> ((PrintServiceUI)PrintService).ListLabelPrintService.CreatePrintPreviewControl(reportModel, null, null);
+			=> new Preview(((reportModel as MasterReportModel)?.ReportModels ?? new[] { reportModel })
+				.Select(m => ((PrintServiceUI)PrintService).ListLabelPrintService.CreatePrintPreviewControl(m, null, null)).ToArray());
+
+		/// <summary>The previews of a report's parts, in their order.</summary>
+		public partial class Preview : IDisposable
+		{
+			public Preview(IDisposable[] parts) => Parts = parts;
+
+			public IDisposable[] Parts { get; }
+
+			public void Dispose()
+			{
+				foreach (var part in Parts)
+				{
+					part.Dispose();
+				}
+			}
+		}
 	}
 
 	/// <summary>The layout manager on a List &amp; Label print service (011); it keeps the report model it was last handed.</summary>

@@ -223,7 +223,7 @@ namespace Talrovel.Studio.Tests
 		public void PrintProduktdatenReport_previews_a_row_per_product_of_the_manufacturers()
 		{
 			Öffne(Zeichnung);
-			var vorschau = Path.Combine(Path.GetTempPath(), "MasterReportModel.preview.txt");
+			var vorschau = Path.Combine(Path.GetTempPath(), "ProduktdatenReportModel.preview.txt");
 			File.Delete(vorschau);
 
 			var ausgabe = Führe("PrintProduktdatenReport", "DesignProduktdatenReport");
