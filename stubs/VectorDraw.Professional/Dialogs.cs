@@ -41,7 +41,8 @@ namespace VectorDraw.Professional.Dialogs
 		protected Button buttonCancel = new Button();
 		protected Button buttonColor = new Button();
 		protected Button buttonDetach = new Button();
-		protected Button buttonOK = new Button();
+		// The subclass gives it a tool tip only: its caption is the base dialog's (the name the code handles it by).
+		protected Button buttonOK = new Button { Text = "buttonOK" };
 		protected CheckBox checkBind = new CheckBox();
 		protected ComboBox comboIterpolMd = new ComboBox();
 		protected ToolTip formToolTip = new ToolTip();
