@@ -76,7 +76,8 @@ namespace Talrovel.Studio.Services
 		public event EventHandler<ProjectEventArgs> ProjectCreated;
 		public event EventHandler<DocumentEventArgs> DocumentOpened;
 
-		/// <summary>Opens the drawing file; a plug-in that throws AbortDocumentOpenException closes it again (the exception goes on).</summary>
+		/// <summary>Opens the drawing file; one that fails to open (a plug-in's AbortDocumentOpenException, a broken project archive)
+		/// is closed again (the exception goes on).</summary>
 		public IDocument OpenDocument(string fileName)
 		{
 			fileName = Path.GetFullPath(fileName);
@@ -107,7 +108,6 @@ namespace Talrovel.Studio.Services
 			}
 			catch
 			{
-				// Not only a plug-in's AbortDocumentOpenException: a drawing that fails to open (a broken project archive...) is closed again.
 				CloseDocument(document);
 				throw;
 			}
