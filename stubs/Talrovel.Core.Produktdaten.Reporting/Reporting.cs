@@ -148,15 +148,15 @@ namespace Talrovel.Core.Produktdaten.Reporting.Services
 				.Select(m => ((PrintServiceUI)PrintService).ListLabelPrintService.CreatePrintPreviewControl(m, null, null)).ToArray());
 
 		/// <summary>The previews of a report's parts, in their order.</summary>
-		public partial class Preview : IDisposable
+		private sealed class Preview : IDisposable
 		{
-			public Preview(IDisposable[] parts) => Parts = parts;
+			private readonly IDisposable[] _parts;
 
-			public IDisposable[] Parts { get; }
+			public Preview(IDisposable[] parts) => _parts = parts;
 
 			public void Dispose()
 			{
-				foreach (var part in Parts)
+				foreach (var part in _parts)
 				{
 					part.Dispose();
 				}
