@@ -37,8 +37,8 @@ namespace Talrovel.Beschriftung.Alt.Contracts.Entities
         {
             // Both angles are folded into 0..180 before they are summed, so only the text's axis
             // counts, not its direction.
-            textRotation = Math.Abs(textRotation % 180);
-            userRotation = Math.Abs(userRotation % 180);
+            textRotation = ((textRotation % 180) + 180) % 180;
+            userRotation = ((userRotation % 180) + 180) % 180;
 
             // Snaps the summed angle to a multiple of 90 and folds it back below 180. For example,
             // 30 + 40 = 70 gives 90. Math.Round rounds halves to even, so 45 + 90 = 135 gives 180
