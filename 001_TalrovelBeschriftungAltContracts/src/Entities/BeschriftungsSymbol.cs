@@ -70,6 +70,8 @@ namespace Talrovel.Beschriftung.Alt.Contracts.Entities
                 var fahne = cadTextGruppe.ReferencedBlock.GraphicObjects.OfType<CadLine>().FirstOrDefault();
                 if (fahne != null)
                     _fahnenAnfangsPunkt = fahne.StartPoint.TransformBy(cadTextGruppe.Matrix);
+                else
+                    _mitFahne = false;
             }
             _position = position ?? cadTextGruppe.Position;
         }
@@ -226,7 +228,8 @@ namespace Talrovel.Beschriftung.Alt.Contracts.Entities
             {
                 if (line.EndPoint.Y < line.StartPoint.Y)
                     line.LineSegment3d.SwapStartEndpoint();
-                if ((int)line.LineSegment3d.Direction.GetAngleTo(Vector3d.XAxis).RadToDeg() % 180 >= 45)
+                var winkel = (int)line.LineSegment3d.Direction.GetAngleTo(Vector3d.XAxis).RadToDeg() % 180;
+                if (Math.Min(winkel, 180 - winkel) >= 45)
                     return Core.EntityModel.Beschriftung.TextOrientation.RotatedRechtsUm90Grad;
 
                 return Core.EntityModel.Beschriftung.TextOrientation.Horizontal;
