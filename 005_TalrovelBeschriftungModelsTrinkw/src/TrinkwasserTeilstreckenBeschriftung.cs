@@ -89,9 +89,10 @@ public class TrinkwasserTeilstreckenBeschriftung : TeilstreckenBeschriftung
             if (!Teilstrecke.IstZirkulierend)
                 return null;
 
-            // Null when the case holds no effective heat-loss result.
+            // Null when the section has no data for the case or the case holds no effective heat-loss
+            // result.
             return Teilstrecke.GetTeilstreckenDatenDesBetriebsFalls(GetZirkulationsBetriebsfall(Teilstrecke))
-                              .TryGetErgebnis<IWärmeVerlustEffektiv>(out var wärmeVerlust)
+                              ?.TryGetErgebnis<IWärmeVerlustEffektiv>(out var wärmeVerlust) == true
                        ? wärmeVerlust.WärmeVerlust
                        : null;
         }
@@ -107,7 +108,7 @@ public class TrinkwasserTeilstreckenBeschriftung : TeilstreckenBeschriftung
                 return null;
 
             var teilstreckenDaten = Teilstrecke.GetTeilstreckenDatenDesBetriebsFalls(GetZirkulationsBetriebsfall(Teilstrecke));
-            return teilstreckenDaten.GetTrinkwasserDaten().EingangsTemperatur;
+            return teilstreckenDaten?.GetTrinkwasserDaten().EingangsTemperatur;
         }
     }
 
@@ -121,7 +122,7 @@ public class TrinkwasserTeilstreckenBeschriftung : TeilstreckenBeschriftung
                 return null;
 
             var teilstreckenDaten = Teilstrecke.GetTeilstreckenDatenDesBetriebsFalls(GetZirkulationsBetriebsfall(Teilstrecke));
-            return teilstreckenDaten.GetTrinkwasserDaten().AusgangsTemperatur;
+            return teilstreckenDaten?.GetTrinkwasserDaten().AusgangsTemperatur;
         }
     }
 
