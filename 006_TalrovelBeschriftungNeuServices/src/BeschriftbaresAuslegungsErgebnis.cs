@@ -47,7 +47,7 @@ namespace Talrovel.Beschriftung.Neu.Services
                     {
                         // First occurrence wins, so a part shared by several runs is attached to
                         // the run listed first.
-                        if (!dictionary.ContainsKey(bauteil.ObjectId))
+                        if (bauteil.ObjectId != null && !dictionary.ContainsKey(bauteil.ObjectId))
                         {
                             if (bauteil is Talrovel.Core.PipeNetwork.Model.Bauteile.PipeSegment)
                             {
