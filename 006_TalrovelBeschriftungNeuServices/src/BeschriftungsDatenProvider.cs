@@ -292,12 +292,14 @@ namespace Talrovel.Beschriftung.Neu.Services
                 parameter += teilstrecke.TeilstreckenId;
             }
 
-            // The warning is added even when exception is still null, before the fallback below;
-            // without a component or pipe section the logging block parameter ends in "-" with no
-            // id.
-            using (_messageCollection.CreateLoggingBlock(parameter))
+            // The warning is added here only when a component or pipe section was found; otherwise
+            // the fallback below reports it.
+            if (exception != null)
             {
-                _messageCollection.Add(exception, MessageLevel.Warning);
+                using (_messageCollection.CreateLoggingBlock(parameter))
+                {
+                    _messageCollection.Add(exception, MessageLevel.Warning);
+                }
             }
 
             // Null here means the view model gave no component or pipe section, so nothing was
