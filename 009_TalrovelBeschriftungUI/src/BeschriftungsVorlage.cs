@@ -92,7 +92,7 @@ namespace Talrovel.Beschriftung.UI
             var beschriftungsVorlage1 = CreateBeschriftungsvorlage(neuerVorlagenName);
             var fileInfo = new FileInfo(beschriftungsVorlage1.FileName);
             beschriftungsVorlage1.DisplayName = neuerVorlagenName;
-            var str = Path.Combine(fileInfo.Directory.FullName, beschriftungsVorlage1.DisplayName + FileExtension);
+            var str = Path.Combine(fileInfo.Directory.FullName, fileInfo.Name);
             // File.Copy without overwrite throws if the target already exists, for example when
             // another process creates it in between.
             File.Copy(FileName, str);
