@@ -146,9 +146,10 @@ namespace Talrovel.Beschriftung.UI.ViewModels
 				var newFileName = Path.Combine(_applicationFolders.UserConfigDirectory, "config", beschriftungsVorlage.FileNameWithoutPath);
 				File.Copy(beschriftungsVorlage.FileName, newFileName, true);
 
-                // The same object is added to the shared page without checking for duplicates, so
-                // saving twice lists a template twice on that page.
-                _globaleVorlagen.AvailableVorlagen.Add(beschriftungsVorlage);
+                // An entry for the shared file is added only if the shared page does not list that
+                // file yet.
+                if (!_globaleVorlagen.AvailableVorlagen.Any(v => string.Equals(v.FileName, newFileName, StringComparison.OrdinalIgnoreCase)))
+                    _globaleVorlagen.AvailableVorlagen.Add(new BeschriftungsVorlage(newFileName));
 			}
 		}
 
