@@ -52,7 +52,8 @@ namespace Talrovel.Beschriftung.UI.Views
         private void BeschriftungsSettingsXamDataGridOnFieldFilterEditorCreated(object sender,
                                                                                 EditorCreatedEventArgs editorCreatedEventArgs)
         {
-            _filterDescriptors = BeschriftungsSettingsXamDataGrid.FilterDescriptors;
+            _filterDescriptors = new CompositeFilterDescriptorCollection();
+            _filterDescriptors.AddRange(BeschriftungsSettingsXamDataGrid.FilterDescriptors);
         }
 
         /// <summary>
@@ -70,14 +71,21 @@ namespace Talrovel.Beschriftung.UI.Views
 
             if (keyEventArgs.Key == Key.Escape)
             {
-                BeschriftungsSettingsXamDataGrid.FilterDescriptors.Clear();
-                BeschriftungsSettingsXamDataGrid.FilterDescriptors.AddRange(_filterDescriptors);
+                if (_filterDescriptors != null)
+                {
+                    BeschriftungsSettingsXamDataGrid.FilterDescriptors.Clear();
+                    BeschriftungsSettingsXamDataGrid.FilterDescriptors.AddRange(_filterDescriptors);
+                }
                 ClosePopup(popup, keyEventArgs);
             }
         }
 
         private void ClosePopup(Popup popup, KeyEventArgs keyEventArgs)
         {
+            if (popup == null)
+            {
+                return;
+            }
             popup.IsOpen = false;
             keyEventArgs.Handled = true;
         }
