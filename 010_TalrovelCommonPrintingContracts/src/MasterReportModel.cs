@@ -29,7 +29,7 @@ public class MasterReportModel : ReportModel
     {
         foreach (var reportModel in ReportModels)
         {
-            reportModel.Refresh();
+            reportModel?.Refresh();
         }
     }
 }
