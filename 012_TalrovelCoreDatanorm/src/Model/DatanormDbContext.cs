@@ -214,8 +214,10 @@ namespace Talrovel.Core.Datanorm.Model
             }
 
             using (MemoryStream stream = new MemoryStream(image.Bytes))
+            using (Bitmap source = new Bitmap(stream))
             {
-                return new Bitmap(stream);
+                // The copy does not depend on the stream, which is disposed on return.
+                return new Bitmap(source);
             }
         }
 
