@@ -36,7 +36,7 @@ public class SatzartCProzessorVersion4 : Datanorm5.SatzartCProzessorVersion5
 		// unit.
 		int zeit = int.Parse(fieldValues[6]);
 		// The unit must be "1", which stores zero, or "2", which means minutes. Any other unit
-		// leaves arbeitszeit null, and the .Value read below then throws.
+		// leaves arbeitszeit null, and the record is then skipped.
 		switch (einheit)
 		{
 			case "1":
@@ -47,6 +47,9 @@ public class SatzartCProzessorVersion4 : Datanorm5.SatzartCProzessorVersion5
 				arbeitszeit = TimeSpan.FromMinutes(zeit);
 				break;
 		}
+
+		if (arbeitszeit == null)
+			return;
 
 		var leistungsSatz = new LeistungsSatz
 		{
