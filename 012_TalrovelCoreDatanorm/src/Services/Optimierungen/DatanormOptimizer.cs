@@ -98,7 +98,7 @@ namespace Talrovel.Core.Datanorm.Services.Optimierungen
                             {
                                 // Only pictures whose longer side exceeds 640 pixels are shrunk:
                                 // 800x600 is, 640x480 is not.
-                                if (Math.Max(image.Width, image.Height) > 640)
+                                if (Math.Max(image.Width, image.Height) > 640 && (tempFilenamesToDelteDumm.ContainsKey(filename) || Path.GetExtension(filename).Equals(".jpg", StringComparison.OrdinalIgnoreCase) || !File.Exists(Path.ChangeExtension(filename, ".jpg"))))
                                 {
                                     // The resized copy goes to a temporary "_" name, e.g.
                                     // "pic.png" becomes "_pic.jpg", and is renamed to "pic.jpg"
