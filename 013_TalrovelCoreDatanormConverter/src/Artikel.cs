@@ -117,7 +117,7 @@ namespace Talrovel.Core.Datanorm.Converter
             // int.Parse throws.
             Kostenart = string.IsNullOrEmpty(items[12].Trim()) ? 0 : int.Parse(items[12]);
 
-            if (!String.IsNullOrEmpty(items[13]))
+            if (!String.IsNullOrWhiteSpace(items[13]))
             {
                 Verpackungsmenge = int.Parse(items[13]);
             }
