@@ -65,6 +65,13 @@ namespace Talrovel.Core.Datanorm.Converter
                     }
                     else
                     {
+                        // Different source images with the same file name get distinct target names.
+                        var zaehler = 1;
+                        while (bildPfade.Values.Any(p => string.Equals(p, neuerPfad, StringComparison.OrdinalIgnoreCase)))
+                        {
+                            neuerPfad = Path.Combine(targetPath, Path.GetFileNameWithoutExtension(bild) + "_" + zaehler++ + Path.GetExtension(bild));
+                        }
+
                         // When the source file is missing, the article still gets the image name
                         // and only the copy is left out.
                         if (File.Exists(quelldatei))
