@@ -44,8 +44,8 @@ public class ProduktSetValidationService
 
     private void ValidateProduktSet(ProduktSet produktSet, List<string> messages)
     {
-        // A set without a link fails here as well, since the raw link is used for the lookup.
-        if (!_artikelDictionary.ContainsKey(produktSet.DatanormLink))
+        // A set without a link is reported here as well, before the lookup is made.
+        if (produktSet.DatanormLink is null || !_artikelDictionary.ContainsKey(produktSet.DatanormLink))
         {
             messages.Add($"Produktset '{produktSet.Name}': Der DatanormLink '{produktSet.DatanormLink}' existiert nicht.");
         }
