@@ -183,6 +183,11 @@ namespace Talrovel.Core.Produktdaten.Repository.Services.FormstückErmittlung
             {
                 adapterKombination = new AdapterKombination { Adapters = new GerichteterAdapter[0] };
                 adapterKombination.ErgänzeReduzierungen(reduzierungenKleinererAnschluss, reduzierungenGrößererAnschluss);
+                if (anschluss1IstGrößer)
+                {
+                    adapterKombination.Drehe();
+                }
+
                 return adapterKombination;
             }
 
