@@ -31,10 +31,10 @@ namespace Talrovel.Core.Produktdaten.Repository.Services.FormstückErmittlung
         /// <exception cref="T:System.ArgumentNullException">The type of <paramref name="obj" /> is a reference type and <paramref name="obj" /> is null.</exception>
         public int GetHashCode(IAdapter obj)
         {
-            // The multiplication may overflow; unchecked lets it wrap instead of throwing.
+            // The addition may overflow; unchecked lets it wrap instead of throwing.
             unchecked
             {
-                return (obj.Anschluss1.GetHashCode() * 397) ^ obj.Anschluss2.GetHashCode();
+                return obj.Anschluss1.GetHashCode() + obj.Anschluss2.GetHashCode();
             }
         }
 
