@@ -93,10 +93,9 @@ namespace Talrovel.Core.Produktdaten.Repository.Services.FormstückErmittlung
             where TFormstück : class, IFormstückMit2Anschlüssen
         {
             var formstücke = availableFormstücke as DatanormLink[] ?? availableFormstücke.ToArray();
-            string cacheId = GetCacheId(kurzzeichen, anschlussAmEingang, anschlussAmAusgang, formstücke, erlaubeGleicheFormBeiMuffeNippel);
+            string cacheId = typeof(TFormstück).FullName + "|" + GetCacheId(kurzzeichen, anschlussAmEingang, anschlussAmAusgang, formstücke, erlaubeGleicheFormBeiMuffeNippel);
 
-            // The cache holds the untyped fitting; if the cached value is not a TFormstück, the
-            // cast gives null.
+            // The cache holds the untyped fitting, so the key names the requested type as well.
             return _formstückeMit2AnschlüssenCache.GetValue(cacheId, () => TryGetFormstückMit2Anschlüssen<TFormstück>(anschlussAmEingang, anschlussAmAusgang, formstücke, kurzzeichen, erlaubeGleicheFormBeiMuffeNippel)) as TFormstück;
         }
 
