@@ -93,8 +93,7 @@ namespace Talrovel.Core.Produktdaten.Vdi3805Provider.Adapters.Blatt02
             GetTypspezifischeDaten().Select(td => new KennlinienPunkt { EinstellungAlphanumerisch = td.EinstellungIAlphanumerisch, EinstellungNumerisch = td.EinstellungINumerisch, SchritteEinstellung = td.SchrittweiteDerEinstellungI, Value = td.MaximaleHeizleistungWärmeerzeuger }).ToArray();
 
         /// <summary>
-        /// If no record has Einsatzbereich 1, Last() on the empty array throws
-        /// InvalidOperationException.
+        /// If no record has Einsatzbereich 1, an empty array is returned.
         /// </summary>
         private Sicherheitsventil[] GetTypspezifischeDaten()
         {
@@ -103,7 +102,7 @@ namespace Talrovel.Core.Produktdaten.Vdi3805Provider.Adapters.Blatt02
                 .Where(sv => sv.Einsatzbereich == GrundwertEinsatzbereichSicherheitsventilAnWärmeerzeuger).ToArray();
 
             // TD E might be descending in numerical order in VDI, hence proper sorting needed for interpolate values korrekt berechnen zu können
-            if (records.Last().Ansprechdruck > records.First().Ansprechdruck)
+            if (records.Length > 0 && records.Last().Ansprechdruck > records.First().Ansprechdruck)
             {
                 // Only the first and last set pressure are compared: ascending 2.5, 3, 6 bar
                 // becomes 6, 3, 2.5, so the highest pressure comes first; the inner order is kept
