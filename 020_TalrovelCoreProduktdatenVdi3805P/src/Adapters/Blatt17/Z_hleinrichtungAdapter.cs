@@ -30,7 +30,7 @@ namespace Talrovel.Core.Produktdaten.Vdi3805Provider.Adapters.Blatt17
         public override DruckVerlust BerechneDruckverlust(Volumenstrom auslegungsVolumenstrom)
         {
             KvWert? kvWert = KvsWert;
-            if (NennVolumenstrom != null && NennDruckverlust != null)
+            if (kvWert == null && NennVolumenstrom != null && NennDruckverlust != null && NennDruckverlust.Value.InBar > 0)
                 kvWert = new KvWert(NennVolumenstrom.Value.InM3ProH / Math.Sqrt(NennDruckverlust.Value.InBar));
 
             if (kvWert == null)
