@@ -221,7 +221,7 @@ namespace Talrovel.Core.Produktdaten.Vdi3805Provider.Adapters.Blatt29
                         var dämmung = vdiSchichten[1];
                         _rohrSchichten[1] = new RohrMaterialSchicht
                         {
-                            InnenRadius = _rohrSchichten[0].InnenRadius + Länge.FromMilliMeter(dämmung.WanddickeSchicht.Value),
+                            InnenRadius = _rohrSchichten[0].InnenRadius + _rohrSchichten[0].Wanddicke,
                             Wanddicke = Länge.FromMilliMeter(dämmung.WanddickeSchicht.Value),
                             Lambda = Wärmeleitfähigkeit.FromWattProMeterUndKelvin(dämmung.WärmeleitfähigkeitSchicht.Value)
                         };
