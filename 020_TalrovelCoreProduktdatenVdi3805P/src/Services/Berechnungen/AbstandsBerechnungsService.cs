@@ -22,7 +22,7 @@ namespace Talrovel.Core.Produktdaten.Vdi3805Provider.Services.Berechnungen
 
             if (anschluss2 != null)
             {
-                if (!abstand.HasValue)
+                if (anschluss1 == null)
                 {
                     // Starts from zero so the second distance can be added when the first
                     // connection was null.
