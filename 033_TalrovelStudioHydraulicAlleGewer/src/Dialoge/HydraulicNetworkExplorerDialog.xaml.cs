@@ -35,7 +35,10 @@ namespace Talrovel.Studio.Hydraulic.AlleGewerke.Views.Dialoge
 
         private void Tabcontrol_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            var selectedItemTabItem = (Telerik.Windows.Controls.RadTabItem)e.AddedItems[0];
+            if (e.AddedItems.Count == 0 || !(e.AddedItems[0] is Telerik.Windows.Controls.RadTabItem selectedItemTabItem))
+            {
+                return;
+            }
 
             // Switching tabs copies that tab's current tree selection into the view model. It may
             // be null if nothing is selected there.
