@@ -254,9 +254,9 @@ namespace Talrovel.Studio.Hydraulic.Erfassung.Services.CadMerkmale
             ErfassteTeilstreckenMerkmaleCache.Clear();
             var entityRepository = _cadDocument.GetEntityRepository();
             var layers = Gewerk.ZuErfassendeLayer.ToArray();
-            // Keyed by handle to remove duplicate entities. This throws if two different entities
-            // share a handle.
-            foreach (var entity in entityRepository.GetEntities((BoundingBox)null, layers).OfType<RohrnetzBaseEntity>().ToDictionary(e => e.Handle).Values.ToArray())
+            // Grouped by handle to remove duplicate entities; the first entity of each handle is
+            // kept.
+            foreach (var entity in entityRepository.GetEntities((BoundingBox)null, layers).OfType<RohrnetzBaseEntity>().GroupBy(e => e.Handle).Select(g => g.First()).ToArray())
             {
                 var cadObject = entity.GetCadObject();
                 ClearCadMerkmal(cadObject);
