@@ -191,10 +191,10 @@ namespace Talrovel.Studio.Hydraulic.Persistence.Services
                         continue;
                     }
 
-                    var rohrfolge = _rohrfolgeProvider.GetDefaultRohrfolge(teilstreckenTypSpezifischeOption.TeilstreckenTyp, teilstreckenTypSpezifischeOption.Medium);
+                    var rohrfolge = _rohrfolgeProvider.GetRohrfolge(rohrFolgeId, teilstreckenTypSpezifischeOption.TeilstreckenTyp, teilstreckenTypSpezifischeOption.Medium);
                     if (rohrfolge == null)
                     {
-                        // Routes a missing default sequence into the same catch so both cases
+                        // Routes a missing active sequence into the same catch so both cases
                         // produce one message.
                         throw new Exception();
                     }
