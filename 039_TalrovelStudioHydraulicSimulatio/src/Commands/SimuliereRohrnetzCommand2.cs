@@ -59,8 +59,11 @@ namespace Talrovel.Studio.Hydraulic.Simulation.Commands
                 _simulationViewModel.SimulationCore.Simulation();
                 _simulationViewModel.SelectedBoiler = _simulationViewModel.SimulationCore.Boilers.FirstOrDefault();
 
-                _simulationViewModel.SelectedPump = _simulationViewModel.SelectedBoiler.Pumps.FirstOrDefault();
-                _simulationViewModel.SelectedValve = _simulationViewModel.SelectedBoiler.Valves.FirstOrDefault();
+                if (_simulationViewModel.SelectedBoiler != null)
+                {
+                    _simulationViewModel.SelectedPump = _simulationViewModel.SelectedBoiler.Pumps.FirstOrDefault();
+                    _simulationViewModel.SelectedValve = _simulationViewModel.SelectedBoiler.Valves.FirstOrDefault();
+                }
             }
         }
 
