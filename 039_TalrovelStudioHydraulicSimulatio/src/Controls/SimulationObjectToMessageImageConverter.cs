@@ -16,11 +16,11 @@ namespace Talrovel.Studio.Hydraulic.Simulation.Controls
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var simulationObject = value as SimulationObject;
-            if (simulationObject == null)
+            if (simulationObject == null || !simulationObject.Messages.Any())
             {
                 return null;
             }
-            // Severity is the largest SimulationMessageType value. Messages must not be empty,
+            // Severity is the largest SimulationMessageType value. Messages is not empty here,
             // because Max throws on an empty sequence.
             switch (simulationObject.Messages.Max(m => m.MsgType))
             {
