@@ -152,6 +152,7 @@ namespace Talrovel.Studio.Hydraulic.Simulation
 
         private void OnErgebnisChanged(ErgebnisChangedEvent e)
         {
+            IstSimulationAktuell = false;
             UpdateMessagesAndErgebnisState();
         }
 
