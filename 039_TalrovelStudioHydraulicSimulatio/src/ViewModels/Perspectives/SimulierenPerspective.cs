@@ -54,6 +54,7 @@ namespace Talrovel.Studio.Hydraulic.Simulation.ViewModels.Perspectives
         private IRohrnetzBauteil _singleSelectedPump;
         private IRohrnetzBauteil _singleSelectedSplitter;
         private IRohrnetzBauteil _singleSelectedValve;
+        private bool _handlersSubscribed = true;
         protected static readonly SelectionThickness SelectionThickness = SelectionThickness.Twice;
         protected ITrinkwasserAuslegungsErgebnis TrinkwasserAuslegungsErgebnis;
         protected abstract Color SimulationsAnlagenHighlightColor { get; }
@@ -92,6 +93,17 @@ namespace Talrovel.Studio.Hydraulic.Simulation.ViewModels.Perspectives
             _activeDocumentEventAggregator.Subscribe<SelectionChangedEvent>(CadSelectionChanged, cadDocument.EngineDocument);
             SimulationViewModel.PropertyChanged += _simulationViewModel_PropertyChanged;
             TrinkwasserAuslegungsErgebnis = null;
+            // Handlers removed on deactivation are subscribed again on the next activation, also
+            // when a derived perspective overrides OnActivate.
+            AddActivationBehavior(new ActivationBehavior(_ =>
+            {
+                if (!_handlersSubscribed)
+                {
+                    _activeDocumentEventAggregator.Subscribe<SelectionChangedEvent>(CadSelectionChanged, cadDocument.EngineDocument);
+                    SimulationViewModel.PropertyChanged += _simulationViewModel_PropertyChanged;
+                    _handlersSubscribed = true;
+                }
+            }));
             AddActivationBehavior(new ActivationBehavior(OnActivate, OnDeactivate));
             _highlightedSimulationsAnlagenBauteile = Enumerable.Empty<IRohrnetzBauteil>();
         }
@@ -399,9 +411,10 @@ namespace Talrovel.Studio.Hydraulic.Simulation.ViewModels.Perspectives
             using (ApplicationController.CreateBackgroundTasksDisabledBlock())
             {
                 // Handlers subscribed in the constructor are removed here, so selection and
-                // property events are ignored after leaving.
+                // property events are ignored after leaving until the next activation.
                 SimulationViewModel.PropertyChanged -= _simulationViewModel_PropertyChanged;
                 _activeDocumentEventAggregator.Unsubscribe<SelectionChangedEvent>(CadSelectionChanged);
+                _handlersSubscribed = false;
                 CadAccentuationService.ClearAccentuations(requestRedraw: true);
             }
         }
@@ -497,6 +510,10 @@ namespace Talrovel.Studio.Hydraulic.Simulation.ViewModels.Perspectives
         /// </summary>
         protected string TryGetUniqueSpülFlowPathIdFromBauteilHandle(string bauteilHandle)
         {
+            if (TrinkwasserAuslegungsErgebnis == null)
+            {
+                return string.Empty;
+            }
             var spülfließwegFlowpathId = TryGetUniqueSpülfließwegMitAbTechnikFließwegFlowPathIdFromBauteilHandle(bauteilHandle);
 
             if (!string.IsNullOrEmpty(spülfließwegFlowpathId))
