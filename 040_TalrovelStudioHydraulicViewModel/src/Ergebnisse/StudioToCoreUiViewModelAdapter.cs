@@ -331,7 +331,7 @@ public class StudioToCoreUiViewModelAdapter : IViewModelActivationHandler, INoti
 
             // Only the first component with a non-empty ObjectId drives the selection; the others
             // are ignored.
-            var rohrnetzbauteilToSelectArray = bauteileToSelect.ToArray();
+            var rohrnetzbauteilToSelectArray = bauteileToSelect?.ToArray() ?? new IRohrnetzBauteil[0];
             var firstBauteilWithObjectId = rohrnetzbauteilToSelectArray.FirstOrDefault(b => !string.IsNullOrEmpty(b.ObjectId));
 
             if (firstBauteilWithObjectId != null)
