@@ -161,7 +161,7 @@ namespace Talrovel.Studio.Hydraulic.ViewModels.Perspectives
 
 			var teilstrecken = ergebnisViewModel.AuslegungsErgebnis.Teilstrecken
 				.Select(ts => new { Teilstrecke = ts, Bauteile = ts.Einbauteile.ToArray() })
-				.Where(x => x.Bauteile.Select(eb => eb.HauptBauteil).Exists(einbauteileToSelect.Contains))
+				.Where(x => x.Bauteile.Select(eb => eb.HauptBauteil).Exists(hb => einbauteileToSelect.Select(e => e.HauptBauteil).Contains(hb)))
 				.Select(x => x.Teilstrecke)
 				.ToArray();
 
