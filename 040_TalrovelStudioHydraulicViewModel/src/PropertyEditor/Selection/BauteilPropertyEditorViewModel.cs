@@ -75,7 +75,10 @@ namespace Talrovel.Studio.Hydraulic.ViewModels.PropertyEditor.Selection
         // Pushes the value back to the selection view model; that raises SelectedBauteile there,
         // which re-enters SetSelectedBauteile through the weak handler when the selection
         // perspective is active.
-        _aktivesSelectionViewModel.TeilstreckenSelectionViewModel.SelectedBauteile = SelectedBauteile;
+        if (_aktivesSelectionViewModel.TeilstreckenSelectionViewModel != null)
+        {
+          _aktivesSelectionViewModel.TeilstreckenSelectionViewModel.SelectedBauteile = SelectedBauteile;
+        }
       }
     }
 
