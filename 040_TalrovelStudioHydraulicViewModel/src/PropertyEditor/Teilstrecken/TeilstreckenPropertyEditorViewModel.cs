@@ -60,7 +60,7 @@ public class TeilstreckenPropertyEditorViewModel : ViewModelWithModel, IViewMode
 
     private void OnSelectedErgebnisTeilstreckenChangedEvent(SelectedErgebnisTeilstreckenChangedEvent obj)
     {
-        if (_aktivesSelectionViewModel.TeilstreckenSelectionViewModel != null)
+        if (_aktuellesTeilstreckenSelectionViewModel != null)
         {
             // The total is the count of the passed sections here, not a separate total as in the
             // selection view model path.
