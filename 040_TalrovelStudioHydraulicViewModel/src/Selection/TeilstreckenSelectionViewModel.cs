@@ -522,7 +522,7 @@ namespace Talrovel.Studio.Hydraulic.ViewModels.Selection
 
                     // Handles that already carry a selection colour are excluded, so greying never
                     // overwrites them.
-                    handlesFast = Teilstrecken.Where(t => t.HasUserValues)
+                    handlesFast = Teilstrecken.Where(t => !t.HasUserValues)
                         .SelectMany(vm => vm.Bauteile.Where(b => !b.IstGeneriertesBauteil))
                                                .Select(b => b.ObjectId)
                                                .Distinct()
