@@ -28,8 +28,8 @@ namespace Talrovel.Studio.Hydraulic.Views.Commands
             // übergeben wurde.
 
             var bauteile = AktivesTrinkwasserDokumentViewModel.TeilstreckenSelectionViewModel.Bauteile.ToArray();
-            // ToDictionary throws if two components share an ObjectId.
-            var bauteilDictionary = bauteile.ToDictionary(b => b.ObjectId, b => b);
+            // Components without an ObjectId are skipped; if two share an ObjectId, the first one is used.
+            var bauteilDictionary = bauteile.Where(b => !string.IsNullOrEmpty(b.ObjectId)).GroupBy(b => b.ObjectId).ToDictionary(g => g.Key, g => g.First());
 
             // Handles without a matching component are dropped, so the result can be shorter than
             // the input, or empty.
