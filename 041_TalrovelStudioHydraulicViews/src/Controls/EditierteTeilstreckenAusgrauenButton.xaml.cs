@@ -34,7 +34,9 @@ namespace Talrovel.Studio.Hydraulic.Views.Controls
             get => AktivesSelectionViewModel.TeilstreckenSelectionViewModel?.IstAusgrauenUneditierterTeilstreckenAktiv ?? false;
             set
             {
-                AktivesSelectionViewModel.TeilstreckenSelectionViewModel.IstAusgrauenUneditierterTeilstreckenAktiv = value;
+                var teilstreckenSelectionViewModel = AktivesSelectionViewModel.TeilstreckenSelectionViewModel;
+                if (teilstreckenSelectionViewModel != null)
+                    teilstreckenSelectionViewModel.IstAusgrauenUneditierterTeilstreckenAktiv = value;
                 // Raised after the write so bindings re-read the getter.
                 OnPropertyChanged();
             }
