@@ -585,7 +585,7 @@ namespace Talrovel.Studio.Partslist.Views
 
 			// The sequence is materialized once because it is read twice, by the loop and by
 			// FirstOrDefault. Callers pass lazy Select queries over TryGetArtikel.
-			var artikels = selectedArtikels as Artikel[] ?? selectedArtikels.ToArray();
+			var artikels = selectedArtikels.Where(a => a != null).ToArray();
 			foreach (var artikel in artikels)
 			{
 				var mappingGroupItemsKey = new Tuple<string, string>(artikel.HerstellerId, artikel.ArtikelNr);
