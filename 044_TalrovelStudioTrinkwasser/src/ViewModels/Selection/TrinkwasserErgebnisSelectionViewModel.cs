@@ -80,7 +80,7 @@ namespace Talrovel.Studio.Trinkwasser.ViewModels.Selection
             {
                 einbauteilToSelect = thermoStationMitZirkulation.InternesPwhSegment;
 
-                if (SelectedFließwegViewModel.Bauteile.Contains(thermoStationMitZirkulation))
+                if (SelectedFließwegViewModel != null && SelectedFließwegViewModel.Bauteile.Contains(thermoStationMitZirkulation))
                 {
                     if (SelectedFließwegViewModel is ZirkulationsKreisViewModel)
                     {
