@@ -14,7 +14,7 @@ namespace Talrovel.Studio.Trinkwasser.Views.Controls
 	{
         /// <summary>
         /// The hosted Windows Forms PropertyGrid cannot be bound directly. The change callback
-        /// therefore pushes each new value into it through the property setter.
+        /// therefore pushes each new value into it directly.
         /// </summary>
         public static readonly DependencyProperty SelectedObjectProperty =
           DependencyProperty.Register("SelectedObject", typeof(object),
@@ -37,9 +37,7 @@ namespace Talrovel.Studio.Trinkwasser.Views.Controls
 			set
 			{ 
 				SetValue(SelectedCadObjectsProperty, value);
-				// SetValue with an unchanged value does not fire the callback again, so setter and
-				// callback do not loop. PropertyGrid needs an array; a null collection passes
-				// null.
+				// PropertyGrid needs an array; a null collection passes null.
 				CadPropertyGrid.SelectedObjects = value?.ToArray();
 			}
 		}
@@ -57,13 +55,13 @@ namespace Talrovel.Studio.Trinkwasser.Views.Controls
 		static void OnSelectedObjectChanged(DependencyObject d,
 			DependencyPropertyChangedEventArgs e)
 		{
-			((WindowsFormsPropertyGridControl)d).SelectedObject = e.NewValue;
+			((WindowsFormsPropertyGridControl)d).CadPropertyGrid.SelectedObject = e.NewValue;
 		}
 
 		static void OnSelectedObjectsChanged(DependencyObject d,
 			DependencyPropertyChangedEventArgs e)
 		{
-			((WindowsFormsPropertyGridControl)d).SelectedCadObjects = (IEnumerable<object>)e.NewValue;
+			((WindowsFormsPropertyGridControl)d).CadPropertyGrid.SelectedObjects = ((IEnumerable<object>)e.NewValue)?.ToArray();
 		}
 
 		public event PropertyChangedEventHandler PropertyChanged;
