@@ -27,6 +27,7 @@ using Teigha.Geometry;
 using Talrovel.Core.CadApi.GraphicPrimitives;
 using Talrovel.Core.EntityModel.Enities;
 using Talrovel.Studio.Hydraulic.Shared;
+using Talrovel.Common.UiServices.Messages;
 
 namespace Talrovel.Studio.UpwExport.Commands
 {
@@ -37,15 +38,17 @@ namespace Talrovel.Studio.UpwExport.Commands
         private readonly IGewerkController _gewerkController;
         private readonly IBerechnungsController _berechnungsController;
         private readonly Func<IZeichnungsKoordinatenTransformation> _zeichnungsKoordinatenFactory;
+        private readonly IMessageCollection _messageCollection;
         
         private string _fileName;
 
         public ExportUpwCommand(IGewerkController gewerkController, IBerechnungsController berechnungsController,
-            Func<IZeichnungsKoordinatenTransformation> zeichnungsKoordinatenFactory)
+            Func<IZeichnungsKoordinatenTransformation> zeichnungsKoordinatenFactory, IMessageCollection messageCollection)
         {
             _gewerkController = gewerkController;
             _berechnungsController = berechnungsController;
             _zeichnungsKoordinatenFactory = zeichnungsKoordinatenFactory;
+            _messageCollection = messageCollection;
         }
 
         /// <summary>
@@ -74,23 +77,30 @@ namespace Talrovel.Studio.UpwExport.Commands
         }
         
         /// <summary>
-        /// async void: exceptions from the calculation or the save are not observed by the caller,
+        /// async void: exceptions from the calculation or the save are caught and added to the messages here,
         /// and the command returns before the file is written.
         /// </summary>
         public override async void ExecuteNonInteractive()
         {
             if (_fileName == null) return; // command wurde abgebrochen
 
-            IEnumerable<Teilstrecke> teilstrecken = await _berechnungsController.GetTeilstreckenAsync();
-            // The active trade's OldId must match a GewerkId name (case ignored), otherwise
-            // Enum.Parse throws.
-            GewerkId gewerkId = (GewerkId)Enum.Parse(typeof(GewerkId), _gewerkController.AktivesGewerk.OldId, ignoreCase: true);
-            var converter = new PipeNetworkToUpwDocument();
-            // A component can belong to several Teilstrecken, so Distinct keeps it from being
-            // exported twice.
-            var upwDocument = converter.CreateUpwDocument(teilstrecken.SelectMany(ts => ts.Bauteile).Distinct().ToArray(), gewerkId, CadDocument.Drawing, 
-                _zeichnungsKoordinatenFactory());
-            UpwXmlSerializer.SaveUpw(_fileName, upwDocument);
+            try
+            {
+                IEnumerable<Teilstrecke> teilstrecken = await _berechnungsController.GetTeilstreckenAsync();
+                // The active trade's OldId must match a GewerkId name (case ignored), otherwise
+                // Enum.Parse throws.
+                GewerkId gewerkId = (GewerkId)Enum.Parse(typeof(GewerkId), _gewerkController.AktivesGewerk.OldId, ignoreCase: true);
+                var converter = new PipeNetworkToUpwDocument();
+                // A component can belong to several Teilstrecken, so Distinct keeps it from being
+                // exported twice.
+                var upwDocument = converter.CreateUpwDocument(teilstrecken.SelectMany(ts => ts.Bauteile).Distinct().ToArray(), gewerkId, CadDocument.Drawing, 
+                    _zeichnungsKoordinatenFactory());
+                UpwXmlSerializer.SaveUpw(_fileName, upwDocument);
+            }
+            catch (Exception ex)
+            {
+                _messageCollection.Add(ex);
+            }
 
         }
     }
