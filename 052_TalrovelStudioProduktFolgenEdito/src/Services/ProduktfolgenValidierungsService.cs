@@ -563,7 +563,7 @@ namespace Talrovel.Studio.ProduktFolgenEditor.Services
             if (
                 rohrfolgen[0].Produkte.Count(
                     p =>
-                        this._productData.TechnischeDatenRepository.GetProdukt<IProdukt>(p.DatanormLink) is
+                        this.TryGetProdukt(rohrfolgen[0], p.DatanormLink, messages) is
                             IRohr) !=
                 1)
             {
@@ -588,7 +588,7 @@ namespace Talrovel.Studio.ProduktFolgenEditor.Services
                 if (
                     !rohrFolge.Produkte.Any(
                         p =>
-                            this._productData.TechnischeDatenRepository.GetProdukt<IProdukt>(p.DatanormLink) is
+                            this.TryGetProdukt(rohrFolge, p.DatanormLink, messages) is
                                 IRohr))
                 {
                     messages.Add($"Die Rohrfolge {rohrFolge} enthält kein Rohr");
@@ -745,6 +745,20 @@ namespace Talrovel.Studio.ProduktFolgenEditor.Services
             new Rückflussverhinderer();
             new HeizKörper();
             new AnbindungsKanal();
+        }
+
+        private IProdukt TryGetProdukt(IProduktfolge produktfolge, DatanormLink datanormLink, List<string> messages)
+        {
+            try
+            {
+                return this._productData.TechnischeDatenRepository.GetProdukt<IProdukt>(datanormLink);
+            }
+            catch (ProduktNotFoundException)
+            {
+                messages.Add(
+                    $"Produktfolge '{produktfolge.Id}-{produktfolge.Name}': Artikel '{datanormLink}' nicht gefunden");
+                return null;
+            }
         }
 
         /// <summary>
