@@ -61,23 +61,23 @@ namespace Talrovel.Studio.CadApi.XRefWizard.Calculator
         public double CalculatHorizontalDistance()
         {
             // Example: widths 20 and 30 give a gap of (20+30)*0.05 = 2.5.
-            return this._boundingBoxes.Sum(boundingBox => boundingBox.BoundingBox.Width) * 0.05;
+            return this._boundingBoxes.Sum(boundingBox => boundingBox.BoundingBox.Width * boundingBox.MeterPerMeasuringUnit) * 0.05;
         }
 
         public double CalculatVerticalDistance()
         {
-            return this._boundingBoxes.Sum(boundingBox => boundingBox.BoundingBox.Height) * 0.05;
+            return this._boundingBoxes.Sum(boundingBox => boundingBox.BoundingBox.Height * boundingBox.MeterPerMeasuringUnit) * 0.05;
         }
 
         public double GetHighestHight()
         {
             // Max throws InvalidOperationException when no rectangle was added.
-            return this._boundingBoxes.Max(boundingBox => boundingBox.BoundingBox.Height);
+            return this._boundingBoxes.Max(boundingBox => boundingBox.BoundingBox.Height * boundingBox.MeterPerMeasuringUnit);
         }
 
         public double GetMaximalWidth()
         {
-            return this._boundingBoxes.Max(boundingBox => boundingBox.BoundingBox.Width);
+            return this._boundingBoxes.Max(boundingBox => boundingBox.BoundingBox.Width * boundingBox.MeterPerMeasuringUnit);
         }
 
         public void CalculateHorizontalArrangement()
@@ -98,15 +98,15 @@ namespace Talrovel.Studio.CadApi.XRefWizard.Calculator
 
                 // Half width before and half after places each box's centre; boxes of width 20 and
                 // 30 with gap 2.5 get centre offsets 10 and 20+2.5+15 = 37.5.
-                lastInsertOffset += boundingBoxWithBasePoint.BoundingBox.Width / 2;
+                lastInsertOffset += boundingBoxWithBasePoint.BoundingBox.Width / 2 * insertionUnitsFactor;
 
-                // Offsets are in bounding-box units and are scaled by the box's own unit factor,
-                // so drawings in different units line up in metres.
-                var newInsertionPoint = new Point3d(unscaledInsertionPoint.X + (lastInsertOffset * insertionUnitsFactor), unscaledInsertionPoint.Y + ((highesHight * 0.5) * insertionUnitsFactor), 0);
+                // Offsets are accumulated in metres, each box's extent scaled by its own unit
+                // factor, so drawings in different units line up in metres.
+                var newInsertionPoint = new Point3d(unscaledInsertionPoint.X + lastInsertOffset, unscaledInsertionPoint.Y + (highesHight * 0.5), 0);
 
                 // Advances past the rest of this box plus the gap, ready for the next box's half
                 // width.
-                lastInsertOffset += (boundingBoxWithBasePoint.BoundingBox.Width / 2 + distanceBetweenBoxes);
+                lastInsertOffset += (boundingBoxWithBasePoint.BoundingBox.Width / 2 * insertionUnitsFactor + distanceBetweenBoxes);
 
                 var boundingBoxPosition = new Position { InsertionPoint = newInsertionPoint, MeterPerMeasuringUnit = insertionUnitsFactor };
 
@@ -131,13 +131,13 @@ namespace Talrovel.Studio.CadApi.XRefWizard.Calculator
                 var unscaledInsertionPoint = GetInsertionPoint(boundingBoxWithBasePoint, insertionUnitsFactor);
 
                 // Same half-extent stepping as the horizontal layout, applied along Y.
-                lastInsertOffset += boundingBoxWithBasePoint.BoundingBox.Height / 2;
+                lastInsertOffset += boundingBoxWithBasePoint.BoundingBox.Height / 2 * insertionUnitsFactor;
 
                 // Every box is shifted right by half the widest width, so all centres share one
                 // vertical line.
-                var newInsertionPoint = new Point3d(unscaledInsertionPoint.X + ((maximalWidth * 0.5) * insertionUnitsFactor), unscaledInsertionPoint.Y + (lastInsertOffset * insertionUnitsFactor), 0);
+                var newInsertionPoint = new Point3d(unscaledInsertionPoint.X + (maximalWidth * 0.5), unscaledInsertionPoint.Y + lastInsertOffset, 0);
 
-                lastInsertOffset += (boundingBoxWithBasePoint.BoundingBox.Height / 2 + distanceBetweenBoxes);
+                lastInsertOffset += (boundingBoxWithBasePoint.BoundingBox.Height / 2 * insertionUnitsFactor + distanceBetweenBoxes);
 
                 var boundingBoxPosition = new Position { InsertionPoint = newInsertionPoint, MeterPerMeasuringUnit = insertionUnitsFactor };
 
