@@ -166,7 +166,14 @@ namespace Talrovel.VDI_Blatt6
 		}
 		public int IndexOf(string Bez)
 		{
-			return base.IndexOf(new ElementAuswahl(Bez, false));
+			for (int i = 0; i < Count; i++)
+			{
+				if (((ElementAuswahl)this[i]).Bez == Bez)
+				{
+					return i;
+				}
+			}
+			return -1;
 		}
 	}
 
