@@ -178,6 +178,7 @@ namespace Talrovel.VDI_Blatt6
 			// --- Zubehör (optional) auffüllen (SA 160)  -----------------
 
 			optZubehörlist.Clear();
+			festZubehörlist.Clear();
 
 			// Optional accessories from SA160. Link rows in Abfrage_BLZubehoer for this
 			// Ind110/Ind160 switch to the length-dependent path, which takes only rows that also
@@ -213,6 +214,8 @@ namespace Talrovel.VDI_Blatt6
 									DS_Main.SA160_01Row row_SA160_01 = null;
 									if (SA160_01rows.Length > 0)
 										row_SA160_01 = (DS_Main.SA160_01Row)SA160_01rows[0];
+									if (row_SA160_01 == null)
+										continue;
 
 									// Prüfen, ob ev. schon markiert ...
 									bool Checked = hzk_700.Attributes.IsMarked(DSTypeHzk.DS160,
@@ -278,7 +281,10 @@ namespace Talrovel.VDI_Blatt6
 						// Passendes Verknüpfungs-Datarow holen
 						int foundIndex = hzk_700.DS.SA760_01.DefaultView.Find(dr_760_AB["Ind"]);
 
-						DS_Main.SA760_01Row dr_SA760_01 = hzk_700.DS.SA760_01[foundIndex];
+						if (foundIndex < 0)
+							continue;
+
+						DS_Main.SA760_01Row dr_SA760_01 = (DS_Main.SA760_01Row)hzk_700.DS.SA760_01.DefaultView[foundIndex].Row;
 
 						// Prüfen, ob ev. schon markiert ...
 						bool Checked = hzk_700.Attributes.IsMarked(DSTypeHzk.DS760,
