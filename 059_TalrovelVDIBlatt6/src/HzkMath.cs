@@ -59,7 +59,7 @@ namespace Talrovel.VDI_Blatt6
         public static bool p_kl(double a, double b, double pab)
         {
             if (b != 0)
-                return Math.Abs((b - a) / b) > pab;
+                return (b - a) / Math.Abs(b) > pab;
             else
                 return (a < b);
         }
@@ -67,7 +67,7 @@ namespace Talrovel.VDI_Blatt6
         public static bool p_gr(double a, double b, double pab)					// a > b
         {
             if (b != 0)
-                return Math.Abs((a - b) / b) > pab;
+                return (a - b) / Math.Abs(b) > pab;
             else
                 return (a > b);
         }
