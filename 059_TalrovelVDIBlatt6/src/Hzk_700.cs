@@ -212,6 +212,7 @@ namespace Talrovel.VDI_Blatt6
 						if (select700.GetLength(0)>0)
 						{
 							r700=(DS_Main.SA700Row)(select700[0]);
+							if (ind700<0) pdc=null;
 							ind700=r700.Ind;
 							SetBaulänge();
 							SetAuswahl();
@@ -354,7 +355,7 @@ namespace Talrovel.VDI_Blatt6
 			if(r700==null) return;
 
 			Attributes.Index700=r700.Index_;
-			Attributes.Index710_01=r710_01.Index_;
+			if(r710_01!=null) Attributes.Index710_01=r710_01.Index_;
 
 			string sel;
 
