@@ -87,6 +87,7 @@ namespace Talrovel.VDI_Blatt6
         if (string.IsNullOrEmpty(Hersteller))
         {
           this.hzk_700 = null;
+          this.hzk_tga = null;
           this.pgAttributes.SelectedObject = null;
 
           this._attributesCache = attributesCacheKey;
@@ -99,6 +100,8 @@ namespace Talrovel.VDI_Blatt6
         // identical call does not retry the load.
         if (ds == null)
         {
+          this.hzk_700 = null;
+          this.hzk_tga = null;
           this.pgAttributes.SelectedObject = null;
         this._attributesCache = attributesCacheKey;
           return;
@@ -196,7 +199,8 @@ namespace Talrovel.VDI_Blatt6
           return;
 
         this.readOnly = value;
-        this.hzk_tga.ReadOnly = this.readOnly;
+        if (this.hzk_tga != null)
+          this.hzk_tga.ReadOnly = this.readOnly;
         this.pgAttributes.ReadOnly = this.readOnly;
 
         // Reassigning SelectedObject makes the grid rebuild its rows with the new read-only state.
