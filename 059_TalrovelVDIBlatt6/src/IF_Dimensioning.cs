@@ -435,8 +435,7 @@ namespace Talrovel.VDI_Blatt6
 							if (rows.Length != 0)
 								r710_03 = (DS_Main.SA710_03Row)rows[0];
 						}
-						if (r700.Kennung_Leistg != "S") //check of radiator
-							uptypeok = false;
+						uptypeok = !System.String.IsNullOrEmpty(DimInfo.Uptype) && DimInfo.Uptype.StartsWith("GK") && (r700.Kennung_Leistg == "S"); //check of radiator
 						if (DimInfo.typ_choise.Count <= 0 || DimInfo.typ_choise.IndexOf(r700.Typ) >= 0)
 						{
 							bFnd2 = true;
