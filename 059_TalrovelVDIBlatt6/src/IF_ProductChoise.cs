@@ -74,7 +74,7 @@ namespace Talrovel.VDI_Blatt6
     /// <summary>
     /// Returns whether the Index100/Index110 pair was selected, and true for an empty manufacturer.
     /// A full rebuild happens when LoadHerst yields a different dataset or either index is not
-    /// positive. Otherwise the existing object only reselects.
+    /// positive, and a failed load clears the selection. Otherwise the existing object only reselects.
     /// </summary>
     public bool ShowChoise(string Herst, string Datum, int Index100, int Index110)
     {
@@ -91,13 +91,17 @@ namespace Talrovel.VDI_Blatt6
       }
 
       VDI_DS		new_vdi_ds  = if_base.LoadHerst(Herst, if_base.hzk_base.ConvertShortDateToVDIDate(Datum));
-      if (vdi_ds != new_vdi_ds || Index100 <= 0 || Index110 <= 0)
+      if (vdi_ds != new_vdi_ds || new_vdi_ds == null || Index100 <= 0 || Index110 <= 0)
       {
         vdi_ds = new_vdi_ds;
 
         // vdi_ds is now null, so the next call rebuilds again.
         if (vdi_ds == null)
+        {
+          this.pgProdChoise.SelectedObject = null;
+          this.hzk_productchoise = null;
           return false;
+        }
 
         this.hzk_productchoise = new Hzk_ProductChoise();
         this.hzk_productchoise.vdi_ds = vdi_ds;
@@ -167,6 +171,8 @@ namespace Talrovel.VDI_Blatt6
     public string GetChoise()
     {
       if (hzk_productchoise == null)
+        return "";
+      if (hzk_productchoise.rv100 == null || hzk_productchoise.rv110 == null)
         return "";
       return
         string.Format("100={0:d}", ((DS_Main.SA100Row)this.hzk_productchoise.rv100.Row).Index_) + ";"
@@ -418,6 +424,7 @@ namespace Talrovel.VDI_Blatt6
 
         heizkörperart = "";
         heizkörpertypbezeichnung = "";
+        bool found = false;
 
         if (dv.Count > 0)
         {
@@ -432,13 +439,14 @@ namespace Talrovel.VDI_Blatt6
           if (dv2.Count > 0)
           {
             rv110 = dv2[0];
+            found = true;
             // The field is set directly because rv110 is already chosen by Index_. The setter's
             // name lookup would be redundant.
             heizkörpertypbezeichnung = 
               ((DS_Main.SA110Row)rv110.Row).Produktbezeichnung;
           }
         }
-        return rv100 != null && rv110 != null;
+        return found && rv100 != null && rv110 != null;
       }
       finally
       {
@@ -478,6 +486,7 @@ namespace Talrovel.VDI_Blatt6
           this.heizkörpertypbezeichnung = "";
           this.heizkörpertypbezeichnungen = new ArrayList();
 
+          if (rv100 != null)
           foreach (DS_Main.SA110Row rv110 in vdi_ds.Db.dS_Main.SA110.Select(
             string.Format("Ind100 = {0}", ((DS_Main.SA100Row)rv100.Row).Ind), "Sort, Produktbezeichnung"))
           {
