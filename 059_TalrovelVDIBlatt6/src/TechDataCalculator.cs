@@ -289,15 +289,16 @@ namespace Talrovel.VDI_Blatt6
             {
                 double dp = r710_03.Druckabfall;
                 // Q_Norm must already have been computed by Calculate, because the flow used to
-                // turn the pressure drop into zeta is derived from it.
-                double m_w = GetVolStr(Q_Norm, HzkMath.TVNormVDI, HzkMath.SprNormVDI) / 3600;
-                return 32 * dp / (GetRho(HzkMath.TNorm_Mittel) * m_w * m_w * Math.PI * Math.PI * Math.Pow(HzkMath.InnenDurchmesserAnschluss, 4));
+                // turn the pressure drop into zeta is derived from it. GetVolStr gives l/h, so
+                // the flow is turned into m³/s for zeta = 2 * dp / (rho * v²).
+                double m_w = GetVolStr(Q_Norm, HzkMath.TVNormVDI, HzkMath.SprNormVDI) / 3600 / 1000;
+                return dp * Math.PI * Math.PI * Math.Pow(HzkMath.InnenDurchmesserAnschluss, 4) / (8 * GetRho(HzkMath.TNorm_Mittel) * m_w * m_w);
             }
 
             Double? kV;
             if (r710_03.kV_Wert > 0)
             {
-                Double? kVsektionen = GetKvGesamt(r710_03.kV_Wert, sektionsAnzahl);
+                Double? kVsektionen = r710_03.kV_Wert / Math.Sqrt(sektionsAnzahl);
                 if (r710_03.kV_Anschluss > 0)
                     kV = GetKvGesamt(kVsektionen.Value, r710_03.kV_Anschluss);
                 else
