@@ -512,9 +512,11 @@ namespace Talrovel.VDI_Blatt6
                 DSTypeHzk dsUnten = dsListe[i - 1];
                 // den zu dsOben passenden Index
                 int idxOben = ActiveTGA.GetIndex(dsUnten);
-                // If the cached row for this level already has the index that ActiveTGA asks for,
-                // it is reused. Then only the target table moves down one level.
-                if (IsActiveDA(dsUnten, idxOben))
+                // If the cached row for this level already has the index that ActiveTGA asks for
+                // and belongs to the current parent row, it is reused. Then only the target table
+                // moves down one level.
+                if (IsActiveDA(dsUnten, idxOben)
+                    && Equals(activeDAs[dsUnten].row[String.Format("Ind{0}", dsOben.ToString().Substring(2))], activeDAs[dsOben].row["Ind"]))
                 {
                     // wenn es den gibt, die erste Datenzeile auswählen
                     // und das Ziel für die nächste Auswahl vorbereiten
@@ -831,7 +833,10 @@ namespace Talrovel.VDI_Blatt6
             if (!tga_r810s_Buffer.ContainsKey(tga) || tga_r810s_Buffer[tga] == null)
             {
                 // ermitteln über User-Funktion
-                DS_Main.SA110Row r110 = ((DS_Main.SA110Row)this.GetDA110(tga).Row);
+                DataRowView rv110 = this.GetDA110(tga);
+                if (rv110 == null)
+                    return new string[] { UnbekannteArtikelId, String.Format(Localization.GeneralErrorArticleNumberGeneration, "DA-110 nicht bestimmt.") };
+                DS_Main.SA110Row r110 = ((DS_Main.SA110Row)rv110.Row);
                 string key = String.Format("{0:d};{1}", r110.Ind, "TGA_810");
 
                 // A TGA_810 formula function defined for this DA-110 takes priority over the
