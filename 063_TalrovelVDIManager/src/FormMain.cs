@@ -1140,11 +1140,18 @@ namespace Talrovel.VDIManager
 			vdi_Import.Close();
 			ultraStatusBar.Panels[2].Visible = false;
 			ultraStatusBar.Panels[1].Visible = false;
-			// When the worker was cancelled, reading e.Result throws, so the result is only read
-			// in the other branch.
+			// When the worker was cancelled or failed, reading e.Result throws, so the result is
+			// only read in the last branch.
 			if (e.Cancelled)
 			{
 				NewMessage(string.Format(Localization.Main_ImportCancelled, vdi_Import.Hersteller, vdi_Import.RevDate));
+				if (File.Exists(vdi_Import.Filename_mdb))
+					File.Delete(vdi_Import.Filename_mdb);
+			}
+			else if (e.Error != null)
+			{
+				NewMessage(string.Format(Localization.Main_VDIImportFailedMsg, vdi_Import.Hersteller, vdi_Import.RevDate));
+				NewMessage(e.Error.Message);
 				if (File.Exists(vdi_Import.Filename_mdb))
 					File.Delete(vdi_Import.Filename_mdb);
 			}
