@@ -104,6 +104,17 @@ namespace Beschriftung.Tests
 		}
 
 		[Fact]
+		public void Unbekannte_Werte_der_Vorschau_werden_einmal_gemeldet()
+		{
+			var provider = Provider(Gewerk.Heizung);
+
+			// A preview has no component or section: the warning is the one per property and model type.
+			Assert.Equal(BeschriftungsDatenProvider.BeschriftungNichtVerfügbar, provider.GetBeschriftungsVorschauText(typeof(HeizungsTeilstrecke), Angaben("Gibtsnicht"), "{0}"));
+			Assert.Equal(BeschriftungsDatenProvider.BeschriftungNichtVerfügbar, provider.GetBeschriftungsVorschauText(typeof(HeizungsTeilstrecke), Angaben("Gibtsnicht"), "{0}"));
+			Assert.Single(_meldungen.Messages);
+		}
+
+		[Fact]
 		public void Verfuegbare_Variablen_und_Modelle_je_Gewerk()
 		{
 			var abwasser = Provider(Gewerk.Abwasser);
