@@ -3,6 +3,7 @@ using Microsoft.Practices.Unity;
 using Rhino.Mocks;
 using Talrovel.Beschriftung.Neu.Model.Types;
 using Talrovel.Beschriftung.Neu.Services;
+using Talrovel.Beschriftung.Shared.Services.Contracts;
 using Talrovel.Common.Domaintypes.Contracts;
 using Talrovel.Common.Domaintypes.Hydraulik;
 using Talrovel.Common.UiServices.Messages;
@@ -10,8 +11,10 @@ using Talrovel.Core.Hydraulic.Abwasser.Bauteile.Teilstrecken;
 using Talrovel.Core.Hydraulic.Abwasser.Contracts.Optionen.Immutable;
 using Talrovel.Core.Hydraulic.Abwasser.Ergebnisse;
 using Talrovel.Core.Hydraulic.Abwasser.Optionen;
+using Talrovel.Core.Hydraulic.Bauteile.Einbauteile;
 using Talrovel.Core.Hydraulic.Heizung.Bauteile.Einbauteile;
 using Talrovel.Core.Hydraulic.Heizung.Bauteile.Teilstrecken;
+using Talrovel.Core.Hydraulic.Model;
 using Talrovel.Core.Hydraulic.RohrConfiguration.Model;
 using Talrovel.Core.Hydraulic.Services.GewerkModel;
 using Talrovel.Core.Hydraulic.Teilstrecken;
@@ -24,6 +27,8 @@ using Talrovel.Core.Products;
 using Talrovel.Core.Produktdaten;
 using Talrovel.Studio.Beschriftung.Adapter;
 using Talrovel.Studio.Hydraulic.Shared.Contracts;
+using Talrovel.Studio.Hydraulic.Shared.Gewerke;
+using Talrovel.Studio.Hydraulic.Shared.Services;
 using Talrovel.Studio.Hydraulic.ViewModels.Services;
 using Xunit;
 
@@ -112,6 +117,20 @@ namespace Beschriftung.Tests
 			Assert.Equal(BeschriftungsDatenProvider.BeschriftungNichtVerfügbar, provider.GetBeschriftungsVorschauText(typeof(HeizungsTeilstrecke), Angaben("Gibtsnicht"), "{0}"));
 			Assert.Equal(BeschriftungsDatenProvider.BeschriftungNichtVerfügbar, provider.GetBeschriftungsVorschauText(typeof(HeizungsTeilstrecke), Angaben("Gibtsnicht"), "{0}"));
 			Assert.Single(_meldungen.Messages);
+		}
+
+		[Fact]
+		public void Ein_ungezeichnetes_Rohr_der_Teilstrecke_hindert_ihre_Beschriftung_nicht()
+		{
+			var teilstrecke = new HeizungsTeilstrecke();
+			teilstrecke.Einbauteile.Add(new Einbauteil { HauptBauteil = new PipeSegment() });
+			teilstrecke.Einbauteile.Add(new Einbauteil { HauptBauteil = new PipeSegment { ObjectId = "A1" } });
+			var controller = MockRepository.GenerateStub<IBerechnungsControllerExtensions>();
+			controller.Stub(c => c.TryGetZuletztBerechnetesTeilstreckenModell(true)).Return(new TeilstreckenModell { AlleTeilstrecken = { teilstrecke } });
+			var repository = new BeschriftbareObjekteRepository(MockRepository.GenerateStub<IGewerkAndDocumentEventAggregator>(), controller,
+				MockRepository.GenerateStub<IBeschriftungsSteuerungsParameterProvider>());
+
+			Assert.Same(teilstrecke, repository.TryGetBeschriftbaresObjekt("A1"));
 		}
 
 		[Fact]
