@@ -79,6 +79,22 @@ namespace Beschriftung.Tests
 		}
 
 		[Fact]
+		public void Am_flach_nach_links_steigenden_Rohr_steht_der_Text_waagerecht()
+		{
+			var zeichnung = new CadDrawing();
+			var linie = new CadLine { StartPoint = new Point3d(4, 0, 0), EndPoint = new Point3d(0, 0.4, 0), LayerID = "TW_Rohr" };
+			linie.Data["Rohr"] = "1";
+			zeichnung.CadObjects.Add(linie);
+			var rohr = (TestRohr)zeichnung.GetEntityRepository().GetEntity(linie);
+			var setting = new BeschriftungsSetting { TextStyle = BeschriftungsTextStyles.Normal, TextOrientation = TextOrientation.BezugElement };
+
+			new BeschriftungsSymbol(new Point3d(2, 1, 0), new Point3d(2, 0.2, 0), rohr, setting, "DN 20").AddToDrawing(zeichnung);
+
+			var block = (CadBlockReference)zeichnung.GetEntityRepository().GetEntities<BeschriftungsEntity>().Single().GetCadObject();
+			Assert.Equal(0, block.ReferencedBlock.GraphicObjects.OfType<CadText>().Single().Rotation);
+		}
+
+		[Fact]
 		public void Schriftart_und_Drehung()
 		{
 			Assert.Equal(0.5, BeschriftungsTextStyles.GetTextStyle(BeschriftungsTextStyles.ExtraLarge).Height);
