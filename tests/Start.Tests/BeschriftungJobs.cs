@@ -171,6 +171,20 @@ namespace Talrovel.Studio.Tests
 			// a template that cannot be read is reported to the user
 			Assert.Throws<InvalidUserOperationException>(() => new BeschriftungsVorlage(Path.Combine(_folder, "fehlt" + BeschriftungsVorlage.FileExtension)).DataSet);
 		}
+
+		[Fact]
+		public void ACopyUnderTheNameOfAnExistingTemplateGetsTheNextFreeName()
+		{
+			Öffne();
+			var vorlage = new BeschriftungsVorlage(Path.Combine(_folder, "Standard" + BeschriftungsVorlage.FileExtension));
+			new BeschriftungsVorlageDataSet().WriteXml(vorlage.FileName);
+			vorlage.CreateCopy("Kopie");
+
+			var kopie = vorlage.CreateCopy("Kopie");
+
+			Assert.Equal(Path.Combine(_folder, "Kopie (1)" + BeschriftungsVorlage.FileExtension), kopie.FileName);
+			Assert.True(File.Exists(kopie.FileName));
+		}
 			[Fact]
 		public void ARefreshOfTheLabelsWritesTheTextOfTheCalculatedSection()
 		{
