@@ -31,7 +31,7 @@ namespace Talrovel.Core.Produktdaten.Vdi3805Provider.Adapters.Blatt17
             KvWert? kvWert = KvsWert;
             if (!kvWert.HasValue)
             {
-                if (!NennVolumenstrom.HasValue || !NennDruckverlust.HasValue)
+                if (!NennVolumenstrom.HasValue || !NennDruckverlust.HasValue || NennDruckverlust.Value.InBar <= 0)
                     throw new Exceptions.MissingDataException(Beschreibung, "Daten für die Druckverlustberechnung unvolständig.");
             }
 
