@@ -52,6 +52,24 @@ namespace Datanorm.Tests
 		}
 
 		[Fact]
+		public void Datanorm4_Arbeitszeit_mit_unbekannter_Einheit_wird_uebergangen()
+		{
+			using (var katalog = new Katalog())
+			{
+				var datei = katalog.Schreibe("acme4.001", Katalog.Datanorm4Kopf, "A;N;R15;00;Kupferrohr;15 mm;1;1;M;12345;RG1;HG1;", "C;N;ARBA;R15;X;3;2");
+
+				new DatanormImportfilter().ImportFiles(new[] { datei }, katalog.Datenbank, Katalog.Hersteller);
+
+				using (var repository = new DatanormRepository(katalog.Datenbank))
+				{
+					var rohr = repository.TryGetArtikel(new DatanormLink(Katalog.Hersteller, "R15"));
+					Assert.Equal(123.45m, rohr.Preis);
+					Assert.Null(rohr.LeistungsSatz);
+				}
+			}
+		}
+
+		[Fact]
 		public void Erneuter_Import_ersetzt_die_Daten_des_Herstellers()
 		{
 			using (var katalog = new Katalog())
