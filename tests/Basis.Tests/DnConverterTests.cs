@@ -45,6 +45,19 @@ public class DnConverterTests
 	}
 
 	[Fact]
+	public void A_packaging_quantity_of_spaces_is_written_as_empty()
+	{
+		var folder = Folder();
+		var d4 = Path.Combine(folder, "DATANORM.001");
+		File.WriteAllLines(d4, new[] { "V 140101Muster", "A;N;4711;10;Kugelhahn;DN 15;1;2;Stk;12345;R1;HG1;", "B;N;4711;KUGELHAHN;;S.12;;;;4001234567890;;WG1;;   ;;" });
+		var d5 = Path.Combine(folder, "DATANORM.D5");
+
+		new DnConverter(d4).SaveAsD5(d5);
+
+		Assert.Contains(";4001234567890;4711;;S.12;", File.ReadAllLines(d5)[1]);
+	}
+
+	[Fact]
 	public void Linked_graphics_are_copied_once_and_written_as_G_records()
 	{
 		var folder = Folder();
