@@ -6,6 +6,7 @@ using Talrovel.Common.Domaintypes.Hydraulik;
 using Talrovel.Core.Produktdaten;
 using Talrovel.Core.Produktdaten.Anschlüsse;
 using Talrovel.Core.Produktdaten.Armaturen;
+using Talrovel.Core.Produktdaten.Exceptions;
 using Talrovel.Core.Produktdaten.PumpenProvider.Model;
 using Talrovel.Core.Produktdaten.Pumpen;
 using Talrovel.Core.Produktdaten.RohreFormstücke;
@@ -90,6 +91,20 @@ Artikelnummern;WS2
 		Assert.Equal(125, kennlinie.BerechneDruckverlust(Volumenstrom.FromLtrProH(900)).InHPa, 9);
 		// Above the last point the curve goes on with the Kv value of that point: (2400/1200)² · 200 hPa.
 		Assert.Equal(800, kennlinie.BerechneDruckverlust(Volumenstrom.FromLtrProH(2400)).InHPa, 6);
+	}
+
+	[Fact]
+	public void A_water_meter_uses_its_stored_Kvs_value_and_needs_a_differential_pressure_otherwise()
+	{
+		var programData = Katalog.ProgramData();
+		var zähler = Produkte(programData, Katalog.Datei(programData, "blatt17kvs.vdi", Blatt17.Replace("VentilGrunddaten;Wasserzähler;;20", "VentilGrunddaten;Wasserzähler;5;20")))
+			.OfType<IMessZähleinrichtung>().Single();
+		// Kvs = 5 m³/h: Δp = (5/5)² bar.
+		Assert.Equal(1, zähler.BerechneDruckverlust(Volumenstrom.FromM3ProH(5)).InBar, 9);
+
+		var ohneDruck = Produkte(programData, Katalog.Datei(programData, "blatt17dp.vdi", Blatt17.Replace("TypspezifischeDatenF;2.5;1", "TypspezifischeDatenF;2.5;")))
+			.OfType<IMessZähleinrichtung>().Single();
+		Assert.Throws<MissingDataException>(() => ohneDruck.BerechneDruckverlust(Volumenstrom.FromM3ProH(1.25)));
 	}
 
 	[Fact]
