@@ -146,6 +146,30 @@ Artikelnummern;WS2
 	}
 
 	[Fact]
+	public void Heat_loss_of_an_insulated_pipe_puts_the_insulation_on_the_outside_of_the_pipe_wall()
+	{
+		var programData = Katalog.ProgramData();
+		var datei = Katalog.Datei(programData, "blatt29gedaemmt.vdi", "Vorlaufdatensatz;29;ACME;20240101;Rohrsysteme\n" + Katalog.Vorlauf + @"
+Produktelemetdaten;1;Kupferrohr gedämmt;DN
+Einsatzbereiche;1
+QuerschnittsbezogeneRohrdaten;15;18;1;;;110;16000
+AbmessungsbezogeneRohrAnschlussdaten
+Anschlussdaten;1;Eingang;A;Pressen;DN;15;;;15;0
+Anschlussdaten;2;Ausgang;A;Pressen;DN;15;;;15;0
+SchalenbezogeneRohrdaten;0.0015
+SchichtbezogeneRohrdaten;18;1;380
+SchichtbezogeneRohrdaten;36;9;0.04
+LängenbezogeneRohrdaten;5;5
+TgaNummer;29-001
+Artikelnummern;R18D
+");
+		var rohr = Produkte(programData, datei).OfType<IRohr>().Single();
+
+		// Copper from 8 to 9 mm radius, insulation from 9 to 18 mm: q = 2π / (ln(9/8)/380 + ln(18/9)/0.04) W/(m·K).
+		Assert.Equal(2 * Math.PI / (Math.Log(9.0 / 8) / 380 + Math.Log(2) / 0.04), rohr.SpezifischerWärmeverlustInWProMK, 9);
+	}
+
+	[Fact]
 	public void Pump_power_is_interpolated_between_the_levels_around_the_requested_head()
 	{
 		PumpLevel Stufe(string id, double förderhöhe, double leistung) =>
