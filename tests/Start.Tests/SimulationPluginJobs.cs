@@ -125,6 +125,21 @@ namespace Talrovel.Studio.Tests
 			Assert.Equal("7", simulation.SelectedBoiler.Handle);
 		}
 
+		[Fact]
+		public void SimulatePipeNetwork2SimulatesANetworkWithoutAWaterHeater()
+		{
+			var document = Öffne();
+			Führe("RecalculateResults");
+			SimulierenPanel();
+
+			var output = Führe("SimulatePipeNetwork2");
+
+			Assert.Contains("Befehl SimulatePipeNetwork2 ausgeführt.", output);
+			var simulation = document.UnityContainer.Resolve<SimulationViewModel>();
+			Assert.True(simulation.SimulationCore.IsSimulated, output);
+			Assert.Null(simulation.SelectedBoiler);
+		}
+
 		private class Hersteller : Talrovel.Material.Articles.Contract.Repositories.IManufacturerRepository
 		{
 			public System.Collections.Generic.IEnumerable<Talrovel.Material.Articles.Contract.Model.Manufacturer> GetManufacturers() => Enumerable.Empty<Talrovel.Material.Articles.Contract.Model.Manufacturer>();
