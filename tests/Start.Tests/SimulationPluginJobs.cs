@@ -140,6 +140,25 @@ namespace Talrovel.Studio.Tests
 			Assert.Null(simulation.SelectedBoiler);
 		}
 
+		[Fact]
+		public void TheSimulationIsRebuiltFromTheNewResultWhenThePerspectiveIsOpenedAgain()
+		{
+			var document = Öffne("<BlockReference Handle=\"7\" Layer=\"KW\" Block=\"TWE\" Position=\"3,0,0\"><Data Name=\"SymbolId\" Value=\"TWE\" /><Data Name=\"Connection.A1\" Value=\"3,0,0\" /></BlockReference>");
+			Führe("RecalculateResults");
+			SimulierenPanel();
+			var core = document.UnityContainer.Resolve<SimulationViewModel>().SimulationCore;
+			Assert.Equal("7", core.Boilers.Single().Handle);
+
+			// The water heater is erased; the result calculated anew on the way back has none.
+			var objekte = document.CadDocument.Drawing.CadObjects;
+			objekte.Erase(objekte.GetCadObject(new Talrovel.Core.CadApi.CadHandle("7")));
+			Führe("Panel Berechnen");
+			SimulierenPanel();
+
+			Assert.True(core.IsSimulated, _output.ToString());
+			Assert.Empty(core.Boilers);
+		}
+
 		private class Hersteller : Talrovel.Material.Articles.Contract.Repositories.IManufacturerRepository
 		{
 			public System.Collections.Generic.IEnumerable<Talrovel.Material.Articles.Contract.Model.Manufacturer> GetManufacturers() => Enumerable.Empty<Talrovel.Material.Articles.Contract.Model.Manufacturer>();
