@@ -66,6 +66,19 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
+		public void ExportUpwReportsAFileThatCannotBeWrittenAsAMessage()
+		{
+			Öffne("<Line Handle=\"5\" Layer=\"KW\" Start=\"0,0,0\" End=\"3,0,0\" />");
+			var datei = Path.Combine(_folder, "fehlt", "export.upw");
+
+			Befehl("ExportUpw", datei);
+
+			Assert.Contains("Befehl ExportUpw ausgeführt.", _output.ToString());
+			Assert.Contains("Meldung Error: ", _output.ToString());
+			Assert.False(File.Exists(datei));
+		}
+
+		[Fact]
 		public void StartSchemaGeneratorRefusesADrawingThatIsNotEmpty()
 		{
 			Öffne("<Line Handle=\"1\" Layer=\"0\" Start=\"0,0,0\" End=\"5,0,0\" />");
