@@ -160,7 +160,14 @@ namespace Talrovel.VDI_Blatt6.PropertyGrid
     }
     public int IndexOf(string Bez)
 	  {
-		  return base.IndexOf(new ElementAuswahl(Bez, false));
+		  for (int i = 0; i < this.Count; i++)
+		  {
+		    if (((ElementAuswahl)this[i]).Bez == Bez)
+		    {
+		      return i;
+		    }
+		  }
+		  return -1;
 	  }
   }
   #endregion ElementAuswahlList
