@@ -13,7 +13,8 @@ namespace VdiBlatt6.Tests
     /// A VDI 3805 Blatt 6 file made for the tests, imported into the data set folder of a temporary
     /// record path.
     /// Series 1 (Planheizkörper, type 22, 600x100, 1500 W/m) has the formula function TGA_810,
-    /// series 2 (Röhrenradiator) article numbers in DA-800/810.
+    /// series 2 (Röhrenradiator) article numbers in DA-800/810 and a pressure drop (50 Pa) instead
+    /// of a zeta value.
     /// </summary>
     public sealed class Datensatz : IDisposable
     {
@@ -57,6 +58,7 @@ namespace VdiBlatt6.Tests
             "710.01;1;600",
             "710.01;2;1000",
             "710.02;1;900;1.28;2.0;3.0;0;15;0;0",
+            "710.03;1;0;0;0;50;0;0",
             "800;1;" + Maske800 + ";alle Längen",
             "810;1;ART-2-1;DN-2-1;;4000000000011;;",
         };

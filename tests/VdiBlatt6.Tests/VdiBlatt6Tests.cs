@@ -82,6 +82,21 @@ namespace VdiBlatt6.Tests
         }
 
         [Fact]
+        public void Auslegung_rechnet_Zeta_aus_dem_Druckabfall_beim_Normvolumenstrom()
+        {
+            IF_Dimensioning dim = new IF_Dimensioning { IF_Base = d.Basis };
+            Assert.True(dim.Load110(Datensatz.Hersteller, Datensatz.Datum, "100=1;110=2"));
+            IF_DimensioningInfo info = Info(0);
+            info.Attributes = "100=1;110=2;200=1;200_01=0";
+            info.Q_Soll = 800;
+
+            Assert.Equal(0, dim.Do(info));
+            Assert.Equal(1000, dim[0].BL);
+            // 900 W at 75/65 °C is 0.0220 l/s, 0.166 m/s in the 13 mm connection: 50 Pa over 13.4 Pa
+            Assert.Equal(3.73, dim[0].Zeta, 2);
+        }
+
+        [Fact]
         public void Auslegung_meldet_fehlenden_Waermebedarf_und_fehlende_Serie()
         {
             IF_Dimensioning dim = new IF_Dimensioning { IF_Base = d.Basis };
