@@ -170,6 +170,19 @@ namespace VdiBlatt6.Tests
         }
 
         [Fact]
+        public void Produktauswahl_eines_Herstellers_ohne_Datensatz_hat_keine_Auswahl()
+        {
+            IF_ProductChoise prod = new IF_ProductChoise { IF_Base = d.Basis };
+            Assert.False(prod.ShowChoise("Unbekannt", Datensatz.Datum, 1, 1));
+            Assert.Equal("", prod.GetChoise());
+
+            Assert.True(prod.ShowChoise(Datensatz.Hersteller, Datensatz.Datum, 1, 1));
+            Assert.False(prod.ShowChoise("Unbekannt", Datensatz.Datum, 1, 1));
+            Assert.Equal("", prod.GetChoise());
+            Assert.Equal("", prod.GetVDI_BLs_AsString("22", 600, 100));
+        }
+
+        [Fact]
         public void Attributauswahl_waehlt_Typ_Laenge_und_Druckstufe_der_Serie()
         {
             IF_AttributeChoise a = new IF_AttributeChoise { IF_Base = d.Basis };
