@@ -189,5 +189,14 @@ namespace VdiBlatt6.Tests
             a.ShowChoise(Datensatz.Hersteller, Datensatz.Datum, "100=1;110=1");
             Assert.Equal("100=1;110=1;200=1;200_01=0;300=1;300_01=0;400=1;400_01=0;700=1;710_01=1", a.GetChoise());
         }
+
+        [Fact]
+        public void Attributauswahl_nimmt_Schreibschutz_vor_der_ersten_Auswahl_an()
+        {
+            IF_AttributeChoise a = new IF_AttributeChoise { IF_Base = d.Basis };
+            a.ReadOnly = true;
+            a.ShowChoise(Datensatz.Hersteller, Datensatz.Datum, "100=1;110=1");
+            Assert.Equal("100=1;110=1;200=1;200_01=0;300=1;300_01=0;400=1;400_01=0;700=1;710_01=1", a.GetChoise());
+        }
     }
 }
