@@ -41,58 +41,57 @@ namespace Talrovel.Studio.Abwasser.Services.UmgehungsLüftungsGenerierung
     /// </summary>
     public void TryToConstructUmgehungsLüftung(Teilstrecke[] abwasserTeilstrecken, Länge längeParalleleSammelLtgIn, bool fehlendeUmgehungsleitung)
     {
-      Medium medium = abwasserTeilstrecken.First<Teilstrecke>().Medium;
-      Teilstrecke teilstrecke = abwasserTeilstrecken.Last<Teilstrecke>();
+      Medium medium = abwasserTeilstrecken.First().Medium;
+      Teilstrecke teilstrecke = abwasserTeilstrecken.Last();
       // The first outgoing section of the stack's last section is used as the collector. It must
       // be an AbwasserTeilstrecke, because its inlet X sets the side the bypass is drawn on.
-      if (!(teilstrecke.AuslegungsFall.AbgehendeTeilstrecken.FirstOrDefault<Teilstrecke>() is AbwasserTeilstrecke abwasserTeilstrecke1))
+      if (!(teilstrecke.AuslegungsFall.AbgehendeTeilstrecken.FirstOrDefault() is AbwasserTeilstrecke abwasserSammelleitung))
         throw new UmgehungsLüftungsGenerierungsException("Fallleitung hat keine Vorgängerteilstrecke");
-      double? nullable = this.TryErmittleFallleitungsXPosition(teilstrecke);
-      if (!nullable.HasValue)
+      double? fallleitungsXPosition = this.TryErmittleFallleitungsXPosition(teilstrecke);
+      if (!fallleitungsXPosition.HasValue)
         throw new UmgehungsLüftungsGenerierungsException("Keine Fallleitungs X-Position ermittelbar");
-      double fallleitungsXCoordinate = nullable.Value;
-      Teilstrecke sammelleitung = teilstrecke.AuslegungsFall.AbgehendeTeilstrecken.FirstOrDefault<Teilstrecke>();
+      double fallleitungsXCoordinate = fallleitungsXPosition.Value;
+      Teilstrecke sammelleitung = teilstrecke.AuslegungsFall.AbgehendeTeilstrecken.FirstOrDefault();
       if (sammelleitung == null)
         throw new UmgehungsLüftungsGenerierungsException("Keine abgehende Leitung (z.B. Sammelleitung nach Fallleitung");
       // zCoordinate is the stack outlet height. After AsSwitchYZPoint3d that height is the drawing
       // Y, so zCoordinate is reused below as a Y value in drawing coordinates.
       double zCoordinate = teilstrecke.AusgangsPosition.Z;
-      Vector3d fromFlussrichtungSammelleitung = this.BestimmeHorizontalenVerschiebungsVectorNachFließrichtungSammelleitung(fallleitungsXCoordinate, abwasserTeilstrecke1);
-      // num1 is ±0.2, signed towards the collector's flow direction. A collector inlet to the
-      // right of the stack gives +0.2.
-      double num1 = fromFlussrichtungSammelleitung.Length * (double) Math.Sign(fromFlussrichtungSammelleitung.X);
-      Vector3d vector3d1 = new Vector3d(0.0, 0.2, 0.0);
-      // num2 is always +0.2, because the vector's Y is fixed and positive. It is the vertical
-      // offset from the outlet height up to the parallel collector.
-      double num2 = vector3d1.Length * (double) Math.Sign(vector3d1.Y);
-      // num3 is the signed straight run of the parallel collector: the requested length minus two
-      // 0.2 offsets. For example, a length of 1.0 m flowing right gives +0.6, and a length below
-      // 0.4 m flips the direction.
-      double num3 = (längeParalleleSammelLtgIn.InMeter - 2.0 * fromFlussrichtungSammelleitung.Length) * (double) Math.Sign(fromFlussrichtungSammelleitung.X);
-      Point3d point3d1 = teilstrecke.AusgangsPosition.AsSwitchYZPoint3d();
-      Point3d fallleitungsMaxPositionEinleitung = new Point3d(fallleitungsXCoordinate, point3d1.Y, 0.0);
-      // The connection point of the bypass on the stack lies 2 m above the outlet. It matches
-      // UmlüftungsAnschlussHöheAnFallleitungInMeter, although that constant is not read here.
-      Point3d point3d2 = new Point3d(fallleitungsXCoordinate, point3d1.Y + 2.0, 0.0);
+      Vector3d fromFlussrichtungSammelleitung = this.BestimmeHorizontalenVerschiebungsVectorNachFließrichtungSammelleitung(fallleitungsXCoordinate, abwasserSammelleitung);
+      // horizontalerVersatz is ±0.2, signed towards the collector's flow direction. A collector inlet to
+      // the right of the stack gives +0.2.
+      double horizontalerVersatz = fromFlussrichtungSammelleitung.Length * Math.Sign(fromFlussrichtungSammelleitung.X);
+      Vector3d vertikalerVerschiebungsVector = new Vector3d(0.0, 0.2, 0.0);
+      // vertikalerVersatz is always +0.2, because the vector's Y is fixed and positive. It is the
+      // vertical offset from the outlet height up to the parallel collector.
+      double vertikalerVersatz = vertikalerVerschiebungsVector.Length * Math.Sign(vertikalerVerschiebungsVector.Y);
+      // paralleleSammelleitungsLänge is the signed straight run of the parallel collector: the requested
+      // length minus two 0.2 offsets. For example, a length of 1.0 m flowing right gives +0.6, and a
+      // length below 0.4 m flips the direction.
+      double paralleleSammelleitungsLänge = (längeParalleleSammelLtgIn.InMeter - 2.0 * fromFlussrichtungSammelleitung.Length) * Math.Sign(fromFlussrichtungSammelleitung.X);
+      Point3d fallleitungsAusgang = teilstrecke.AusgangsPosition.AsSwitchYZPoint3d();
+      Point3d fallleitungsMaxPositionEinleitung = new Point3d(fallleitungsXCoordinate, fallleitungsAusgang.Y, 0.0);
+      // The connection point of the bypass on the stack lies 2 m above the outlet.
+      Point3d umlüftungsAnschlussPunkt = new Point3d(fallleitungsXCoordinate, fallleitungsAusgang.Y + UmlüftungsAnschlussHöheAnFallleitungInMeter, 0.0);
       // Throws if a vent is already attached to the stack within the 2 m band, or anywhere on the
       // collector chain downstream.
-      this.ValidiereVorhadeneLüftungsAnbindungen(abwasserTeilstrecken, fallleitungsMaxPositionEinleitung.Y, point3d2.Y, sammelleitung, medium);
-      AnbindungToStretch[] anbindungenToStretch = this.BestimmeStretchableAnbindungen(abwasserTeilstrecken, fallleitungsMaxPositionEinleitung.Y, point3d2.Y, medium).ToArray<AnbindungToStretch>();
+      this.ValidiereVorhadeneLüftungsAnbindungen(abwasserTeilstrecken, fallleitungsMaxPositionEinleitung.Y, umlüftungsAnschlussPunkt.Y, sammelleitung, medium);
+      AnbindungToStretch[] anbindungenToStretch = this.BestimmeStretchableAnbindungen(abwasserTeilstrecken, fallleitungsMaxPositionEinleitung.Y, umlüftungsAnschlussPunkt.Y, medium).ToArray();
       // With nothing to stretch and no request for a missing bypass, nothing is drawn.
-      if (!((IEnumerable<AnbindungToStretch>) anbindungenToStretch).Any<AnbindungToStretch>() && !fehlendeUmgehungsleitung)
+      if (!anbindungenToStretch.Any() && !fehlendeUmgehungsleitung)
         return;
-      double x = fallleitungsXCoordinate + num1;
-      double y = point3d2.Y;
-      double z = zCoordinate + num2;
-      // num4 is the outlet height plus 0.3. It is where the vertical bypass ends and the diagonal
-      // down to height z begins.
-      double num4 = z + num2 * 0.5;
+      double x = fallleitungsXCoordinate + horizontalerVersatz;
+      double y = umlüftungsAnschlussPunkt.Y;
+      double z = zCoordinate + vertikalerVersatz;
+      // diagonalenAnfangsHöhe is the outlet height plus 0.3. It is where the vertical bypass ends and the
+      // diagonal down to height z begins.
+      double diagonalenAnfangsHöhe = z + vertikalerVersatz * 0.5;
       int sign = Math.Sign(fromFlussrichtungSammelleitung.X);
       if (!fehlendeUmgehungsleitung)
       {
         // The highest branch crossing on the stack sets where the vent medium switches to the
         // waste medium on the vertical run.
-        double ÜberboegenHohe = ((IEnumerable<AnbindungToStretch>) anbindungenToStretch).Max<AnbindungToStretch>((Func<AnbindungToStretch, double>) (a => a.OriginalFalleitungsCrossingPoint.Y));
+        double ÜberboegenHohe = anbindungenToStretch.Max(a => a.OriginalFalleitungsCrossingPoint.Y);
         if (zCoordinate > ÜberboegenHohe)
           throw new UmgehungsLüftungsGenerierungsException("Sammelleitung liegt höher als Sammelanschlussleitung");
         // The parallel collector needs at least 0.395 of height between the collector and the
@@ -100,40 +99,40 @@ namespace Talrovel.Studio.Abwasser.Services.UmgehungsLüftungsGenerierung
         if (ÜberboegenHohe - zCoordinate < 0.395)
           throw new UmgehungsLüftungsGenerierungsException("Kein Platz für parallele Sammelleitung (8) vorhanden");
         // This runs before any drawing, so a bad branch layout aborts with the model unchanged.
-        this.ValidiereStretchableAnbindungenKoordinaten(anbindungenToStretch, point3d2, fallleitungsXCoordinate);
-        // This is the expected point where the parallel collector re-enters the existing
-        // collector. It is x + num1 + num3 at the original height. The check below requires a
-        // horizontal collector line passing through it.
-        Point3d startPosSammelLtg = new Point3d(x + num1 + num3, zCoordinate, 0.0);
-        this.ValidiereSammelleitungsAnbindungsMöglichkeit(abwasserTeilstrecke1, startPosSammelLtg, medium);
+        this.ValidiereStretchableAnbindungenKoordinaten(anbindungenToStretch, umlüftungsAnschlussPunkt, fallleitungsXCoordinate);
+        // This is the expected point where the parallel collector re-enters the existing collector. It
+        // is x + horizontalerVersatz + paralleleSammelleitungsLänge at the original height. The check
+        // below requires a horizontal collector line passing through it.
+        Point3d startPosSammelLtg = new Point3d(x + horizontalerVersatz + paralleleSammelleitungsLänge, zCoordinate, 0.0);
+        this.ValidiereSammelleitungsAnbindungsMöglichkeit(abwasserSammelleitung, startPosSammelLtg, medium);
         // The first three lines form a small offset hop: out to 0.125 and up 0.075, then across to
         // 0.075, then back down to bypass X at the connection height.
-        CadLine pipe = this.GeneratePipe(new Point3d(fallleitungsXCoordinate, point3d2.Y, 0.0), new Point3d(x - (double) sign * 0.125, y + 0.075, 0.0), Medium.Lüftung);
-        CadLine line2 = this.GeneratePipe(pipe.EndPoint, new Point3d(x - (double) sign * 0.075, y + 0.075, 0.0), Medium.Lüftung);
-        CadLine line3 = this.GeneratePipe(line2.EndPoint, new Point3d(x, point3d2.Y, 0.0), Medium.Lüftung);
+        CadLine pipe = this.GeneratePipe(new Point3d(fallleitungsXCoordinate, umlüftungsAnschlussPunkt.Y, 0.0), new Point3d(x - sign * 0.125, y + 0.075, 0.0), Medium.Lüftung);
+        CadLine line2 = this.GeneratePipe(pipe.EndPoint, new Point3d(x - sign * 0.075, y + 0.075, 0.0), Medium.Lüftung);
+        CadLine line3 = this.GeneratePipe(line2.EndPoint, new Point3d(x, umlüftungsAnschlussPunkt.Y, 0.0), Medium.Lüftung);
         CadLine line4 = this.GeneratePipe(line3.EndPoint, new Point3d(x, ÜberboegenHohe, 0.0), Medium.Lüftung);
         // Below the highest branch the bypass is drawn in the waste medium, because the stretched
         // branches will discharge into it.
-        CadLine line5 = this.GeneratePipe(line4.EndPoint, new Point3d(x, num4, 0.0), medium);
-        CadLine cadLine1 = this.GeneratePipe(line5.EndPoint, new Point3d(line5.EndPoint.X + num1 * 0.5, z, 0.0), medium);
-        CadLine line1 = this.GeneratePipe(cadLine1.EndPoint, new Point3d(line5.EndPoint.X + num3, z, 0.0), medium);
-        Point3d endPosSammelLtg = new Point3d(line1.EndPoint.X + num1, zCoordinate, 0.0);
-        this.GeneratePipe(line1.EndPoint, endPosSammelLtg, medium);
+        CadLine line5 = this.GeneratePipe(line4.EndPoint, new Point3d(x, diagonalenAnfangsHöhe, 0.0), medium);
+        CadLine diagonale = this.GeneratePipe(line5.EndPoint, new Point3d(line5.EndPoint.X + horizontalerVersatz * 0.5, z, 0.0), medium);
+        CadLine paralleleSammelleitung = this.GeneratePipe(diagonale.EndPoint, new Point3d(line5.EndPoint.X + paralleleSammelleitungsLänge, z, 0.0), medium);
+        Point3d endPosSammelLtg = new Point3d(paralleleSammelleitung.EndPoint.X + horizontalerVersatz, zCoordinate, 0.0);
+        this.GeneratePipe(paralleleSammelleitung.EndPoint, endPosSammelLtg, medium);
         // Stretching runs only after the bypass exists. It moves each branch by the same
         // horizontal vector, so the branches land on the new vertical line.
-        this.StretcheAnbindungen(anbindungenToStretch, fromFlussrichtungSammelleitung, (IEnumerable<Teilstrecke>) abwasserTeilstrecken);
+        this.StretcheAnbindungen(anbindungenToStretch, fromFlussrichtungSammelleitung, abwasserTeilstrecken);
       }
       else
       {
         // When the bypass is missing, the same outline is drawn without a switch point. It is
         // entirely vent medium, with no stretching and no collector checks.
-        CadLine pipe = this.GeneratePipe(new Point3d(fallleitungsXCoordinate, point3d2.Y, 0.0), new Point3d(x - (double) sign * 0.125, y + 0.075, 0.0), Medium.Lüftung);
-        CadLine line2 = this.GeneratePipe(pipe.EndPoint, new Point3d(x - (double) sign * 0.075, y + 0.075, 0.0), Medium.Lüftung);
-        CadLine line3 = this.GeneratePipe(line2.EndPoint, new Point3d(x, point3d2.Y, 0.0), Medium.Lüftung);
-        CadLine line4 = this.GeneratePipe(line3.EndPoint, new Point3d(x, num4, 0.0), Medium.Lüftung);
-        CadLine cadLine1 = this.GeneratePipe(line4.EndPoint, new Point3d(line4.EndPoint.X + num1 * 0.5, z, 0.0), Medium.Lüftung);
-        CadLine line5 = this.GeneratePipe(cadLine1.EndPoint, new Point3d(line4.EndPoint.X + num3, z, 0.0), Medium.Lüftung);
-        this.GeneratePipe(line5.EndPoint, new Point3d(line5.EndPoint.X + num1, zCoordinate, 0.0), Medium.Lüftung);
+        CadLine pipe = this.GeneratePipe(new Point3d(fallleitungsXCoordinate, umlüftungsAnschlussPunkt.Y, 0.0), new Point3d(x - sign * 0.125, y + 0.075, 0.0), Medium.Lüftung);
+        CadLine line2 = this.GeneratePipe(pipe.EndPoint, new Point3d(x - sign * 0.075, y + 0.075, 0.0), Medium.Lüftung);
+        CadLine line3 = this.GeneratePipe(line2.EndPoint, new Point3d(x, umlüftungsAnschlussPunkt.Y, 0.0), Medium.Lüftung);
+        CadLine line4 = this.GeneratePipe(line3.EndPoint, new Point3d(x, diagonalenAnfangsHöhe, 0.0), Medium.Lüftung);
+        CadLine diagonale = this.GeneratePipe(line4.EndPoint, new Point3d(line4.EndPoint.X + horizontalerVersatz * 0.5, z, 0.0), Medium.Lüftung);
+        CadLine paralleleSammelleitung = this.GeneratePipe(diagonale.EndPoint, new Point3d(line4.EndPoint.X + paralleleSammelleitungsLänge, z, 0.0), Medium.Lüftung);
+        this.GeneratePipe(paralleleSammelleitung.EndPoint, new Point3d(paralleleSammelleitung.EndPoint.X + horizontalerVersatz, zCoordinate, 0.0), Medium.Lüftung);
       }
     }
 
@@ -148,7 +147,7 @@ namespace Talrovel.Studio.Abwasser.Services.UmgehungsLüftungsGenerierung
         if (einbauteil.IsVertical)
           return einbauteil.Anschluss1.TryGetAnschlussPosition()?.X;
       }
-      return new double?();
+      return null;
     }
 
     private void ValidiereStretchableAnbindungenKoordinaten(
@@ -156,13 +155,13 @@ namespace Talrovel.Studio.Abwasser.Services.UmgehungsLüftungsGenerierung
       Point3d fallleitungsMaxPositionEinleitung,
       double fallleitungXcoordinate)
     {
-      Point3d[] array = ((IEnumerable<AnbindungToStretch>) anbindungenToStretch).Select<AnbindungToStretch, Point3d>((Func<AnbindungToStretch, Point3d>) (a => a.OriginalFalleitungsCrossingPoint)).ToArray<Point3d>();
+      Point3d[] crossingPoints = anbindungenToStretch.Select(a => a.OriginalFalleitungsCrossingPoint).ToArray();
       // Every crossing must sit on the stack X within 0.01. Otherwise a single stretch vector
       // would not match all branches.
-      if (!((IEnumerable<Point3d>) array).All<Point3d>((Func<Point3d, bool>) (a => Math.Abs(a.X - fallleitungXcoordinate) < 0.01)))
+      if (!crossingPoints.All(a => Math.Abs(a.X - fallleitungXcoordinate) < 0.01))
         throw new UmgehungsLüftungsGenerierungsException("Anbindungspunkte an Falleitung haben unterschiedliche X-Koordinaten");
       // A branch exactly at the bypass connection height would collide with the vent inlet.
-      if (((IEnumerable<Point3d>) array).Any<Point3d>((Func<Point3d, bool>) (a => Math.Abs(a.Y - fallleitungsMaxPositionEinleitung.Y) < 0.01)))
+      if (crossingPoints.Any(a => Math.Abs(a.Y - fallleitungsMaxPositionEinleitung.Y) < 0.01))
         throw new UmgehungsLüftungsGenerierungsException("Anbindungspunkte an Falleitung genau auf dem Punkt der Umgehungslüftungseinleitung");
     }
 
@@ -175,22 +174,22 @@ namespace Talrovel.Studio.Abwasser.Services.UmgehungsLüftungsGenerierung
     {
       foreach (Teilstrecke teilstrecke in teilstrecken)
       {
-        Point3d? nullable = new Point3d?();
+        Point3d? lüftungsAnbindungsPunkt = new Point3d?();
         // If both ends of a section touch a vent, the inlet end wins, because it is assigned last.
-        if (teilstrecke.GetAusgangsKnoten().Teilstrecken.Any<Teilstrecke>((Func<Teilstrecke, bool>) (t => t.Medium == Medium.Lüftung)))
-          nullable = new Point3d?(teilstrecke.AusgangsPosition.AsSwitchYZPoint3d());
-        if (teilstrecke.GetEingangsKnoten().Teilstrecken.Any<Teilstrecke>((Func<Teilstrecke, bool>) (t => t.Medium == Medium.Lüftung)))
-          nullable = new Point3d?(teilstrecke.EingangsPosition.AsSwitchYZPoint3d());
-        if (nullable.HasValue && nullable.Value.Y >= minYCoordinate && nullable.Value.Y <= maxYCoordinate)
+        if (teilstrecke.GetAusgangsKnoten().Teilstrecken.Any(t => t.Medium == Medium.Lüftung))
+          lüftungsAnbindungsPunkt = new Point3d?(teilstrecke.AusgangsPosition.AsSwitchYZPoint3d());
+        if (teilstrecke.GetEingangsKnoten().Teilstrecken.Any(t => t.Medium == Medium.Lüftung))
+          lüftungsAnbindungsPunkt = new Point3d?(teilstrecke.EingangsPosition.AsSwitchYZPoint3d());
+        if (lüftungsAnbindungsPunkt.HasValue && lüftungsAnbindungsPunkt.Value.Y >= minYCoordinate && lüftungsAnbindungsPunkt.Value.Y <= maxYCoordinate)
           throw new UmgehungsLüftungsGenerierungsException("An der Falleitung ist im 2 Meter Bereich bereits eine Lüftung angebunden");
       }
       // The walk follows the waste medium only up to the next junction with several incoming waste
       // sections.
-      foreach (AbwasserTeilstrecke teilstrecke in this.GetTeilstreckenKettenBisAbzweigInFließRichtung(sammelleitung as AbwasserTeilstrecke, medium).ToArray<AbwasserTeilstrecke>())
+      foreach (AbwasserTeilstrecke teilstrecke in this.GetTeilstreckenKettenBisAbzweigInFließRichtung(sammelleitung as AbwasserTeilstrecke, medium).ToArray())
       {
-        if (!teilstrecke.StartNode.Teilstrecken.Any<Teilstrecke>((Func<Teilstrecke, bool>) (t => t.Medium == Medium.Lüftung)))
+        if (!teilstrecke.StartNode.Teilstrecken.Any(t => t.Medium == Medium.Lüftung))
         {
-          if (!teilstrecke.EndNode.Teilstrecken.Any<Teilstrecke>((Func<Teilstrecke, bool>) (t => t.Medium == Medium.Lüftung)))
+          if (!teilstrecke.EndNode.Teilstrecken.Any(t => t.Medium == Medium.Lüftung))
             continue;
         }
         throw new UmgehungsLüftungsGenerierungsException("An der abgehenden Sammelleitung wurde bereits eine Lüftung angeschlossen");
@@ -203,7 +202,7 @@ namespace Talrovel.Studio.Abwasser.Services.UmgehungsLüftungsGenerierung
       Medium medium)
     {
       // Only horizontal collector lines count. The tolerance is 0.001.
-      if (this.GetPipeCadLines(this.GetTeilstreckenKettenBisAbzweigInFließRichtung(sammelleitung as AbwasserTeilstrecke, medium).ToArray<AbwasserTeilstrecke>()).Where<CadLine>((Func<CadLine, bool>) (pipeCadline => pipeCadline.IsHorizontal)).Any<CadLine>((Func<CadLine, bool>) (pipeCadline => ((Curve3d) pipeCadline.LineSegment3d).IsOn(verbindungsPunktZurSammelLtg, this._tolerance))))
+      if (this.GetPipeCadLines(this.GetTeilstreckenKettenBisAbzweigInFließRichtung(sammelleitung as AbwasserTeilstrecke, medium).ToArray()).Where(pipeCadline => pipeCadline.IsHorizontal).Any(pipeCadline => pipeCadline.LineSegment3d.IsOn(verbindungsPunktZurSammelLtg, this._tolerance)))
         return;
       throw new UmgehungsLüftungsGenerierungsException("Sammelleitung hat keinen Schnittpunkt für Umgehungsleitungseinführung");
     }
@@ -214,19 +213,19 @@ namespace Talrovel.Studio.Abwasser.Services.UmgehungsLüftungsGenerierung
       IEnumerable<Teilstrecke> teilstrecken)
     {
       // The input is materialised once, because it is enumerated twice below.
-      AnbindungToStretch[] array = anbindungenToStretch as AnbindungToStretch[] ?? anbindungenToStretch.ToArray<AnbindungToStretch>();
-      foreach (AnbindungToStretch anbindungToStretch in array)
+      AnbindungToStretch[] anbindungen = anbindungenToStretch as AnbindungToStretch[] ?? anbindungenToStretch.ToArray();
+      foreach (AnbindungToStretch anbindungToStretch in anbindungen)
         anbindungToStretch.StretchAnbindung(this._cadDocument, horzVerschiebungsVector, ÜberbogenLengthInMeter);
-      Point3d[] array1 = ((IEnumerable<AnbindungToStretch>) array).Select<AnbindungToStretch, Point3d>((Func<AnbindungToStretch, Point3d>) (a => a.OriginalFalleitungsCrossingPoint)).ToArray<Point3d>();
-      IEnumerable<CadLine> cadLines2;
+      Point3d[] crossingPoints = anbindungen.Select(a => a.OriginalFalleitungsCrossingPoint).ToArray();
+      IEnumerable<CadLine> linesToErase;
       // Merging uses the original crossing points, which are unchanged by stretching. It returns
       // the lines to update, and the superseded lines through the out parameter. Erasing runs
       // before updating.
-      IEnumerable<CadLine> cadLines1 = this._teilstreckenPipeSegmentVereinigungsService.CalculateMergeableLines(teilstrecken, (IEnumerable<Point3d>) array1, this._cadDocument, out cadLines2);
-      foreach (CadLine entity in cadLines2)
-        this._cadDocument.CadObjects.Erase((CadGraphicObject) entity);
-      foreach (CadLine entity in cadLines1)
-        this._cadDocument.CadObjects.Update((CadGraphicObject) entity, true);
+      IEnumerable<CadLine> linesToUpdate = this._teilstreckenPipeSegmentVereinigungsService.CalculateMergeableLines(teilstrecken, crossingPoints, this._cadDocument, out linesToErase);
+      foreach (CadLine entity in linesToErase)
+        this._cadDocument.CadObjects.Erase(entity);
+      foreach (CadLine entity in linesToUpdate)
+        this._cadDocument.CadObjects.Update(entity, true);
     }
 
     private IEnumerable<AnbindungToStretch> BestimmeStretchableAnbindungen(
@@ -235,29 +234,29 @@ namespace Talrovel.Studio.Abwasser.Services.UmgehungsLüftungsGenerierung
       double maxYCoordinate,
       Medium medium)
     {
-      List<AnbindungToStretch> source = new List<AnbindungToStretch>();
+      List<AnbindungToStretch> anbindungen = new List<AnbindungToStretch>();
       foreach (Teilstrecke teilstrecke in teilstrecken)
       {
         // Only sections that feed into the stack from outside the chain are treated as branches.
-        foreach (Teilstrecke t in teilstrecke.AuslegungsFall.EingehendeTeilstrecken.Except<Teilstrecke>((IEnumerable<Teilstrecke>) teilstrecken))
+        foreach (Teilstrecke t in teilstrecke.AuslegungsFall.EingehendeTeilstrecken.Except(teilstrecken))
         {
-          if (t is AbwasserTeilstrecke abwasserTeilstrecke1)
+          if (t is AbwasserTeilstrecke anbindung)
           {
             Point3d fallleitungsCrossingPoint = t.AusgangsPosition.AsSwitchYZPoint3d();
             // Only branches meeting the stack within the 2 m band above the outlet are stretched.
             if (fallleitungsCrossingPoint.Y >= minYCoordinate && fallleitungsCrossingPoint.Y <= maxYCoordinate)
             {
-              List<AbwasserTeilstrecke> list = this.GetTeilstreckenKettenBisAbzweigGegenFließRichtung(abwasserTeilstrecke1, medium).ToList<AbwasserTeilstrecke>();
-              List<AbwasserTeilstrecke> collection = new List<AbwasserTeilstrecke>()
+              List<AbwasserTeilstrecke> vorgängerKette = this.GetTeilstreckenKettenBisAbzweigGegenFließRichtung(anbindung, medium).ToList();
+              List<AbwasserTeilstrecke> anbindungsKette = new List<AbwasserTeilstrecke>()
               {
-                abwasserTeilstrecke1
+                anbindung
               };
-              collection.AddRange((IEnumerable<AbwasserTeilstrecke>) list);
-              IEnumerable<AbwasserTeilstrecke> source1 = collection.Distinct<AbwasserTeilstrecke>();
-              PipeSegment[] array = this.GetVerkettetePipeSegmente((IEnumerable<Teilstrecke>) source1).ToArray<PipeSegment>();
+              anbindungsKette.AddRange(vorgängerKette);
+              IEnumerable<AbwasserTeilstrecke> distinctAnbindungsKette = anbindungsKette.Distinct();
+              PipeSegment[] pipeSegmente = this.GetVerkettetePipeSegmente(distinctAnbindungsKette).ToArray();
               // If any branch in the band has no drawable segments, the result is empty rather
               // than partial. The caller then either returns or draws the missing bypass.
-              if (!((IEnumerable<PipeSegment>) array).Any<PipeSegment>())
+              if (!pipeSegmente.Any())
                 return Enumerable.Empty<AnbindungToStretch>();
               AnbindungToStretch anbindungToStretch = new AnbindungToStretch()
               {
@@ -265,40 +264,40 @@ namespace Talrovel.Studio.Abwasser.Services.UmgehungsLüftungsGenerierung
               };
               // Segments are collected from the stack end backwards, so the first one is the
               // segment touching the stack.
-              PipeSegment pipeSegment = ((IEnumerable<PipeSegment>) array).First<PipeSegment>();
+              PipeSegment pipeSegment = pipeSegmente.First();
               if (pipeSegment.IsVertical)
                 throw new UmgehungsLüftungsGenerierungsException("Anbindungssegment an Fallleitung darf nicht vertikal sein.");
-              CadLine cadLine1 = this.TryGetCadLineFromPipeSegment(pipeSegment);
-              if ((CadGraphicObject) cadLine1 == (CadGraphicObject) null)
+              CadLine anbindungsLine = this.TryGetCadLineFromPipeSegment(pipeSegment);
+              if (anbindungsLine == null)
                 throw new UmgehungsLüftungsGenerierungsException("Einer nicht horizontalen Anbindung an die Fallleitung muss einer Cadline entsprechen");
               // A horizontal branch end is stretched at the crossing point itself.
               if (pipeSegment.IsHorizontal)
               {
-                anbindungToStretch.LineToStretch = cadLine1;
-                anbindungToStretch.LineToMove = (CadLine) null;
+                anbindungToStretch.LineToStretch = anbindungsLine;
+                anbindungToStretch.LineToMove = null;
                 anbindungToStretch.StretchPoint = fallleitungsCrossingPoint;
               }
               else
               {
-                if (array.Length <= 1)
+                if (pipeSegmente.Length <= 1)
                   throw new UmgehungsLüftungsGenerierungsException("Eine nicht horizontale Anbindung an die Fallleitung muss ein nachfolgendes Pipesegment haben, damit die Verbidnung 'gestretcht' werden kann.");
-                anbindungToStretch.LineToMove = cadLine1;
-                PipeSegment einbauteil = ((IEnumerable<PipeSegment>) array).ElementAtOrDefault<PipeSegment>(1);
-                CadLine cadLine2 = this.TryGetCadLineFromPipeSegment(einbauteil);
-                if ((CadGraphicObject) cadLine2 == (CadGraphicObject) null)
+                anbindungToStretch.LineToMove = anbindungsLine;
+                PipeSegment folgeSegment = pipeSegmente.ElementAtOrDefault(1);
+                CadLine folgeLine = this.TryGetCadLineFromPipeSegment(folgeSegment);
+                if (folgeLine == null)
                   throw new UmgehungsLüftungsGenerierungsException("Einer nicht horizontalen Anbindung an die Fallleitung muss ein Pipesegment folgen, welches einer Cadline entspricht");
-                anbindungToStretch.LineToStretch = this.TryGetCadLineFromPipeSegment(einbauteil);
-                Point3d? nullable = this.TryFindSharedPoint(cadLine1, cadLine2);
-                if (!nullable.HasValue)
+                anbindungToStretch.LineToStretch = this.TryGetCadLineFromPipeSegment(folgeSegment);
+                Point3d? sharedPoint = this.TryFindSharedPoint(anbindungsLine, folgeLine);
+                if (!sharedPoint.HasValue)
                   throw new UmgehungsLüftungsGenerierungsException("Eine nicht horizontale Anbindung an die Fallleitung muss einen gemeinsammen Punkt mit der Folgeleitung in Richtung Verbraucher haben.");
-                anbindungToStretch.StretchPoint = nullable.Value;
+                anbindungToStretch.StretchPoint = sharedPoint.Value;
               }
-              source.Add(anbindungToStretch);
+              anbindungen.Add(anbindungToStretch);
             }
           }
         }
       }
-      return (IEnumerable<AnbindungToStretch>) source;
+      return anbindungen;
     }
 
     private CadLine GeneratePipe(
@@ -308,12 +307,11 @@ namespace Talrovel.Studio.Abwasser.Services.UmgehungsLüftungsGenerierung
     {
       // The layer is chosen from the medium, so the vent and waste parts of one bypass land on
       // different layers.
-      string str = LayerMappingService.TryGetLayerIdOfMedium(medium);
-      CadLine cadLine1 = new CadLine(startPoint, endPoint);
-      cadLine1.LayerID = str;
-      CadLine cadLine2 = cadLine1;
-      this._cadDocument.CadObjects.Add(cadLine2, true);
-      return cadLine2;
+      string layerId = LayerMappingService.TryGetLayerIdOfMedium(medium);
+      CadLine cadLine = new CadLine(startPoint, endPoint);
+      cadLine.LayerID = layerId;
+      this._cadDocument.CadObjects.Add(cadLine, true);
+      return cadLine;
     }
 
     /// <summary>
@@ -327,20 +325,20 @@ namespace Talrovel.Studio.Abwasser.Services.UmgehungsLüftungsGenerierung
     {
       List<AbwasserTeilstrecke> abwasserTeilstreckeList = new List<AbwasserTeilstrecke>();
       if (startTeilstrecke == null)
-        return (IEnumerable<AbwasserTeilstrecke>) abwasserTeilstreckeList;
+        return abwasserTeilstreckeList;
       AbwasserTeilstrecke at = startTeilstrecke;
       do
       {
         abwasserTeilstreckeList.Add(at);
-        Teilstrecke teilstrecke = at.AuslegungsFall.AbgehendeTeilstrecken.FirstOrDefault<Teilstrecke>((Func<Teilstrecke, bool>) (t => t.Medium == abzweigMedium));
+        Teilstrecke teilstrecke = at.AuslegungsFall.AbgehendeTeilstrecken.FirstOrDefault(t => t.Medium == abzweigMedium);
         if (teilstrecke == null)
-          return (IEnumerable<AbwasserTeilstrecke>) abwasserTeilstreckeList;
+          return abwasserTeilstreckeList;
         at = teilstrecke as AbwasserTeilstrecke;
         if (at == null)
-          return (IEnumerable<AbwasserTeilstrecke>) abwasserTeilstreckeList;
+          return abwasserTeilstreckeList;
       }
-      while (at.AuslegungsFall.EingehendeTeilstrecken.Count<Teilstrecke>((Func<Teilstrecke, bool>) (t => t.Medium == abzweigMedium)) <= 1);
-      return (IEnumerable<AbwasserTeilstrecke>) abwasserTeilstreckeList;
+      while (at.AuslegungsFall.EingehendeTeilstrecken.Count(t => t.Medium == abzweigMedium) <= 1);
+      return abwasserTeilstreckeList;
     }
 
     /// <summary>
@@ -355,22 +353,22 @@ namespace Talrovel.Studio.Abwasser.Services.UmgehungsLüftungsGenerierung
     {
       List<AbwasserTeilstrecke> abwasserTeilstreckeList = new List<AbwasserTeilstrecke>();
       AbwasserTeilstrecke at = startTeilstrecke;
-      while (at.AuslegungsFall.EingehendeTeilstrecken.Any<Teilstrecke>())
+      while (at.AuslegungsFall.EingehendeTeilstrecken.Any())
       {
         abwasserTeilstreckeList.Add(at);
-        Teilstrecke[] array = at.AuslegungsFall.EingehendeTeilstrecken.ToArray<Teilstrecke>();
-        if (((IEnumerable<Teilstrecke>) array).Count<Teilstrecke>((Func<Teilstrecke, bool>) (t => t.Medium == abzweigMedium)) > 1)
+        Teilstrecke[] eingehendeTeilstrecken = at.AuslegungsFall.EingehendeTeilstrecken.ToArray();
+        if (eingehendeTeilstrecken.Count(t => t.Medium == abzweigMedium) > 1)
           break;
         // The cast throws if an incoming section is not an AbwasserTeilstrecke.
-        at = (AbwasserTeilstrecke) ((IEnumerable<Teilstrecke>) array).First<Teilstrecke>();
+        at = (AbwasserTeilstrecke) eingehendeTeilstrecken.First();
         if (teilstreckentyp.HasValue)
         {
           TeilstreckenTyp? teilstreckenTyp = at.Merkmale.TeilstreckenTyp;
-          if (!teilstreckenTyp.HasValue || teilstreckenTyp.Value != (TeilstreckenTyp) teilstreckentyp.Value)
+          if (!teilstreckenTyp.HasValue || teilstreckenTyp.Value != teilstreckentyp.Value)
             break;
         }
       }
-      return (IEnumerable<AbwasserTeilstrecke>) abwasserTeilstreckeList;
+      return abwasserTeilstreckeList;
     }
 
     private IEnumerable<PipeSegment> GetVerkettetePipeSegmente(
@@ -382,19 +380,19 @@ namespace Talrovel.Studio.Abwasser.Services.UmgehungsLüftungsGenerierung
         // Generated parts are skipped. Reversing starts at the stack end. The first part that is
         // not a pipe, or not backed by a CadLine, ends the chain, so only a contiguous run is
         // returned.
-        foreach (IRohrnetzBauteil rohrnetzBauteil in teilstrecke.Bauteile.Where<IRohrnetzBauteil>((Func<IRohrnetzBauteil, bool>) (b => !b.IstGeneriertesBauteil)).Reverse<IRohrnetzBauteil>())
+        foreach (IRohrnetzBauteil rohrnetzBauteil in teilstrecke.Bauteile.Where(b => !b.IstGeneriertesBauteil).Reverse())
         {
           if (!(rohrnetzBauteil is PipeSegment ps))
-            return (IEnumerable<PipeSegment>) pipeSegmentList;
+            return pipeSegmentList;
           CadGraphicObject cadObject = this._cadDocument.CadObjects.TryGetCadObject((CadHandle) rohrnetzBauteil.ObjectId);
-          if (cadObject == (CadGraphicObject) null)
-            return (IEnumerable<PipeSegment>) pipeSegmentList;
-          if ((CadGraphicObject) (cadObject as CadLine) == (CadGraphicObject) null)
-            return (IEnumerable<PipeSegment>) pipeSegmentList;
+          if (cadObject == null)
+            return pipeSegmentList;
+          if ((cadObject as CadLine) == null)
+            return pipeSegmentList;
           pipeSegmentList.Add(ps);
         }
       }
-      return (IEnumerable<PipeSegment>) pipeSegmentList;
+      return pipeSegmentList;
     }
 
     private IEnumerable<CadLine> GetPipeCadLines(AbwasserTeilstrecke[] teilstrecken)
@@ -403,25 +401,25 @@ namespace Talrovel.Studio.Abwasser.Services.UmgehungsLüftungsGenerierung
       foreach (Teilstrecke teilstrecke in teilstrecken)
       {
         // Unlike the chain above, this skips unusable parts instead of stopping at them.
-        foreach (IRohrnetzBauteil rohrnetzBauteil in teilstrecke.Bauteile.Where<IRohrnetzBauteil>((Func<IRohrnetzBauteil, bool>) (b => !b.IstGeneriertesBauteil)).Reverse<IRohrnetzBauteil>().Where<IRohrnetzBauteil>((Func<IRohrnetzBauteil, bool>) (b => b is PipeSegment)))
+        foreach (IRohrnetzBauteil rohrnetzBauteil in teilstrecke.Bauteile.Where(b => !b.IstGeneriertesBauteil).Reverse().Where(b => b is PipeSegment))
         {
           CadGraphicObject cadObject = this._cadDocument.CadObjects.TryGetCadObject((CadHandle) rohrnetzBauteil.ObjectId);
-          if (!(cadObject == (CadGraphicObject) null) && !((CadGraphicObject) (cadObject as CadLine) == (CadGraphicObject) null))
+          if (!(cadObject == null) && !((cadObject as CadLine) == null))
             cadLineList.Add((CadLine) cadObject);
         }
       }
-      return (IEnumerable<CadLine>) cadLineList;
+      return cadLineList;
     }
 
     private Vector3d BestimmeHorizontalenVerschiebungsVectorNachFließrichtungSammelleitung(
       double fallleitungsXCoordinate,
       AbwasserTeilstrecke sammelLtg)
     {
-      Point3d point3d = sammelLtg.EingangsPosition.AsSwitchYZPoint3d();
+      Point3d eingangsPosition = sammelLtg.EingangsPosition.AsSwitchYZPoint3d();
       // An inlet on the stack X (within 0.01) would give no flow side for the bypass.
-      if (Math.Abs(point3d.X - fallleitungsXCoordinate) < 0.01)
+      if (Math.Abs(eingangsPosition.X - fallleitungsXCoordinate) < 0.01)
         throw new UmgehungsLüftungsGenerierungsException("SammelleitungsEndPunkt.X in Fließrichtung darf nicht identisch mit der FallleitungsX-Koordinate sein");
-      return point3d.X > fallleitungsXCoordinate ? new Vector3d(0.2, 0.0, 0.0) : new Vector3d(-0.2, 0.0, 0.0);
+      return eingangsPosition.X > fallleitungsXCoordinate ? new Vector3d(0.2, 0.0, 0.0) : new Vector3d(-0.2, 0.0, 0.0);
     }
 
     private CadLine TryGetCadLineFromPipeSegment(PipeSegment pipeSegment) => this._cadDocument.CadObjects.TryGetCadObject(new CadHandle(pipeSegment.ObjectId)) as CadLine;
