@@ -1,91 +1,118 @@
-using Talrovel.Common.Domaintypes;
-using Talrovel.Core.Datanorm.Contracts;
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
+using Talrovel.Common.Domaintypes;
+using Microsoft.Practices.Unity;
 
-namespace Talrovel.Core.Partslist.Services.Optimierung.Splitten;
-
-/// <summary>
-/// Pairs a split-list file name with the lists read from it, so errors can name their file.
-/// </summary>
-public class StückelungsListenVonDatei
+namespace Talrovel.Core.Partslist.Services.Optimierung.Splitten
 {
-    public string StückelungsListenDatei { get; }
-    public StückelungsListe[] StückelungsListen { get; }
-
-    public StückelungsListenVonDatei(string stückelungsListenDatei, StückelungsListe[] stückelungsListen)
+    /// <summary>
+    /// Maps each article (manufacturer plus article id) to the one stock-length list that contains
+    /// it.
+    /// </summary>
+    internal class StückelungsListenRepository
     {
-        StückelungsListenDatei = stückelungsListenDatei;
-        StückelungsListen = stückelungsListen;
-    }
-}
+        #region Properties
 
-/// <summary>
-/// Checks every split list under a directory against the article catalogue.
-/// </summary>
-public class StückelungsListenValidationService
-{
-    private readonly IDatanormRepository _datanormRepository;
-    private IDictionary<DatanormLink, Datanorm.Model.Artikel> _artikelDictionary;
+        public StückelungsListenVonDatei[] StückelungsListenDateien { get; private set; }
 
-    public StückelungsListenValidationService(IDatanormRepository datanormRepository)
-    {
-        _datanormRepository = datanormRepository;
-    }
+        #endregion
 
-    public IEnumerable<string> ValidateStückelungsListen(string stückelungsListenVerzeichnis)
-    {
-        // The dictionary is loaded only once per instance, unlike the other validators.
-        if (_artikelDictionary == null)
+        #region Fields
+
+        private readonly Dictionary<DatanormLink, StückelungsListe> _produktStückelungslisten =
+            new Dictionary<DatanormLink, StückelungsListe>();
+
+        #endregion
+
+
+        /// <summary>
+        /// The constructor Unity uses; it reads every named file while the repository is being
+        /// built.
+        /// </summary>
+        [InjectionConstructor]
+        public StückelungsListenRepository(string[] stückelungsDateiNamen)
         {
-            _artikelDictionary = _datanormRepository.GetArtikelDictionary();
+            var stückelungsListenDateien = new List<StückelungsListenVonDatei>();
+            foreach (var stückelungsDatei in stückelungsDateiNamen)
+            {
+                var stückelungsListen = StückelungsListenReader.LoadStückelungsListenFromXmlFile(stückelungsDatei).ToArray();
+                stückelungsListenDateien.Add(new StückelungsListenVonDatei(stückelungsDatei, stückelungsListen));
+            }
+
+            Initialize(stückelungsListenDateien);
         }
 
-        // Subdirectories are searched too; only files ending in ".stückelung" are read.
-        var stückelungsListenDateien = Directory.GetFiles(stückelungsListenVerzeichnis, "*.stückelung", SearchOption.AllDirectories).ToArray();
-        var result = new List<string>();
-
-        try
+        /// <summary>
+        /// Builds the repository from in-memory lists under a fixed file name, without reading
+        /// files.
+        /// </summary>
+        internal StückelungsListenRepository(IEnumerable<StückelungsListe> stückelungsListen)
         {
-            var stückelungsListenRepository = new StückelungsListenRepository(stückelungsListenDateien);
-            foreach (var dateiMitStückelungsListen in stückelungsListenRepository.StückelungsListenDateien)
+            var stückelungsListenDateien = new []
             {
-                result.AddRange(ValidateStückelungsListenVonDatei(dateiMitStückelungsListen.StückelungsListenDatei, dateiMitStückelungsListen.StückelungsListen));
+                new StückelungsListenVonDatei("UnitTestDummyDatei", stückelungsListen.ToArray())
+            };
+
+            Initialize(stückelungsListenDateien);
+        }
+
+        /// <summary>
+        /// Collects all faults from all files before throwing, so one exception reports every
+        /// missing field and duplicate at once.
+        /// </summary>
+        private void Initialize(IEnumerable<StückelungsListenVonDatei> stückelungsListenDateien)
+        {
+            StückelungsListenDateien = stückelungsListenDateien.ToArray();
+
+            var fehler = new List<string>();
+            foreach (var datei in StückelungsListenDateien)
+            {
+                foreach (var stückelungsListe in datei.StückelungsListen)
+                {
+                    foreach (var stückelung in stückelungsListe.Stückelung)
+                    {
+                        if (string.IsNullOrWhiteSpace(stückelung.Hersteller))
+                        {
+                            fehler.Add($"Stücklisten-Splitregel: Hersteller-Angabe fehlt in Stückelungslisten-Produkt von Datei '{datei.StückelungsListenDatei}'.");
+                        }
+                        else if (string.IsNullOrWhiteSpace(stückelung.ArtikelId))
+                        {
+                            fehler.Add($"Stücklisten-Splitregel: ArtikelId-Angabe fehlt in Stückelungslisten-Produkt von Datei '{datei.StückelungsListenDatei}'.");
+                        }
+                        else
+                        {
+                            var produkt = new DatanormLink(stückelung.Hersteller, stückelung.ArtikelId);
+                            try
+                            {
+                                // Dictionary.Add throws ArgumentException on a duplicate key; this
+                                // is how an article found in two lists, or twice in one, is
+                                // detected.
+                                _produktStückelungslisten.Add(produkt, stückelungsListe);
+                            }
+                            catch (ArgumentException)
+                            {
+                                fehler.Add(string.Format(
+                                    "Stücklisten-Splitregel: das Produkt '{0}' kommt in mehr als einer Stückelungsliste vor. ",
+                                    produkt) + "Datei: '" + datei.StückelungsListenDatei + "'");
+                            }
+                        }
+                    }
+                }
+            }
+
+            if (fehler.Any())
+            {
+                // A single fault makes construction fail, so a half-filled mapping is never used.
+                throw new Exception(string.Join("\n", fehler));
             }
         }
-        catch (Exception ex)
+
+        public StückelungsListe TryGetStückelungsListe(DatanormLink datanormLink)
         {
-            // Any load failure replaces all collected messages with that single exception message.
-            return new[] { ex.Message };
-        }
-
-        return result;
-    }
-
-    private IEnumerable<string> ValidateStückelungsListenVonDatei(string dateiName, IEnumerable<StückelungsListe> stückelungsListen)
-    {
-        var result = new List<string>();
-        foreach (var stückelungsListe in stückelungsListen)
-        {
-            result.AddRange(ValidateStückelungsListeVonDatei(dateiName, stückelungsListe));
-        }
-
-        return result;
-    }
-
-    private IEnumerable<string> ValidateStückelungsListeVonDatei(string dateiName, StückelungsListe stückelungsListe)
-    {
-        foreach (var stückelung in stückelungsListe.Stückelung)
-        {
-            var datanormLink = new DatanormLink(stückelung.Hersteller, stückelung.ArtikelId);
-            // Lookup goes through the repository per entry; the cached dictionary is not used
-            // here.
-            if (_datanormRepository.TryGetArtikel(datanormLink) == null)
-            {
-                yield return $"Es gibt keinen Artikel mit dem Datanormlink '{datanormLink}'. Datei: {dateiName}";
-            }
+            StückelungsListe stückelungsListe;
+            // Returns null when unknown, which TrySplitStück treats as "do not split".
+            return _produktStückelungslisten.TryGetValue(datanormLink, out stückelungsListe) ? stückelungsListe : null;
         }
     }
 }
