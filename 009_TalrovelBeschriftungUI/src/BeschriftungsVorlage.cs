@@ -89,14 +89,14 @@ namespace Talrovel.Beschriftung.UI
             // neither call creates a file.
             CreateBeschriftungsvorlage(neuerVorlagenName);
 
-            var beschriftungsVorlage1 = CreateBeschriftungsvorlage(neuerVorlagenName);
-            var fileInfo = new FileInfo(beschriftungsVorlage1.FileName);
-            beschriftungsVorlage1.DisplayName = neuerVorlagenName;
-            var str = Path.Combine(fileInfo.Directory.FullName, fileInfo.Name);
+            var neueVorlage = CreateBeschriftungsvorlage(neuerVorlagenName);
+            var fileInfo = new FileInfo(neueVorlage.FileName);
+            neueVorlage.DisplayName = neuerVorlagenName;
+            var zielPfad = Path.Combine(fileInfo.Directory.FullName, fileInfo.Name);
             // File.Copy without overwrite throws if the target already exists, for example when
             // another process creates it in between.
-            File.Copy(FileName, str);
-            return new BeschriftungsVorlage {FileName = str};
+            File.Copy(FileName, zielPfad);
+            return new BeschriftungsVorlage {FileName = zielPfad};
         }
 
         /// <summary>

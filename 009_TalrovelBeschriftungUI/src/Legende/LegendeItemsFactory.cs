@@ -91,19 +91,19 @@ namespace Talrovel.Beschriftung.UI.Legende
 
             // OriginalSymbolId takes precedence over SymbolId when it is set.
             var symbolId = rohrnetzEntity.OriginalSymbolId ?? rohrnetzEntity.SymbolId;
-            var obj = default(IComponent);
+            var symbol = default(IComponent);
             try
             {
-                obj = BauteilLibrary.Instance.GetSymbol(new ComponentId(symbolId));
+                symbol = BauteilLibrary.Instance.GetSymbol(new ComponentId(symbolId));
             }
             catch (Exception)
             {
-                obj = null;
+                symbol = null;
             }
 
             // If the lookup throws or returns null, the localized entity type name is used
             // instead.
-            return obj == null ? rohrnetzEntity.LocalizedEntityTypeName : obj.Name;
+            return symbol == null ? rohrnetzEntity.LocalizedEntityTypeName : symbol.Name;
         }
     }
 }
