@@ -16,21 +16,21 @@ public class AnschlussformKombination
 	/// </summary>
 	public bool SindKompatibleVerbindungsArten(string verbindungsArt1, string verbindungsArt2)
 	{
-		var flag = verbindungsArt1 == verbindungsArt2;
-		if (!flag)
+		var kompatibel = verbindungsArt1 == verbindungsArt2;
+		if (!kompatibel)
 		{
-			foreach (var text in KompatibleVerbindungsArten)
+			foreach (var gruppe in KompatibleVerbindungsArten)
 			{
-				var array = text.Split(new[] { '|' });
-				flag = array.Contains(verbindungsArt1) && array.Contains(verbindungsArt2);
-				if (flag)
+				var gruppenArten = gruppe.Split(new[] { '|' });
+				kompatibel = gruppenArten.Contains(verbindungsArt1) && gruppenArten.Contains(verbindungsArt2);
+				if (kompatibel)
 				{
 					break;
 				}
 			}
 		}
 
-		return flag;
+		return kompatibel;
 	}
 
 	public string[] KompatibleVerbindungsArten { get; set; } = new string[0];

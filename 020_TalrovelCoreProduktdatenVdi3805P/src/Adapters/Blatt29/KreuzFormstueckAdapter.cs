@@ -131,20 +131,20 @@ public class KreuzFormStückAdapter : FormstückAdapter, IKreuzFormStück
 
 			// A two-room branch has two straight-run entries. Their "von" ports become the two
 			// branch outlets.
-			var array = AbmessungsbezogeneFormstückAnschlussdaten
+			var anschlussdatenInGerade = AbmessungsbezogeneFormstückAnschlussdaten
 				.Where(ad =>
 					ad.GetEinzelwiderstandsKurzzeichen() == EinzelwiderstandsKurzzeichen.kleinsterAnschlussInGerade)
 				.ToArray();
-			if (array.Length != 2)
+			if (anschlussdatenInGerade.Length != 2)
 			{
 				_initialized = true;
 				return;
 			}
 
 			_verzweigungAnschlussAbzweig1 =
-				new GeometrieAnschlussDatenAdapter(array[0].IndexAnschlussVon.LinkedRecord as Anschlussdaten);
+				new GeometrieAnschlussDatenAdapter(anschlussdatenInGerade[0].IndexAnschlussVon.LinkedRecord as Anschlussdaten);
 			_verzweigungAnschlussAbzweig2 =
-				new GeometrieAnschlussDatenAdapter(array[1].IndexAnschlussVon.LinkedRecord as Anschlussdaten);
+				new GeometrieAnschlussDatenAdapter(anschlussdatenInGerade[1].IndexAnschlussVon.LinkedRecord as Anschlussdaten);
 			// Single() throws if there is not exactly one kleinsterAnschlussInAbzweig entry.
 			// _initialized then stays false, so the next access tries again and throws again.
 			var abmessungsbezogeneFormstückAnschlussdaten = AbmessungsbezogeneFormstückAnschlussdaten.Where(ad =>

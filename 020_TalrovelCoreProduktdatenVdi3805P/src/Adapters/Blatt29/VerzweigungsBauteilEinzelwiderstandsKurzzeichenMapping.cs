@@ -81,13 +81,13 @@ public class VerzweigungsBauteilEinzelwiderstandsKurzzeichenMapping
 		IEnumerable<AbmessungsbezogeneFormstückAnschlussdaten>
 			abmessungsbezogeneFormstückAnschlussdaten)
 	{
-		var array = VerzweigungsBauteilRichtungsKombinationen
+		var passendeTypen = VerzweigungsBauteilRichtungsKombinationen
 			.Where(v => v.Value.Length == abmessungsbezogeneFormstückAnschlussdaten.Count()).Where(v =>
 				v.Value.All(kz =>
 					abmessungsbezogeneFormstückAnschlussdaten.Any(a => a.GetEinzelwiderstandsKurzzeichen() == kz))).ToArray();
-		if (array.Any())
+		if (passendeTypen.Any())
 		{
-			return array.First().Key;
+			return passendeTypen.First().Key;
 		}
 
 		return VerzweigungsBauteilTyp.Unknown;
