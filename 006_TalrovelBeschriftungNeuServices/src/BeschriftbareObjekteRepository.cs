@@ -31,7 +31,7 @@ namespace Talrovel.Beschriftung.Neu.Services
                 // may be missing, which the result object tolerates as null.
                 return _beschriftbaresAuslegungsErgebnisCache
                        ?? (_beschriftbaresAuslegungsErgebnisCache = new BeschriftbaresAuslegungsErgebnis(
-                                                ((IBerechnungsController)_berechnungsController).TryGetZuletztBerechnetesAuslegungsErgebnis()?.GetTeilstreckenVonUngünstigstenFließwegen(),
+                                                _berechnungsController.TryGetZuletztBerechnetesAuslegungsErgebnis()?.GetTeilstreckenVonUngünstigstenFließwegen(),
                                                 _berechnungsController.TryGetZuletztBerechnetesTeilstreckenModell(true)?.AlleTeilstrecken));
             }
 

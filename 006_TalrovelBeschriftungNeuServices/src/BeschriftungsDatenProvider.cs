@@ -359,7 +359,7 @@ namespace Talrovel.Beschriftung.Neu.Services
 
             // When neither route yields a view model, the object itself is read by reflection, so
             // its own public properties become the label values.
-            return (object)_viewModelFactory.CreateViewModelByConvention(zuBeschriftendesBauteil,
+            return _viewModelFactory.CreateViewModelByConvention(zuBeschriftendesBauteil,
                 BauteilEditorViewModelDependencies) ?? zuBeschriftendesBauteil;
         }
 

@@ -27,6 +27,6 @@ public class PrintVariable
     {
         // Shows the first non-null of Description, Name and Id with the checked state, for example
         // "Kopf: True".
-        return string.Format("{0}: {1}", (object)(Description ?? Name ?? Id), (object)IsChecked);
+        return string.Format("{0}: {1}", Description ?? Name ?? Id, IsChecked);
     }
 }
