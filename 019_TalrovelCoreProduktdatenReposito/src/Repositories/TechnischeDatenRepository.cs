@@ -49,7 +49,7 @@ namespace Talrovel.Core.Produktdaten.Repository.Repositories
         {
             // Passing no abbreviation codes yields an empty result, because Contains on an empty
             // array is always false.
-            return GetProdukte(datanormLinks).OfType<IAdapter>().Where(a => einzelwiderstandsKurzzeichen.Contains((a).EinzelwiderstandsKurzzeichen));
+            return GetProdukte(datanormLinks).OfType<IAdapter>().Where(a => einzelwiderstandsKurzzeichen.Contains(a.EinzelwiderstandsKurzzeichen));
         }
 
         private IDisposable CreateProduktCachingBlock()

@@ -321,9 +321,9 @@ public class VerzweigungsBauteilBauteilProduktErmittlungsService : IVerzweigungs
             IKreuzFormStück kreuzstück = (IKreuzFormStück)zuGewichtendesVerzweigungsStück;
             // The cast holds because CreateVerzweigungsProdukt returns the four-connection product
             // for a cross.
-            VerzweigungMit4AnschlüssenProdukt KreuzstückProdukt = ((VerzweigungMit4AnschlüssenProdukt)ergebnis);
-            KreuzstückProdukt.VerzweigungsAnschlussAbzweig = vertauscheAbzweige ? kreuzstück.VerzweigungAnschlussAbzweig2 : kreuzstück.VerzweigungAnschlussAbzweig;
-            KreuzstückProdukt.VerzweigungsAnschlussAbzweig2 = vertauscheAbzweige ? kreuzstück.VerzweigungAnschlussAbzweig : kreuzstück.VerzweigungAnschlussAbzweig2;
+            VerzweigungMit4AnschlüssenProdukt kreuzstückProdukt = (VerzweigungMit4AnschlüssenProdukt)ergebnis;
+            kreuzstückProdukt.VerzweigungsAnschlussAbzweig = vertauscheAbzweige ? kreuzstück.VerzweigungAnschlussAbzweig2 : kreuzstück.VerzweigungAnschlussAbzweig;
+            kreuzstückProdukt.VerzweigungsAnschlussAbzweig2 = vertauscheAbzweige ? kreuzstück.VerzweigungAnschlussAbzweig : kreuzstück.VerzweigungAnschlussAbzweig2;
         }
         else
         {
