@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Talrovel.Beschriftung.Alt.Contracts.Entities;
 using Talrovel.Beschriftung.Alt.Contracts.Services;
 using Talrovel.Core.CadApi;
@@ -27,9 +26,8 @@ namespace Talrovel.Beschriftung.UI.Commands.Hidden
 
         public override void ExecuteNonInteractive()
         {
-            // No entity list is given here; the cast to IEnumerable<CadEntity> picks that overload
-            // of the call.
-            _beschriftungsService.LöscheBeschriftungsFelder(CadDocument.Drawing, (IEnumerable<CadEntity>)null);
+            // No entity list is given here, so every label entity in the drawing is deleted.
+            _beschriftungsService.LöscheBeschriftungsFelder(CadDocument.Drawing, null);
         }
     }
 }
