@@ -49,10 +49,10 @@ namespace Talrovel.Beschriftung.Shared.Model
 
         private Vector3d GetVerschiebungsvektor(double spaltenbreiteSymbol)
         {
-            var temp = _cadBlockRef.GetBoundingBox().CenterPoint;
+            var mittelpunkt = _cadBlockRef.GetBoundingBox().CenterPoint;
 
             // Für Größenberechnung: Zeilen- und Spaltenbreite begrenzen. Für Einfügepunkt zurückrechnen
-            return new Vector3d(temp.X - (spaltenbreiteSymbol / 2d), temp.Y, 0);
+            return new Vector3d(mittelpunkt.X - (spaltenbreiteSymbol / 2d), mittelpunkt.Y, 0);
         }
 
         /// <summary>

@@ -94,8 +94,8 @@ namespace Talrovel.Beschriftung.UI
         {
             const string extension = ".beschriftungsvorlage";
 
-            var res = _projectServices.ActiveProject.ProjectConfiguration.CopyFilesFromUserConfigDir(extension);
-            if (res)
+            var kopiert = _projectServices.ActiveProject.ProjectConfiguration.CopyFilesFromUserConfigDir(extension);
+            if (kopiert)
             {
                 return;
             }

@@ -20,16 +20,16 @@ namespace Talrovel.Core.Partslist.Extensions
                 _initedMap = true;
             }
             
-            var tmp = Mapper.Map<Stück>(stück);
+            var kopie = Mapper.Map<Stück>(stück);
 
             // Dynamic properties are copied into the clone's own dictionary, so later changes to
             // one item do not show in the other.
             foreach (var item in stück.DynamicProperties)
             {
-                tmp.DynamicProperties[item.Key] = item.Value;
+                kopie.DynamicProperties[item.Key] = item.Value;
             }
 
-            return tmp;
+            return kopie;
         }
 
         public static void SetArtikelDaten(this Stück stück, Artikel artikel, decimal preis)
