@@ -258,11 +258,8 @@ namespace Talrovel.Core.Produktdaten.Repository.Services.FormstückErmittlung
         {
             try
             {
-                IGeometrieAnschlussDaten a1 = anschluss1;
-                IGeometrieAnschlussDaten a2 = anschluss2;
-
                 // Minimalen Durchmesser bestimmen, der benötigt wird, um den anderen Anschluss zu erreichen
-                double minimalerDurchmesser = Math.Min(a1.MinimalerVerbindungsdurchmesserInMillimeter, a2.MinimalerVerbindungsdurchmesserInMillimeter);
+                double minimalerDurchmesser = Math.Min(anschluss1.MinimalerVerbindungsdurchmesserInMillimeter, anschluss2.MinimalerVerbindungsdurchmesserInMillimeter);
                 // An extended DN range can only widen the band of allowed adapter diameters, never
                 // narrow it.
                 if (erweiterterDnBereich != null)
@@ -276,7 +273,7 @@ namespace Talrovel.Core.Produktdaten.Repository.Services.FormstückErmittlung
                     : 1;
                 // With DN extension, adapters may be up to 1.5 times the larger connection
                 // diameter. Example: 28 and 40 allow adapter ends of up to 60.
-                double maximalerDurchmesser = faktorFürMaximalenAdapterDurchmesser * Math.Max(a1.MinimalerVerbindungsdurchmesserInMillimeter, a2.MinimalerVerbindungsdurchmesserInMillimeter);
+                double maximalerDurchmesser = faktorFürMaximalenAdapterDurchmesser * Math.Max(anschluss1.MinimalerVerbindungsdurchmesserInMillimeter, anschluss2.MinimalerVerbindungsdurchmesserInMillimeter);
                 if (erweiterterDnBereich != null)
                 {
                     maximalerDurchmesser = Math.Max(maximalerDurchmesser, erweiterterDnBereich.Value);
@@ -340,17 +337,15 @@ namespace Talrovel.Core.Produktdaten.Repository.Services.FormstückErmittlung
         {
             try
             {
-                IGeometrieAnschlussDaten anschlussGrößer = anschluss;
-
                 // Minimalen Durchmesser bestimmen, der benötigt wird, um den anderen Anschluss zu erreichen
-                double minimalerDurchmesser = Math.Min(anschlussGrößer.MinimalerVerbindungsdurchmesserInMillimeter, zuDurchmesser);
+                double minimalerDurchmesser = Math.Min(anschluss.MinimalerVerbindungsdurchmesserInMillimeter, zuDurchmesser);
                 if (erweiterterDnBereich != null)
                 {
                     minimalerDurchmesser = Math.Min(minimalerDurchmesser, erweiterterDnBereich.Value);
                 }
 
                 // Maximalen Durchmesser festlegen, der für den Adapter verwendet werden kann
-                double maximalerDurchmesser = Math.Max(anschlussGrößer.MinimalerVerbindungsdurchmesserInMillimeter, zuDurchmesser);
+                double maximalerDurchmesser = Math.Max(anschluss.MinimalerVerbindungsdurchmesserInMillimeter, zuDurchmesser);
                 if (erweiterterDnBereich != null)
                 {
                     maximalerDurchmesser = Math.Max(maximalerDurchmesser, erweiterterDnBereich.Value);
@@ -358,7 +353,7 @@ namespace Talrovel.Core.Produktdaten.Repository.Services.FormstückErmittlung
 
                 // Equal diameters count as not smaller, so the search then looks for the smallest
                 // end.
-                bool anschlussIstKleiner = anschlussGrößer.MinimalerVerbindungsdurchmesserInMillimeter < zuDurchmesser;
+                bool anschlussIstKleiner = anschluss.MinimalerVerbindungsdurchmesserInMillimeter < zuDurchmesser;
 
                 // vorfilterung
                 IAdapter[] adapters = _technischeDatenRepository
