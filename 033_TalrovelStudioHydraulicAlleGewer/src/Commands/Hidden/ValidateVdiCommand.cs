@@ -70,12 +70,12 @@ namespace Talrovel.Studio.Hydraulic.AlleGewerke.Views.Commands.Hidden
             // save dialog have finished.
             using (_applicationController.CreateBackgroundTasksDisabledBlock())
             {
-                var manufacturerRepository = Path.Combine(_applicationFolders.ProgramData, @"Manufacturer");
+                var manufacturerFolder = Path.Combine(_applicationFolders.ProgramData, @"Manufacturer");
                 // Manufacturer extension data is read from the "Manufacturer" folder under
                 // ProgramData.
-                var repository2 = new VdiDatenProviderErweiterungsRepository(manufacturerRepository, true);
+                var erweiterungsRepository = new VdiDatenProviderErweiterungsRepository(manufacturerFolder, true);
                 var herstellerRepository = new HerstellerRepository(_applicationFolders.ProgramData);
-                var validationService = new VdiValidationService(_progressIndicator,new VdiLibraryProvider(repository2, herstellerRepository));
+                var validationService = new VdiValidationService(_progressIndicator,new VdiLibraryProvider(erweiterungsRepository, herstellerRepository));
 
                 string herstellerId = validationService.TryGetHerstellerId(_talrovelFileOpenDialog.FileName, herstellerRepository);
 
