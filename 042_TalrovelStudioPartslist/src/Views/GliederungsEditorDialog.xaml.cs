@@ -633,8 +633,8 @@ namespace Talrovel.Studio.Partslist.Views
 
 			// SelectedArtikel follows the first selected article only, or becomes null when
 			// nothing is selected.
-			var artikel1 = artikels.FirstOrDefault();
-			SelectedArtikel = artikel1 == null ? null : new DatanormLink(artikel1.HerstellerId, artikel1.ArtikelNr);
+			var ersterArtikel = artikels.FirstOrDefault();
+			SelectedArtikel = ersterArtikel == null ? null : new DatanormLink(ersterArtikel.HerstellerId, ersterArtikel.ArtikelNr);
 		}
 
 		private void SubscribeToDragDropEvents()
