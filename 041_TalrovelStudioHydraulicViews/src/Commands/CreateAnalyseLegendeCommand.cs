@@ -77,7 +77,7 @@ namespace Talrovel.Studio.Hydraulic.Views.Commands
 					AnalyseErgebnisItem[] items = _analysePanelViewModel.AnalyseViewModel.SelectedRule.Execute().Items;
 					if (items != null)
 					{
-						List<LegendeMitBulletItem> items2 = (from analyseErgebnisItem in items
+						List<LegendeMitBulletItem> legendenItems = (from analyseErgebnisItem in items
 							select new LegendeMitBulletItem
 							{
 								Text = analyseErgebnisItem.Name,
@@ -86,7 +86,7 @@ namespace Talrovel.Studio.Hydraulic.Views.Commands
 						// The old legend is removed first so that only one analysis legend exists
 						// at any time.
 						_legendenService.LöscheLegendeWennExistiert<AnalyseLegendeEntity>();
-						_legendenService.ErzeugeLegende<AnalyseLegendeEntity>(_analysePanelViewModel.AnalyseViewModel.SelectedRule.Name, items2, _frame, LogicalLayers.Instance["Analyse"].CadLayerID);
+						_legendenService.ErzeugeLegende<AnalyseLegendeEntity>(_analysePanelViewModel.AnalyseViewModel.SelectedRule.Name, legendenItems, _frame, LogicalLayers.Instance["Analyse"].CadLayerID);
 						_cadDocument.EngineDocument.Modified = true;
 						_cadDocument.RequestRedraw();
 					}
