@@ -48,21 +48,21 @@ namespace Talrovel.Studio.Trinkwasser.Services.Erfassung
 			// Passing null as the first argument together with the layer list restricts the search
 			// to the drinking-water capture layers. Only entities whose SymbolId is exactly
 			// "CONNECTOR" count.
-			var verbindungsKnoten = entityRepository.GetEntities(null, TrinkwasserGewerk.Gewerk.ZuErfassendeLayer.ToArray())
+			var alleVerbindungsKnoten = entityRepository.GetEntities(null, TrinkwasserGewerk.Gewerk.ZuErfassendeLayer.ToArray())
 				.OfType<RohrnetzBaseEntity>().Where(e => e.SymbolId == "CONNECTOR").ToArray();
-			foreach (var verbindungsKnoten1 in verbindungsKnoten)
+			foreach (var verbindungsKnoten in alleVerbindungsKnoten)
 			{
 				// Only the first connection point of each connector is used. A connector with no
 				// connections throws here.
-				var verbindungspunkt1 =
-					rohrnetzKoordinatenTransformation.To3dModel(verbindungsKnoten1.Connections.First().VerbindungsPunkt).AsPoint3D();
+				var verbindungspunkt =
+					rohrnetzKoordinatenTransformation.To3dModel(verbindungsKnoten.Connections.First().VerbindungsPunkt).AsPoint3D();
 				// Each pair is tried on its own, so a pair that is absent at this point does not
 				// stop the others. Hot water is linked with circulation and heating, cold water
 				// with non-potable water, and heating with circulation.
-				network.TryConnectMediaNodesAtPosition(verbindungspunkt1, Medium.Trinkwarmwasser, Medium.Zirkulation);
-				network.TryConnectMediaNodesAtPosition(verbindungspunkt1, Medium.Kaltwasser, Medium.Nichttrinkwasser);
-				network.TryConnectMediaNodesAtPosition(verbindungspunkt1, Medium.Trinkwarmwasser, Medium.Heizung);
-				network.TryConnectMediaNodesAtPosition(verbindungspunkt1, Medium.Heizung, Medium.Zirkulation);
+				network.TryConnectMediaNodesAtPosition(verbindungspunkt, Medium.Trinkwarmwasser, Medium.Zirkulation);
+				network.TryConnectMediaNodesAtPosition(verbindungspunkt, Medium.Kaltwasser, Medium.Nichttrinkwasser);
+				network.TryConnectMediaNodesAtPosition(verbindungspunkt, Medium.Trinkwarmwasser, Medium.Heizung);
+				network.TryConnectMediaNodesAtPosition(verbindungspunkt, Medium.Heizung, Medium.Zirkulation);
 			}
 		}
 	}
