@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 using Talrovel.Studio.Engine.PluginModel;
 
 namespace Talrovel.Studio.Heizung.Reports
@@ -10,7 +8,7 @@ namespace Talrovel.Studio.Heizung.Reports
             : base(
                    "Talrovel.Studio.Heizung.ReportModels",
                    "Talrovel.Studio.Heizung.ReportModels für Talrovel Studio",
-                   (IEnumerable<string>)null)
+                   null)
         {
             // The plug-in icon path is relative to this assembly.
             this.SetImage("Images/plugin_32.png");

@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Generic;
 using Talrovel.Studio.Engine.PluginModel;
 
 namespace Talrovel.Studio.Trinkwasser
@@ -10,7 +8,7 @@ namespace Talrovel.Studio.Trinkwasser
         /// Passes null for the third base argument.
         /// </summary>
         public TrinkwasserPlugin()
-            : base("Talrovel.Studio.Trinkwasser", "Talrovel.Studio.Trinkwasser für Talrovel Studio", (IEnumerable<String>)null)
+            : base("Talrovel.Studio.Trinkwasser", "Talrovel.Studio.Trinkwasser für Talrovel Studio", null)
         {
 
         }
