@@ -65,7 +65,7 @@ namespace Talrovel.Studio.Hydraulic.Converter.Services
             LadePinkNetzwerk(model, gewerkNetzwerk, gewerk);
             // ToDictionary throws on duplicate Teilstrecken ids; that exception is not caught
             // here.
-            teilstreckenMerkmale = model.Teilstrecken.ToDictionary(m => (string)m.TeilstreckenId, m => m);
+            teilstreckenMerkmale = model.Teilstrecken.ToDictionary(m => m.TeilstreckenId, m => m);
             // Products are restored only after all components have been added, so every component
             // with a fixed product is present.
             var wiederherstellungsService = _produktWiederherstellungsServiceFactory();

@@ -256,7 +256,7 @@ namespace Talrovel.Studio.Hydraulic.Erfassung.Services.CadMerkmale
             var layers = Gewerk.ZuErfassendeLayer.ToArray();
             // Grouped by handle to remove duplicate entities; the first entity of each handle is
             // kept.
-            foreach (var entity in entityRepository.GetEntities((BoundingBox)null, layers).OfType<RohrnetzBaseEntity>().GroupBy(e => e.Handle).Select(g => g.First()).ToArray())
+            foreach (var entity in entityRepository.GetEntities(null, layers).OfType<RohrnetzBaseEntity>().GroupBy(e => e.Handle).Select(g => g.First()).ToArray())
             {
                 var cadObject = entity.GetCadObject();
                 ClearCadMerkmal(cadObject);
