@@ -53,11 +53,11 @@ namespace Talrovel.Studio.Abwasser.Reports.Commands
             var reportingService = _studioPrintService.CreatePrintService();
             // The result may be absent; the report model creation below receives it unchanged, and
             // a null report model then stops the command.
-            var v = _berechnungsController.TryGetZuletztBerechnetesAuslegungsErgebnis();
+            var auslegungsErgebnis = _berechnungsController.TryGetZuletztBerechnetesAuslegungsErgebnis();
 
             var progressManager = new ProgressManager();
             progressManager.Progress += _progressIndicator.DefaultProgressEventHandler;
-            var result = reportingService.CreateWasteWaterReportModel(v, progressManager);
+            var result = reportingService.CreateWasteWaterReportModel(auslegungsErgebnis, progressManager);
 
             // A null model means no report could be built, so the designer is not opened and the
             // command reports no input.

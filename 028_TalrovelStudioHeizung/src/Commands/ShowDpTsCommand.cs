@@ -119,13 +119,13 @@ namespace Talrovel.Studio.Heizung.Commands
         {
             _handleTsDict = new Dictionary<string, Teilstrecke>();
 
-            var aus = (IHeizungsAuslegungsErgebnis)_berechnungsController.TryGetZuletztBerechnetesAuslegungsErgebnis();
-            if (aus == null)
+            var auslegungsErgebnis = (IHeizungsAuslegungsErgebnis)_berechnungsController.TryGetZuletztBerechnetesAuslegungsErgebnis();
+            if (auslegungsErgebnis == null)
             {
                 return;
             }
 
-            foreach (var verteilsystem in aus.HydraulischeVerteilsysteme)
+            foreach (var verteilsystem in auslegungsErgebnis.HydraulischeVerteilsysteme)
             {
                 foreach (var hydAnlage in verteilsystem.HydraulischeNetze)
                 {
