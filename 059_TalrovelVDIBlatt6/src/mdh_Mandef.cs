@@ -102,7 +102,7 @@ namespace Talrovel.VDI_Blatt6
                 {
                     return (Manufacturer)this.InnerList[index];
                 }
-                return (Manufacturer)null;
+                return null;
             }
             set
             {

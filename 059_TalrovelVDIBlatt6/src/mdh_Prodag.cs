@@ -62,7 +62,7 @@ namespace Talrovel.VDI_Blatt6
                     return (Product)this.InnerList[index];
                 }
 
-                return (Product)null;
+                return null;
             }
             set
             {
