@@ -11,14 +11,13 @@ namespace Talrovel.VDI_Blatt6
 
 		/// <summary>
 		/// context.Instance must be the Hzk_700 being edited; the drop-down lists whatever
-		/// x.dentypes holds.
+		/// its dentypes holds.
 		/// </summary>
 		public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
 		{
-			object bla1 = context.Instance;
-			Hzk_700 x = (Hzk_700)bla1;
+			Hzk_700 hzk = (Hzk_700)context.Instance;
 
-			StandardValuesCollection values = new StandardValuesCollection(x.dentypes);
+			StandardValuesCollection values = new StandardValuesCollection(hzk.dentypes);
 			return values;
 		}
 		
