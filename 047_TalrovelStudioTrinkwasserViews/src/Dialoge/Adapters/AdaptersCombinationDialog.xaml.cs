@@ -96,7 +96,7 @@ namespace Talrovel.Studio.Trinkwasser.Views.Dialoge.Adapters
 			if (e.Data.GetDataPresent("AdaptersCombinationDialog"))
 			{
 				// Get the dropped fitting
-				FormstückViewModel text = e.Data.GetData("AdaptersCombinationDialog") as FormstückViewModel;
+				FormstückViewModel formstück = e.Data.GetData("AdaptersCombinationDialog") as FormstückViewModel;
 			
 				// Find the ListViewItem for which to insert data
 				ListViewItem listViewItem = ListView.GetContainerAtPoint<ListViewItem>(e.GetPosition(ListView));
@@ -105,7 +105,7 @@ namespace Talrovel.Studio.Trinkwasser.Views.Dialoge.Adapters
 			    // chain.
 			    if (listViewItem == null)
 			    {
-			        ViewModel.Adapters.Add(CreateAdapterTeilViewModel(text, ListView.Items.Count == 0, ListView.Items.Count > 0));
+			        ViewModel.Adapters.Add(CreateAdapterTeilViewModel(formstück, ListView.Items.Count == 0, ListView.Items.Count > 0));
                 }
 			    else
 			    {
@@ -114,7 +114,7 @@ namespace Talrovel.Studio.Trinkwasser.Views.Dialoge.Adapters
 
 			        // Inserting at the item's index places the new part before the item under the
 			        // cursor.
-			        ViewModel.Adapters.Insert(index, CreateAdapterTeilViewModel(text, index == 0, false));
+			        ViewModel.Adapters.Insert(index, CreateAdapterTeilViewModel(formstück, index == 0, false));
 			    }
 
 				// Connections are recomputed after every change to the list, both here and on
