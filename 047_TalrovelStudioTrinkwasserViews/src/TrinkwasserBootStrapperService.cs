@@ -247,7 +247,7 @@ namespace Talrovel.Studio.Trinkwasser.Views
         /// </summary>
         protected void OnManufacturerChanged(ManufacturerChangedEvent obj, IGewerk gewerk)
         {
-            var container = ((IDocument)(IDwgDocument)((DocumentEvent)obj).Sender).GetGewerkContainer(Gewerk);
+            var container = ((IDwgDocument)obj.Sender).GetGewerkContainer(Gewerk);
             RegisterVonOptionenAbhängigeServices(container);
         }
 
