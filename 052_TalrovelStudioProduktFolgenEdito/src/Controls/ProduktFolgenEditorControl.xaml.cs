@@ -225,23 +225,23 @@ namespace Talrovel.Studio.ProduktFolgenEditor.Controls
     private void OnRowDragOver(object sender, DragEventArgs e)
     {
       var row = sender as GridViewRow;
-      var ddd = DragDropPayloadManager.GetDataFromObject(e.Data, "DropDetails") as DropDetails;
-      if (ddd == null || row == null)
+      var dropDetails = DragDropPayloadManager.GetDataFromObject(e.Data, "DropDetails") as DropDetails;
+      if (dropDetails == null || row == null)
       {
         return;
       }
 
-      ddd.CurrentDraggedOverItem = row.DataContext;
+      dropDetails.CurrentDraggedOverItem = row.DataContext;
       // Dropping a row on itself is refused here so that OnArtikelDrop sees DragDropEffects.None
       // and leaves the list unchanged.
-      if (ddd.CurrentDraggedItem == ddd.CurrentDraggedOverItem)
+      if (dropDetails.CurrentDraggedItem == dropDetails.CurrentDraggedOverItem)
       {
         e.Effects = DragDropEffects.None;
         e.Handled = true;
         return;
       }
 
-      ddd.CurrentDropPosition = this.GetDropPositionFromPoint(e.GetPosition(row), row);
+      dropDetails.CurrentDropPosition = this.GetDropPositionFromPoint(e.GetPosition(row), row);
       int overDropIndex = this.ArtikelGridView.Items.IndexOf(row.DataContext);
       // For a facet-result drag the payload is the list of selected items, which is not in the
       // grid, so IndexOf returns -1. That makes draggedIndex smaller than overDropIndex and takes
@@ -249,10 +249,10 @@ namespace Talrovel.Studio.ProduktFolgenEditor.Controls
       int draggedIndex = this.ArtikelGridView.Items.IndexOf(DragDropPayloadManager.GetDataFromObject(e.Data, "DraggedItem"));
 
       //Insert Item at end
-      if (overDropIndex >= row.GridViewDataControl.Items.Count - 1 && ddd.CurrentDropPosition == DropPosition.After)
+      if (overDropIndex >= row.GridViewDataControl.Items.Count - 1 && dropDetails.CurrentDropPosition == DropPosition.After)
       {
-        ddd.DropIndex = overDropIndex;
-        this.ShowDropPositionFeedbackPresenter(row, ddd.CurrentDropPosition);
+        dropDetails.DropIndex = overDropIndex;
+        this.ShowDropPositionFeedbackPresenter(row, dropDetails.CurrentDropPosition);
         return;
       }
 
@@ -260,9 +260,9 @@ namespace Talrovel.Studio.ProduktFolgenEditor.Controls
       // index is reduced by one when dragging downward. Example: dragging index 1 over index 4 in
       // the upper half gives 3; in the lower half, 4.
       overDropIndex = draggedIndex > overDropIndex ? overDropIndex : overDropIndex - 1;
-      ddd.DropIndex = ddd.CurrentDropPosition == DropPosition.Before ? overDropIndex : overDropIndex + 1;
+      dropDetails.DropIndex = dropDetails.CurrentDropPosition == DropPosition.Before ? overDropIndex : overDropIndex + 1;
 
-      this.ShowDropPositionFeedbackPresenter(row, ddd.CurrentDropPosition);
+      this.ShowDropPositionFeedbackPresenter(row, dropDetails.CurrentDropPosition);
     }
 
     #endregion
@@ -276,23 +276,23 @@ namespace Talrovel.Studio.ProduktFolgenEditor.Controls
         return;
       }
 
-      var ddd = DragDropPayloadManager.GetDataFromObject(e.Data, "DropDetails") as DropDetails;
-      if (ddd == null)
+      var dropDetails = DragDropPayloadManager.GetDataFromObject(e.Data, "DropDetails") as DropDetails;
+      if (dropDetails == null)
         return;
 
-      if (ddd.CurrentDraggedItem is ArtikelViewModel)
+      if (dropDetails.CurrentDraggedItem is ArtikelViewModel)
       {
-        ProduktFolgenEditorViewModel.SelectedArtikelViewModels.Remove((ArtikelViewModel)ddd.CurrentDraggedItem);
+        ProduktFolgenEditorViewModel.SelectedArtikelViewModels.Remove((ArtikelViewModel)dropDetails.CurrentDraggedItem);
         // Remove comes before Insert because DropIndex was computed for the list without the
         // dragged item.
-        ProduktFolgenEditorViewModel.SelectedArtikelViewModels.Insert(ddd.DropIndex, (ArtikelViewModel)ddd.CurrentDraggedItem);
+        ProduktFolgenEditorViewModel.SelectedArtikelViewModels.Insert(dropDetails.DropIndex, (ArtikelViewModel)dropDetails.CurrentDraggedItem);
         // The view-model list is the source of the order. The model's product list is rebuilt from
         // it after every change, so saving writes the order the user sees.
         SetProduktfolgeModel();
       }
       else
       {
-        var facetErgebnisses = ((IList)ddd.CurrentDraggedItem).Cast<FacetErgebnisViewModel>();
+        var facetErgebnisses = ((IList)dropDetails.CurrentDraggedItem).Cast<FacetErgebnisViewModel>();
         var nichtAdde = new List<string>();
         foreach (var facetErgebnisViewModel in facetErgebnisses)
         {
@@ -307,7 +307,7 @@ namespace Talrovel.Studio.ProduktFolgenEditor.Controls
 
           // CurrentDraggedOverItem stays null when the drop was not over a row, for example on
           // empty space below the rows, and then the new articles are appended.
-          if (ddd.CurrentDraggedOverItem == null)
+          if (dropDetails.CurrentDraggedOverItem == null)
           {
             ProduktFolgenEditorViewModel.SelectedArtikelViewModels.Add(item);
           }
@@ -315,14 +315,14 @@ namespace Talrovel.Studio.ProduktFolgenEditor.Controls
           {
             // When several facet results are dropped at once, each is inserted at the same index,
             // so they end up in reverse order of the selection.
-            ProduktFolgenEditorViewModel.SelectedArtikelViewModels.Insert(ddd.DropIndex + 1, item);
+            ProduktFolgenEditorViewModel.SelectedArtikelViewModels.Insert(dropDetails.DropIndex + 1, item);
           }
         }
         SetProduktfolgeModel();
         if (nichtAdde.Any())
         {
-          var strb = string.Format("Folgende Artikel wurden nicht eingefügt, da schon enthalten: '{0}'", string.Join(", \n", nichtAdde));
-          MessageBox.Show(strb, "Warnung", MessageBoxButton.OK, MessageBoxImage.Warning);
+          var meldung = string.Format("Folgende Artikel wurden nicht eingefügt, da schon enthalten: '{0}'", string.Join(", \n", nichtAdde));
+          MessageBox.Show(meldung, "Warnung", MessageBoxButton.OK, MessageBoxImage.Warning);
         }
       }
     }
