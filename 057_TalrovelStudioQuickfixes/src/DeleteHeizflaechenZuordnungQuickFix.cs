@@ -21,12 +21,11 @@ namespace Talrovel.Studio.Quickfixes
         public override void Execute(object parameter)
         {
             base.Execute(parameter);
-            // Despite its name, this variable holds the error message.
-            var statistics = (ZugeordneteHeizflaecheExistiertNichtMehrError) Message;
+            var error = (ZugeordneteHeizflaecheExistiertNichtMehrError) Message;
             var cmd = CommandInterpreter.ResolveCommand<DeleteHeizflaechenZuordnungCommand>();
             // The entity behind ErrorHandle must be a HeizflaechenBasisEntity, otherwise the cast
             // throws. Only that single surface is passed to the command.
-            cmd.Heizflaechen = new[] { (HeizflaechenBasisEntity)EntityRepository.GetEntity(statistics.ErrorHandle)};
+            cmd.Heizflaechen = new[] { (HeizflaechenBasisEntity)EntityRepository.GetEntity(error.ErrorHandle)};
             cmd.TerminationAction = Delete;
             cmd.IsAutoRepeatCommand = false;
             cmd.Execute(parameter);
