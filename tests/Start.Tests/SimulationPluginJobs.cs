@@ -15,6 +15,8 @@ namespace Talrovel.Studio.Tests
 	[Collection("Console")]
 	public class SimulationPluginJobs : StartJobs
 	{
+		// A water heater at the end of the cold-water pipe.
+		private const string Wassererwärmer = "<BlockReference Handle=\"7\" Layer=\"KW\" Block=\"TWE\" Position=\"3,0,0\"><Data Name=\"SymbolId\" Value=\"TWE\" /><Data Name=\"Connection.A1\" Value=\"3,0,0\" /></BlockReference>";
 
 		private IDwgDocument Öffne(string weitere = "")
 		{
@@ -113,7 +115,7 @@ namespace Talrovel.Studio.Tests
 		[Fact]
 		public void SimulatePipeNetwork2SimulatesTheCalculatedNetworkAndSelectsItsWaterHeater()
 		{
-			var document = Öffne("<BlockReference Handle=\"7\" Layer=\"KW\" Block=\"TWE\" Position=\"3,0,0\"><Data Name=\"SymbolId\" Value=\"TWE\" /><Data Name=\"Connection.A1\" Value=\"3,0,0\" /></BlockReference>");
+			var document = Öffne(Wassererwärmer);
 			Führe("RecalculateResults");
 			SimulierenPanel();
 
@@ -143,7 +145,7 @@ namespace Talrovel.Studio.Tests
 		[Fact]
 		public void TheSimulationIsRebuiltFromTheNewResultWhenThePerspectiveIsOpenedAgain()
 		{
-			var document = Öffne("<BlockReference Handle=\"7\" Layer=\"KW\" Block=\"TWE\" Position=\"3,0,0\"><Data Name=\"SymbolId\" Value=\"TWE\" /><Data Name=\"Connection.A1\" Value=\"3,0,0\" /></BlockReference>");
+			var document = Öffne(Wassererwärmer);
 			Führe("RecalculateResults");
 			SimulierenPanel();
 			var core = document.UnityContainer.Resolve<SimulationViewModel>().SimulationCore;
