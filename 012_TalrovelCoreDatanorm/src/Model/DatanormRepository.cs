@@ -121,13 +121,13 @@ public class DatanormRepository : IDatanormRepository, IDisposable
 
 		loadingTask.ContinueWith(t =>
 								 {
+									 _loaddingTasks.Remove(loadingTask);
+
 									 if (t.Exception != null)
 									 {
 										 System.Windows.Threading.Dispatcher.CurrentDispatcher
 											 .Invoke(new Action(() => throw t.Exception!.InnerException!));
 									 }
-
-									 _loaddingTasks.Remove(loadingTask);
 								 });
 
 		// The task is added before it starts, so a WaitAll issued right after this call includes
