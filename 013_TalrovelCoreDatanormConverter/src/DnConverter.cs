@@ -96,9 +96,9 @@ namespace Talrovel.Core.Datanorm.Converter
             foreach (var line in File.ReadAllLines(datanormFile, _encoding))
             {
                 var items = line.Split(';');
-                // The header record is recognised by its first character. A blank line breaks here
-                // with an index error, because items[0] is empty.
-                if (items[0][0] == 'V')
+                // The header record is recognised by its first character. A blank line has none and
+                // goes to the default case below, like any other line of at most one character.
+                if (items[0].FirstOrDefault() == 'V')
                 {
                     _vorlaufdaten = ConvertV(line, datanormFile);
                 }else if (items.Length > 1 && items[1] == "L")
@@ -108,7 +108,7 @@ namespace Talrovel.Core.Datanorm.Converter
                 else
                 {
                     Artikel artikel;
-                    switch (items[0][0])
+                    switch (items[0].FirstOrDefault())
                     {
                         case 'A':
                             if (_artikel.ContainsKey(items[2]))

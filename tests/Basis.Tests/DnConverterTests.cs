@@ -23,6 +23,7 @@ public class DnConverterTests
 			"A;N;4800;20;Rohr;;1;0;m;;R2;HG2;",
 			"T;N;LT1;;1;;Langtext Zeile 1;2;;Langtext Zeile 2",
 			"S;N;HG1;;WG1;Armaturen",
+			"",
 		}, encoding);
 
 		var d5 = Path.Combine(folder, "DATANORM.D5");
