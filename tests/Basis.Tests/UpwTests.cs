@@ -16,20 +16,23 @@ public class UpwTests
 		var document = new UpwDocument(new[]
 		{
 			Bauteil("1", UpwMedium.PWH, new UpwPosition(0, 0, 0), new UpwPosition(1.5, 0, 0)),
-			Bauteil("2", UpwMedium.RW, new UpwPosition(1.5, 2, 0))
+			Bauteil("2", UpwMedium.RW, new UpwPosition(1.5, 2, 0)),
+			Bauteil("3", UpwMedium.PWC_AB, new UpwPosition(3, 2, 0))
 		});
 
 		UpwXmlSerializer.SaveUpw(file, document);
 		var loaded = UpwXmlSerializer.LoadUpw(file);
 
 		var erstes = loaded.Components.First();
-		Assert.Equal(new[] { "1", "2" }, loaded.Components.Select(c => c.Id));
+		Assert.Equal(new[] { "1", "2", "3" }, loaded.Components.Select(c => c.Id));
 		Assert.Equal(UpwMedium.PWH, erstes.Medium);
 		Assert.Equal(new byte[] { 1, 2 }, erstes.Data);
 		var anschluss = erstes.Connections.Last();
 		Assert.Equal(1.5, anschluss.Position.X);
 		Assert.Equal(12.5, erstes.Connections.First().Geoheight);
-		Assert.Equal(UpwMedium.RW, loaded.Components.Last().Medium);
+		Assert.Equal(UpwMedium.RW, loaded.Components.ElementAt(1).Medium);
+		// The XML has no PWC_AB: it is saved as PWC.
+		Assert.Equal(UpwMedium.PWC, loaded.Components.Last().Medium);
 	}
 
 	[Fact]

@@ -102,13 +102,13 @@ namespace Talrovel.Core.Upw.Persistence
                     });
                 }
 
-                // Parsing by name throws ArgumentException for PWC_AB, which has no XML
-                // counterpart.
+                // PWC_AB has no XML counterpart and is saved as PWC; every other medium is
+                // converted by name.
                 cmps.Add(new component
                 {
                     connection = cons.ToArray(),
                     id = cmp.Id,
-                    medium = (medium)System.Enum.Parse(typeof(medium), cmp.Medium.ToString(), true),
+                    medium = cmp.Medium == UpwMedium.PWC_AB ? medium.PWC : (medium)System.Enum.Parse(typeof(medium), cmp.Medium.ToString(), true),
                     symbolId = cmp.SymbolId,
                     data = cmp.Data
                 });
