@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Xml.Linq;
 using Microsoft.Practices.Unity;
 using Talrovel.Common.Domaintypes;
+using Talrovel.Common.Domaintypes.Hydraulik;
 using Talrovel.Common.Services.Contracts.Configuration;
 using Talrovel.Core.Hydraulic.Abwasser;
 using Talrovel.Core.Hydraulic.Abwasser.Optionen;
@@ -20,6 +21,7 @@ using Talrovel.Core.PinkPersistence.Archiv;
 using Talrovel.Core.PinkPersistence.Utils;
 using Talrovel.Studio.CadApi.DocumentHandling;
 using Talrovel.Studio.Engine.DocumentModel;
+using Talrovel.Studio.Hydraulic.Converter.Model;
 using Talrovel.Studio.Hydraulic.Shared.Contracts;
 using Talrovel.Studio.Hydraulic.Shared.Extensions;
 using Talrovel.Studio.Hydraulic.Shared.Services;
@@ -112,6 +114,28 @@ namespace Talrovel.Studio.Tests
 			// The converter plug-in queues the command when a drawing has opened; typed, it runs the same way.
 			Assert.Contains("Befehl ConvertDrawing ausgeführt.", Run("ConvertDrawing\n"));
 			Assert.False(File.Exists(_drawing + ".partsXml"));
+		}
+
+		/// <summary>
+		/// The drinking-water network an older version stored in the project archive, as ConvertDrawing's converter loads it:
+		/// a component whose connection carries a medium that its node leaves unknown.
+		/// </summary>
+		[Fact]
+		public void ConvertDrawingsNetworkImportGivesAStoredComponentTheMediumOfItsConnection()
+		{
+			var model = new NetworkPersistenceModel();
+			model.Knoten.Add(new PersistierterKnoten { NodeId = "K1", Position = new System.Windows.Media.Media3D.Point3D(0, 0, 0), Medium = Medium.Unbekannt });
+			var bauteil = new PersistiertesBauteil { Id = "B1", BauteilSymbolId = "ALT", DisplayName = "Bauteil" };
+			bauteil.Verbindungen.Add(new PersistierteVerbindung { AnschlussId = "A1", NodeId = "K1", Medium = Medium.Kaltwasser });
+			model.Bauteile.Add(bauteil);
+			new PinkExportUtils(Path.Combine(StartFolder, "Persistence")).SaveObjectToFile(model, "Trinkwasser", Document.Archive, "NetworkModel");
+			var container = Document.GetGewerkContainer(TrinkwasserGewerk.Gewerk);
+			var importer = container.Resolve(typeof(NetworkPersistenceModel).Assembly.GetType("Talrovel.Studio.Hydraulic.Converter.Services.NetworkImporter", true));
+			var netzwerk = container.Resolve<INetzwerkErfassungsController>().Netzwerk;
+
+			importer.GetType().GetMethod("LadeNetzwerk").Invoke(importer, new object[] { Document.Archive, netzwerk, TrinkwasserGewerk.Gewerk, null });
+
+			Assert.Equal(Medium.Kaltwasser, netzwerk.Bauteile.Single(b => b.ObjectId == "B1").Anschlüsse.Single().Medium);
 		}
 
 		[Fact]

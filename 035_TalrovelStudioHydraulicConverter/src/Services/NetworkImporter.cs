@@ -136,9 +136,6 @@ namespace Talrovel.Studio.Hydraulic.Converter.Services
                 // A connection with no stored link yields a null node, so the component is added
                 // with that connection open.
                 var nodeVonAnschluss = bauteil.Anschlüsse.Select(anschluss => GetNodeVonAnschluss(targetNetwork, persistierteAnschlüsse, anschluss.Name)).ToArray();
-                // Runs before AddObject, when connections may not yet have nodes; only connections
-                // already linked to a node take the stored medium.
-                SetzeBauteilMedium(bauteil, persistiertesBauteil);
 
                 if (persistiertesBauteil.RealMerkmale != null)
                 {
@@ -165,6 +162,9 @@ namespace Talrovel.Studio.Hydraulic.Converter.Services
                     }
                 }
                 targetNetwork.AddObject(bauteil, nodeVonAnschluss);
+                // Runs after AddObject has linked the connections to their nodes; only connections
+                // linked to a node take the stored medium.
+                SetzeBauteilMedium(bauteil, persistiertesBauteil);
             }
             catch (Exception exception)
             {
