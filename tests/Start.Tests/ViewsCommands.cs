@@ -58,6 +58,24 @@ namespace Talrovel.Studio.Tests
 		}
 
 		[Fact]
+		public void TheHeatingSurfacesPanelOfAFloorPlanDoesNotOpenTheHeatLoadDrawingPerspective()
+		{
+			var fileName = Path.Combine(_folder, "grundriss.xml");
+			File.WriteAllText(fileName, "<Drawing Type=\"Standard\"><Layer Name=\"DEND_VL\" Gewerk=\"Heizung\" Rohr=\"true\" /></Drawing>");
+			var document = (IDwgDocument)_host.OpenDrawing(fileName);
+
+			_host.Run(new StringReader("Gewerk HeizUndKühlLast\nPanel Heizflächen\n"));
+
+			var gewerk = document.UnityContainer.Resolve<HaustechnikToolBarViewModel2>().SelectedGewerkViewModel;
+			var heizflächen = gewerk.ActivePanel;
+			Assert.Equal(new[] { "Heizlast", "Heizflächen", "Dokumentieren" }, gewerk.Panels.Select(p => p.Name));
+			Assert.Equal("Heizflächen", heizflächen.Name);
+			Assert.NotEqual("HeizlastZeichnenPerspective", _host.UnityContainer.Resolve<Talrovel.Studio.Engine.Perspectives.IPerspectiveController>().ActivePerspective.Id);
+			// A change to its perspective finds this panel, as the toolbar looks it up.
+			Assert.Same(heizflächen, gewerk.Panels.First(p => p.PerspektiveId == heizflächen.PerspektiveId));
+		}
+
+		[Fact]
 		public void CheckRuleOptionsDialogIsOpened()
 		{
 			_host.Run(new StringReader("EditPrüfregelOptionen\n"));

@@ -26,8 +26,6 @@ namespace Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar
             _drawingInfo = drawingInfo;
             drawingInfo.IsValidChanged += OnDrawingInfosIsValidChanged;
 
-            // Shares its perspective id with the Heizflächen panel. A lookup that takes the first
-            // panel for that id finds this one whenever it is in the list.
             _heizlastPanel = new GewerkPanelViewModel
             {
                 Id = "HeizlastPanel",
@@ -41,7 +39,8 @@ namespace Talrovel.Studio.Hydraulic.ViewModels.HaustechnikToolbar
             {
                 Id = "HeizflächenPanel",
                 Name = "Heizflächen",
-                PerspektiveId = HeizlastZeichnenPerspective.Id,
+                // The calculation perspective of the old kernel, in which the toolbar is shown too.
+                PerspektiveId = "AlterRechenkernBerechnenPerspective",
                 Image = ImageHelper.CreateBitmapImageFromResource(Assembly.GetExecutingAssembly(), "Images/berechnen_24.png"),
                 InactiveImage = ImageHelper.CreateBitmapImageFromResource(Assembly.GetExecutingAssembly(), "Images/berechnen_inaktiv_24.png"),
             };
