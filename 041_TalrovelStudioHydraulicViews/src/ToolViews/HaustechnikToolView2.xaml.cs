@@ -64,9 +64,9 @@ namespace Talrovel.Studio.Hydraulic.Views.ToolViews
         {
             if (!e.SelectedObjectIds.Any())
             {
-                // Assumes the view is hosted directly in a RadPane inside a RadPaneGroup; any
-                // other parent raises a NullReferenceException here.
-                var pane = (((this.Parent as Telerik.Windows.Controls.RadPane).PaneGroup as Telerik.Windows.Controls.RadPaneGroup).Items as System.Collections.IEnumerable).Cast<Telerik.Windows.Controls.RadPane>().Where(p => p.Content.GetType() == typeof(HaustechnikToolView2)).FirstOrDefault();
+                // Only a view hosted in a RadPane inside a RadPaneGroup is brought to the front; an
+                // unpinned or floating one, or a pane without content, is passed over.
+                var pane = (((this.Parent as Telerik.Windows.Controls.RadPane)?.PaneGroup as Telerik.Windows.Controls.RadPaneGroup)?.Items as System.Collections.IEnumerable)?.Cast<Telerik.Windows.Controls.RadPane>().Where(p => p.Content?.GetType() == typeof(HaustechnikToolView2)).FirstOrDefault();
                 if (pane != null)
                 {
                     // In the three calculation perspectives the article panel should stay in
