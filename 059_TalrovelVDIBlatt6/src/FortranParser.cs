@@ -207,8 +207,8 @@ namespace Talrovel.VDI_Blatt6
 
         #region GetIdentifier
         /// <summary>
-        /// Takes the longest leading run of identifier characters; when none is found the length is
-        /// 0, i moves back by one and false is returned.
+        /// Takes the longest leading run of identifier characters; when none is found i stays, so
+        /// the caller's loop steps over that character, and false is returned.
         /// </summary>
         private bool GetIdentifier(string decl, ref int i, out string identifier)
         {
@@ -223,7 +223,7 @@ namespace Talrovel.VDI_Blatt6
                 sb.Append(ca[j]);
             }
             identifier = sb.ToString();
-            i += identifier.Length - 1;
+            i += Math.Max(identifier.Length - 1, 0);
             return !String.IsNullOrEmpty(identifier);
         }
         #endregion

@@ -12,7 +12,8 @@ namespace VdiBlatt6.Tests
     /// <summary>
     /// A VDI 3805 Blatt 6 file made for the tests, imported into the data set folder of a temporary
     /// record path.
-    /// Series 1 (Planheizkörper, type 22, 600x100, 1500 W/m) has the formula function TGA_810,
+    /// Series 1 (Planheizkörper, type 22, 600x100, 1500 W/m) has the formula function TGA_810 (one
+    /// declaration with a length, CHARACTER*20),
     /// series 2 (Röhrenradiator) article numbers in DA-800/810 and a pressure drop (50 Pa) instead
     /// of a zeta value.
     /// </summary>
@@ -35,7 +36,7 @@ namespace VdiBlatt6.Tests
             "400;1;rechts",
             "600;1;CHARACTER TGA, ARTNR(1:5);",
             "600;2;INTEGER I700, I71001, LG;",
-            "600;3;CHARACTER TYP;",
+            "600;3;CHARACTER*20 TYP;",
             "600;4;INTEGER FUNCTION TGA_810;",
             "610;1;INTEGER FUNCTION TGA_810(TGA, ARTNR);",
             "610;2;READ(TGA(46:50),'(I5)') I700;",
