@@ -198,5 +198,30 @@ namespace VdiBlatt6.Tests
             a.ShowChoise(Datensatz.Hersteller, Datensatz.Datum, "100=1;110=1");
             Assert.Equal("100=1;110=1;200=1;200_01=0;300=1;300_01=0;400=1;400_01=0;700=1;710_01=1", a.GetChoise());
         }
+
+        /// <summary>An accessory tick as the attribute choice's grid edits it.</summary>
+        private class Zubehoerauswahl : System.ComponentModel.CustomTypeDescriptor
+        {
+            [System.ComponentModel.TypeConverter(typeof(LocalizeableBooleanConverter))]
+            public bool Gewaehlt { get; set; }
+
+            public override System.ComponentModel.PropertyDescriptorCollection GetProperties() => System.ComponentModel.TypeDescriptor.GetProperties(this, true);
+
+            public override object GetPropertyOwner(System.ComponentModel.PropertyDescriptor pd) => this;
+        }
+
+        [Fact]
+        public void Eigenschaftsgitter_uebernimmt_getippten_Text_erst_als_gueltigen_Wert()
+        {
+            Zubehoerauswahl auswahl = new Zubehoerauswahl();
+            Talrovel.VDI_Blatt6.PropertyGrid.PropertyGrid grid = new Talrovel.VDI_Blatt6.PropertyGrid.PropertyGrid { Width = 380, Height = 200 };
+            grid.SelectedObject = auswahl;
+            System.Windows.Forms.ComboBox feld = grid.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => c.Controls.OfType<System.Windows.Forms.ComboBox>()).Single();
+
+            feld.Text = "";
+            Assert.False(auswahl.Gewaehlt);
+            feld.Text = "True";
+            Assert.True(auswahl.Gewaehlt);
+        }
     }
 }

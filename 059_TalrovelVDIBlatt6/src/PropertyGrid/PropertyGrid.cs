@@ -250,8 +250,17 @@ namespace Talrovel.VDI_Blatt6.PropertyGrid
         PropertyDescriptor propertyDescriptor = (editorCombobox.Tag as PropertyDescriptor);
 
         // Runs on every text change, including each typed character, and parses with invariant
-        // culture.
-        object parsedValue = propertyDescriptor.Converter.ConvertFrom(this, System.Globalization.CultureInfo.InvariantCulture, editorCombobox.Text);
+        // culture. Text that is no value yet, such as an empty or half typed one, leaves the
+        // property as it is.
+        object parsedValue;
+        try
+        {
+          parsedValue = propertyDescriptor.Converter.ConvertFrom(this, System.Globalization.CultureInfo.InvariantCulture, editorCombobox.Text);
+        }
+        catch (Exception)
+        {
+          return;
+        }
 
         propertyDescriptor.SetValue(this.SelectedObject, parsedValue);
 
